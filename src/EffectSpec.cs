@@ -1,0 +1,75 @@
+#nullable disable
+/// <summary>
+/// Clone copies every field shallowly, so Frames, textures and sprite frames are shared between
+/// copies. A new field must be added to Clone as well, or clones get its default value.
+/// </summary>
+public sealed class EffectSpec : Cloneable<EffectSpec>
+{
+  public DetailLevel Kind;
+  public Texture BodyTexture;
+  public Texture ShadowTexture;
+  public SpriteInfo[] Frames;
+  public SpriteInfo EndFrame;
+  public SpriteInfo StartFrame;
+  public SpriteInfo MidFrame;
+  public Texture GlowTexture;
+  public Texture FlashTexture;
+  public Texture SmokeTexture;
+  public Texture TrailTexture;
+  public Texture SparkTexture;
+  public Texture DustTexture;
+  public Texture DebrisTexture;
+  public int Layer;
+  public SpriteFrame MainSprite;
+  public SpriteFrame AltSprite;
+  public Texture ShellTexture;
+  public float FadeRate;
+  /// <summary>
+  /// Defaults mean no start or end effect, full volume, no sound, no tint, and neither blast nor
+  /// flashing.
+  /// </summary>
+  public Maybe<FlashExportFile> StartEffect = (Maybe<FlashExportFile>) MaybeHelper.None;
+  public Maybe<FlashExportFile> EndEffect = (Maybe<FlashExportFile>) MaybeHelper.None;
+  public float Volume = 1f;
+  public Maybe<Sound> SoundClip = (Maybe<Sound>) MaybeHelper.None;
+  public bool IsBlast;
+  public Maybe<Color> TintColor = (Maybe<Color>) MaybeHelper.None;
+  public bool IsFlashing;
+
+  public EffectSpec()
+  {
+  }
+
+  public EffectSpec Clone()
+  {
+    return new EffectSpec()
+    {
+      Kind = this.Kind,
+      BodyTexture = this.BodyTexture,
+      ShadowTexture = this.ShadowTexture,
+      Frames = this.Frames,
+      EndFrame = this.EndFrame,
+      StartFrame = this.StartFrame,
+      MidFrame = this.MidFrame,
+      GlowTexture = this.GlowTexture,
+      FlashTexture = this.FlashTexture,
+      SmokeTexture = this.SmokeTexture,
+      TrailTexture = this.TrailTexture,
+      SparkTexture = this.SparkTexture,
+      DustTexture = this.DustTexture,
+      DebrisTexture = this.DebrisTexture,
+      Layer = this.Layer,
+      MainSprite = this.MainSprite,
+      AltSprite = this.AltSprite,
+      ShellTexture = this.ShellTexture,
+      FadeRate = this.FadeRate,
+      StartEffect = this.StartEffect,
+      EndEffect = this.EndEffect,
+      Volume = this.Volume,
+      SoundClip = this.SoundClip,
+      IsBlast = this.IsBlast,
+      TintColor = this.TintColor,
+      IsFlashing = this.IsFlashing
+    };
+  }
+}

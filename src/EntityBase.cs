@@ -1,0 +1,10 @@
+public abstract class EntityBase
+{
+	/// <summary>
+	/// Protected, so only derived classes can construct an entity.
+	/// </summary>
+	protected EntityBase()
+	{
+
+	}
+}

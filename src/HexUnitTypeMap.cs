@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+public sealed class HexUnitTypeMap {
+    /// <summary>
+    /// Holds at most one unit type per hex. The indexer replaces an existing entry, while Add
+    /// throws on a repeated hex.
+    /// </summary>
+    public Dictionary<Hex, UnitType> UnitTypesByHex = new Dictionary<Hex, UnitType>();
+}

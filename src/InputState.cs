@@ -1,0 +1,16 @@
+/// <summary>
+/// Every field starts at its default, and nothing here checks them.
+/// </summary>
+public sealed class InputState
+{
+  public PixelImage Target;
+  public Index2 Cell;
+  public Range2 Bounds;
+  public Vector2 StartPosition;
+  public Vector2 EndPosition;
+  public int Index;
+
+  public InputState()
+  {
+  }
+}

@@ -1,0 +1,977 @@
+using System.Collections.Generic;
+using System.Linq;
+
+public sealed partial class MissionScreen
+{
+	/// <summary>
+	/// Advances every animation timer in state, then chooses frames and queues shadow, effects,
+	/// body, icons, markers and the health bar. Timers advance even when the unit ends up not
+	/// drawn.
+	/// </summary>
+	private void DrawUnit(float deltaTime, SpriteSource draw, List<SortableSprite> overlaySprites, List<SortableSprite> markerSprites, Unit unit, UnitAnimationState state, float opacity, bool forceAnimate, Maybe<ChainedSet<Hex>> visibleHexes, bool requireDetection)
+	{
+		UnitTypeDefinition definition = UnitTypes.GetDefinition(unit.Type);
+		bool isLandedHelicopter = definition.IsHelicopter() && unit.IsFlipped;
+
+		if (state.Transition.HasValue())
+		{
+			state.Transition.GetValue().ohy = state.Transition.GetValue().ohy + deltaTime;
+			// Length / MinViewHeight is the clip length in seconds, matching the frame index ohy *
+			// MinViewHeight used when drawing. The same conversion is used for the other clips
+			// here, with ViewAngle for FrameCycle.
+			if (state.Transition.GetValue().ohy >= state.Transition.GetValue().ohz.Length / GameConstants.MinViewHeight)
+			{
+				state.Transition = MaybeHelper.None;
+			}
+		}
+
+		if (state.Fade.HasValue())
+		{
+			state.Fade.GetValue().ohk = state.Fade.GetValue().ohk + deltaTime;
+			if (state.Fade.GetValue().ohk >= state.Fade.GetValue().ohl)
+			{
+				state.Fade = MaybeHelper.None;
+			}
+		}
+
+		if (state.Blink.HasValue())
+		{
+			state.Blink.GetValue().ohq = state.Blink.GetValue().ohq + deltaTime;
+			if (state.Blink.GetValue().ohq >= 2f)
+			{
+				state.Blink = MaybeHelper.None;
+			}
+		}
+
+		// Sequence time is frozen while a Transition plays, so movement resumes where it stopped
+		// once the transition clears.
+		if (state.Sequence.HasValue() && !state.Transition.HasValue())
+		{
+			state.Sequence.GetValue().oid = state.Sequence.GetValue().oid + deltaTime * UnitScale;
+			if (state.Sequence.GetValue().oid >= state.Sequence.GetValue().oie.Length / GameConstants.DefaultViewHeight)
+			{
+				state.Sequence = MaybeHelper.None;
+
+				if (state.Occupant.HasValue())
+				{
+					state.Occupant = MaybeHelper.None;
+					PlayHexEffect(unit.Location);
+				}
+			}
+		}
+
+		if (state.Target.HasValue())
+		{
+			state.Target.GetValue().ohv = state.Target.GetValue().ohv + deltaTime;
+			if (state.Target.GetValue().ohv >= state.Target.GetValue().ohw)
+			{
+				state.Target = MaybeHelper.None;
+			}
+		}
+
+		if (state.FrameCycle.HasValue())
+		{
+			state.FrameCycle.GetValue().oik = state.FrameCycle.GetValue().oik + deltaTime;
+			if (state.FrameCycle.GetValue().oik >= state.FrameCycle.GetValue().oij.Length / GameConstants.ViewAngle)
+			{
+				state.FrameCycle = MaybeHelper.None;
+			}
+		}
+
+		if (state.Cooldown.HasValue())
+		{
+			state.Cooldown = state.Cooldown.GetValue() + deltaTime;
+			if (state.Cooldown.GetValue() >= 0.72f)
+			{
+				state.Cooldown = MaybeHelper.None;
+			}
+		}
+
+		if (state.Hold.HasValue())
+		{
+			state.Hold = state.Hold.GetValue() + deltaTime;
+			if (state.Hold.GetValue() >= 0.75f)
+			{
+				state.Hold = MaybeHelper.None;
+			}
+		}
+
+		if (state.Shake.HasValue())
+		{
+			if (!state.Shake.GetValue().ohp)
+			{
+				if (state.Shake.GetValue().ohm < 0)
+				{
+					state.Shake.GetValue().ohm = state.Shake.GetValue().ohm + deltaTime;
+				}
+				else
+				{
+					state.Shake.GetValue().ohn = state.Shake.GetValue().ohn + deltaTime;
+
+					if (state.Shake.GetValue().ohn >= (SelectAlpha + (state.Shake.GetValue().oho - 1) * SmallAlpha))
+					{
+						state.Shake = MaybeHelper.None;
+					}
+				}
+			}
+		}
+
+		// Starts below zero so the intro stays hidden for ShadowAlpha seconds; the draw code below
+		// only shows the slide once oif >= 0.
+		if (unit.IsDisabled && !state.Slide.HasValue())
+		{
+			state.Slide = new UnitAnimationState.SlideState()
+			{
+				oif = -ShadowAlpha,
+				oih = true,
+				oii = false
+			};
+		}
+		else if (state.Slide.HasValue())
+		{
+			state.Slide.GetValue().oif = state.Slide.GetValue().oif + deltaTime;
+
+			if (state.Slide.GetValue().oih)
+			{
+				// The intro is 16 frames long. After it, oif restarts at 0 and counts through the
+				// looping clip.
+				if (state.Slide.GetValue().oif >= 16f / GameConstants.MinViewHeight)
+				{
+					state.Slide.GetValue().oif = 0;
+					state.Slide.GetValue().oih = false;
+				}
+			}
+			else
+			{
+				float loopLength = GameAccessors.GetStateManager().caq.drv.ebt.Length / GameConstants.MinViewHeight;
+
+				if (state.Slide.GetValue().oif >= loopLength)
+				{
+					state.Slide.GetValue().oif = Utility.ook(state.Slide.GetValue().oif, loopLength);
+				}
+			}
+
+			if (!state.Slide.GetValue().oii && !unit.IsDisabled)
+			{
+				state.StartSlide(0f);
+			}
+			else if (state.Slide.GetValue().oii)
+			{
+				state.Slide.GetValue().oig = state.Slide.GetValue().oig + deltaTime;
+				// Once oii is set, the 9-frame hit clip runs on oig and then the whole slide state
+				// is dropped. The loop clip below stops drawing after its first 2 frames.
+				if (state.Slide.GetValue().oig >= 9f / GameConstants.MinViewHeight)
+				{
+					state.Slide = MaybeHelper.None;
+				}
+			}
+		}
+
+		if (unit.IsOnCooldown() && !state.Angle.HasValue() && !state.WaitTime.HasValue() && !state.Rate.HasValue())
+		{
+			// A cooldown starts the dirt clip only when none of the Rate, WaitTime or Angle steps
+			// is already running, so an effect in progress is not restarted.
+			state.Angle = 0f;
+		}
+
+		if (state.Rate.HasValue())
+		{
+			state.Rate = state.Rate.GetValue() + deltaTime;
+			if (state.Rate.GetValue() >= 0)
+			{
+				state.Rate = MaybeHelper.None;
+				// Set to -deltaTime because the WaitTime block below runs later in this same frame
+				// and adds deltaTime back, so the explosion starts at exactly 0. This relies on
+				// Rate being handled before WaitTime.
+				state.WaitTime = -deltaTime;
+			}
+		}
+
+		if (state.WaitTime.HasValue())
+		{
+			state.WaitTime = state.WaitTime.GetValue() + deltaTime;
+			if (state.WaitTime.GetValue() >= GameAccessors.GetStateManager().caq.drv.ech.Length / GameConstants.MinViewHeight)
+			{
+				state.WaitTime = MaybeHelper.None;
+				// Same -deltaTime trick: the Angle block below adds deltaTime this frame, so the
+				// dirt clip starts at 0. Moving the Angle block above this one would skip its
+				// first frame.
+				state.Angle = -deltaTime;
+			}
+		}
+
+		if (state.Weight.HasValue())
+		{
+			state.Weight = state.Weight.GetValue() + deltaTime;
+			if (state.Weight.GetValue() >= GameAccessors.GetStateManager().caq.drv.ecj.Length / GameConstants.MinViewHeight)
+			{
+				state.Weight = MaybeHelper.None;
+			}
+		}
+
+		if (state.Angle.HasValue())
+		{
+			float angleLength = GameAccessors.GetStateManager().caq.drv.ecd.Length / GameConstants.MinViewHeight;
+			state.Angle = state.Angle.GetValue() + deltaTime;
+
+			if (state.Angle.GetValue() >= angleLength)
+			{
+				// While still on cooldown the dirt clip repeats instead of ending. Once the
+				// cooldown is over, the flash clip (Weight) takes over.
+				if (unit.IsOnCooldown())
+				{
+					state.Angle = Utility.ook(state.Angle.GetValue(), angleLength);
+				}
+				else
+				{
+					state.Angle = MaybeHelper.None;
+					// Weight is advanced above this block, so it stays at 0 for this frame and the
+					// flash shows its first frame before it starts advancing next frame.
+					state.Weight = 0f;
+				}
+			}
+		}
+
+		UnitAnimationSet animationSet = GetAnimationSet(state.Occupant.GetValueOrDefault(unit));
+
+		Maybe<Texture> sprite = MaybeHelper.None;
+		Maybe<Texture> shadow = MaybeHelper.None;
+		bool highlighted = false;
+
+		if (state.Transition.HasValue() && state.Transition.GetValue().ohy >= 0)
+		{
+			int frame = Utility.oof((int)(state.Transition.GetValue().ohy * GameConstants.MinViewHeight), 0, state.Transition.GetValue().ohz.Length - 1);
+			sprite = state.Transition.GetValue().ohz[frame];
+
+			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().oic && !unit.IsFlipped)
+			{
+				// Only the shadow index is delayed by 16 frames, because the body sprite was
+				// already taken from the undelayed frame. Max keeps the index from going negative
+				// during the first 16 frames.
+				frame = System.Math.Max(0, frame - 16);
+			}
+
+			// A shadow clip shorter than the body clip holds its last frame. An empty clip leaves
+			// shadow unset, and the fallback below fills it in.
+			if (frame < state.Transition.GetValue().oia.Length)
+			{
+				shadow = state.Transition.GetValue().oia[frame];
+			}
+			else if (state.Transition.GetValue().oia.Length != 0)
+			{
+				shadow = state.Transition.GetValue().oia.Last();
+			}
+		}
+		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ohr || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
+		{
+			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when ohu
+			// is set.
+			highlighted = state.Blink.HasValue() && state.Blink.GetValue().ohq >= 1.1f && state.Blink.GetValue().ohu;
+
+			Texture[] frames;
+			Texture[] shadowFrames;
+
+			if (isLandedHelicopter)
+			{
+				frames = (highlighted ? animationSet.Reload : animationSet.Run);
+				shadowFrames = animationSet.Flee;
+			}
+			else if (IsUnitAnimating(unit))
+			{
+				frames = highlighted ? (animationSet.Fire) : animationSet.Walk;
+				shadowFrames = animationSet.Retreat;
+			}
+			else if (state.IsLooping)
+			{
+				frames = highlighted ? (animationSet.Recover) : animationSet.Death;
+				shadowFrames = animationSet.Victory;
+			}
+			else
+			{
+				frames = highlighted ? (animationSet.Crouch) : animationSet.Idle;
+				shadowFrames = animationSet.Victory;
+			}
+
+			state.Progress = Utility.ook(state.Progress + deltaTime, frames.Length / GameConstants.MinViewHeight);
+
+			int index = Utility.oof((int)(state.Progress * GameConstants.MinViewHeight), 0, frames.Length - 1);
+			sprite = frames[index];
+
+			if (shadowFrames.Length != 0)
+			{
+				// The modulo lets a shorter shadow clip loop under a longer body clip.
+				shadow = shadowFrames[index % shadowFrames.Length];
+			}
+		}
+
+		// With no body frame chosen, nothing is queued for this unit, including shadow, effects
+		// and health bar. Timers above have still advanced.
+		if (!sprite.HasValue())
+		{
+			return;
+		}
+
+		if (!shadow.HasValue())
+		{
+			if (isLandedHelicopter)
+			{
+				shadow = Utility.opl(animationSet.Flee);
+			}
+			else if (IsUnitAnimating(unit))
+			{
+				shadow = Utility.opl(animationSet.Retreat);
+			}
+			else
+			{
+				shadow = Utility.opl(animationSet.Victory);
+			}
+		}
+
+		Maybe<Texture> iconTexture = MaybeHelper.None;
+		Maybe<Texture> iconOverlay = MaybeHelper.None;
+		Vector2 iconOffset = Vector2.Zero;
+
+		// If several bindings are returned, the last one wins.
+		foreach (AnimationBinding binding in GetUnitIcon(unit, MaybeHelper.None))
+		{
+			iconTexture = binding.Animations.Idle[0];
+			iconOverlay = Utility.opl(binding.Override.Map<Texture>(DelegateCache.Instance.GetFirstTexture));
+			iconOffset = binding.Offset;
+		}
+
+		Maybe<Texture[]> deathEffect = MaybeHelper.None;
+		if (state.WaitTime.HasValue() && state.WaitTime.GetValue() >= 0)
+		{
+			Texture[] explosion = GameAccessors.GetStateManager().caq.drv.ech;
+			Texture[] backdrop = GameAccessors.GetStateManager().caq.drv.ecg;
+
+			int explosionFrame = Utility.oof((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
+			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
+			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
+			// use cac instead.
+			int backdropFrame = explosionFrame - explosion.Length + backdrop.Length;
+			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().cac, explosion[explosionFrame] };
+		}
+		else if (state.Weight.HasValue())
+		{
+			int flashFrame = Utility.oof((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecj.Length - 1);
+			deathEffect = new Texture[]
+			{
+				GameAccessors.GetStateManager().caq.drv.eci[flashFrame],
+				GameAccessors.GetStateManager().caq.drv.ecj[flashFrame]
+			};
+		}
+		else if (state.Angle.HasValue())
+		{
+			int dirtFrame = Utility.oof((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecd.Length - 1);
+			deathEffect = new Texture[]
+			{
+				GameAccessors.GetStateManager().caq.drv.ecc[dirtFrame],
+				GameAccessors.GetStateManager().caq.drv.ecd[dirtFrame]
+			};
+		}
+
+		float spriteAlpha = 1;
+		float effectAlpha = 1;
+
+		if (state.Blink.HasValue())
+		{
+			effectAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 2, 1, 0);
+
+			if (state.Blink.GetValue().ohr)
+			{
+				spriteAlpha = effectAlpha;
+			}
+		}
+		else if (state.Hold.HasValue())
+		{
+			effectAlpha = Utility.oor(state.Hold.GetValue(), 0, 0.75f, 0, 1);
+			spriteAlpha = effectAlpha;
+		}
+
+		Vector2 position = HexToScreen(unit.Location);
+
+		Mirror mirror = state.Facing;
+		float rotation = 0;
+		float verticalOffset = 0;
+
+		UnitSequenceFrame fromFrame;
+		UnitSequenceFrame toFrame;
+		float blend;
+
+		// A blended sequence frame overrides position, facing, sprite and icon, and multiplies
+		// both alphas. It runs before the visibility check so that the check sees the blended
+		// position.
+		if (state.TryGetFrameBlend(out fromFrame, out toFrame, out blend))
+		{
+			position = Utility.ooo(fromFrame.Position, toFrame.Position, blend);
+			mirror = toFrame.Flip;
+			sprite = fromFrame.Sprite.GetValueOrDefault(sprite.GetValue());
+			shadow = fromFrame.Overlay.OrElse(shadow);
+
+			rotation = Utility.oom(fromFrame.Rotation, toFrame.Rotation, blend);
+			verticalOffset = Utility.oom(fromFrame.Opacity, toFrame.Opacity, blend);
+
+			float frameAlpha = Utility.oom(fromFrame.Duration, toFrame.Duration, blend);
+			spriteAlpha = spriteAlpha * frameAlpha;
+			effectAlpha = effectAlpha * frameAlpha;
+
+			if (fromFrame.Shadow.HasValue())
+			{
+				iconTexture = fromFrame.Shadow;
+				iconOverlay = fromFrame.Highlight;
+				iconOffset = fromFrame.Offset;
+			}
+		}
+
+		// The test uses the interpolated draw position, not unit.Location, so a moving unit
+		// vanishes once its drawn position enters a hex outside visibleHexes. Timers have already
+		// advanced, so hidden units keep animating.
+		if (!SessionAccess.GetActiveSession().hrw.fpk() && visibleHexes.HasValue() && !visibleHexes.GetValue().Contains(ScreenToHex(position)))
+		{
+			return;
+		}
+
+		// Transition facing wins over sequence facing; Myriad units below are never mirrored.
+		if (state.Transition.HasValue())
+		{
+			mirror = state.Transition.GetValue().oib;
+		}
+
+		if (unit.Type == UnitType.Myriad_Swarm || unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
+		{
+			mirror = Mirror.None;
+		}
+
+		Vector2 anchor = IsUnitAnimating(unit) ? definition.Offset.GetValueOrDefault(definition.Anchor) : definition.Anchor;
+
+		if (mirror == Mirror.X)
+		{
+			anchor.X = anchor.X * -1;
+		}
+
+		bool showDetected = unit.Owner == session.GetActiveTeam() && state.IsIdle() && (!unit.IsAvailable() || !unit.IsActive && unit.IsVisible && !requireDetection || unit.IsDetected);
+		// Moves at a rate of 1 per 0.3 s: up while showDetected, down otherwise.
+		state.Elapsed = Utility.ooh(state.Elapsed + (showDetected ? 1 : -1) * deltaTime / 0.3f);
+
+		// The destroyed hive ignores the caller's opacity.
+		if (unit.Type != UnitType.Myriad_Hive_Destroyed)
+		{
+			spriteAlpha = spriteAlpha * opacity;
+			effectAlpha = effectAlpha * opacity;
+		}
+
+		if (shadow.HasValue())
+		{
+			SortableSprite shadowSprite = SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, shadow.GetValue(), position + anchor, mirror, effectAlpha, false, 0);
+			shadowSprite.Scale = definition.Speed;
+
+			if (GetRules().ftr)
+			{
+				shadowSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bqx;
+			}
+
+			draw(shadowSprite);
+		}
+
+		if (definition.IsHelicopter())
+		{
+			// The air shadow strength rises at 1 per second while flipped and falls twice as fast
+			// otherwise.
+			state.Duration = Utility.ooh(state.Duration + (unit.IsFlipped ? deltaTime : -2f * deltaTime));
+
+			Vector2 origin = definition.Origin;
+
+			if (mirror == Mirror.X)
+			{
+				origin.X = origin.X * -1;
+			}
+
+			// Air shadow effect
+
+			Maybe<Texture[]> airIndicator = MaybeHelper.None;
+			Terrain terrain = session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(unit.Location);
+
+			if (terrain == Terrain.Sea)
+			{
+				airIndicator = GameAccessors.GetStateManager().caq.drv.ebm;
+			}
+			else if (terrain == Terrain.Road)
+			{
+				airIndicator = GameAccessors.GetStateManager().caq.drv.ebn;
+			}
+
+			if (airIndicator.HasValue())
+			{
+				// This clip always plays at 30 frames per second, not at MinViewHeight. Example:
+				// 60 frames loop every 2 s.
+				var indicatorFrame = Utility.oof((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
+				draw(SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, airIndicator.GetValue()[indicatorFrame],
+					position + anchor + origin, mirror, effectAlpha * state.Duration, true, 0));
+			}
+		}
+
+		SortingLayer layer;
+
+		if (session.IsInForest(unit.Location))
+		{
+			layer = SortingLayer.CamouflagedVerticalElement;
+		}
+		else if (definition.IsHelicopter() && !unit.IsFlipped)
+		{
+			layer = SortingLayer.FlyingVerticalElement;
+		}
+		else
+		{
+			layer = SortingLayer.VerticalElement;
+		}
+
+		if (deathEffect.HasValue())
+		{
+			// The first death-effect texture is queued before the unit body and the second one
+			// (see below) after it.
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, deathEffect.GetValue()[0], position + new Vector2(0, 10), Mirror.None, effectAlpha, true, 0));
+		}
+
+		if (iconOverlay.HasValue())
+		{
+			var overlayOffset = iconOffset;
+
+			if (mirror == Mirror.X)
+			{
+				overlayOffset.X = overlayOffset.X * -1;
+			}
+
+			SortableSprite overlaySprite = SortableSprite.Create(layer, position, SortingSubLayer.Normal, iconOverlay.GetValue(), position + anchor + overlayOffset, mirror, effectAlpha, true, state.GetNormalizedProgress());
+
+			if (highlighted)
+			{
+				overlaySprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
+				overlaySprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+			}
+
+			draw(overlaySprite);
+		}
+
+		if (unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
+		{
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
+
+			if (unit.Type == UnitType.Myriad_Hive)
+			{
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
+			}
+		}
+
+		if (unit.Type == UnitType.Myriad_Swarm)
+		{
+			SortableSprite swarmSprite = SortableSprite.Create(layer, position, SortingSubLayer.Normal, sprite.GetValue(), position + anchor, Mirror.None, spriteAlpha, true, state.GetNormalizedProgress());
+			// The swarm is drawn 75 px higher and never mirrored.
+			swarmSprite.Position = swarmSprite.Position + new Vector2(0, -75);
+
+			draw(swarmSprite);
+		}
+		else
+		{
+			SortableSprite unitSprite = SortableSprite.CreateRotated(layer, position, SortingSubLayer.Normal, sprite.GetValue(), position + anchor + new Vector2(0, verticalOffset), mirror, spriteAlpha, true, state.GetNormalizedProgress(), rotation, definition.Pivot);
+			unitSprite.Scale = definition.Speed;
+			draw(unitSprite);
+		}
+
+		if (unit.Transport.HasValue() && !state.Transition.HasValue())
+		{
+			Texture[] transportFrames = IsUnitAnimating(unit) ? (animationSet.Burning) : animationSet.Alert;
+			int transportFrame = Utility.oof((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.MinViewHeight))), 0, transportFrames.Length - 1);
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, transportFrames[transportFrame], position + anchor, mirror, spriteAlpha, true, 0));
+		}
+
+		if (unit.Type == UnitType.Myriad_Hive)
+		{
+			Texture[] lowerFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehw;
+			int lowerFrame = Utility.oof((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
+
+			state.Clock = Utility.ook(state.Clock + deltaTime, GameConstants.ScrollMargin);
+
+			Texture[] shaftFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehx;
+			int shaftFrame = Utility.oof((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
+		}
+
+		if (iconTexture.HasValue())
+		{
+			Vector2 textureOffset = iconOffset;
+
+			if (mirror == Mirror.X)
+			{
+				textureOffset.X = textureOffset.X * -1;
+			}
+
+			SortableSprite iconSprite = SortableSprite.Create(layer, position, SortingSubLayer.Normal, iconTexture.GetValue(), position + anchor + textureOffset, mirror, effectAlpha, true, state.GetNormalizedProgress());
+
+			if (highlighted)
+			{
+				iconSprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
+				iconSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+			}
+
+			draw(iconSprite);
+		}
+
+		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().oik >= 0)
+		{
+			Texture[] cycleFrames = state.FrameCycle.GetValue().oij;
+			int cycleFrame = Utility.oof((int)(state.FrameCycle.GetValue().oik * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Above, cycleFrames[cycleFrame], position + anchor, mirror, effectAlpha, true, 0));
+		}
+
+		if (state.Slide.HasValue() && state.Slide.GetValue().oif >= 0)
+		{
+			if (state.Slide.GetValue().oih)
+			{
+				Texture[] introFrames = GameAccessors.GetStateManager().caq.drv.ebu;
+				int introFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
+			}
+			else if (state.Slide.GetValue().oig < 2f / GameConstants.MinViewHeight)
+			{
+				Texture[] loopFrames = GameAccessors.GetStateManager().caq.drv.ebt;
+				int loopFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
+			}
+
+			if (state.Slide.GetValue().oii && state.Slide.GetValue().oig >= 0)
+			{
+				Texture[] hitFrames = GameAccessors.GetStateManager().caq.drv.ebs;
+				int hitFrame = Utility.oof((int)(state.Slide.GetValue().oig * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
+			}
+		}
+
+		if (deathEffect.HasValue())
+		{
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, deathEffect.GetValue()[1], position + new Vector2(0, 10), Mirror.None, effectAlpha, true, 0));
+		}
+
+		EnemyMarkerCollector collector = new EnemyMarkerCollector();
+		collector.Screen = this;
+		collector.Unit = unit;
+		collector.Sprites = markerSprites;
+		collector.Numerator = spriteAlpha;
+		collector.Denominator = opacity;
+
+		System.Action<Vector2, float> addMarker = collector.AddEnemyMarker;
+
+		if (state.Sequence.HasValue())
+		{
+			Vector2 start = state.Sequence.GetValue().oie.First().Position;
+			Vector2 end = state.Sequence.GetValue().oie.Last().Position;
+			// Fraction of the path covered. Example: halfway gives both markers a weight of 0.5.
+			float travelled = Vector2.Distance(start, position) / Vector2.Distance(start, end);
+
+			addMarker(start, 1 - travelled);
+			addMarker(end, travelled);
+		}
+		else
+		{
+			addMarker(HexToScreen(unit.Location), 1);
+		}
+
+		if (unit.Type != UnitType.Myriad_Hive && unit.Type != UnitType.Myriad_Hive_Destroyed)
+		{
+			float barAlpha = effectAlpha;
+
+			if (state.Blink.HasValue())
+			{
+				if (!state.Blink.GetValue().ohs && state.Blink.GetValue().ohq > 1.1f)
+				{
+					barAlpha = 0;
+				}
+				else if (state.Blink.GetValue().oht)
+				{
+					barAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 1.55f, 1, 0);
+				}
+			}
+
+			barAlpha = barAlpha * GetHexFadeFactor(unit.Location, 0);
+
+			Unit barUnit = state.Target.HasValue() ? state.Target.GetValue().ohx : unit;
+			int previousHealth = 0;
+
+			// With no max health, the full cost is passed as previous health, so the bar receives
+			// a difference of zero.
+			if (barUnit.MaxHealth <= 0)
+			{
+				previousHealth = barUnit.GetTotalCost();
+			}
+			else if (state.Shake.HasValue() && state.Shake.GetValue().ohm >= 0)
+			{
+				previousHealth = state.Shake.GetValue().oho;
+				if (state.Shake.GetValue().ohn >= SelectAlpha)
+				{
+					// One point is taken at SelectAlpha and one more every SmallAlpha after it.
+					// Example: oho = 3 shows 2 from SelectAlpha and 1 from SelectAlpha +
+					// SmallAlpha. At SelectAlpha + 2*SmallAlpha the shake timer above has already
+					// cleared the state, so the drop never counts past oho.
+					previousHealth = previousHealth - ((int)((state.Shake.GetValue().ohn - SelectAlpha) / SmallAlpha) + 1);
+				}
+			}
+
+			bool hideOverlays = false;
+
+			if (GetView().GetScreen() == InputMode.Node && GetView().GetUnitId() == unit.Id)
+			{
+				if (GetView().GetCount().HasValue())
+				{
+					UnitAbility ability = UnitTypes.GetDefinition(unit.Type).Abilities[GetView().GetCount().GetValue()];
+
+					if (ability.TargetMode == AbilityKind.AnyUnit || ability.TargetMode == AbilityKind.Building || ability.IsSilent)
+					{
+						hideOverlays = true;
+					}
+				}
+			}
+
+			if (!hideOverlays)
+			{
+				float overlayAlpha = barAlpha;
+
+				// The progress fade applies only when opacity is exactly 1.
+				if (opacity == 1)
+				{
+					overlayAlpha = overlayAlpha * Utility.oor(state.GetNormalizedProgress(), 0, 1, 1, HighlightAlpha);
+				}
+
+				List<SortableSprite> barSprites = new List<SortableSprite>();
+
+				if (state.Transition.HasValue() && state.Transition.GetValue().oic)
+				{
+					float transitionProgress = Utility.ooh(state.Transition.GetValue().ohy * GameConstants.MinViewHeight / state.Transition.GetValue().ohz.Length);
+					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, ColorMode.Width50, transitionProgress);
+				}
+				else
+				{
+					ColorMode overlayMode = 0;
+
+					if (state.Cooldown.HasValue())
+					{
+						overlayMode = overlayMode | ColorMode.PreventStrike;
+					}
+
+					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, overlayMode, 0);
+				}
+
+				foreach (SortableSprite barSprite in barSprites)
+				{
+					draw(barSprite);
+
+					if (barSprite.Overlay.HasValue())
+					{
+						// barAlpha already includes opacity through effectAlpha, so dividing it
+						// out leaves the overlay copy unaffected by opacity.
+						float shadingAlpha = barAlpha / opacity;
+
+						overlaySprites.Add(barSprite.Bounds.HasValue()
+							? SortableSprite.CreateHealthbar(barSprite.Overlay.GetValue(), barSprite.Bounds.GetValue(), Color.White.WithAlpha(shadingAlpha), null)
+							: SortableSprite.CreateOverlay(barSprite.Overlay.GetValue(), barSprite.BasePosition, Color.White.WithAlpha(shadingAlpha), SortingLayer.HealthbarsAndStatusIcons, Mirror.None, null));
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Plays a one-hex effect and a sound. DrawUnit calls it only when a sequence ends while
+	/// carrying an occupant.
+	/// </summary>
+	private void PlayHexEffect(Hex hex)
+	{
+		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().caq.drv.ecb, 0);
+		effect.hxg = true;
+
+		Audio.PlaySound(GameAccessors.GetAudioManager().fva.fvh.fvl, false, 0f, 0f, false, 1f);
+	}
+
+	/// <summary>
+	/// Returns the fade factor for hexes whose row lies in a band, or 1 outside it. With neither
+	/// the complete screen nor PendingAlpha present, the band is empty, so the result is always 1.
+	/// A positive margin widens the band by margin rows at both ends.
+	/// </summary>
+	private float GetHexFadeFactor(Hex hex, int margin)
+	{
+		float alpha = 1;
+		int minRow = int.MaxValue;
+		int maxRow = int.MinValue;
+
+		Maybe<MissionCompleteScreen> completeScreen = ScreenStack.lde<MissionCompleteScreen>();
+
+		if (completeScreen.HasValue())
+		{
+			alpha = Utility.oor(completeScreen.GetValue().ElapsedTime, 0, 0.5f, 1, 0);
+			minRow = 9;
+			maxRow = 13;
+		}
+		else if (PendingAlpha.HasValue())
+		{
+			bool extended = session.CurrentMission().jqw;
+			float time = PendingAlpha.GetValue();
+
+			// Before 1.333 s the 0–0.333 s window applies. After that, the 1.933–2.333 s window
+			// applies, or 3.933–4.333 s when IsHighlighted.
+			float fade = time < 1.3333334f
+				? Utility.oor(time, 0, 0.33333334f, 0, 1)
+				: IsHighlighted ? Utility.oor(time, 3.9333334f, 4.3333335f, 1, 0) : Utility.oor(time, 1.9333333f, 2.3333333f, 1, 0);
+
+			alpha = 1 - fade;
+
+			// Extended missions use rows 10–13; otherwise rows 9–12 are used.
+			minRow = extended ? 10 : 9;
+			maxRow = extended ? 13 : 12;
+		}
+
+		minRow = minRow - margin;
+		maxRow = maxRow + margin;
+
+		if (hex.R >= minRow && hex.R <= maxRow)
+		{
+			return alpha;
+		}
+		else
+		{
+			return 1;
+		}
+	}
+
+	/// <summary>
+	/// Queues the health bar and at most one status icon (spot or squad) for a unit. Units with a
+	/// defense value of 0 get nothing.
+	/// </summary>
+	public static void QueueUnitOverlays(SpriteSource draw, Vector2 position, Unit unit, Team team, RenderLayer layer, TextAlignment alignment, float alpha, int childCount, int previousHealth, ColorMode mode, float progress)
+	{
+		UnitTypeDefinition definition = UnitTypes.GetDefinition(unit.Type);
+
+		if (definition.GetDefenseValue() == 0)
+		{
+			return;
+		}
+
+		bool isVehicle = !(definition.GetTargetClass() == TargetClass.Infantry);
+		bool grounded = unit.HasCommandAura || (mode & ColorMode.PreventStrike) == ColorMode.PreventStrike;
+
+		float offsetY = 0;
+
+		if (!((mode & ColorMode.JustText) == ColorMode.JustText))
+		{
+			// Base 58 px below position plus a per-type height. JustText skips all of this.
+			offsetY = offsetY + 58;
+			float lowHeight = definition.Mass;
+			float highHeight = definition.Range.GetValueOrDefault(definition.Mass);
+
+			bool useHighHeight = grounded || (definition.IsHelicopter() && unit.IsFlipped);
+
+			if ((mode & ColorMode.Width50) == ColorMode.Width50)
+			{
+				if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && !useHighHeight)
+				{
+					// For the Mi24 transport when not at high height, the height change waits
+					// until progress passes 0.35.
+					progress = Utility.oor(progress, 0.35f, 1.0f, 0.0f, 1.0f);
+				}
+
+				offsetY = offsetY + (useHighHeight ? Utility.oom(lowHeight, highHeight, Utility.oow(Utility.ooh(progress * 1.4f))) : Utility.oom(highHeight, lowHeight, Utility.oow(progress)));
+			}
+			else
+			{
+				offsetY = offsetY + (useHighHeight ? highHeight : lowHeight);
+			}
+
+			if (definition.Movement == InfantryDeathAnimation.Spin)
+			{
+				offsetY = offsetY + 2;
+			}
+			else if (isVehicle)
+			{
+				offsetY = offsetY + 4;
+			}
+		}
+
+		bool showSpotIcon = (mode & ColorMode.JustSpotter) != ColorMode.JustSpotter
+				&& UnitTypes.GetDefinition(unit.Type).Abilities.Any(ability => unit.GetAbilityCost(ability) == 0);
+
+		// The squad icon is considered only when there is no spot icon, so at most one of the two
+		// is drawn.
+		bool showSquadIcon = (mode & ColorMode.JustSpotter) != ColorMode.JustSpotter
+				&& !showSpotIcon
+				&& (UnitTypes.GetDefinition(unit.Type).Abilities.Any(ability => ability.IsAura && !grounded || ability.IsStackable && unit.IsCommander && unit.CooldownTurns < 2));
+
+		Vector2 barPosition = (position + new Vector2(0, offsetY)).RoundedToEven();
+
+		if (showSpotIcon || showSquadIcon)
+		{
+			// Shifts left by half the icon width using integer division: 10 px for vehicles, 7 px
+			// for infantry.
+			barPosition.X = barPosition.X - (isVehicle ? 20 : 14) / 2;
+		}
+
+		if (childCount > 0)
+		{
+			// Integer division: one child shifts 10 px, two children shift 13 px.
+			barPosition.X = barPosition.X + (14 + childCount * 6) / 2;
+		}
+
+		// ShowPreviousHp forces white regardless of owner.
+		TeamSide side = (mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp ? TeamSide.White : unit.Owner == team ? TeamSide.Green : TeamSide.Red;
+		Bounds2 bounds = StyleFactory.DrawHealthBar(draw, barPosition, layer, side, isVehicle, unit.MaxHealth, definition.GetDefenseValue(), unit.GetTotalCost() - previousHealth, unit.GetTotalCost(), alpha, alignment);
+
+		Color tint = Color.White.WithAlpha(alpha);
+
+		if (childCount > 0)
+		{
+			// Indexed by childCount - 1, so these arrays need at least childCount entries.
+			Texture separator = (unit.Owner == team ?
+				GameAccessors.GetStateManager().cap.ccz.cld
+				: GameAccessors.GetStateManager().cap.ccz.clf)[childCount - 1];
+
+			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.nvt(), 0),
+				tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
+				GameAccessors.GetStateManager().cap.ccz.cle[childCount - 1]));
+		}
+
+		if (showSpotIcon)
+		{
+			Texture spotIcon;
+
+			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
+			{
+				spotIcon = GameAccessors.GetStateManager().cap.ccy.cdh;
+			}
+			else
+			{
+				spotIcon = unit.Owner == team ?
+					GameAccessors.GetStateManager().cap.ccy.cdf
+					: GameAccessors.GetStateManager().cap.ccy.cdi;
+			}
+
+			draw(SortableSprite.CreateOverlay(spotIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
+				GameAccessors.GetStateManager().cap.ccy.cdg));
+		}
+		else if (showSquadIcon)
+		{
+			Texture squadIcon;
+
+			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
+			{
+				squadIcon = GameAccessors.GetStateManager().cap.ccy.cdl;
+			}
+			else
+			{
+				squadIcon = unit.Owner == team ?
+					GameAccessors.GetStateManager().cap.ccy.cdj
+					: GameAccessors.GetStateManager().cap.ccy.cdm;
+			}
+
+			draw(SortableSprite.CreateOverlay(squadIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
+				GameAccessors.GetStateManager().cap.ccy.cdk));
+		}
+	}
+}

@@ -1,0 +1,15 @@
+public abstract class Renderer
+{
+    /// <summary>
+    /// The buffer is a raw pointer, so implementations need an unsafe context.
+    /// </summary>
+    public abstract unsafe void DrawBatch(short* buffer, int count, float volume, bool first, bool last);
+
+    public abstract bool IsReady();
+
+    public abstract void SetElapsed(double elapsed);
+
+    public abstract double GetElapsed();
+
+    public abstract void Stop();
+}
