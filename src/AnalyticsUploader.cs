@@ -128,7 +128,7 @@ public sealed class AnalyticsUploader
     {
       string format = ResourceStrings.DecodeString(604534961);
       DateTime utcNow = DateTime.UtcNow;
-      string userId = GameLogic.izh.jag.gfr();
+      string userId = GameLogic.Instance.IniSettings.GetOrCreateSecret();
       string build = DebugFlags.grj;
       string joined = string.Join(ResourceStrings.DecodeString(604534943), fields);
       object[] objArray = new object[4]
@@ -170,7 +170,7 @@ public sealed class AnalyticsUploader
       {
         this.pendingUploads.Add(callback.FilePath);
         byte[] array = File.ReadAllBytes(callback.FilePath);
-        GameLogic.izh.jar.jha(this.GetUploadUrl(), array, new Action<byte[]>(callback.OnUploaded), new Action(callback.OnUploadFailed));
+        GameLogic.Instance.HttpUploader.jha(this.GetUploadUrl(), array, new Action<byte[]>(callback.OnUploaded), new Action(callback.OnUploadFailed));
       }
     }
   }

@@ -64,10 +64,10 @@ public sealed class AnimatedSprite {
 		Color color = Color.White;
 		color = color.WithPremultipliedAlpha();
 		newColor = color.Packed();
-		DrawFrameWithColor(frame, xy, newColor, multiplier);
+		DrawFrameTinted(frame, xy, newColor, multiplier);
 	}
 
-	public void DrawFrameWithColor(int animationFrameIndex, Vector2 position, PixelColor tint, int multiplier) {
+	public void DrawFrameTinted(int animationFrameIndex, Vector2 position, PixelColor tint, int multiplier) {
 		// Out-of-range frame numbers are clamped to the first or last frame.
 		animationFrameIndex = Utility.Clamp(animationFrameIndex, 0, this.Frames.Length - 1);
 		// The whole sheet is drawn at position first, and the patches are drawn over it.
@@ -85,7 +85,7 @@ public sealed class AnimatedSprite {
 			float top = vector.Y;
 			float bottom = vector.Y + scaledSize.Y;
 			Vector3 normal = new Vector3(0f, 0f, -1f);
-			Vector2 spriteSheetSize = this.Atlas.sizef;
+			Vector2 spriteSheetSize = this.Atlas.Size;
 			Bounds2 bounds2;
 			// At scale 1 the UV rect covers the tile exactly. A source of (32, 16) with tile 16 on
 			// a 256-wide atlas gives u from 0.125 to 0.1875.

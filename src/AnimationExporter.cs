@@ -108,7 +108,7 @@ public static class AnimationExporter
 				});
 				// Creates the category folder if it is missing.
 				Directory.CreateDirectory(Path.GetDirectoryName(filePath));
-				PixelImage image = RenderBridge.ReadTexturePixels(canvas.TakeTarget(true).ghj);
+				PixelImage image = RenderBridge.ReadTexturePixels(canvas.TakeTarget(true).Texture);
 				// On this backend the pixels come back bottom-up.
 				if (RenderBridge.UsesAltBackend())
 				{

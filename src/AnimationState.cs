@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 
 /// <summary>
-/// A mutable bag of animation render data with no behaviour. Pending, Finished and Effects start
-/// empty; Sequence starts null.
+/// A mutable bag of animation render data with no behaviour. NewTextureLoadingTasks,
+/// TextureLoadingTasks and Effects start empty; Sequence starts null.
 /// </summary>
 public sealed class AnimationState
 {
@@ -43,9 +43,9 @@ public sealed class AnimationState
 
 	public List<SpriteAnimation> Sequence;
 
-	public List<SpriteAnimation> Pending = new List<SpriteAnimation>();
+	public List<SpriteAnimation> NewTextureLoadingTasks = new List<SpriteAnimation>();
 
-	public List<SpriteAnimation> Finished = new List<SpriteAnimation>();
+	public List<SpriteAnimation> TextureLoadingTasks = new List<SpriteAnimation>();
 
 	public List<SaveFileInfo> Effects = new List<SaveFileInfo>();
 }

@@ -88,12 +88,12 @@ public static class AudioEngine
             throw new UnsupportedShapeException();
         }
         // The final gain is the product of the listener volume, ScaleX and ScaleY.
-        sound.Renderer.__n189554c8507e506e85671966(samples, inSamples, listenerVolume * sound.ScaleX * sound.ScaleY, sound.IsVisible, sound.IsLocked);
+        sound.Renderer.DrawBatch(samples, inSamples, listenerVolume * sound.ScaleX * sound.ScaleY, sound.IsVisible, sound.IsLocked);
         // A sound the queue no longer reports as active has its renderer released and leaves the
         // list.
         if (!queue.IsActive(sound))
         {
-          sound.Renderer.__n6050f624775dfef1808e5b4e();
+          sound.Renderer.Release();
           queue.ActiveSounds.Remove(sound);
         }
       }

@@ -23,25 +23,25 @@ public static class CampaignData
 		// by position 0 to 2.
 		Campaign.Chapters.Add(chapter);
 		chapter.Title = ResourceStrings.DecodeString(604558780);
-		chapter.Intro = ResourceStrings.DecodeString(604558764);
-		chapter.DiplomaticIntro = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro1;
-		chapter.Missions = new[]{ ResourceStrings.DecodeString(604558729), ResourceStrings.DecodeString(604558909), ResourceStrings.DecodeString(604559360) };
+		chapter.SubTitle = ResourceStrings.DecodeString(604558764);
+		chapter.Backgrounds = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro1;
+		chapter.Descriptions = new[]{ ResourceStrings.DecodeString(604558729), ResourceStrings.DecodeString(604558909), ResourceStrings.DecodeString(604559360) };
 		
 		// Chapter 2
 		chapter = new Chapter();
 		Campaign.Chapters.Add(chapter);
 		chapter.Title = ResourceStrings.DecodeString(604559879);
-		chapter.Intro = ResourceStrings.DecodeString(604559991);
-		chapter.DiplomaticIntro = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro2;
-		chapter.Missions = new[]{ ResourceStrings.DecodeString(604559956), ResourceStrings.DecodeString(604560801), ResourceStrings.DecodeString(604560962) };
+		chapter.SubTitle = ResourceStrings.DecodeString(604559991);
+		chapter.Backgrounds = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro2;
+		chapter.Descriptions = new[]{ ResourceStrings.DecodeString(604559956), ResourceStrings.DecodeString(604560801), ResourceStrings.DecodeString(604560962) };
 		
 		// Chapter 3
 		chapter = new Chapter();
 		Campaign.Chapters.Add(chapter);
 		chapter.Title = ResourceStrings.DecodeString(604553324);
-		chapter.Intro = ResourceStrings.DecodeString(604553308);
-		chapter.DiplomaticIntro = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro3;
-		chapter.Missions = new[]{ ResourceStrings.DecodeString(604553661), ResourceStrings.DecodeString(604553969), ResourceStrings.DecodeString(604554100) };
+		chapter.SubTitle = ResourceStrings.DecodeString(604553308);
+		chapter.Backgrounds = GameAccessors.GetStateManager().Content.Texts.DiplomaticIntro3;
+		chapter.Descriptions = new[]{ ResourceStrings.DecodeString(604553661), ResourceStrings.DecodeString(604553969), ResourceStrings.DecodeString(604554100) };
 
 		// Arguments in order: chapter, branch, deps, map position, zoom, images, ID, footnote,
 		// title, music, creation date text, description, reinforcements, victory, max turns,
@@ -140,7 +140,7 @@ public static class CampaignData
 		
 		// Appending here is what places the mission in the chapter. The same ID added twice would
 		// be listed twice.
-		campaign.Chapters[chapterIx].MissionIDs.Add(missionID);
+		campaign.Chapters[chapterIx].Missions.Add(missionID);
 	}
 	
 	/// <summary>
@@ -153,16 +153,16 @@ public static class CampaignData
 		for (int chapterIx = 0; chapterIx < Campaign.Chapters.Count; chapterIx++)
 		{
 			yield return new IntegerKey(chapterIx);
-			for (int missionIx = 0; missionIx < Campaign.Chapters[chapterIx].MissionIDs.Count; missionIx++)
+			for (int missionIx = 0; missionIx < Campaign.Chapters[chapterIx].Missions.Count; missionIx++)
 			{
-				MissionID missionID = Campaign.Chapters[chapterIx].MissionIDs[missionIx];
+				MissionID missionID = Campaign.Chapters[chapterIx].Missions[missionIx];
 				bool branchChanged = false;
 				bool depsChanged = false;
 				// The first mission of a chapter has no predecessor, so both flags stay false.
 				if (missionIx > 0)
 				{
 					Mission mission = Missions.GetMission(missionID);
-					Mission previous = Missions.GetMission(Campaign.Chapters[chapterIx].MissionIDs[missionIx - 1]);
+					Mission previous = Missions.GetMission(Campaign.Chapters[chapterIx].Missions[missionIx - 1]);
 					branchChanged = previous.TurnLimit != mission.TurnLimit;
 					depsChanged = previous.StartingFunds != mission.StartingFunds;
 				}
@@ -170,7 +170,7 @@ public static class CampaignData
 				
 				// The first locked mission ends the whole sequence, not just its chapter: later
 				// missions and chapters are not yielded. Its MissionKey2 has already been yielded.
-				if (GameLogic.Persistent.Progress.GetMissionStatus(missionID) == MissionStatus.Locked)
+				if (GameLogic.Instance.IniSettings.GetMissionStatus(missionID) == MissionStatus.Locked)
 				{
 					yield break;
 				}
@@ -183,7 +183,7 @@ public static class CampaignData
 				{
 					yield return new SpecialUnlockKey(current.UnlockType);
 				}
-				else if (current.UnlockType == SpecialUnlockType.Puzzle && GameLogic.Persistent.Progress.IsMissionSolved(missionID))
+				else if (current.UnlockType == SpecialUnlockType.Puzzle && GameLogic.Instance.IniSettings.IsMissionDone(missionID))
 				{
 					yield return new SpecialUnlockKey(SpecialUnlockType.Puzzle);
 				}
@@ -200,9 +200,9 @@ public static class CampaignData
 		int count = 0;
 		for (int chapterIx = 0; chapterIx < Campaign.Chapters.Count; chapterIx++)
 		{
-			foreach (MissionID missionID in Campaign.Chapters[chapterIx].MissionIDs)
+			foreach (MissionID missionID in Campaign.Chapters[chapterIx].Missions)
 			{
-				if (Missions.GetMission(missionID).UnlockType == SpecialUnlockType.Puzzle && GameLogic.Persistent.Progress.IsMissionSolved(missionID))
+				if (Missions.GetMission(missionID).UnlockType == SpecialUnlockType.Puzzle && GameLogic.Instance.IniSettings.IsMissionDone(missionID))
 				{
 					count++;
 				}

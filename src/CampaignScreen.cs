@@ -161,13 +161,13 @@ public sealed class CampaignScreen : IScreen
 
 		// This relies on MissionStatus being ordered, so Perfected counts as at least Completed.
 		// It runs on every activation, and StoreStats pushes the achievement to Steam.
-		if (CampaignData.Campaign.Chapters.SelectMany(it => it.Missions).All(it => GameLogic.Session.Profile.GetMissionStatus(it) >= MissionStatus.Completed))
+		if (CampaignData.Campaign.Chapters.SelectMany(it => it.Missions).All(it => GameLogic.Instance.IniSettings.GetMissionStatus(it) >= MissionStatus.Completed))
 		{
 			SteamUserStats.SetAchievement(ResourceStrings.DecodeString(604557271));
 			SteamUserStats.StoreStats();
 		}
 
-		if (CampaignData.Campaign.Chapters.SelectMany(it => it.Missions).All(it => GameLogic.Session.Profile.GetMissionStatus(it) >= MissionStatus.Perfected))
+		if (CampaignData.Campaign.Chapters.SelectMany(it => it.Missions).All(it => GameLogic.Instance.IniSettings.GetMissionStatus(it) >= MissionStatus.Perfected))
 		{
 			SteamUserStats.SetAchievement(ResourceStrings.DecodeString(604557248));
 			SteamUserStats.StoreStats();
@@ -190,7 +190,7 @@ public sealed class CampaignScreen : IScreen
 			// The unlock countdown runs only while this screen is on top and no special-unlock
 			// popup is open. Queued reveals pause under other screens and wait until the popup is
 			// dismissed.
-			if (ScreenStack.GetCurrent().GetValue() == this && !selectedSpecialUnlock.HasValue())
+			if (ScreenStack.GetTopScreen().GetValue() == this && !selectedSpecialUnlock.HasValue())
 			{
 				unlock -= dt;
 			}
@@ -392,7 +392,7 @@ public sealed class CampaignScreen : IScreen
 							unlockedMissionReveal = MaybeHelper.None;
 						}
 					}
-					else if (IsMissionAchieved(id, true) && GameLogic.Session.Profile.GetMissionStatus(id) == MissionStatus.Completed)
+					else if (IsMissionAchieved(id, true) && GameLogic.Instance.IniSettings.GetMissionStatus(id) == MissionStatus.Completed)
 					{
 						SpriteBatch.DrawTextureAt(mission.Images[7], unprojectedMissionObjectPosition - objectImage.Size / 2);
 					}
@@ -500,40 +500,40 @@ public sealed class CampaignScreen : IScreen
 					var actions = new List<Tuple<string, bool, Action>>();
 					if (mission.Footnote.HasValue())
 					{
-						var available = GameLogic.Session.Profile.HasSeenStory(mission.MissionId, true) || GameEnvironment.IsOffline;
+						var available = GameLogic.Instance.IniSettings.GetMissionFlag(mission.MissionId, true) || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565660), available, () =>
 						{
-							ScreenStack.TransitionTo(new StoryScreen(mission.Footnote.GetValue(), MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
-							GameLogic.Session.Analytics.SetStoryScreen();
+							ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
+							GameLogic.Instance.Music.FadeOut();
 							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 						}));
 					}
 					if (mission.Prerequisites.Length > 0)
 					{
-						var available = GameLogic.Session.Profile.HasSeenPracticeMissionStory(mission.MissionId) || GameEnvironment.IsOffline;
+						var available = GameLogic.Instance.IniSettings.IsMissionSeen(mission.MissionId) || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565637), available, () =>
 						{
 							var context = MissionContext.ForVariant(mission.MissionId, false, false);
-							ScreenStack.TransitionTo(new MissionScreen(context, Team.Blue, 0ul), Transitions.SlideUpTransition, Transitions.FadeInTransition);
-							GameLogic.Session.PlayerProgress.SetMissionIfBetter(context.ResolveMission(), 0, context.CarryOverUnits);
-							GameLogic.Session.Analytics.SetCurrentScreen(context.ResolveMusic());
+							ScreenStack.PushScreen(new MissionScreen(context, Team.Blue, 0ul), Transitions.SlideUpTransition, Transitions.FadeInTransition);
+							GameLogic.Instance.Analytics.LogMissionStart(context.ResolveMission(), 0, context.CarryOverUnits);
+							GameLogic.Instance.Music.PlayMusic(context.ResolveMusic());
 							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 						}));
 					}
-					var initialAssistMode = GameLogic.Session.Profile.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
+					var initialAssistMode = GameLogic.Instance.IniSettings.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
 					actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565747), initialAssistMode, () =>
 					{
-						ScreenStack.TransitionTo(new StoryScreen(mission.Title, MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
-						GameLogic.Session.Profile.SetHasSeenEnemiesStory(mission.MissionId, false);
-						GameLogic.Session.Analytics.SetStoryScreen();
+						ScreenStack.PushScreen(new StoryScreen(mission.Title, MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
+						GameLogic.Instance.IniSettings.SetMissionFlag(mission.MissionId, false);
+						GameLogic.Instance.Music.FadeOut();
 						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 					}));
 					if (mission.MaxTurns.HasValue())
 					{
-						var isCurrentAssistModeEnabled = GameLogic.Session.Profile.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
+						var isCurrentAssistModeEnabled = GameLogic.Instance.IniSettings.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565723), isCurrentAssistModeEnabled, () =>
 						{
-							ScreenStack.Push(new MissionFadeScreen(mission.MissionId, true));
+							ScreenStack.PushScreen(new MissionFadeScreen(mission.MissionId, true));
 							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 						}));
 					}
@@ -591,7 +591,7 @@ public sealed class CampaignScreen : IScreen
 					// The play button sits 52 px below the last action row.
 					optionsOrigin.Y -= (52 + actions.Count * (64 + 6));
 
-					var challengesText = (GameLogic.Session.Profile.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline) ? ResourceStrings.DecodeString(604565552) : ResourceStrings.DecodeString(604565703);
+					var challengesText = (GameLogic.Instance.IniSettings.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline) ? ResourceStrings.DecodeString(604565552) : ResourceStrings.DecodeString(604565703);
 					if (PrintPlayButton(challengesText, optionsOrigin, true))
 					{
 						ReplayMission();
@@ -607,7 +607,7 @@ public sealed class CampaignScreen : IScreen
 
 					if (mission.IsActive)
 					{
-						SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().World.RewardBackgroundPanel, Color.White, Bounds2.WithSize(panelBounds.Min + new Vector2(4, 68), new Vector2(572, GameAccessors.GetStateManager().World.RewardBackgroundPanel.Height())));
+						SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().World.RewardBackgroundPanel, Color.White, Bounds2.WithSize(panelBounds.Min + new Vector2(4, 68), new Vector2(572, GameAccessors.GetStateManager().World.RewardBackgroundPanel.GetHeight())));
 						SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604565535)), panelBounds.Min + new Vector2(36, 32), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, textColor).Draw();
 
 						for (int i = 0; i < 2; i++)
@@ -623,7 +623,7 @@ public sealed class CampaignScreen : IScreen
 							var textAndFill = fillBounds.UnionedWith(metrics.Measure());
 							var clickArea = textAndFill.Expanded(new Vector2(4, 4));
 							var hovered = clickArea.Contains(InputHelper.GetCursorPosition());
-							var selected = GameLogic.Session.Profile.IsCubicDroneShadersEnabled() == (i == 1);
+							var selected = GameLogic.Instance.IniSettings.GetMusicEnabled() == (i == 1);
 							if (hovered)
 							{
 								SpriteBatch.DrawRectangleBounds(Color.FromHex(0x000B1B), fillBounds);
@@ -654,7 +654,7 @@ public sealed class CampaignScreen : IScreen
 								// even the sound.
 								if (!selected && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 								{
-									GameLogic.Session.Profile.SetCubicDroneShadersEnabled(i == 1);
+									GameLogic.Instance.IniSettings.SetMusicEnabled(i == 1);
 									Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
 								}
 							}
@@ -671,7 +671,7 @@ public sealed class CampaignScreen : IScreen
 						if (enterButton.UpdateAndCheckClick(true, true, null, true))
 						{
 							selectedMissionID = mission.MissionId;
-							ScreenStack.Push(MapEditorScreen.OpenFromMission(mission));
+							ScreenStack.PushScreen(MapEditorScreen.OpenFromMission(mission));
 						}
 						for (int i = 0; i < mission.Prerequisites.Length; i++)
 						{
@@ -679,7 +679,7 @@ public sealed class CampaignScreen : IScreen
 							if (enterButton.UpdateAndCheckClick(true, true, null, true))
 							{
 								selectedMissionID = mission.MissionId;
-								ScreenStack.Push(MapEditorScreen.OpenFromMission(Missions.GetMission(mission.Prerequisites[i])));
+								ScreenStack.PushScreen(MapEditorScreen.OpenFromMission(Missions.GetMission(mission.Prerequisites[i])));
 							}
 						}
 					}
@@ -745,7 +745,7 @@ public sealed class CampaignScreen : IScreen
 			var factionUnlockPercent = Utility.Lerp(0.373f, 0.93700004f, transitionTime.GetValue() / unlockPopupDisplayTime);
 			if (factionUnlockPercent < 0.837f)
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.UnlockRectangle, new Vector2(InputHelper.ScreenWidth * factionUnlockPercent - GameAccessors.GetStateManager().World.UnlockRectangle.Width() / 2f, 562f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.UnlockRectangle, new Vector2(InputHelper.ScreenWidth * factionUnlockPercent - GameAccessors.GetStateManager().World.UnlockRectangle.GetWidth() / 2f, 562f));
 			}
 		}
 		else
@@ -833,14 +833,14 @@ public sealed class CampaignScreen : IScreen
 			if (testButton.UpdateAndCheckClick(true, true, null, true))
 			{
 				var missionContext = MissionContext.ForMission(MissionID.Z102_AnimationTestMission, false);
-				ScreenStack.Push(new MissionScreen(missionContext, Team.Blue, 0ul));
-				GameLogic.Session.Analytics.SetCurrentScreen(missionContext.ResolveMusic());
+				ScreenStack.PushScreen(new MissionScreen(missionContext, Team.Blue, 0ul));
+				GameLogic.Instance.Music.PlayMusic(missionContext.ResolveMusic());
 			}
 			origin = new Vector2(2196, 1995);
 			var cutsceneEditor = Drawing.CreateLabeled("Cutscene background editor", origin, new Vector2(600, 70));
 			if (cutsceneEditor.UpdateAndCheckClick(true, true, null, true))
 			{
-				ScreenStack.Push(new CutsceneBackgroundEditorScreen());
+				ScreenStack.PushScreen(new CutsceneBackgroundEditorScreen());
 			}
 		}
 
@@ -899,11 +899,11 @@ public sealed class CampaignScreen : IScreen
 			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Documents ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.Offset);
+			SpriteBatch.DrawTexture(icon, color, icon.nvp);
 			StyleFactory.PlayHoverSoundForArea(ConnectDialogueUnlockBounds);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
-				ScreenStack.Push(new MainMenuScreen());
+				ScreenStack.PushScreen(new MainMenuScreen());
 				Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 			}
 		}
@@ -913,20 +913,20 @@ public sealed class CampaignScreen : IScreen
 			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Solitaire ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.Offset);
+			SpriteBatch.DrawTexture(icon, color, icon.nvp);
 			StyleFactory.PlayHoverSoundForArea(SolitaireUnlockBounds);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
-				if (!GameLogic.Session.Profile.HasPlayedSolitaire())
+				if (!GameLogic.Instance.IniSettings.GetFullscreen())
 				{
-					ScreenStack.TransitionTo(new StoryScreen(ResourceStrings.DecodeString(604566789), MaybeHelper.None, true, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
-					GameLogic.Session.Analytics.SetStoryScreen();
+					ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604566789), MaybeHelper.None, true, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
+					GameLogic.Instance.Music.FadeOut();
 					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 				}
 				else
 				{
-					ScreenStack.TransitionTo(new SolitaireScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.Session.Analytics.SetCurrentScreen(GameAccessors.GetAudioManager().ScreenNames.Solitaire);
+					ScreenStack.PushScreen(new SolitaireScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.Solitaire);
 					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 				}
 			}
@@ -935,7 +935,7 @@ public sealed class CampaignScreen : IScreen
 		{
 			var hovered = RadioPuzzleUnlockBounds.ContainsPoint(InputHelper.GetCursorPosition());
 
-			var solvedPuzzleCount = PuzzleCatalog.EnumeratePuzzleIds().Where(it => GameLogic.Session.Profile.GetSolveStateTime(it).HasValue()).Count();
+			var solvedPuzzleCount = PuzzleCatalog.EnumeratePuzzleIds().Where(it => GameLogic.Instance.IniSettings.GetPuzzleScore(it).HasValue()).Count();
 			var allPuzzlesSolved = CampaignData.CountPuzzleMissions() + PuzzleCatalog.EnumeratePuzzleIds().Where(it => PuzzleCatalog.GetPuzzle(it).IsEnabled).Count();
 
 			StyleFactory.PlayHoverSoundForArea(RadioPuzzleUnlockBounds);
@@ -969,11 +969,11 @@ public sealed class CampaignScreen : IScreen
 			}
 			var color = selectedSpecialUnlock == SpecialUnlockType.Puzzle ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.Offset);
+			SpriteBatch.DrawTexture(icon, color, icon.nvp);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
-				ScreenStack.TransitionTo(new RadioPuzzleScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
-				GameLogic.Session.Analytics.SetCurrentScreen(GameAccessors.GetAudioManager().ScreenNames.RadioPuzzle);
+				ScreenStack.PushScreen(new RadioPuzzleScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
+				GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.RadioPuzzle);
 				Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 			}
 		}
@@ -1017,14 +1017,14 @@ public sealed class CampaignScreen : IScreen
 	private void ExitToMainMenu()
 	{
 		ScreenStack.PopToRoot(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-		GameLogic.Session.Analytics.SetCurrentScreen(GameAccessors.GetAudioManager().ScreenNames.Menu);
+		GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.Menu);
 		Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupClose);
 	}
 
 	private bool IsBonusMission(MissionID missionID)
 	{
 		// A bonus mission is one unlocked by the puzzle mode that the profile has not solved yet.
-		return Missions.GetMission(missionID).UnlockType == SpecialUnlockType.Puzzle && !GameLogic.Session.Profile.HasSolvedMission(missionID);
+		return Missions.GetMission(missionID).UnlockType == SpecialUnlockType.Puzzle && !GameLogic.Instance.IniSettings.IsMissionDone(missionID);
 	}
 
 	/// <summary>
@@ -1036,22 +1036,22 @@ public sealed class CampaignScreen : IScreen
 	private void ReplayMission()
 	{
 		var mission = Missions.GetMission(selectedMissionID.GetValue());
-		var showPracticeStoryMode = mission.Prerequisites.Length > 0 && !GameLogic.Session.Profile.HasSeenPracticeMissionStory(mission.MissionId);
-		var eliteMode = mission.IsActive ? GameLogic.Session.Profile.IsCubicDroneShadersEnabled() : false;
+		var showPracticeStoryMode = mission.Prerequisites.Length > 0 && !GameLogic.Instance.IniSettings.IsMissionSeen(mission.MissionId);
+		var eliteMode = mission.IsActive ? GameLogic.Instance.IniSettings.GetMusicEnabled() : false;
 		var missionContext = showPracticeStoryMode ? MissionContext.ForVariant(mission.MissionId, true, eliteMode) : MissionContext.ForMission(mission.MissionId, eliteMode);
 		var missionScreen = new MissionScreen(missionContext, Team.Blue, 0ul);
 
-		if (mission.Footnote.HasValue() && !GameLogic.Session.Profile.HasSeenStory(mission.MissionId, true))
+		if (mission.Footnote.HasValue() && !GameLogic.Instance.IniSettings.GetMissionFlag(mission.MissionId, true))
 		{
-			ScreenStack.TransitionTo(new StoryScreen(mission.Footnote.GetValue(), missionScreen, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
-			GameLogic.Session.Analytics.SetStoryScreen();
+			ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), missionScreen, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
+			GameLogic.Instance.Music.FadeOut();
 			Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 		}
 		else
 		{
-			ScreenStack.TransitionTo(missionScreen, Transitions.SlideUpTransition, Transitions.FadeInTransition);
-			GameLogic.Session.PlayerProgress.SetMissionIfBetter(missionContext.ResolveMission(), 0, missionContext.CarryOverUnits);
-			GameLogic.Session.Analytics.SetCurrentScreen(missionScreen.Context.ResolveMusic());
+			ScreenStack.PushScreen(missionScreen, Transitions.SlideUpTransition, Transitions.FadeInTransition);
+			GameLogic.Instance.Analytics.LogMissionStart(missionContext.ResolveMission(), 0, missionContext.CarryOverUnits);
+			GameLogic.Instance.Music.PlayMusic(missionScreen.Context.ResolveMusic());
 			Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 		}
 	}

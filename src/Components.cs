@@ -261,7 +261,7 @@ public sealed class MissionOptionsScreen : IScreen
         // Popping does not stop this frame, so the overlay is still drawn once more.
         if (InputHelper.IsKeyPressed(Key.ESCAPE))
         {
-            ScreenStack.Pop();
+            ScreenStack.PopScreen();
         }
 
         SpriteBatch.DrawRectangleBounds(
@@ -404,7 +404,7 @@ public sealed class SkirmishResultScreen : IScreen
             resultText = String.Format("  {0} | {1}", info.Faction, info.Format);
             scoreboard = missionScreen.GetSideName(Team.Blue, false);
         }
-        var dimmer = GameLogic.Instance.PlayerPreferences.ShowSubtitles.Value();
+        var dimmer = GameLogic.Instance.Settings.ShowSubtitles.Value();
         var titleStyle = dimmer ? StyleFactory.HeaderStyle : StyleFactory.BorderStyle;
         var scoreStyle = dimmer ? StyleFactory.FooterStyle : StyleFactory.SelectedStyle;
         // Display game results
@@ -416,13 +416,13 @@ public sealed class SkirmishResultScreen : IScreen
         StyleFactory.DrawText("  DISPLAY DIMMING", b.Min + new Vector2(46, 510), TextAlignment.Left, 
                               StyleFactory.HighlightStyle, TextAlign.Regular, true, true, false);
         var barPos = b.Min + new Vector2(42, 428);
-        ProgressSlider(GameLogic.Instance.PlayerPreferences.MasterVolume, barPos, ref dimmingSliderSelected, MaybeHelper.None);
+        ProgressSlider(GameLogic.Instance.Settings.MasterVolume, barPos, ref dimmingSliderSelected, MaybeHelper.None);
 
         // Audio Settings
         StyleFactory.DrawText("  GAME VOLUME", b.Min + new Vector2(46, 380), TextAlignment.Left, 
                               StyleFactory.HighlightStyle, TextAlign.Regular, true, true, false);
         var soundBarPos = b.Min + new Vector2(42, 298);
-        ProgressSlider(GameLogic.Instance.PlayerPreferences.VoiceVolume, soundBarPos, ref volumeSliderSelected, MaybeHelper.None);
+        ProgressSlider(GameLogic.Instance.Settings.VoiceVolume, soundBarPos, ref volumeSliderSelected, MaybeHelper.None);
 
         // Selectable reports only the press frame. The selected flag then stays set until the left
         // button is up, and the select sound plays again on release.
@@ -448,7 +448,7 @@ public sealed class SkirmishResultScreen : IScreen
             dimming = Utility.Saturate(dimming + ( selected ? 1 / 0.8f : -1 / 0.4f ) * dt );
             if (dimming >= (DebugFlags.FastTransitions ? 0.1f : 1f))
             {
-                ScreenStack.Pop();
+                ScreenStack.PopScreen();
                 // Pop does not end this Update. This flag keeps FinishMission from being called
                 // again on later frames.
                 restarting = true;
@@ -463,11 +463,11 @@ public sealed class SkirmishResultScreen : IScreen
         {
             // The title track goes through PlayMusic, so it fades in after the mission music fades
             // out. The loop has to be stopped separately because PlayMusic leaves it alone.
-            ScreenStack.Switch<TitleScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-            GameLogic.Instance.MusicSource.PlayMusic(GameAccessors.GetAudioManager().Music.Title);
-            GameLogic.Instance.MusicSource.StopLoop();
+            ScreenStack.PopToInstanceAndClearCache<TitleScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
+            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.Title);
+            GameLogic.Instance.Music.StopLoop();
             Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Back);
-            GameLogic.Instance.FlagSoundSource.ClearSounds();
+            GameLogic.Instance.Music.StopAmbient();
         }
 
         // A click anywhere outside the panel closes it. Clicks on the panel's own buttons land
@@ -482,7 +482,7 @@ public sealed class SkirmishResultScreen : IScreen
 
         if (quitReq || clicked)
         {
-            ScreenStack.Pop();
+            ScreenStack.PopScreen();
             Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Select);
         }
     }

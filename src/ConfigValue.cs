@@ -36,7 +36,7 @@ public sealed class ConfigValue<T0> : ConfigEntryBase
     this.config.iui();
   }
 
-  public string Key() => this.key;
+  public override string Key() => this.key;
 
   private void SetKey(string a) => this.key = a;
 
@@ -52,5 +52,5 @@ public sealed class ConfigValue<T0> : ConfigEntryBase
     this.config.iui();
   }
 
-  public string FormatValue() => this.formatter(this.ReadValue());
+  public override string FormatValue() => this.formatter(this.ReadValue());
 }

@@ -5,19 +5,19 @@ public static class DeepCopyExtensions
 {
     public static T[] CopyArray<T>(this T[] a) where T : Cloneable<T>
     {
-        // Each element gets its own DeepCopy. A null array throws from Select.
-        return System.Linq.Enumerable.Select(a, x => x.DeepCopy()).ToArray();
+        // Each element gets its own Clone. A null array throws from Select.
+        return System.Linq.Enumerable.Select(a, x => x.Clone()).ToArray();
     }
     public static List<T> CopyList<T>(this List<T> a) where T : Cloneable<T>
     {
-        return System.Linq.Enumerable.Select(a, x => x.DeepCopy()).ToList();
+        return System.Linq.Enumerable.Select(a, x => x.Clone()).ToList();
     }
     public static TeamValues<T> CopyTeamPair<T>(this TeamValues<T> a) where T : Cloneable<T>, new()
     {
         // Only the Blue and Orange slots are copied.
         var r = new TeamValues<T>();
-        r.Set(Team.Blue, a.Get(Team.Blue).DeepCopy());
-        r.Set(Team.Orange, a.Get(Team.Orange).DeepCopy());
+        r.Set(Team.Blue, a.Get(Team.Blue).Clone());
+        r.Set(Team.Orange, a.Get(Team.Orange).Clone());
         return r;
     }
 
@@ -25,7 +25,7 @@ public static class DeepCopyExtensions
     {
         if (a.HasValue())
         {
-            return MaybeHelper.Some(a.GetValue().DeepCopy());
+            return MaybeHelper.Some(a.GetValue().Clone());
         }
 
         // None stays None. A Some value is deep-copied.

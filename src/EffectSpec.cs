@@ -5,36 +5,38 @@
 /// </summary>
 public sealed class EffectSpec : Cloneable<EffectSpec>
 {
-  public DetailLevel Kind;
-  public Texture BodyTexture;
-  public Texture ShadowTexture;
-  public SpriteInfo[] Frames;
-  public SpriteInfo EndFrame;
-  public SpriteInfo StartFrame;
-  public SpriteInfo MidFrame;
-  public Texture GlowTexture;
-  public Texture FlashTexture;
-  public Texture SmokeTexture;
-  public Texture TrailTexture;
-  public Texture SparkTexture;
-  public Texture DustTexture;
-  public Texture DebrisTexture;
-  public int Layer;
-  public SpriteFrame MainSprite;
-  public SpriteFrame AltSprite;
-  public Texture ShellTexture;
-  public float FadeRate;
+  public DetailLevel Kind; public DetailLevel Detail => Kind; public DetailLevel AmbientEffect => Kind;
+  public Texture BodyTexture; public Texture Backdrop => BodyTexture;
+  public Texture ShadowTexture; public Texture HexMask => ShadowTexture; public Texture MarkTexture => ShadowTexture;
+  public SpriteInfo[] Frames; public SpriteInfo[] ForestSprites => Frames;
+  public SpriteInfo EndFrame; public SpriteInfo LightForestPlain => EndFrame;
+  public SpriteInfo StartFrame; public SpriteInfo LightForestHorizontal => StartFrame;
+  public SpriteInfo MidFrame; public SpriteInfo LightForestVertical => MidFrame;
+  public Texture GlowTexture; public Texture LightTexture => GlowTexture;
+  public Texture FlashTexture; public Texture WaterNoise => FlashTexture;
+  public Texture SmokeTexture; public Texture WaterEdge => SmokeTexture;
+  public Texture TrailTexture; public Texture WaterSurface => TrailTexture;
+  public Texture SparkTexture; public Texture WaterMask => SparkTexture;
+  public Texture DustTexture; public Texture WaterGradient => DustTexture;
+  public Texture DebrisTexture; public Texture WaterDetail => DebrisTexture;
+  public int Layer; public int RoadVariantCount => Layer;
+  public SpriteFrame MainSprite; public SpriteFrame Roads => MainSprite;
+  public SpriteFrame AltSprite; public SpriteFrame RoadShadows => AltSprite;
+  public Texture ShellTexture; public Texture RoadNoise => ShellTexture;
+  public float FadeRate; public float GlowStrength => FadeRate; public float ftk => FadeRate;
   /// <summary>
   /// Defaults mean no start or end effect, full volume, no sound, no tint, and neither blast nor
   /// flashing.
   /// </summary>
-  public Maybe<FlashExportFile> StartEffect = (Maybe<FlashExportFile>) MaybeHelper.None;
-  public Maybe<FlashExportFile> EndEffect = (Maybe<FlashExportFile>) MaybeHelper.None;
-  public float Volume = 1f;
+  public Maybe<FlashExportFile> StartEffect = (Maybe<FlashExportFile>) MaybeHelper.None; public Maybe<FlashExportFile> Highlight => StartEffect;
+  public Maybe<FlashExportFile> EndEffect = (Maybe<FlashExportFile>) MaybeHelper.None; public Maybe<FlashExportFile> Overlay => EndEffect; public Maybe<FlashExportFile> WeatherOverride => EndEffect; public Maybe<FlashExportFile> ftl => EndEffect;
+  public float Volume = 1f; public float HighlightAlpha => Volume;
   public Maybe<Sound> SoundClip = (Maybe<Sound>) MaybeHelper.None;
-  public bool IsBlast;
-  public Maybe<Color> TintColor = (Maybe<Color>) MaybeHelper.None;
-  public bool IsFlashing;
+  public bool IsBlast; public bool ftr => IsBlast;
+  public Maybe<Color> TintColor = (Maybe<Color>) MaybeHelper.None; public Maybe<Color> ftq => TintColor;
+  public bool IsFlashing; public bool BeatFlash => IsFlashing;
+  public ShoreStyle ShoreStyle;
+  public Maybe<string> StartHint = (Maybe<string>) MaybeHelper.None;
 
   public EffectSpec()
   {
@@ -69,7 +71,9 @@ public sealed class EffectSpec : Cloneable<EffectSpec>
       SoundClip = this.SoundClip,
       IsBlast = this.IsBlast,
       TintColor = this.TintColor,
-      IsFlashing = this.IsFlashing
+      IsFlashing = this.IsFlashing,
+      ShoreStyle = this.ShoreStyle,
+      StartHint = this.StartHint
     };
   }
 }

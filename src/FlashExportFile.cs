@@ -18,7 +18,7 @@ public sealed class FlashExportFile {
     public FlashExportFile(string filename, Dictionary<ushort, Texture> textures) {
         FilePath = filename;
         Textures = textures;
-        Load();
+        LoadModel();
     }
 
     public static readonly int FormatVersion = 1;
@@ -32,7 +32,7 @@ public sealed class FlashExportFile {
         var idx2Texture = new Dictionary<ushort, Texture>();
 
         foreach (var tex in textures) {
-            var ushortStr = Path.GetFileNameWithoutExtension(tex.AlternativeFilePath.GetValue());
+            var ushortStr = Path.GetFileNameWithoutExtension(tex.DiskFilename.GetValue());
             var ushortVal = ushort.Parse(ushortStr);
             idx2Texture[ushortVal] = tex;
         }
@@ -45,7 +45,7 @@ public sealed class FlashExportFile {
     [NonSerialized]
     public FlashExportFrame[] Frames;
     
-    public void Load() {
+    public void LoadModel() {
         var reader = new ByteReader(File.ReadAllBytes(Path.Combine(GameConstants.ContentRoot, FilePath)));
 
         // The version is read first so an unknown layout is rejected before any other field is

@@ -132,7 +132,7 @@ public static class FontAtlasBuilder
 			
 			if( DebugFlags.Enabled ) {
 				string name = String.Format( "font_{1} ({0})", fileName, i );
-				RenderBridge.GetNativeApi().SetObjectName( info.Pages[i].NativeHandle, name );
+				RenderBridge.GetNativeApi().SetTextureDebugName( info.Pages[i].BackendTextureObject, name );
 			}
 		}
 		SimTime timeTaken2 = Time.Now() - startTime2;

@@ -1,46 +1,46 @@
 /// <summary>
-/// Each accessor returns one field of GameLogic.izh.izn. Go by the return type, not the method
+/// Each accessor returns one field of GameLogic.Instance.ComponentHub. Go by the return type, not the method
 /// name, to know what comes back.
 /// </summary>
 public static class GameAccessors
 {
     public static SpriteSheets GetStateManager()
     {
-        return GameLogic.izh.izn.hlx;
+        return GameLogic.Instance.ComponentHub.Primary;
     }
 
     public static FontSet GetWindowManager()
     {
-        return GameLogic.izh.izn.hly;
+        return GameLogic.Instance.ComponentHub.Secondary;
     }
 
     public static SoundBank GetAudioManager()
     {
-        return GameLogic.izh.izn.hlz;
+        return GameLogic.Instance.ComponentHub.Tertiary;
     }
 
     public static EaseTables GetInputManager()
     {
-        return GameLogic.izh.izn.hma;
+        return GameLogic.Instance.ComponentHub.Quaternary;
     }
 
     public static NodeGroups GetSaveManager()
     {
-        return GameLogic.izh.izn.hmb;
+        return GameLogic.Instance.ComponentHub.Quinary;
     }
 
     public static SlotTable GetSlotTable()
     {
-        return GameLogic.izh.izn.hmc;
+        return GameLogic.Instance.ComponentHub.Senary;
     }
 
     public static SpriteAtlasLayout GetModManager()
     {
-        return GameLogic.izh.izn.hmd;
+        return GameLogic.Instance.ComponentHub.Septenary;
     }
 
     public static WeaponProfiles GetResourceManager()
     {
-        return GameLogic.izh.izn.hme;
+        return GameLogic.Instance.ComponentHub.Octonary;
     }
 }

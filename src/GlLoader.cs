@@ -3,7 +3,7 @@ using System.Text;
 
 public static partial class GlLoader {
     /// <summary>
-    /// Each field holds one callable entry point. All are null until LoadFunctions runs, and any
+    /// Each field holds one callable entry point. All are null until Load runs, and any
     /// whose lookup found nothing stays null after it. Code that uses a function the context may
     /// lack has to test for null first, because invoking a null field throws
     /// NullReferenceException. The fields are public and writable, so any code can replace one.
@@ -424,7 +424,7 @@ public static partial class GlLoader {
     /// leaves only its own field null. Calling this again overwrites all fields with lookups from
     /// whatever context is current then. Delegates copied out earlier keep their old addresses.
     /// </summary>
-    public static void LoadFunctions() {
+    public static void Load() {
         // Each name passed to LoadFunction comes from ResourceStrings.DecodeString, keyed by the
         // number on the same line. When adding, moving or removing an entry, keep the key together
         // with its field and delegate type. A key paired with the wrong delegate binds a function
@@ -815,6 +815,73 @@ public static partial class GlLoader {
         glGetObjectPtrLabel = LoadFunction<Delegates.GetObjectPtrLabel>(ResourceStrings.DecodeString(604523965));
         glGetPointerv = LoadFunction<Delegates.GetPointerv>(ResourceStrings.DecodeString(604523943));
     }
+
+    // Wrappers under the entry point names, each calling the field loaded for it.
+    public static void ActiveTexture(GlEnum texture) => glActiveTexture(texture);
+    public static void AttachShader(uint program, uint shader) => glAttachShader(program, shader);
+    public static void BindAttribLocation(uint program, uint index, string name) => glBindAttribLocation(program, index, name);
+    public static void BindBuffer(GlEnum target, uint buffer) => glBindBuffer(target, buffer);
+    public static void BindBufferBase(GlEnum target, uint index, uint buffer) => glBindBufferBase(target, index, buffer);
+    public static void BindFramebuffer(GlEnum target, uint framebuffer) => glBindFramebuffer(target, framebuffer);
+    public static void BindRenderbuffer(GlEnum target, uint renderbuffer) => glBindRenderbuffer(target, renderbuffer);
+    public static void BindSampler(uint unit, uint sampler) => glBindSampler(unit, sampler);
+    public static void BindTexture(TextureTarget target, uint texture) => glBindTexture(target, texture);
+    public static void BindVertexArray(uint array) => glBindVertexArray(array);
+    public static void BlendEquation(GlEnum mode) => glBlendEquation(mode);
+    public static void BlendFuncSeparate(GlEnum srcRgb, GlEnum dstRgb, GlEnum srcAlpha, GlEnum dstAlpha) => glBlendFuncSeparate(srcRgb, dstRgb, srcAlpha, dstAlpha);
+    public static void BufferData(GlEnum target, nint size, nint data, GlEnum usage) => glBufferData(target, size, data, usage);
+    public static GlEnum CheckFramebufferStatus(GlEnum target) => glCheckFramebufferStatus(target);
+    public static void Clear(GlEnum mask) => glClear(mask);
+    public static void ClearColor(float red, float green, float blue, float alpha) => glClearColor(red, green, blue, alpha);
+    public static void ClearDepth(double depth) => glClearDepth(depth);
+    public static void ClearStencil(int stencil) => glClearStencil(stencil);
+    public static void CompileShader(uint shader) => glCompileShader(shader);
+    public static void CopyTexSubImage2D(TextureTarget target, int level, int xOffset, int yOffset, int x, int y, int width, int height) => glCopyTexSubImage2D(target, level, xOffset, yOffset, x, y, width, height);
+    public static uint CreateProgram() => glCreateProgram();
+    public static uint CreateShader(ShaderType type) => glCreateShader(type);
+    public static void DebugMessageCallback(DebugCallback callback, nint userParam) => glDebugMessageCallback(callback, userParam);
+    public static void DebugMessageControl(GlEnum source, GlEnum type, GlEnum severity, int count, uint[] ids, bool enabled) => glDebugMessageControl(source, type, severity, count, ids, enabled);
+    public static void DeleteFramebuffers(int n, uint[] framebuffers) => glDeleteFramebuffers(n, framebuffers);
+    public static void DeleteProgram(uint program) => glDeleteProgram(program);
+    public static void DeleteShader(uint shader) => glDeleteShader(shader);
+    public static void DeleteTextures(int n, uint[] textures) => glDeleteTextures(n, textures);
+    public static void DepthMask(bool flag) => glDepthMask(flag);
+    public static void Disable(Capability cap) => glDisable(cap);
+    public static void DrawElementsBaseVertex(PrimitiveType mode, int count, GlEnum type, nint indices, int baseVertex) => glDrawElementsBaseVertex(mode, count, type, indices, baseVertex);
+    public static void Enable(Capability cap) => glEnable(cap);
+    public static void EnableVertexAttribArray(uint index) => glEnableVertexAttribArray(index);
+    public static void FramebufferRenderbuffer(GlEnum target, GlEnum attachment, GlEnum renderbufferTarget, uint renderbuffer) => glFramebufferRenderbuffer(target, attachment, renderbufferTarget, renderbuffer);
+    public static void FramebufferTexture2D(GlEnum target, GlEnum attachment, GlEnum textureTarget, uint texture, int level) => glFramebufferTexture2D(target, attachment, textureTarget, texture, level);
+    public static void GenBuffers(int n, out uint buffer) => glGenBuffers(n, out buffer);
+    public static void GenFramebuffers(int n, out uint framebuffer) => glGenFramebuffers(n, out framebuffer);
+    public static void GenRenderbuffers(int n, out uint renderbuffer) => glGenRenderbuffers(n, out renderbuffer);
+    public static void GenSamplers(int n, out uint sampler) => glGenSamplers(n, out sampler);
+    public static void GenTextures(int n, out uint texture) => glGenTextures(n, out texture);
+    public static void GenVertexArrays(int n, out uint array) => glGenVertexArrays(n, out array);
+    public static void GetProgramInfoLog(uint program, int bufSize, out int length, StringBuilder infoLog) => glGetProgramInfoLog(program, bufSize, out length, infoLog);
+    public static void GetProgramiv(uint program, GlEnum pname, out int param) => glGetProgramiv(program, pname, out param);
+    public static void GetShaderInfoLog(uint shader, int bufSize, out int length, StringBuilder infoLog) => glGetShaderInfoLog(shader, bufSize, out length, infoLog);
+    public static void GetShaderiv(uint shader, GlEnum pname, out int param) => glGetShaderiv(shader, pname, out param);
+    public static nint GetString(StringName name) => glGetString(name);
+    public static void GetTexLevelParameteriv(TextureTarget target, int level, GetTextureParameter pname, out int param) => glGetTexLevelParameteriv(target, level, pname, out param);
+    public static void GetTexImage(TextureTarget target, int level, PixelFormat format, PixelType type, nint pixels) => glGetTexImage(target, level, format, type, pixels);
+    public static uint GetUniformBlockIndex(uint program, string name) => glGetUniformBlockIndex(program, name);
+    public static int GetUniformLocation(uint program, string name) => glGetUniformLocation(program, name);
+    public static void LinkProgram(uint program) => glLinkProgram(program);
+    public static void RenderbufferStorage(GlEnum target, GlEnum internalFormat, int width, int height) => glRenderbufferStorage(target, internalFormat, width, height);
+    public static void SamplerParameteri(uint sampler, GlEnum pname, int param) => glSamplerParameteri(sampler, pname, param);
+    public static void ShaderSource(uint shader, int count, string[] sources, int[] lengths) => glShaderSource(shader, count, sources, lengths);
+    public static void StencilFunc(CompareFunction func, int reference, uint mask) => glStencilFunc(func, reference, mask);
+    public static void StencilMask(uint mask) => glStencilMask(mask);
+    public static void StencilOp(StencilOperation stencilFail, StencilOperation depthFail, StencilOperation pass) => glStencilOp(stencilFail, depthFail, pass);
+    public static void TexImage2D(TextureTarget target, int level, int internalFormat, int width, int height, int border, PixelFormat format, PixelType type, nint pixels) => glTexImage2D(target, level, internalFormat, width, height, border, format, type, pixels);
+    public static void TexParameteri(TextureTarget target, TextureParameter pname, int param) => glTexParameteri(target, pname, param);
+    public static void TexSubImage2D(TextureTarget target, int level, int xOffset, int yOffset, int width, int height, PixelFormat format, PixelType type, nint pixels) => glTexSubImage2D(target, level, xOffset, yOffset, width, height, format, type, pixels);
+    public static void Uniform1i(int location, int value) => glUniform1i(location, value);
+    public static void UniformBlockBinding(uint program, uint blockIndex, uint binding) => glUniformBlockBinding(program, blockIndex, binding);
+    public static void UseProgram(uint program) => glUseProgram(program);
+    public static void VertexAttribPointer(uint index, int size, GlEnum type, bool normalized, int stride, nint pointer) => glVertexAttribPointer(index, size, type, normalized, stride, pointer);
+    public static void Viewport(int x, int y, int width, int height) => glViewport(x, y, width, height);
     /// <summary>
     /// Each type here mirrors one native signature in parameter order and size. The type is named
     /// after the entry point without its gl prefix, and the parameters are p0, p1 and so on in
@@ -887,7 +954,7 @@ public static partial class GlLoader {
         public delegate void CopyTexSubImage3D(TextureTarget p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, int p8);
         public delegate void Uniform2fv(int p0, int p1, float[] p2);
         public delegate void CopyTexImage1D(TextureTarget p0, int p1, GlEnum p2, int p3, int p4, int p5, int p6);
-        public delegate void DepthFunc(DepthFunction p0);
+        public delegate void DepthFunc(CompareFunction p0);
         public delegate void PopDebugGroup();
         public delegate void VertexAttribP1ui(uint p0, GlEnum p1, bool p2, uint p3);
         public delegate void VertexAttrib4Niv(uint p0, int[] p1);
@@ -1142,7 +1209,7 @@ public static partial class GlLoader {
         /// The reference value is clamped to the stencil range. The mask is ANDed with both the
         /// reference and the stored value; 0xFF covers an 8-bit stencil.
         /// </summary>
-        public delegate void StencilFunc(StencilFunction p0, int p1, uint p2);
+        public delegate void StencilFunc(CompareFunction p0, int p1, uint p2);
         public delegate void RenderbufferStorageMultisample(GlEnum p0, int p1, GlEnum p2, int p3, int p4);
         /// <summary>
         /// A p4 of -1 means p5 is null-terminated.
@@ -1258,7 +1325,7 @@ public static partial class GlLoader {
         /// is the usual choice.
         /// </summary>
         public delegate void PrimitiveRestartIndex(uint p0);
-        public delegate void StencilOp(GlLoader.StencilOp p0, GlLoader.StencilOp p1, GlLoader.StencilOp p2);
+        public delegate void StencilOp(GlLoader.StencilOperation p0, GlLoader.StencilOperation p1, GlLoader.StencilOperation p2);
         public delegate void TexSubImage3D(TextureTarget p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, PixelFormat p8, PixelType p9, nint p10);
         public delegate void TexCoordP3ui(GlEnum p0, uint p1);
         public delegate void Uniform2f(int p0, float p1, float p2);
@@ -1292,7 +1359,7 @@ public static partial class GlLoader {
         public delegate void DebugMessageControl(GlEnum p0, GlEnum p1, GlEnum p2, int p3, uint[] p4, bool p5);
         public delegate void VertexAttribI4ui(uint p0, uint p1, uint p2, uint p3, uint p4);
         public delegate void Uniform3iv(int p0, int p1, int[] p2);
-        public delegate void StencilFuncSeparate(GlEnum p0, StencilFunction p1, int p2, uint p3);
+        public delegate void StencilFuncSeparate(GlEnum p0, CompareFunction p1, int p2, uint p3);
         public delegate void UniformMatrix4x3fv(int p0, int p1, bool p2, float[] p3);
         public delegate void Uniform4iv(int p0, int p1, int[] p2);
         public delegate void BindFragDataLocationIndexed(uint p0, uint p1, uint p2, string p3);
@@ -1502,7 +1569,7 @@ public static partial class GlLoader {
         public delegate void CopyTexSubImage1D(TextureTarget p0, int p1, int p2, int p3, int p4, int p5);
         public delegate void DepthMask(bool p0);
         public delegate void ClearColor(float p0, float p1, float p2, float p3);
-        public delegate void StencilOpSeparate(GlEnum p0, GlLoader.StencilOp p1, GlLoader.StencilOp p2, GlLoader.StencilOp p3);
+        public delegate void StencilOpSeparate(GlEnum p0, GlLoader.StencilOperation p1, GlLoader.StencilOperation p2, GlLoader.StencilOperation p3);
         public delegate void VertexAttrib1dv(uint p0, double[] p1);
         public delegate void MultiTexCoordP2uiv(GlEnum p0, GlEnum p1, uint[] p2);
         /// <summary>

@@ -39,7 +39,7 @@ public sealed class GlRenderer : IRenderer
 	/// to contexts made afterwards. It also sets the header paths CompileShader reads, so it must
 	/// come before any shader reload.
 	/// </summary>
-	public void ConfigureContext(bool debug)
+	public void InitializeRenderer(bool debug)
 	{
 		debugContext = debug;
 		SDL.SDL_GL_SetAttribute(SDL.SDL_GLattr.SDL_GL_CONTEXT_MAJOR_VERSION, 3);
@@ -54,7 +54,7 @@ public sealed class GlRenderer : IRenderer
 	/// <summary>
 	/// Only the first call creates a context; every later call returns IntPtr.Zero.
 	/// </summary>
-	public IntPtr InitializeContext(IntPtr window, int width, int height)
+	public IntPtr CreateWindowHandle(IntPtr window, int width, int height)
 	{
 		if(!contextCreated)
 		{
@@ -113,7 +113,7 @@ public sealed class GlRenderer : IRenderer
 			matrixUniformBuffer = CreateUniformBuffer(Marshal.SizeOf<MatrixUniforms>(), 1);
 			objectUniformBuffer = CreateUniformBuffer(Marshal.SizeOf<ObjectUniforms>(), 2);
 
-			// These are bound per unit in BindBuffers and override the filter and wrap set on each
+			// These are bound per unit in SetSamplers and override the filter and wrap set on each
 			// texture.
 			nearestClampSampler = CreateSampler(GlLoader.GlEnum.GL_NEAREST, GlLoader.GlEnum.GL_CLAMP_TO_EDGE);
 			nearestRepeatSampler = CreateSampler(GlLoader.GlEnum.GL_NEAREST, GlLoader.GlEnum.GL_REPEAT);
@@ -162,7 +162,7 @@ public sealed class GlRenderer : IRenderer
 	/// whenever either file is newer than shader.Timestamp, even if the build fails; on failure the
 	/// old program stays in use.
 	/// </summary>
-	public bool TryReloadShaders(
+	public bool ReloadShaderIfChanged(
 		SaveFileInfo shader)
 	{
 		var vertexPath = Path.Combine(GameConstants.ContentRoot, ResourceStrings.DecodeString(604545162), shader.Path + ResourceStrings.DecodeString(604516392));
@@ -181,7 +181,7 @@ public sealed class GlRenderer : IRenderer
 			if(program != 0)
 			{
 				if(shader.Handle != IntPtr.Zero)
-					DeleteProgram(shader.Handle);
+					DestroyShader(shader.Handle);
 				shader.Handle = (IntPtr)(long)program;
 			}
 
@@ -255,7 +255,7 @@ public sealed class GlRenderer : IRenderer
 		// stays bound on return.
 		GlLoader.UseProgram(prog);
 
-		// Sampler uniform i is tied to texture unit i, matching the unit loop in BindTextures.
+		// Sampler uniform i is tied to texture unit i, matching the unit loop in SetTextures.
 		for(int i = 0; i < RenderBridge.TextureSlotCount; ++i)
 		{
 			int location = GlLoader.GetUniformLocation(prog, ResourceStrings.DecodeString(604516436) + i); 
@@ -263,7 +263,7 @@ public sealed class GlRenderer : IRenderer
 		}
 
 		// Blocks 0, 1 and 2 pair with the frame, matrix and object uniform buffers created in
-		// InitializeContext.
+		// CreateWindowHandle.
 		uint blockIndex;
 		blockIndex = GlLoader.GetUniformBlockIndex(prog, ResourceStrings.DecodeString(604516426)); 
 		GlLoader.UniformBlockBinding(prog, blockIndex, 0);
@@ -328,7 +328,7 @@ public sealed class GlRenderer : IRenderer
 		return shader; 
 	}
 
-	public void DeleteProgram(
+	public void DestroyShader(
 		IntPtr handle)
 	{
 		GlLoader.DeleteProgram((uint)(int)handle);
@@ -377,14 +377,14 @@ public sealed class GlRenderer : IRenderer
 		return (IntPtr)(long)tex;
 	}
 
-	public IntPtr CreateRenderTarget(
+	public IntPtr CreateDynamicTexture(
 		uint  a_width, 
 		uint a_height)
 	{
 		return CreateTexture(PixelFormat.RGBA, null, a_width, a_height);
 	}
 
-	public unsafe void UpdateTexture(
+	public unsafe void SetTextureData(
 		IntPtr handle, 
 		uint a_x, 
 		uint a_y, 
@@ -400,7 +400,7 @@ public sealed class GlRenderer : IRenderer
 		}
 	}
 
-	public unsafe void ReadTexturePixels(
+	public unsafe void GetTextureData(
 		IntPtr handle, 
 		byte[]      data)
 	{
@@ -412,7 +412,32 @@ public sealed class GlRenderer : IRenderer
 		}
 	}
 
-	public void DeleteTexture(
+	/// <summary>
+	/// Copies level 0 of texture into destination through a temporary framebuffer, so destination
+	/// must be at least as large. The target last chosen by a SetRenderTarget* call is bound again
+	/// afterwards.
+	/// </summary>
+	public void CopyTextureData(
+		IntPtr texture, 
+		IntPtr destination)
+	{
+		int width, height;
+		GlLoader.BindTexture(GlLoader.TextureTarget.GL_TEXTURE_2D, (uint)(int)texture);
+		GlLoader.GetTexLevelParameteriv(GlLoader.TextureTarget.GL_TEXTURE_2D, 0, GlLoader.GetTextureParameter.GL_TEXTURE_WIDTH, out width);
+		GlLoader.GetTexLevelParameteriv(GlLoader.TextureTarget.GL_TEXTURE_2D, 0, GlLoader.GetTextureParameter.GL_TEXTURE_HEIGHT, out height);
+
+		uint f;
+		GlLoader.GenFramebuffers(1, out f);
+		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, f);
+		GlLoader.FramebufferTexture2D(GlLoader.GlEnum.GL_FRAMEBUFFER, GlLoader.GlEnum.GL_COLOR_ATTACHMENT0, GlLoader.GlEnum.GL_TEXTURE_2D, (uint)(int)texture, 0);
+		GlLoader.BindTexture(GlLoader.TextureTarget.GL_TEXTURE_2D, (uint)(int)destination);
+		GlLoader.CopyTexSubImage2D(GlLoader.TextureTarget.GL_TEXTURE_2D, 0, 0, 0, 0, 0, width, height);
+
+		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, currentFramebuffer);
+		GlLoader.DeleteFramebuffers(1, new uint[]{ f });
+	}
+
+	public void DestroyTexture(
 		IntPtr handle)
 	{
 		uint[] ws = new uint[]{ (uint)(int)handle };
@@ -437,9 +462,9 @@ public sealed class GlRenderer : IRenderer
 
 	/// <summary>
 	/// Allocates storage for the given counts without data, using stream usage for later
-	/// UpdateMeshData calls.
+	/// SetMeshData calls.
 	/// </summary>
-	public unsafe void CreateEmptyMesh(
+	public unsafe void CreateDynamicMesh(
 		uint          vertexCount, 
 		uint           indexCount, 
 		out    IntPtr outVertexArray, 
@@ -515,7 +540,7 @@ public sealed class GlRenderer : IRenderer
 	/// BufferData reallocates both buffers at the new sizes, so the counts may differ from those at
 	/// creation.
 	/// </summary>
-	public unsafe void UpdateMeshData(
+	public unsafe void SetMeshData(
 		IntPtr       vertexBuffer, 
 		IntPtr        indexBuffer, 
 		MeshVertex[]  vertex, 
@@ -541,10 +566,10 @@ public sealed class GlRenderer : IRenderer
 
 	/// <summary>
 	/// Creates an RGBA8 colour texture and, if requested, a depth-24/stencil-8 renderbuffer, which
-	/// the stencil modes in SetBlendMode need. Throws GameException if the framebuffer is
+	/// the stencil modes in SetDepthStencilMode need. Throws GameException if the framebuffer is
 	/// incomplete.
 	/// </summary>
-	public IntPtr CreateFramebuffer(
+	public IntPtr CreateRenderTarget(
 		uint  a_width, 
 		uint a_height, 
 		bool createDepth, 
@@ -574,7 +599,7 @@ public sealed class GlRenderer : IRenderer
 		return (IntPtr)(long)f;
 	}
 
-	public void DeleteFramebuffer(
+	public void DestroyRenderTarget(
 		IntPtr handle)
 	{
 		uint[] ws = new uint[]{ (uint)(int)handle };
@@ -583,9 +608,9 @@ public sealed class GlRenderer : IRenderer
 
 	/// <summary>
 	/// Always clears the window's default framebuffer (name 0), then rebinds the target last chosen
-	/// by a Bind*Viewport call.
+	/// by a SetRenderTarget* call.
 	/// </summary>
-	public void ClearScreen(
+	public void ClearWindow(
 		IntPtr a_handle, 
 		Color          a_clearCol)
 	{
@@ -598,7 +623,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, currentFramebuffer);
 	}
 
-	public void ClearTarget(
+	public void ClearRenderTarget(
 		IntPtr a_handle, 
 		Color          a_clearCol)
 	{
@@ -609,7 +634,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, currentFramebuffer);
 	}
 
-	public void ClearDepth(
+	public void ClearDepthBuffer(
 		IntPtr a_handle)
 	{
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, (uint)(int)a_handle);
@@ -619,7 +644,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, currentFramebuffer);
 	}
 
-	public void ClearStencil(
+	public void ClearStencilBuffer(
 		IntPtr a_handle)
 	{
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, (uint)(int)a_handle);
@@ -629,10 +654,10 @@ public sealed class GlRenderer : IRenderer
 	}
 
 	/// <summary>
-	/// currentFramebuffer records this binding, and the clears and CreateFramebuffer restore it
+	/// currentFramebuffer records this binding, and the clears and CreateRenderTarget restore it
 	/// afterwards. Sizes are truncated, so 799.9 becomes 799.
 	/// </summary>
-	public void BindScreenViewport(IntPtr a_handle, float  a_width, float a_height)
+	public void SetRenderTargetToWindow(IntPtr a_handle, float  a_width, float a_height)
 	{
 		uint target = 0;
 
@@ -641,14 +666,14 @@ public sealed class GlRenderer : IRenderer
 		currentFramebuffer = target;
 	}
 
-	public void BindTargetViewport(IntPtr a_handle, float  a_width, float a_height)
+	public void SetRenderTarget(IntPtr a_handle, float  a_width, float a_height)
 	{
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, (uint)(int)a_handle);
 		GlLoader.Viewport(0, 0, (int)a_width, (int)a_height);
 		currentFramebuffer = (uint)(int)a_handle;
 	}
 
-	public void SetCulling(
+	public void SetBackfaceCullingMode(
 		bool enabled)
 	{
 		if(enabled)
@@ -658,10 +683,10 @@ public sealed class GlRenderer : IRenderer
 	}
 
 	/// <summary>
-	/// Sets depth and stencil state only; blending stays as InitializeContext left it. Unknown
+	/// Sets depth and stencil state only; blending stays as CreateWindowHandle left it. Unknown
 	/// values throw.
 	/// </summary>
-	public void SetBlendMode(
+	public void SetDepthStencilMode(
 		BlendMode2 enabled_test)
 	{
 		switch(enabled_test)
@@ -708,7 +733,7 @@ public sealed class GlRenderer : IRenderer
 		}
 	}
 
-	public void UseProgram(IntPtr a_handle)
+	public void SetShader(IntPtr a_handle)
 	{
 		GlLoader.UseProgram((uint)(int)a_handle);
 	}
@@ -717,7 +742,7 @@ public sealed class GlRenderer : IRenderer
 	/// textures needs at least TextureSlotCount entries. Entry i goes to unit i, and a 0 handle
 	/// unbinds that unit.
 	/// </summary>
-	public void BindTextures(
+	public void SetTextures(
 		nint[] textures)
 	{
 		for(int unit = 0; unit < RenderBridge.TextureSlotCount; ++unit)
@@ -731,7 +756,7 @@ public sealed class GlRenderer : IRenderer
 	/// <summary>
 	/// samplers needs at least TextureSlotCount entries, one per unit.
 	/// </summary>
-	public void BindBuffers(
+	public void SetSamplers(
 		BlendMode[] samplers)
 	{
 		for(int unit = 0; unit < RenderBridge.TextureSlotCount; ++unit)
@@ -784,7 +809,7 @@ public sealed class GlRenderer : IRenderer
 		public Color    Tint;
 	}
 
-	public unsafe void UploadFrameData(
+	public unsafe void SetPerFrameConstants(
 		float time, 
 		PackedFloat4           light)
 	{
@@ -800,7 +825,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)Marshal.SizeOf(perFrame), (IntPtr)(&perFrame), GlLoader.GlEnum.GL_STREAM_DRAW);
 	}
 
-	public unsafe void UploadMatrices(
+	public unsafe void SetPerCameraConstants(
 		ref Matrix4 view, 
 		ref Matrix4 projection)
 	{
@@ -815,7 +840,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)Marshal.SizeOf(perMesh), (IntPtr)(&perMesh), GlLoader.GlEnum.GL_STREAM_DRAW);
 	}
 
-	public unsafe void UploadObjectData(
+	public unsafe void SetPerMeshConstants(
 		ref Matrix4 model, 
 		Color tint)
 	{
@@ -832,7 +857,7 @@ public sealed class GlRenderer : IRenderer
 	/// <summary>
 	/// Only the index buffer is rebound; the vertex buffer is already recorded in the vertex array.
 	/// </summary>
-	public void BindMesh(
+	public void SetMesh(
 		IntPtr vao, 
 		IntPtr a_vBuffer, 
 		IntPtr a_iBuffer)
@@ -841,7 +866,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.BindBuffer(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, (uint)(int)a_iBuffer);
 	}
 
-	public unsafe void DrawElements(
+	public unsafe void DrawSubmesh(
 		uint indexCount, 
 		uint        first, 
 		int         baseVertex)
@@ -877,31 +902,31 @@ public sealed class GlRenderer : IRenderer
 		SDL.SDL_GL_SwapWindow(window);
 	}
 
-	public void OnResize(
+	public void OnWindowResize(
 		nint window, 
 		int width, 
 		int         height)
 	{
 
 	}
-	public void LogMessage(
+	public void SetTextureDebugName(
 		nint       window, 
 		string     loadingText)
 	{
 
 	}
 
-	public void OnWarning(string message)
+	public void InsertDebugMarker(string message)
 	{
 		_ = debugContext;
 	}
 
-	public void OnError(string message)
+	public void BeginDebugRegion(string message)
 	{
 		_ = debugContext;
 	}
 
-	public void OnIdle()
+	public void EndDebugRegion()
 	{
 		_ = debugContext;
 	}

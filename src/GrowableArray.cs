@@ -18,6 +18,8 @@ public sealed class GrowableArray<T0> where T0 : new()
 		return this.count;
 	}
 
+	public int inr() => this.Count();
+
 	private void SetCount(int value)
 	{
 		this.count = value;
@@ -28,7 +30,7 @@ public sealed class GrowableArray<T0> where T0 : new()
 		return this.items;
 	}
 
-	public void Add(T0 item)
+	public void inv(T0 item)
 	{
 		if (this.Count() >= this.items.Length)
 		{
@@ -38,7 +40,7 @@ public sealed class GrowableArray<T0> where T0 : new()
 		this.SetCount(this.Count() + 1);
 	}
 
-	public void Clear()
+	public void inw()
 	{
 		// Old items stay in the buffer; only the count resets.
 		this.SetCount(0);

@@ -9,4 +9,12 @@ public static class HexEnumerableExtensions
 	{
 		return new HexSet(hexes);
 	}
+
+	/// <summary>
+	/// A set holding only this hex.
+	/// </summary>
+	public static HexSet ToHexSet(this Hex hex)
+	{
+		return new HexSet(new Hex[] { hex });
+	}
 }

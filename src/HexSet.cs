@@ -29,7 +29,7 @@ public sealed class HexSet : BoundsShape, IEnumerable<Hex>, IEnumerable, Cloneab
     this.items = hexes;
   }
 
-  public HexSet Copy() => new HexSet((IEnumerable<Hex>) this);
+  public HexSet Clone() => new HexSet((IEnumerable<Hex>) this);
 
   IEnumerator IEnumerable.GetEnumerator() => this.items.GetEnumerator();
 
@@ -38,6 +38,8 @@ public sealed class HexSet : BoundsShape, IEnumerable<Hex>, IEnumerable, Cloneab
   public int Count() => this.items.Count;
 
   public bool Contains(Hex item) => this.items.Contains(item);
+
+  bool ChainedSet<Hex>.Matches(Hex item) => this.items.Contains(item);
 
   public bool ContainsAny(IEnumerable<Hex> others) => Enumerable.Any<Hex>(others, new Func<Hex, bool>(this.IsMember));
 

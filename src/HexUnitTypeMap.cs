@@ -6,4 +6,10 @@ public sealed class HexUnitTypeMap {
     /// throws on a repeated hex.
     /// </summary>
     public Dictionary<Hex, UnitType> UnitTypesByHex = new Dictionary<Hex, UnitType>();
+
+    public Dictionary<Hex, UnitType> unitsByHex => UnitTypesByHex;
+
+    public Dictionary<Hex, UnitType> Placements => UnitTypesByHex;
+
+    public Dictionary<Hex, UnitType> Units => UnitTypesByHex;
 }

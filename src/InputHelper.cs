@@ -41,7 +41,7 @@ public static class InputHelper
         return Bounds2.WithSize(0f, 0f, ScreenWidth, FullScreenHeight);
     }
 
-    public static Dictionary<int, ProfileData> GetControllers()
+    public static Dictionary<int, ProfileData> GetEntities()
     {
         return GameLogic.Instance.Profiles;
     }
@@ -204,7 +204,7 @@ public static class InputHelper
 
     private static bool IsRawKeyDown(Key key)
     {
-        return Current().Owner.DownKeys.Contains(key);
+        return Current().Owner.PressedKeys.Contains(key);
     }
 
     private static bool WasRawKeyDown(Key key)

@@ -43,7 +43,7 @@ public sealed class KeyWaitScreen: IScreen {
 				// is held, the screen waits another frame.
 				for (int i = 0; i < cnt; i++) {
 						if (arr[i] > 0) {
-								KeyTarget.SetAndSave(SDL.SDL_GetKeyFromScancode((SDL.SDL_Scancode)i));
+								KeyTarget.SetAndSave((Key)SDL.SDL_GetKeyFromScancode((SDL.SDL_Scancode)i));
 								Close();
 								return;
 						}
@@ -53,7 +53,7 @@ public sealed class KeyWaitScreen: IScreen {
 		/// Helper function to exit the prompt.
 		private void Close() {
 				// Cancel and bind both end here, so both play the same sound.
-				ScreenStack.lcx();
+				ScreenStack.PopScreen();
 				Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
 		}
 }

@@ -5,6 +5,12 @@ public sealed class LabeledFlag {
     public readonly bool Enabled;
     public readonly string Label;
 
+    public bool Succeeded => Enabled;
+
+    public bool IsValid => Enabled;
+
+    public bool hsu => Enabled;
+
     public LabeledFlag(bool enabled, string label) {
         Enabled = enabled;
         Label = label;

@@ -88,11 +88,11 @@ public sealed class Location
         location = new Location();
         location.DisplayName = ResourceStrings.DecodeString(604554535);
         // The tile range's second argument is the tile array's length minus one, read once here at
-        // type initialisation. With 12 elements in hsl it becomes WithRange(0, 11). Later changes
-        // to hsl are not seen, and an empty hsl gives -1.
+        // type initialisation. With 12 elements in Frames it becomes WithRange(0, 11). Later changes
+        // to Frames are not seen, and an empty Frames gives -1.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnh.dqh),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
         };
@@ -261,7 +261,7 @@ public sealed class Location
         // not change the other.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnp.dpf.hsl.Length - 1).WithOrigin(new Vector2(0f, -220f)),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
             DrawRequest.ForLayerReference(GameAccessors.GetStateManager().cal.dmd.dnp.dpg).WithOrigin(new Vector2(0f, -40f)),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
         };
@@ -319,7 +319,7 @@ public sealed class Location
         // dnt.dqs here, dns.dra there. Each holds its own copy of the offset.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.hsl.Length - 1).WithOrigin(new Vector2(0f, 600f)),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnt.dqt),
             DrawRequest.ForLayerReference(GameAccessors.GetStateManager().cal.dmd.dnt.dqs),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
@@ -336,7 +336,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555652);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.hsl.Length - 1).WithOrigin(new Vector2(0f, 600f)),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnt.dqt),
             DrawRequest.ForLayerReference(GameAccessors.GetStateManager().cal.dmd.dns.dra),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
@@ -353,7 +353,7 @@ public sealed class Location
         // and all five sit at (1651, 1520).
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnh.dqg.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnh.dqh),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
         };
@@ -420,7 +420,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555900);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dny.dpa).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dny.dpa.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dny.dpa).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dny.dpa.Frames.Length - 1),
         };
         // All three markers share (1635, 1491).
         location.Indicators = new Indicator[]
@@ -449,7 +449,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556282);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnp.dpf.hsl.Length - 1).WithOrigin(new Vector2(0f, -220f)),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnz.dpo),
             DrawRequest.ForTexture(GameAccessors.GetStateManager().cal.dmd.dnd),
         };
@@ -540,7 +540,7 @@ public sealed class Location
         // the same range with -128.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dog.dqp.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dog.dqp.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
         };
         location.Indicators = new Indicator[]
@@ -569,7 +569,7 @@ public sealed class Location
         // uses a different name id from entry 32's.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dog.dqp.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dog.dqp.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
         };
         location.Indicators = new Indicator[]
@@ -584,9 +584,9 @@ public sealed class Location
         // full length minus one as the second range argument, as in the other tile entries.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doh.dqz).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doh.dqz.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doh.dqz).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doh.dqz.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -128f)),
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doh.dqy).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doh.dqy.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doh.dqy).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doh.dqy.Frames.Length - 1),
         };
         location.Indicators = new Indicator[]
         {
@@ -641,7 +641,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556762);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dom.dpq).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dom.dpq.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dom.dpq).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dom.dpq.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dom.dpr),
         };
         location.Indicators = new Indicator[]
@@ -656,7 +656,7 @@ public sealed class Location
         // reference. The two are written separately.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dol.dqb).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dol.dqb.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dol.dqb).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dol.dqb.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dol.dqc).WithOrigin(new Vector2(0f, -40f)),
         };
         location.Indicators = new Indicator[]
@@ -669,7 +669,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556657);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doo.drh).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doo.drh.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.doo.drh).WithRange(0, GameAccessors.GetStateManager().cal.dmd.doo.drh.Frames.Length - 1),
         };
         // All four markers share one point, (1633, 1491), two units left of entry 24's shared
         // point.
@@ -700,7 +700,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556947);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dop.dph).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dop.dph.hsl.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetStateManager().cal.dmd.dop.dph).WithRange(0, GameAccessors.GetStateManager().cal.dmd.dop.dph.Frames.Length - 1),
             DrawRequest.ForLayer(GameAccessors.GetStateManager().cal.dmd.dop.dpi),
         };
         location.Indicators = new Indicator[]

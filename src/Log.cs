@@ -8,7 +8,7 @@ public static class Log
 {
   public static void ClearLog()
   {
-    GameLogic.ActiveGameLogic.GetLogBuffer().Chunk();
+    GameLogic.Instance.GetLogBuffer().ClearLog();
   }
   public static void Write(string format) { WriteColored(Color.White, format, new object[0]); }
   public static void Write(string format, object[] parameters) { WriteColored(Color.White, format, parameters); }
@@ -23,7 +23,7 @@ public static class Log
 
     // With an empty parameters array, any {n} placeholder in the format throws FormatException.
     string msg = string.Format(format, parameters);
-    GameLogic.ActiveGameLogic.GetLogBuffer().Message(color, msg);
+    GameLogic.Instance.GetLogBuffer().Log(color, msg);
   }
 
   public static void WriteElapsed(Time start, string message)
@@ -47,7 +47,7 @@ public static class Log
     foreach (var value in values) {
       strValues.Add(ValueAsString(value));
     }
-    GameLogic.ActiveGameLogic.GetLogBuffer().Vars(name, strValues);
+    GameLogic.Instance.GetLogBuffer().SetGroup(name, strValues);
   }
 
   public static void WriteString(string name, string value)
@@ -63,7 +63,7 @@ public static class Log
 
     var values = new List<string>();
     values.Add(quotedValue);
-    GameLogic.ActiveGameLogic.GetLogBuffer().Vars(name, values);
+    GameLogic.Instance.GetLogBuffer().SetGroup(name, values);
   }
 
   private static string ValueAsString(object value)

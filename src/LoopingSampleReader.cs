@@ -40,11 +40,11 @@ public sealed class LoopingSampleReader: Renderer {
 				Cursor = (int)Math.Round(seconds * AudioEngine.SampleRate);
 		}
 
-		public override double GetElapsed() {
+		public override double GetPlaybackPosition() {
 				return (double)((float)Cursor / (float)AudioEngine.SampleRate);
 		}
 
-		public override void __n6050f624775dfef1808e5b4e() {
+		public override void Release() {
 				Source = null;
 		}
 }

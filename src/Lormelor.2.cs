@@ -213,46 +213,46 @@ public struct HexRange {
 
 
 public sealed class FontSet{
-    public FontBounds Font1; 
+    public FontBounds Font1; public FontBounds gdf => Font1; public FontBounds DefaultFont => Font1; public FontBounds DebugFont => Font1;
     public FontBounds Font2; 
-    public FontBounds Font3; 
-    public FontBounds Font4; 
-    public FontBounds Font5; 
-    public FontBounds Font6; 
-    public FontBounds Font7; 
-    public FontBounds Font8; 
-    public FontBounds Font9; 
-    public FontBounds Font10; 
-    public FontBounds Font11; 
-    public FontBounds Font12; 
-    public FontBounds Font13; 
-    public FontBounds Font14; 
+    public FontBounds FIXED_10;
+    public FontBounds Large;
+    public FontBounds FontMedium;
+    public FontBounds Font6; public FontBounds StampFont => Font6;
+    public FontBounds Font7; public FontBounds UnitLabelFont => Font7;
+    public FontBounds Font8; public FontBounds TacticalHudFont => Font8;
+    public FontBounds Font9; public FontBounds gdn => Font9; public FontBounds FlagNumberFont => Font9;
+    public FontBounds FontMediumLarge;
+    public FontBounds gdp;
+    public FontBounds FontTinyBold;
+    public FontBounds Font13; public FontBounds gdr => Font13; public FontBounds completeFont => Font13;
+    public FontBounds Font14; public FontBounds gds => Font14;
     public FontBounds Font15; 
-    public FontBounds Font16; 
-    public FontBounds Font17; 
-    public FontBounds Font18; 
-    public FontBounds Font19; 
-    public FontBounds Font20; 
-    public FontBounds Font21; 
-    public FontBounds Font22; 
-    public FontBounds Font23; 
-    public FontBounds Font24; 
-    public FontBounds Font25; 
-    public FontBounds Font26; 
-    public FontBounds Font27; 
-    public FontBounds Font28; 
-    public FontBounds Font29; 
-    public FontBounds Font30; 
-    public FontBounds Font31; 
-    public FontBounds Font32; 
-    public FontBounds Font33; 
-    public FontBounds Font34; 
-    public FontBounds Font35; 
-    public FontBounds Font36; 
-    public FontBounds Font37; 
-    public FontBounds Font38; 
-    public FontBounds Font39; 
-    public FontBounds Font40; 
+    public FontBounds Font16; public FontBounds Body => Font16; public FontBounds BodyFont => Font16;
+    public FontBounds Font17; public FontBounds Small => Font17;
+    public FontBounds Font18; public FontBounds Title => Font18; public FontBounds TitleFont => Font18;
+    public FontBounds gdx;
+    public FontBounds HeadingFont;
+    public FontBounds gdz;
+    public FontBounds gea;
+    public FontBounds geb;
+    public FontBounds gec;
+    public FontBounds ged;
+    public FontBounds gee;
+    public FontBounds gef;
+    public FontBounds geg;
+    public FontBounds HeaderFont;
+    public FontBounds DescriptionFont;
+    public FontBounds CaptionFont;
+    public FontBounds MenuOptionFont;
+    public FontBounds gel;
+    public FontBounds SubMenuOption;
+    public FontBounds SubTitle;
+    public FontBounds geo;
+    public FontBounds WidescreenMenuButtonMedium;
+    public FontBounds WidescreenMenuButtonLarge;
+    public FontBounds WidescreenMenuButtonHeading;
+    public FontBounds TacticalFont;
     public FontSet(){
     }
 }
@@ -566,38 +566,38 @@ public sealed class DrawScope : System.IDisposable {
 
 public sealed class TextureSprite : IRenderable {
     public IntPtr Handle;
-    public Texture Source;
+    public Texture Texture;
 
     public TextureSprite(){
     }
 
-    bool IRenderable.IsAnimated(){
+    bool IRenderable.WantsSync(){
         return false;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
     public Vector2 GetSize(){
-        return Source.Size;
+        return Texture.Size;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
-    public Index2 GetDimensions(){
-        return Source.Dimensions;
+    public Index2 SizeAsIndexFloored(){
+        return Texture.ImageSizeInPixels;
     }
 
     void IRenderable.Activate(){
         RenderBridge.SetFontAtlasTarget(this);
     }
 
-    public void Tint(Color color){
+    public void SetTint(Color color){
         RenderBridge.SetFontTint(this, color);
     }
 
-    public void Begin(){
+    public void BeginFrame(){
         RenderBridge.BeginFontBatch(this);
     }
 
-    public void End(){
+    public void EndFrame(){
         RenderBridge.EndFontBatch(this);
     }
 
@@ -617,10 +617,10 @@ public sealed class NullAudioSink : Renderer{
     }
     public override void SetElapsed(double seconds){
     }
-    public override double GetElapsed(){
+    public override double GetPlaybackPosition(){
         return 0;
     }
-    public override void Stop(){
+    public override void Release(){
     }
 }
 
@@ -872,21 +872,11 @@ public sealed class ReachabilityFilter : ChainedSet<Hex> {
         /// <summary>
         /// A cell in obstacles counts without any sight check. With no units, only obstacles count.
         /// </summary>
-        public bool IsReachable(Hex cell){
+        public bool Matches(Hex cell){
                 var hex = cell;
                 return obstacles.Contains(hex) || units.Any((unit) => {
                         return session.HasLineOfSightWithinRange(unit, hex);
                 });
-        }
-}
-public class GameException : Exception {
-        public GameException() {
-        }
-
-        public GameException(string message) : base(message) {
-        }
-
-        public GameException(string message, Exception inner) : base(message, inner) {
         }
 }
 

@@ -456,10 +456,10 @@ public UnitAnimationSet Animations;
 /// </summary>
 public sealed class BannerFrames
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
+public Texture dfh;
+public Texture dfi;
+public Texture dfj;
+public Texture dfk;
 }
 /// <summary>
 /// Nineteen single textures and two frame sequences, plus three nested tower sets created with this
@@ -467,45 +467,45 @@ public Texture Texture4;
 /// </summary>
 public sealed class ParticleState
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
-public Texture Texture11;
-public Texture Texture12;
-public Texture Texture13;
-public Texture Texture14;
-public Texture Texture15;
-public Texture Texture16;
-public Texture Texture17;
-public Texture Texture18;
-public Texture Texture19;
-public Texture[] Frames1;
-public Texture[] Frames2;
+public Texture TreeShade; public Texture dfl => TreeShade;
+public Texture dfm;
+public Texture dfn;
+public Texture Clouds;
+public Texture dfp;
+public Texture dfq;
+public Texture ForestHexMask;
+public Texture HexMask;
+public Texture dft;
+public Texture dfu;
+public Texture dfv;
+public Texture dfw;
+public Texture Noise;
+public Texture dfy;
+public Texture dfz;
+public Texture dga;
+public Texture dgb;
+public Texture dgc;
+public Texture dgd;
+public Texture[] RippleFrames;
+public Texture[] ShoreShadows;
 /// <summary>
 /// The sets are declared in the order B, C, A. Their initializers are independent, so the order has
 /// no effect.
 /// </summary>
-public TowerFramesB SetB = new TowerFramesB();
-public TowerFramesC SetC = new TowerFramesC();
-public TowerFramesA SetA = new TowerFramesA();
+public TowerFramesB Spawn = new TowerFramesB();
+public TowerFramesC dgf = new TowerFramesC();
+public TowerFramesA Flyovers = new TowerFramesA();
 public sealed class TowerFramesA
 {
-public Texture[] Frames1;
-public Texture[] Frames2;
-public Texture[] Frames3;
+public Texture[] A;
+public Texture[] B;
+public Texture[] C;
 }
 public sealed class TowerFramesB
 {
-public Texture[] Frames1;
-public Texture[] Frames2;
-public Texture[] Frames3;
+public Texture[] VariantA;
+public Texture[] VariantB;
+public Texture[] VariantC;
 }
 /// <summary>
 /// Unlike A and B, this set holds single textures and three exported vector models rather than
@@ -513,16 +513,16 @@ public Texture[] Frames3;
 /// </summary>
 public sealed class TowerFramesC
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public FlashExportFile Model1;
-public FlashExportFile Model2;
-public FlashExportFile Model3;
+public Texture dgp;
+public Texture dgq;
+public Texture dgr;
+public Texture dgs;
+public Texture dgt;
+public Texture dgu;
+public Texture dgv;
+public FlashExportFile dgw;
+public FlashExportFile dgx;
+public FlashExportFile dgy;
 }
 }
 /// <summary>
@@ -531,68 +531,68 @@ public FlashExportFile Model3;
 /// </summary>
 public sealed class CastleTextures
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
-public Texture Texture11;
-public Texture Texture12;
-public Texture Texture13;
-public Texture Texture14;
-public Texture Texture15;
-public Texture Texture16;
-public Texture Texture17;
-public Texture Texture18;
-public Texture Texture19;
-public Texture[] Frames;
-public CastleFramesB SetB = new CastleFramesB();
-public CastleFramesA SetA = new CastleFramesA();
-public CastleFramesD SetD = new CastleFramesD();
-public CastleFramesC SetC = new CastleFramesC();
+public Texture Background;
+public Texture OptionSlotBorders;
+public Texture RewardSelectedHighlight;
+public Texture MainMenuButtonHovered;
+public Texture OptionButton;
+public Texture StylizedLevelDescriptionIndicator;
+public Texture ChapterBackground;
+public Texture MainMenuButton;
+public Texture LevelDescriptionBackground;
+public Texture OptionButtonHovered;
+public Texture BackgroundFrame;
+public Texture OptionSlotOverlay;
+public Texture RewardSelected;
+public Texture StylizedLevelDescriptionBackground;
+public Texture OptionSlotSegment;
+public Texture RewardBackgroundPanel;
+public Texture UnlockRectangle;
+public Texture UnlockedModeDetailsBackground;
+public Texture MapPin;
+public Texture[] dhu;
+public CastleFramesB ChapterButtons = new CastleFramesB();
+public CastleFramesA UnlockedSpecialModes = new CastleFramesA();
+public CastleFramesD Texts = new CastleFramesD(); public CastleFramesD Map => Texts;
+public CastleFramesC Images = new CastleFramesC(); public CastleFramesC MissionObjects => Images;
 public sealed class CastleFramesA
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
+public Texture ConnectDialogueButton;
+public Texture SolvedRadioPuzzleButton;
+public Texture SolitaireButtonHovered;
+public Texture RainRadioPuzzleButtonHovered;
+public Texture SolitaireButton;
+public Texture SolvedRadioPuzzleButtonHovered;
+public Texture ConnectDialogueButtonHovered;
+public Texture RainRadioPuzzleButton;
+public Texture MixedRadioPuzzleButton;
+public Texture MixedRadioPuzzleButtonHovered;
 }
 public sealed class CastleFramesB
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
+public Texture ComingSoon;
+public Texture Hovered;
+public Texture Locked;
+public Texture Normal;
+public Texture Selected;
 public Texture Texture6;
 }
 public sealed class CastleFramesC
 {
-public Texture[] Frames1;
-public Texture[] Frames2;
-public Texture[] Frames3;
-public Texture[] Frames4;
+public Texture[] FeaturedImages; public Texture[] Buoy => FeaturedImages;
+public Texture[] AlternateImages; public Texture[] Kelp => AlternateImages;
+public Texture[] StandardImages;
+public Texture[] SelectionHighlights;
 }
 /// <summary>
 /// One lone texture alongside three frame sequences. The sequences stay null until assigned.
 /// </summary>
 public sealed class CastleFramesD
 {
-public Texture Texture;
-public Texture[] Frames1;
-public Texture[] Frames2;
-public Texture[] Frames3;
+public Texture LockedBackground;
+public Texture[] DiplomaticIntro1;
+public Texture[] DiplomaticIntro2;
+public Texture[] DiplomaticIntro3;
 }
 }
 /// <summary>
@@ -600,64 +600,64 @@ public Texture[] Frames3;
 /// </summary>
 public sealed class GateTextures
 {
-public Texture Texture;
-public FlashExportFile Model1;
-public FlashExportFile Model2;
+public Texture Frame; public Texture BombBoxLines => Frame;
+public FlashExportFile BombBox; public FlashExportFile DefaultClip => BombBox;
+public FlashExportFile VictoryClip;
 }
 /// <summary>
 /// Nine textures plus a WallFrames set of 38 textures. The set is created with this object.
 /// </summary>
 public sealed class RenderState
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public WallFrames FrameSet = new WallFrames();
+public Texture BACKGROUND;
+public Texture BACKTOMAP;
+public Texture SEMAPBASE;
+public Texture BACKTOMAP_HOVERED;
+public Texture MAP_TRANSITION_LEFT;
+public Texture TAB_ON;
+public Texture MAP_TRANSITION;
+public Texture BACKTOMAP_OPAQUE;
+public Texture BACKTOMAP_FILLED;
+public WallFrames puzzles = new WallFrames(); public WallFrames UNITMAP => puzzles;
 public sealed class WallFrames
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
-public Texture Texture11;
-public Texture Texture12;
-public Texture Texture13;
-public Texture Texture14;
-public Texture Texture15;
-public Texture Texture16;
-public Texture Texture17;
-public Texture Texture18;
-public Texture Texture19;
-public Texture Texture20;
-public Texture Texture21;
-public Texture Texture22;
-public Texture Texture23;
-public Texture Texture24;
-public Texture Texture25;
-public Texture Texture26;
-public Texture Texture27;
-public Texture Texture28;
-public Texture Texture29;
-public Texture Texture30;
-public Texture Texture31;
-public Texture Texture32;
-public Texture Texture33;
-public Texture Texture34;
-public Texture Texture35;
-public Texture Texture36;
-public Texture Texture37;
+public Texture BAD_MARKER;
+public Texture REFERS_SCORE;
+public Texture WATT_APPEAR;
+public Texture LIGHT_RED;
+public Texture LOGO;
+public Texture TILE;
+public Texture DIAL_OUT;
+public Texture LIGHT_GREEN;
+public Texture LAB_ONLINE_BASE;
+public Texture MAP_BASE;
+public Texture DIAL_APPEAR;
+public Texture SMALLDISP;
+public Texture X_MARK;
+public Texture textureBendUpTop;
+public Texture textureAmp;
+public Texture textureBendDown;
+public Texture textureBendUp;
+public Texture textureAntenna;
+public Texture textureMixDown;
+public Texture textureDTapDownTop;
+public Texture textureDTapUpTop;
+public Texture textureJoin;
+public Texture textureFilterBoth;
+public Texture textureBendDownTop;
+public Texture textureFilterLow;
+public Texture textureDTapUp;
+public Texture textureMixUp;
+public Texture textureOsci;
+public Texture textureDTapDown;
+public Texture textureMixDownTop;
+public Texture textureOutput;
+public Texture textureFilterHigh;
+public Texture texturePipe;
+public Texture textureShifterD;
+public Texture textureShifterU;
+public Texture textureSplit;
+public Texture textureSplitTop;
 public Texture Texture38;
 }
 }
@@ -667,36 +667,36 @@ public Texture Texture38;
 /// </summary>
 public sealed class EffectGraphics
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
-public Texture Texture11;
-public Texture Texture12;
-public Texture[] Frames1;
-public Texture[] Frames2;
-public Texture[] Frames3;
-public RoofFrames FrameSet = new RoofFrames();
+public Texture dku;
+public Texture dkv;
+public Texture dkw;
+public Texture dkx;
+public Texture HiveBase;
+public Texture dkz;
+public Texture dla;
+public Texture dlb;
+public Texture ShoreTexture;
+public Texture dld;
+public Texture dle;
+public Texture dlf;
+public Texture[] SpireTextures;
+public Texture[] SteamFramesA;
+public Texture[] SteamFramesB;
+public RoofFrames dlg = new RoofFrames();
 public sealed class RoofFrames
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public FlashExportFile Model;
+public Texture dlk;
+public Texture dll;
+public Texture dlm;
+public Texture dln;
+public Texture dlo;
+public Texture dlp;
+public Texture dlq;
+public FlashExportFile dlr;
 }
 }
 /// <summary>
-/// SetB is the FlagSets holder and SetA is FlagFramesA. The letters do not follow any order of the
+/// dmd is the FlagSets holder and dme is FlagFramesA. The letters do not follow any order of the
 /// nested classes.
 /// </summary>
 public sealed class AnimationState
@@ -716,34 +716,34 @@ public Texture Texture11;
 /// Both flag holders are created along with this state. Only the textures and clips inside them
 /// wait to be assigned.
 /// </summary>
-public FlagSets SetB = new FlagSets();
-public FlagFramesA SetA = new FlagFramesA();
+public FlagSets dmd = new FlagSets();
+public FlagFramesA dme = new FlagFramesA();
 public sealed class FlagFramesA
 {
-public Texture Texture1;
-public Texture Texture2;
-public Texture Texture3;
-public Texture Texture4;
-public Texture Texture5;
-public Texture Texture6;
-public Texture Texture7;
-public Texture Texture8;
-public Texture Texture9;
-public Texture Texture10;
+public Texture dmf;
+public Texture dmg;
+public Texture dmh;
+public Texture dmi;
+public Texture dmj;
+public Texture dmk;
+public Texture dml;
+public Texture dmm;
+public Texture dmn;
+public Texture dmo;
 public Texture Texture11;
-public Texture Texture12;
-public Texture Texture13;
-public Texture Texture14;
-public Texture Texture15;
-public Texture Texture16;
-public Texture Texture17;
-public Texture Texture18;
-public Texture Texture19;
-public Texture Texture20;
-public Texture Texture21;
-public Texture Texture22;
-public Texture Texture23;
-public Texture Texture24;
+public Texture dmq;
+public Texture dmr;
+public Texture dms;
+public Texture dmt;
+public Texture dmu;
+public Texture dmv;
+public Texture dmw;
+public Texture dmx;
+public Texture dmy;
+public Texture dmz;
+public Texture dna;
+public Texture dnb;
+public Texture dnc;
 }
 /// <summary>
 /// Part numbers do not follow FlagSlot numbers. For example, Part1 holds a FlagSlot39 and Part14
@@ -755,54 +755,54 @@ public sealed class FlagSets
 /// <summary>
 /// This texture belongs to the FlagSets holder itself and is not part of any numbered part.
 /// </summary>
-public Texture Texture;
-public FlagSlot39 Part1 = new FlagSlot39();
-public FlagSlot32 Part2 = new FlagSlot32();
-public FlagSlot38 Part3 = new FlagSlot38();
-public FlagSlot25 Part4 = new FlagSlot25();
-public FlagSlot23 Part5 = new FlagSlot23();
-public FlagSlot45 Part6 = new FlagSlot45();
-public FlagSlot16 Part7 = new FlagSlot16();
-public FlagSlot12 Part8 = new FlagSlot12();
-public FlagSlot44 Part9 = new FlagSlot44();
-public FlagSlot46 Part10 = new FlagSlot46();
-public FlagSlot43 Part11 = new FlagSlot43();
-public FlagSlot6 Part12 = new FlagSlot6();
-public FlagSlot20 Part13 = new FlagSlot20();
-public FlagSlot1 Part14 = new FlagSlot1();
-public FlagSlot41 Part15 = new FlagSlot41();
-public FlagSlot36 Part16 = new FlagSlot36();
-public FlagSlot27 Part17 = new FlagSlot27();
-public FlagSlot26 Part18 = new FlagSlot26();
-public FlagSlot19 Part19 = new FlagSlot19();
-public FlagSlot31 Part20 = new FlagSlot31();
-public FlagSlot2 Part21 = new FlagSlot2();
-public FlagSlot13 Part22 = new FlagSlot13();
-public FlagSlot17 Part23 = new FlagSlot17();
-public FlagSlot10 Part24 = new FlagSlot10();
-public FlagSlot35 Part25 = new FlagSlot35();
-public FlagSlot34 Part26 = new FlagSlot34();
-public FlagSlot28 Part27 = new FlagSlot28();
-public FlagSlot3 Part28 = new FlagSlot3();
-public FlagSlot33 Part29 = new FlagSlot33();
-public FlagSlot40 Part30 = new FlagSlot40();
-public FlagSlot42 Part31 = new FlagSlot42();
-public FlagSlot5 Part32 = new FlagSlot5();
-public FlagSlot24 Part33 = new FlagSlot24();
-public FlagSlot22 Part34 = new FlagSlot22();
-public FlagSlot15 Part35 = new FlagSlot15();
-public FlagSlot30 Part36 = new FlagSlot30();
-public FlagSlot47 Part37 = new FlagSlot47();
-public FlagSlot7 Part38 = new FlagSlot7();
-public FlagSlot21 Part39 = new FlagSlot21();
-public FlagSlot37 Part40 = new FlagSlot37();
-public FlagSlot14 Part41 = new FlagSlot14();
-public FlagSlot8 Part42 = new FlagSlot8();
-public FlagSlot11 Part43 = new FlagSlot11();
-public FlagSlot29 Part44 = new FlagSlot29();
+public Texture dnd;
+public FlagSlot39 dne = new FlagSlot39();
+public FlagSlot32 dnf = new FlagSlot32();
+public FlagSlot38 dng = new FlagSlot38();
+public FlagSlot25 dnh = new FlagSlot25();
+public FlagSlot23 dni = new FlagSlot23();
+public FlagSlot45 dnj = new FlagSlot45();
+public FlagSlot16 dnk = new FlagSlot16();
+public FlagSlot12 dnl = new FlagSlot12();
+public FlagSlot44 dnm = new FlagSlot44();
+public FlagSlot46 dnn = new FlagSlot46();
+public FlagSlot43 dno = new FlagSlot43();
+public FlagSlot6 dnp = new FlagSlot6();
+public FlagSlot20 dnq = new FlagSlot20();
+public FlagSlot1 dnr = new FlagSlot1();
+public FlagSlot41 dns = new FlagSlot41();
+public FlagSlot36 dnt = new FlagSlot36();
+public FlagSlot27 dnu = new FlagSlot27();
+public FlagSlot26 dnv = new FlagSlot26();
+public FlagSlot19 dnw = new FlagSlot19();
+public FlagSlot31 dnx = new FlagSlot31();
+public FlagSlot2 dny = new FlagSlot2();
+public FlagSlot13 dnz = new FlagSlot13();
+public FlagSlot17 doa = new FlagSlot17();
+public FlagSlot10 dob = new FlagSlot10();
+public FlagSlot35 doc = new FlagSlot35();
+public FlagSlot34 dod = new FlagSlot34();
+public FlagSlot28 doe = new FlagSlot28();
+public FlagSlot3 dof = new FlagSlot3();
+public FlagSlot33 dog = new FlagSlot33();
+public FlagSlot40 doh = new FlagSlot40();
+public FlagSlot42 doi = new FlagSlot42();
+public FlagSlot5 doj = new FlagSlot5();
+public FlagSlot24 dok = new FlagSlot24();
+public FlagSlot22 dol = new FlagSlot22();
+public FlagSlot15 dom = new FlagSlot15();
+public FlagSlot30 don = new FlagSlot30();
+public FlagSlot47 doo = new FlagSlot47();
+public FlagSlot7 dop = new FlagSlot7();
+public FlagSlot21 doq = new FlagSlot21();
+public FlagSlot37 dor = new FlagSlot37();
+public FlagSlot14 dos = new FlagSlot14();
+public FlagSlot8 dot = new FlagSlot8();
+public FlagSlot11 dou = new FlagSlot11();
+public FlagSlot29 dov = new FlagSlot29();
 public FlagSlot4 Part45 = new FlagSlot4();
-public FlagSlot18 Part46 = new FlagSlot18();
-public FlagSlot9 Part47 = new FlagSlot9();
+public FlagSlot18 dox = new FlagSlot18();
+public FlagSlot9 doy = new FlagSlot9();
 /// <summary>
 /// The slot types differ in shape. Some hold one clip, some two clips, a model, a texture, or a
 /// model with a clip. Because each slot has its own type, the compiler rejects swapping parts
@@ -810,16 +810,16 @@ public FlagSlot9 Part47 = new FlagSlot9();
 /// </summary>
 public sealed class FlagSlot1
 {
-public AnimatedSprite Clip;
+public AnimatedSprite doz;
 }
 public sealed class FlagSlot2
 {
-public FlashExportFile Model;
+public FlashExportFile dpa;
 }
 public sealed class FlagSlot3
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite dpb;
+public AnimatedSprite dpc;
 }
 public sealed class FlagSlot4
 {
@@ -827,82 +827,82 @@ public AnimatedSprite Clip;
 }
 public sealed class FlagSlot5
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpe;
 }
 public sealed class FlagSlot6
 {
-public FlashExportFile Model;
-public AnimatedSprite Clip;
+public FlashExportFile dpf;
+public AnimatedSprite dpg;
 }
 public sealed class FlagSlot7
 {
-public FlashExportFile Model;
-public AnimatedSprite Clip;
+public FlashExportFile dph;
+public AnimatedSprite dpi;
 }
 public sealed class FlagSlot8
 {
-public Texture Texture;
+public Texture dpj;
 }
 public sealed class FlagSlot9
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpk;
 }
 public sealed class FlagSlot10
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpl;
 }
 public sealed class FlagSlot11
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpm;
 }
 public sealed class FlagSlot12
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpn;
 }
 public sealed class FlagSlot13
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpo;
 }
 public sealed class FlagSlot14
 {
-public Texture Texture;
+public Texture dpp;
 }
 public sealed class FlagSlot15
 {
-public FlashExportFile Model;
-public AnimatedSprite Clip;
+public FlashExportFile dpq;
+public AnimatedSprite dpr;
 }
 public sealed class FlagSlot16
 {
-public Texture Texture;
+public Texture dps;
 }
 public sealed class FlagSlot17
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpt;
 }
 public sealed class FlagSlot18
 {
-public Texture Texture;
-public AnimatedSprite Clip;
+public Texture dpu;
+public AnimatedSprite dpv;
 }
 public sealed class FlagSlot19
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dpw;
 }
 public sealed class FlagSlot20
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite dpx;
+public AnimatedSprite dpy;
 }
 public sealed class FlagSlot21
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite dpz;
+public AnimatedSprite dqa;
 }
 public sealed class FlagSlot22
 {
-public FlashExportFile Model;
-public AnimatedSprite Clip;
+public FlashExportFile dqb;
+public AnimatedSprite dqc;
 }
 /// <summary>
 /// This slot declares Clip before Model, unlike its siblings. Members are reached by name, so
@@ -910,109 +910,109 @@ public AnimatedSprite Clip;
 /// </summary>
 public sealed class FlagSlot23
 {
-public AnimatedSprite Clip;
-public FlashExportFile Model;
+public AnimatedSprite dqd;
+public FlashExportFile dqe;
 }
 public sealed class FlagSlot24
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqf;
 }
 public sealed class FlagSlot25
 {
-public FlashExportFile Model;
-public AnimatedSprite Clip;
+public FlashExportFile dqg;
+public AnimatedSprite dqh;
 }
 public sealed class FlagSlot26
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqi;
 }
 public sealed class FlagSlot27
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqj;
 }
 public sealed class FlagSlot28
 {
-public Texture Texture;
+public Texture dqk;
 }
 public sealed class FlagSlot29
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dql;
 }
 public sealed class FlagSlot30
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqm;
 }
 public sealed class FlagSlot31
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqn;
 }
 public sealed class FlagSlot32
 {
-public Texture Texture;
+public Texture dqo;
 }
 public sealed class FlagSlot33
 {
-public FlashExportFile Model;
+public FlashExportFile dqp;
 }
 public sealed class FlagSlot34
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqq;
 }
 public sealed class FlagSlot35
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqr;
 }
 public sealed class FlagSlot36
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite dqs;
+public AnimatedSprite dqt;
 }
 public sealed class FlagSlot37
 {
-public Texture Texture;
+public Texture dqu;
 }
 public sealed class FlagSlot38
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dqv;
 }
 public sealed class FlagSlot39
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite dqw;
+public AnimatedSprite dqx;
 }
 public sealed class FlagSlot40
 {
-public FlashExportFile Model1;
-public FlashExportFile Model2;
+public FlashExportFile dqy;
+public FlashExportFile dqz;
 }
 public sealed class FlagSlot41
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dra;
 }
 public sealed class FlagSlot42
 {
-public Texture Texture;
+public Texture drb;
 }
 public sealed class FlagSlot43
 {
-public AnimatedSprite Clip1;
-public AnimatedSprite Clip2;
+public AnimatedSprite drc;
+public AnimatedSprite drd;
 }
 public sealed class FlagSlot44
 {
-public AnimatedSprite Clip;
+public AnimatedSprite dre;
 }
 public sealed class FlagSlot45
 {
-public AnimatedSprite Clip;
+public AnimatedSprite drf;
 }
 public sealed class FlagSlot46
 {
-public AnimatedSprite Clip;
+public AnimatedSprite drg;
 }
 public sealed class FlagSlot47
 {
-public FlashExportFile Model;
+public FlashExportFile drh;
 }
 }
 }

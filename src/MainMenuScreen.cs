@@ -38,7 +38,7 @@ public sealed class MainMenuScreen : IScreen {
             disappearing = disappearing.GetValue() + elapsed;
             if (disappearing.GetValue() >= animationHideDuration + animationHoldDuration + animationRevealDuration) {
                 // The pop is requested here, but the rest of this frame still draws.
-                ScreenStack.Pop();
+                ScreenStack.PopScreen();
             }
             topAlpha = Utility.RatioClamp(disappearing.GetValue(), 0f, animationHideDuration, 1f, 0f);
             bottomAlpha = Utility.RatioClamp(disappearing.GetValue(), animationHideDuration + animationHoldDuration, animationHideDuration + animationHoldDuration + animationRevealDuration, 1f, 0f);
@@ -50,16 +50,16 @@ public sealed class MainMenuScreen : IScreen {
         }
 
         SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(0.9f * bottomAlpha), InputHelper.GetBottomBounds());
-        SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Textures.HeaderBar, Color.White.WithAlpha(topAlpha), new Vector2(0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().Textures.HeaderBar.GetHeight()));
+        SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Buttons.HeaderBar, Color.White.WithAlpha(topAlpha), new Vector2(0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().Buttons.HeaderBar.GetHeight()));
 
         {
-            var title = Localization.Get("UsernameScreenView@Title");
+            var title = Localization.Lookup("UsernameScreenView@Title", string.Empty);
             var position = new Vector2(InputHelper.ScreenWidth / 2, 2175f);
             SpriteBatch.CreateTextOptionsAt(title, position, GameAccessors.GetWindowManager().HeaderFont, Color.FromHex(0x6c7f8c).WithAlpha(topAlpha)).AlignedCenter().WithAdditionalCharacterSpacing(1f, true).Draw();
         }
         {
             // A second copy one pixel to the right thickens the title.
-            var title = Localization.Get("UsernameScreenView@Title");
+            var title = Localization.Lookup("UsernameScreenView@Title", string.Empty);
             var position = new Vector2(InputHelper.ScreenWidth / 2 + 1, 2175f);
             SpriteBatch.CreateTextOptionsAt(title, position, GameAccessors.GetWindowManager().HeaderFont, Color.FromHex(0x6c7f8c).WithAlpha(topAlpha)).AlignedCenter().WithAdditionalCharacterSpacing(1f, true).Draw();
         }
@@ -69,11 +69,11 @@ public sealed class MainMenuScreen : IScreen {
             // between them.
             var imageRect = Bounds2.WithSize(810 + k * 1216, 564, 1002, 1276);
             var imageHovered = imageRect.Contains(InputHelper.GetCursorPosition());
-            var frame = imageHovered ? GameAccessors.GetStateManager().Textures.DesktopDualFrameHovered : GameAccessors.GetStateManager().Textures.DesktopDualFrameStandard;
+            var frame = imageHovered ? GameAccessors.GetStateManager().Buttons.DesktopDualFrameHovered : GameAccessors.GetStateManager().Buttons.DesktopDualFrameStandard;
             SpriteBatch.DrawTextureInBounds(frame, Color.White.WithAlpha(topAlpha), imageRect);
             StyleFactory.PlayHoverSound(imageRect);
 
-            var label = (k == 0 ? ("RankingScreenView@Ranked") : ("RankingScreenView@Unranked")).Get();
+            var label = Localization.Lookup(k == 0 ? ("RankingScreenView@Ranked") : ("RankingScreenView@Unranked"), string.Empty);
             var labelPos = imageRect.TopLeft + new Vector2(80, -18);
             var args = SpriteBatch.CreateTextOptionsAt(label, labelPos, GameAccessors.GetWindowManager().TitleFont, (imageHovered ? Color.FromHex(0x10609a) : Color.FromHex(0x214d6c)).WithAlpha(topAlpha));
             var argsBounds = args.Measure();
@@ -83,13 +83,13 @@ public sealed class MainMenuScreen : IScreen {
             SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(bottomAlpha), Bounds2.WithSize(argsBounds.Min + new Vector2(-18, 16), new Vector2(argsBounds.Width + 34, 6)));
             args.Draw();
 
-            var dontUseCheckGraphic = k == 0 ? (imageHovered ? GameAccessors.GetStateManager().Textures.CheckMarkRed : GameAccessors.GetStateManager().Textures.CheckMarkGrey) : (imageHovered ? GameAccessors.GetStateManager().Textures.UncheckedMarkRed : GameAccessors.GetStateManager().Textures.UncheckedMarkGrey);
+            var dontUseCheckGraphic = k == 0 ? (imageHovered ? GameAccessors.GetStateManager().Buttons.CheckMarkRed : GameAccessors.GetStateManager().Buttons.CheckMarkGrey) : (imageHovered ? GameAccessors.GetStateManager().Buttons.UncheckedMarkRed : GameAccessors.GetStateManager().Buttons.UncheckedMarkGrey);
             var boxRect = Bounds2.WithSize(imageRect.Min + new Vector2(44, 42), dontUseCheckGraphic.Size);
             // The backing box shows only once bottomAlpha passes 0.9; at 0.95 it is half opaque.
             SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(Utility.RatioClamp(bottomAlpha, 0.9f, 1f, 0f, 1f)), boxRect);
             SpriteBatch.DrawTexture(dontUseCheckGraphic, Color.White.WithAlpha(topAlpha), imageRect.Min + new Vector2(44, 42));
 
-            var description = (k == 0 ? "RankingsScreenView@RankedDescription" : "RankingScreenView@UnrankedDescription").Get();
+            var description = Localization.Lookup(k == 0 ? "RankingsScreenView@RankedDescription" : "RankingScreenView@UnrankedDescription", string.Empty);
             var descriptionPos = imageRect.Min + new Vector2(45, -59);
             // The four offset copies at half alpha around the final draw give the description a
             // one-pixel outline.
@@ -103,8 +103,8 @@ public sealed class MainMenuScreen : IScreen {
             // button text. The overlay stays open.
             if (imageHovered && InputHelper.IsMouseButtonPressed(MouseButton.Left)) {
                 var filename = System.IO.Path.Combine(Strings.GetPathVariableRoot(), Strings.GetPathConfigDir(), k == 0 ? Strings.GetPathRankingYesFile() : Strings.GetPathRankingNoFile());
-                GameLogic.CurrentGame.Save(filename, false);
-                GameLogic.CurrentGame.ViewRankOptionsButton.SetText(k == 0 ? Localization.Get("ViewRankOptionsButton@RankedText") : Localization.Get("ViewRankOptionsButton@UnrankedText"));
+                GameLogic.Instance.Save(filename, false);
+                GameLogic.Instance.ViewRankOptionsText = (k == 0 ? Localization.Lookup("ViewRankOptionsButton@RankedText", string.Empty) : Localization.Lookup("ViewRankOptionsButton@UnrankedText", string.Empty));
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Interface.Slide1Forward);
             }
         }
@@ -112,7 +112,7 @@ public sealed class MainMenuScreen : IScreen {
         // The close button is a 70 by 70 box at (3770, 2210).
         var close = Bounds2.WithSize(new Vector2(3770, 2210), new Vector2(70, 70));
         var closeHover = close.Contains(InputHelper.GetCursorPosition());
-        var closeFrame = closeHover ? GameAccessors.GetStateManager().Textures.ButtonClosePressed : GameAccessors.GetStateManager().Textures.ButtonClose;
+        var closeFrame = closeHover ? GameAccessors.GetStateManager().Buttons.ButtonClosePressed : GameAccessors.GetStateManager().Buttons.ButtonClose;
         SpriteBatch.DrawTexture(closeFrame, Color.White.WithAlpha(topAlpha), close.Min);
         StyleFactory.PlayHoverSound(close);
 

@@ -22,6 +22,8 @@ public sealed class MapData : BattleState
 
   private Dictionary<HexPair, Maybe<int>> _cachedHexDistanceToArcHorizontalIfMountain = new Dictionary<HexPair, Maybe<int>>();
   private Dictionary<HexPair, Maybe<int>> _cachedHexDistanceToArcVerticalIfMountain = new Dictionary<HexPair, Maybe<int>>();
+  // Lines blocked by hand, in both directions; they count as blocked right at their start.
+  private HashSet<HexPair> _blockedLines = new HashSet<HexPair>();
 
   public Terrain GetTerrain(Hex h)
   {
@@ -53,6 +55,28 @@ public sealed class MapData : BattleState
   HexUnitTypeMap BattleState.GetUnitsForTeam(Team team)
   {
     return TeamUnits.Get(team);
+  }
+
+  BoundsShape BattleState.GetAllHexes()
+  {
+    return BoundsShape();
+  }
+
+  ChainedSet<Hex> BattleState.__n2c1bd888d4cd583fe02c32c5()
+  {
+    return GameConstants.BoundsByType[Bounds];
+  }
+
+  void BattleState.BlockEdge(Hex a, Hex b)
+  {
+    _blockedLines.Add(new HexPair(a, b));
+    _blockedLines.Add(new HexPair(b, a));
+  }
+
+  void BattleState.UnblockEdge(Hex a, Hex b)
+  {
+    _blockedLines.Remove(new HexPair(a, b));
+    _blockedLines.Remove(new HexPair(b, a));
   }
 
   public static MapData CreateFlat()
@@ -228,15 +252,15 @@ public sealed class MapData : BattleState
     _cachedHexDistanceToArcVerticalIfMountain.Clear();
   }
 
-  public Maybe<int> GetMoveCost(Hex a, Hex b)
+  public Maybe<int> FindLineOfSightBlocker(Hex a, Hex b)
   {
-    // Movement tests 4 parallel lines spread up to 18 screen units either side of the centre line.
+    // The line of fire tests 4 parallel lines spread up to 18 screen units either side.
     return FindHexDistanceToArcIfMountain(a, b, _cachedHexDistanceToArcHorizontalIfMountain, 18f, 4);
   }
 
-  public Maybe<int> GetSightCost(Hex a, Hex b)
+  public Maybe<int> FindVisionBlocker(Hex a, Hex b)
   {
-    // Sight tests 10 parallel lines spread up to 60 screen units either side.
+    // The line of vision tests 10 parallel lines spread up to 60 screen units either side.
     return FindHexDistanceToArcIfMountain(a, b, _cachedHexDistanceToArcVerticalIfMountain, 60f, 10);
   }
 
@@ -247,6 +271,9 @@ public sealed class MapData : BattleState
     bool useCache = Hex.Distance(a, b) <= 6;
     Maybe<int> result;
     var key = new HexPair(a, b);
+    if (_blockedLines.Contains(key)) {
+      return 0;
+    }
     if (useCache && cache.TryGetValue(key, out result)) {
       return result;
     }

@@ -75,7 +75,7 @@ internal sealed partial class MapEditorScreen : IScreen
         if (!uiMapBounds.Contains(InputHelper.GetCursorPosition())) { mouseHovering = (Maybe<Hex>) MissionScreen.ScreenToHex(InputHelper.GetCursorPosition()); }
 
         // Popping the screen does not end this frame; the rest of Update still runs.
-        if (InputHelper.IsKeyPressed(Key.ESCAPE)) { ScreenStack.PopBack(); }
+        if (InputHelper.IsKeyPressed(Key.ESCAPE)) { ScreenStack.PopScreen(); }
 
         MissionScreen.DrawMissionLayers(new SpriteSource(SortableSprite.Display), this.data, this.treeDecorations, (Maybe<CachedCanvas>) MaybeHelper.None, (Maybe<Vector2>) MaybeHelper.None, (Maybe<Tuple<Texture, Vector2>>) MaybeHelper.None);
 
@@ -127,7 +127,7 @@ internal sealed partial class MapEditorScreen : IScreen
             text1.Draw();
         }
 
-        if (this.data.Bounds == BoundsType.Tutorial) { SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Ui.WallSlanted, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetStateManager().Textures.Ui.WallSlanted.Width(), 0f)); }
+        if (this.data.Bounds == BoundsType.Tutorial) { SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Ui.WallSlanted, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetStateManager().Textures.Ui.WallSlanted.GetWidth(), 0f)); }
 
         if (this.data.Bounds == BoundsType.Airstrike)
         {
@@ -323,7 +323,7 @@ internal sealed partial class MapEditorScreen : IScreen
                 text3 = text3.AlignedCenter();
                 text3.Draw();
 
-                if (InputHelper.IsKeyPressed(Key.BACKQUOTE)) { ScreenStack.Push(new UnitPickerScreen(this.OnSelectedUnitPicked)); }
+                if (InputHelper.IsKeyPressed(Key.BACKQUOTE)) { ScreenStack.PushScreen(new UnitPickerScreen(this.OnSelectedUnitPicked)); }
             }
 
             if (mouseHovering.TryGetValue(out var mouseHexHovering))

@@ -22,7 +22,7 @@ public sealed class MissionCompleteScreen : IScreen
 		this.wasFirstFullyCaptured = wasFirstFullyCaptured;
 		// Read once here. Progress recorded later, such as by MarkMissionAsPlayed below, does not
 		// change which success branch this screen shows.
-		this.wasFirstTimeCompletion = GameLogic.instance.campaignProgress.IsMissionComplete(this.id, false);
+		this.wasFirstTimeCompletion = GameLogic.Instance.IniSettings.GetMissionFlag(this.id, false);
 	}
 
 	public void OnActivate(bool wasPopped)
@@ -61,16 +61,16 @@ public sealed class MissionCompleteScreen : IScreen
 				if (ScreenStack.GetTopmost<SkirmishScreen>().HasValue())
 				{
 					ScreenStack.PopToInstanceAndClearCache<SkirmishScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.instance.sessionAudio.PlaySound(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
 				}
 				else
 				{
 					ScreenStack.PopToInstanceAndClearCache<TitleScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.instance.sessionAudio.PlaySound(GameAccessors.GetAudioManager().sound.UIMenuBackSound);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuBackSound);
 				}
 
-				GameLogic.instance.sessionAudio.Reset();
-				GameLogic.instance.sessionAudio.Apply();
+				GameLogic.Instance.Music.StopLoop();
+				GameLogic.Instance.Music.StopAmbient();
 				Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
 			};
 		}
@@ -85,9 +85,9 @@ public sealed class MissionCompleteScreen : IScreen
 						button1Action = () =>
 						{
 							ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-							GameLogic.instance.sessionAudio.PlaySound(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
-							GameLogic.instance.sessionAudio.Reset();
-							GameLogic.instance.sessionAudio.Apply();
+							GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+							GameLogic.Instance.Music.StopLoop();
+							GameLogic.Instance.Music.StopAmbient();
 							Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
 						};
 					}
@@ -105,19 +105,19 @@ public sealed class MissionCompleteScreen : IScreen
 
 								if (nextMission.MaxTurns.HasValue())
 								{
-									ScreenStack.Push(new MissionFadeScreen(this.id, false));
+									ScreenStack.PushScreen(new MissionFadeScreen(this.id, false));
 								}
 							};
 
-							ScreenStack.Push(new StoryScreen(nextMission.Title, MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, backAction);
+							ScreenStack.PushScreen(new StoryScreen(nextMission.Title, MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, backAction);
 
-							GameLogic.instance.campaignProgress.MarkMissionAsPlayed(this.id, false);
+							GameLogic.Instance.IniSettings.SetMissionFlag(this.id, false);
 
 							// Stop comes before Reset here, unlike the other branches, so the
 							// session audio is halted before the story screen opens.
-							GameLogic.instance.sessionAudio.Stop();
-							GameLogic.instance.sessionAudio.Reset();
-							GameLogic.instance.sessionAudio.Apply();
+							GameLogic.Instance.Music.FadeOut();
+							GameLogic.Instance.Music.StopLoop();
+							GameLogic.Instance.Music.StopAmbient();
 							Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
 						};
 					}
@@ -127,9 +127,9 @@ public sealed class MissionCompleteScreen : IScreen
 					button1Action = () =>
 					{
 						ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-						GameLogic.instance.sessionAudio.PlaySound(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
-						GameLogic.instance.sessionAudio.Reset();
-						GameLogic.instance.sessionAudio.Apply();
+						GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+						GameLogic.Instance.Music.StopLoop();
+						GameLogic.Instance.Music.StopAmbient();
 						Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
 					};
 
@@ -145,13 +145,13 @@ public sealed class MissionCompleteScreen : IScreen
 							ScreenStack.PopToInstanceAndClearCache<CampaignScreen>();
 						};
 
-						ScreenStack.Push(new MissionScreen(ctx, Team.Blue, 0), Transitions.SlideUpTransition, Transitions.FadeInTransition, backAction);
+						ScreenStack.PushScreen(new MissionScreen(ctx, Team.Blue, 0), Transitions.SlideUpTransition, Transitions.FadeInTransition, backAction);
 
-						GameLogic.instance.visualEffects.Spawn(ctx.ResolveMission(), 0, ctx.CarryOverUnits);
-						GameLogic.instance.sessionAudio.PlaySound(ctx.ResolveMusic());
+						GameLogic.Instance.Analytics.LogMissionStart(ctx.ResolveMission(), 0, ctx.CarryOverUnits);
+						GameLogic.Instance.Music.PlayMusic(ctx.ResolveMusic());
 
-						GameLogic.instance.sessionAudio.Reset();
-						GameLogic.instance.sessionAudio.Apply();
+						GameLogic.Instance.Music.StopLoop();
+						GameLogic.Instance.Music.StopAmbient();
 						Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
 					}));
 					break;

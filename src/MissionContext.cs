@@ -43,6 +43,33 @@ public sealed class MissionContext
 		return this.Skirmish.HasValue() && this.Skirmish.GetValue().Opponent == SkirmishOpponent.Human;
 	}
 
+	public bool IsOnline() => IsHumanOpponent();
+
+	/// <summary>
+	/// The step being played among the mission's Prerequisites.
+	/// </summary>
+	public Maybe<int> StepIndex
+	{
+		get { return this.VariantIndex; }
+		set { this.VariantIndex = value; }
+	}
+
+	/// <summary>
+	/// Whether the mission itself follows its last step.
+	/// </summary>
+	public bool ContinuesToMission => this.KeepProgress;
+
+	public Maybe<SkirmishInfo> CustomSetup => this.Skirmish;
+
+	/// <summary>
+	/// The assist setting, which the session receives as its skip-hidden flag.
+	/// </summary>
+	public bool IsEasy => this.CarryOverUnits;
+
+	public MissionID GetMissionKey() => ResolveMission();
+
+	public Sound GetMusic() => ResolveMusic();
+
 	public static MissionContext ForMission(MissionID id, bool carryOverUnits)
 	{
 		return new MissionContext

@@ -42,7 +42,7 @@ public sealed class MissionFadeScreen : IScreen
       // A full close takes 0.5 + 0.25 + 0.5 = 1.25. The rest of this frame still draws after the
       // pop.
       if (closingElapsed.GetValue() >= ContentFadeDuration + PauseDuration + BackdropFadeDuration)
-        ScreenStack.lcx();
+        ScreenStack.PopScreen();
       // Closing fades content out over 0–0.5, waits until 0.75, then fades the backdrop over
       // 0.75–1.25.
       contentAlpha = Utility.oor(closingElapsed.GetValue(), 0.0f, ContentFadeDuration, 1f, 0.0f);
@@ -61,7 +61,7 @@ public sealed class MissionFadeScreen : IScreen
     SpriteBatch.DrawRectangleBounds(color.WithAlpha(0.9f * backdropAlpha), InputHelper.GetBottomBounds());
     Texture bar = GameAccessors.GetStateManager().cag.few;
     color = Color.White;
-    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().cag.few.nvu()));
+    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().cag.few.GetHeight()));
 
     string text1 = ResourceStrings.DecodeString(604557497);
     Vector2 position1 = new Vector2(InputHelper.ScreenWidth / 2, 2175f);
@@ -86,7 +86,7 @@ public sealed class MissionFadeScreen : IScreen
     Texture texture = GameAccessors.GetStateManager().cae.dhu[imageIndex];
     Bounds2 fullBounds = InputHelper.GetFullBounds();
     // The image keeps its native size, is centred on the full bounds, and is shifted by -80 on Y.
-    Bounds2 imageBounds = Bounds2.WithSize(fullBounds.Center + new Vector2(0.0f, -80f) - texture.nvi / 2, texture.nvi);
+    Bounds2 imageBounds = Bounds2.WithSize(fullBounds.Center + new Vector2(0.0f, -80f) - texture.Size / 2, texture.Size);
     color = Color.Black;
     SpriteBatch.DrawRectangleBounds(color.WithAlpha(Utility.oor(backdropAlpha, 0.9f, 1f, 0.0f, 1f)), imageBounds);
     Texture from = texture;

@@ -7,6 +7,8 @@ public sealed partial class MissionObjective
 		public readonly bool Captured;
 		public readonly bool Contested;
 
+		public bool juk => Contested;
+
 		public ControlPointsData(bool captured, bool contested)
 		{
 			this.Captured = captured;
@@ -36,6 +38,13 @@ public sealed partial class MissionObjective
 			this.Type = type;
 			this.Count = count;
 		}
+	}
+
+	/// <summary>
+	/// The empty payload of a DestroyEnemyBunker objective.
+	/// </summary>
+	public struct TurnObjective
+	{
 	}
 
 	public struct CompleteTutorialFields

@@ -335,7 +335,7 @@ public sealed partial class MissionScreen : IScreen
 
       // The panel sits at x 816 when rightSide is true, and at 3038 otherwise.
       Bounds2 panel = Bounds2.WithSize(rightSide ? 816 : 3038,
-        InputHelper.GetBottomBounds().Bottom - 4f, textures.cmd.nvt(), height);
+        InputHelper.GetBottomBounds().Bottom - 4f, textures.cmd.GetWidth(), height);
       SpriteBatch.DrawTextureInBounds(textures.cmd, Color.White, panel);
 
       SpriteBatch.CreateTextOptionsAt(Utility.opx(title.ToUpper()),
@@ -399,7 +399,7 @@ public sealed partial class MissionScreen : IScreen
       foreach (UnitAbility ability in abilities)
       {
         float cardHeight = Screen.IsAbilityAvailable(unit, ability) ?
-          textures.clq.nvu() : textures.clp.nvu();
+          textures.clq.GetHeight() : textures.clp.GetHeight();
         height += cardHeight + 6f;
         hasAbilities = true;
       }
@@ -422,7 +422,7 @@ public sealed partial class MissionScreen : IScreen
       }
 
       Bounds2 panel = Bounds2.WithSize(position + new Vector2(0f, -height),
-        new Vector2(textures.cme.nvt(), height));
+        new Vector2(textures.cme.GetWidth(), height));
       // A panel that would end within 5 of the screen bottom, or lower, is shifted up by the
       // difference. The background and its contents move with it.
       if (panel.Bottom < InputHelper.GetBottomBounds().Bottom - 5f)
@@ -434,7 +434,7 @@ public sealed partial class MissionScreen : IScreen
 
       // The comparison with textures.cmg picks the short or tall pair of backgrounds, and whether
       // an offset is present picks one within that pair.
-      Texture background = height < textures.cmg.nvu() ?
+      Texture background = height < textures.cmg.GetHeight() ?
         (offset.HasValue() ? textures.cmh : textures.cmg) :
         (offset.HasValue() ? textures.cmf : textures.cme);
       SpriteBatch.DrawTextureInBounds(background, Color.White, panel);
@@ -494,7 +494,7 @@ public sealed partial class MissionScreen : IScreen
         // inside this block.
         float barWidth = 468 - 140 * Math.Min(2, definition.Price - 1);
         Bounds2 bar = Bounds2.WithSize(cursor + new Vector2(-2f, -62f),
-          new Vector2(barWidth, textures.clw.nvu()));
+          new Vector2(barWidth, textures.clw.GetHeight()));
         SpriteBatch.DrawTextureInBounds(textures.clw, Color.White, bar);
         SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604530743),
           cursor + new Vector2(45f, -47f), fonts.gdp,
@@ -583,7 +583,7 @@ public sealed partial class MissionScreen : IScreen
         // The cursor is lowered by the card height before drawing, and the 6 gap is taken after,
         // matching the measuring pass.
         cursor.Y -= Screen.IsAbilityAvailable(unit, ability) ?
-          textures.clq.nvu() : textures.clp.nvu();
+          textures.clq.GetHeight() : textures.clp.GetHeight();
         Screen.DrawUnitCard(unit, ability.SessionIndex, AbilityState.Preview,
           cursor + new Vector2(-6f, 6f), true, MaybeHelper.None);
         cursor.Y -= 6f;

@@ -23,7 +23,7 @@ public sealed partial class MissionScreen : IScreen
         handlers.Screen = this;
 
         // Rotate the music theme while the other team is playing
-        if (PlayerTeam != session.GetActiveTeam() && ScreenStack.FindTop() == MaybeHelper.Some<IScreen>(this))
+        if (PlayerTeam != session.GetActiveTeam() && ScreenStack.GetTopScreen() == MaybeHelper.Some<IScreen>(this))
         {
             // Example: a counter of 0.55 with 4 themes gives (int)2.2 = 2. The clamp keeps the
             // index inside the array if the product reaches Length.
@@ -606,7 +606,7 @@ public sealed partial class MissionScreen : IScreen
                 {
                     // The snapshot is drawn when it is flagged visible, when any of its cells is
                     // visible to the player, or when fog of war is off.
-                    bool snapshotVisible = snapshot.IsVisible || snapshot.Cells.Any(handlers.IsHexInHexSet) || !SessionAccess.GetActiveSession().FogOfWar.IsEnabled();
+                    bool snapshotVisible = snapshot.IsVisible || snapshot.Cells.Any(handlers.IsHexInHexSet) || !SessionAccess.GetActiveSession().ShowNames.Value();
                     if (snapshotVisible)
                     {
                         int index = Utility.Clamp((int)(snapshot.Scale * GameConstants.MinViewHeight), 0, snapshot.Textures.Length - 1);
@@ -617,7 +617,7 @@ public sealed partial class MissionScreen : IScreen
         }
         DirtyPoints.ExceptWith(finishedSnapshots);
 
-        bool showFog = SessionAccess.GetActiveSession().FogOfWar.IsEnabled() && !IsDebugOverlay;
+        bool showFog = SessionAccess.GetActiveSession().ShowNames.Value() && !IsDebugOverlay;
 
         // Render the mask grid
         using (SpriteBatch.SaveState())
@@ -714,7 +714,7 @@ public sealed partial class MissionScreen : IScreen
                     if (mask.HasValue())
                     {
                         Vector2 maskCenter = GetUnitDrawPosition(entry.Key, movementUnitAnimations);
-                        SpriteBatch.DrawTexture(mask.GetValue(), overlayColor, maskCenter - mask.GetValue().Dims / 2);
+                        SpriteBatch.DrawTexture(mask.GetValue(), overlayColor, maskCenter - mask.GetValue().Size / 2);
                     }
                 }
             }
@@ -786,7 +786,7 @@ public sealed partial class MissionScreen : IScreen
             {
                 // Marker positions are halved for ThumbnailGrid, and each image is centred on its
                 // halved point.
-                SpriteBatch.DrawTexture(apcMarker.Image, apcMarker.Tint, apcMarker.BasePosition / 2 - apcMarker.Image.Dims / 2);
+                SpriteBatch.DrawTexture(apcMarker.Image, apcMarker.Tint, apcMarker.BasePosition / 2 - apcMarker.Image.Size / 2);
             }
         }
 
@@ -820,7 +820,7 @@ public sealed partial class MissionScreen : IScreen
                 }
                 else
                 {
-                    spawnEffect = Tuple.Create(frames[frameIndex], HexToScreen(FocusHex) + new Vector2(92f, 47f) - frames[frameIndex].Dims / 2);
+                    spawnEffect = Tuple.Create(frames[frameIndex], HexToScreen(FocusHex) + new Vector2(92f, 47f) - frames[frameIndex].Size / 2);
                     PendingTime = PendingTime.GetValue() + timeDelta;
                 }
             }
@@ -842,7 +842,7 @@ public sealed partial class MissionScreen : IScreen
 
         if (session.CurrentMission().MissionId == MissionID.C351)
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Intro.Title, GameAccessors.GetStateManager().Intro.Title.Origin);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Intro.Title, GameAccessors.GetStateManager().Intro.Title.nvp);
         }
 
         // Advance the marked hex animations
@@ -882,7 +882,7 @@ public sealed partial class MissionScreen : IScreen
                 // A hex with no weight defaults to 100 and so shows the last pulse frame. Hexes
                 // added because a unit has an Occupant are in this case.
                 int animationFrame = Utility.Clamp((int)(markWeight.GetValueOrDefault(100f) * GameConstants.MinViewHeight), 0, animationFrames.Length - 1);
-                SpriteBatch.DrawTextureAt(animationFrames[animationFrame], HexToScreen(marked) + new Vector2(-512f, -512f) + animationFrames[animationFrame].Origin);
+                SpriteBatch.DrawTextureAt(animationFrames[animationFrame], HexToScreen(marked) + new Vector2(-512f, -512f) + animationFrames[animationFrame].nvp);
             }
         }
 
@@ -944,7 +944,7 @@ public sealed partial class MissionScreen : IScreen
         // Flash the map on the music's beats
         if (GetRules().BeatFlash)
         {
-            float playback = GameLogic.Instance.Music.GetPlaybackPosition();
+            float playback = GameLogic.Instance.Music.GetLoopPosition();
             // Playback moving backwards means the track started over, so the beat index goes back
             // to the first step. At most one step is passed per frame.
             if (playback < ZoomLevel)
@@ -1140,7 +1140,7 @@ public sealed partial class MissionScreen : IScreen
                 SpriteBatch.DrawTexture(!selectedUnitOnPoint ? icon : selectedIcon, Color.White.WithAlpha(fade), HexToScreen(pointContext.controlPoint.Position) + new Vector2(-84f, -92f));
                 if (capturablePoints.Any(pointContext.MatchesControlPoint))
                 {
-                    SpriteBatch.DrawTexture(capturableIcon, Color.White.WithAlpha(fade), HexToScreen(pointContext.controlPoint.Position) - capturableIcon.Dims / 2);
+                    SpriteBatch.DrawTexture(capturableIcon, Color.White.WithAlpha(fade), HexToScreen(pointContext.controlPoint.Position) - capturableIcon.Size / 2);
                 }
             }
         }
@@ -1258,7 +1258,7 @@ public sealed partial class MissionScreen : IScreen
                 if (overlayIcon.HasValue())
                 {
                     Vector2 iconCenter = GetUnitDrawPosition(entry.Key, movementUnitAnimations);
-                    SpriteBatch.DrawTextureAt(overlayIcon.GetValue(), iconCenter - overlayIcon.GetValue().Dims / 2);
+                    SpriteBatch.DrawTextureAt(overlayIcon.GetValue(), iconCenter - overlayIcon.GetValue().Size / 2);
                 }
             }
         }
@@ -1389,7 +1389,7 @@ public sealed partial class MissionScreen : IScreen
                         float halfTileThickness = 0.5f * (middleGraphics.GetHeight() / dirBetweenLength);
                         Vector3 dirCross = Vector3.Cross(dirBetween.ToVector3(0f), back);
                         Vector2 up = halfTileThickness * dirCross.XY;
-                        Vector2 texCoordScalar = GameLogic.Instance.Renderer.TextureRegion.TexCoord1;
+                        Vector2 texCoordScalar = GameLogic.Instance.RenderBatch.Config.TexCoord1;
                         PixelColor blend2 = Color.White.WithPremultipliedAlpha().Packed();
                         Vector2 leftTop = from - up;
                         Vector2 leftBottom = from + up;
@@ -1546,7 +1546,7 @@ public sealed partial class MissionScreen : IScreen
                     Vector2 split = Utility.Lerp(startPixel, edge, clearFraction);
                     SpriteBatch.DrawStretchedLine(startPixel, split, GameAccessors.GetStateManager().Interface.Board.PathLine, Color.White);
                     SpriteBatch.DrawStretchedLine(split, edge, GameAccessors.GetStateManager().Interface.Board.BlockedArrow, Color.White);
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Board.RulerStart, startPixel - GameAccessors.GetStateManager().Interface.Board.RulerStart.Dims / 2);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Board.RulerStart, startPixel - GameAccessors.GetStateManager().Interface.Board.RulerStart.Size / 2);
                 }
 
                 SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.Board.RulerLabel, Color.White, labelBounds);
@@ -1579,11 +1579,11 @@ public sealed partial class MissionScreen : IScreen
             }
 
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Tutorial.Header, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetStateManager().Interface.Tutorial.Header.GetWidth(), 0f));
-            bool highContrast = GameLogic.Instance.Options.HighContrast.IsEnabled();
+            bool highContrast = GameLogic.Instance.Settings.ShowSubtitles.Value();
             Color textColor = Color.FromHex(!highContrast ? 4711060 : 4694498);
             Color outlineColor = Color.FromHex(!highContrast ? 58225 : 34019).WithAlpha(0.2f);
             // Any {0} in the mission notes becomes the ruler key's name.
-            string notes = string.Format(session.CurrentMission().Notes, SDL2.SDL.SDL_GetKeyName(GetHotkeyKey(LogicalHotkey.Ruler)));
+            string notes = string.Format(session.CurrentMission().Notes, SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)GetHotkeyKey(LogicalHotkey.Ruler)));
             string[] lines = notes.Split('\n');
 
             // First pass draws the backdrops, second pass the text
@@ -1736,7 +1736,7 @@ public sealed partial class MissionScreen : IScreen
             if (session.CurrentMission().IsTutorial)
             {
                 SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(1618f, 1040f), new Vector2(1402f, GameAccessors.GetStateManager().Interface.TurnBanner.StripCap.GetHeight()));
-                iconPosition = new Vector2(2320f, 1283f) - turnIcon.Dims / 2;
+                iconPosition = new Vector2(2320f, 1283f) - turnIcon.Size / 2;
                 textPosition = new Vector2(2873f, 1113f);
             }
             else
@@ -1747,7 +1747,7 @@ public sealed partial class MissionScreen : IScreen
                 float bannerWidth = turnIcon.GetWidth() + turnText.Measure().Width + 180f;
                 iconPosition = new Vector2(2304f - bannerWidth / 2f, 1164f - turnIcon.GetHeight() / 2f);
                 textPosition = new Vector2(2304f + bannerWidth / 2f, 1145f);
-                Vector2 capSize = GameAccessors.GetStateManager().Interface.TurnBanner.StripCap.Dims;
+                Vector2 capSize = GameAccessors.GetStateManager().Interface.TurnBanner.StripCap.Size;
                 float capX = iconPosition.X + turnIcon.GetWidth() + 54f;
                 SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(790f, 922f), new Vector2(capX - 790f, capSize.Y));
                 SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.TurnBanner.StripCap, Color.White.WithAlpha(backgroundAlpha), new Vector2(capX, 922f));
@@ -1808,9 +1808,9 @@ public sealed partial class MissionScreen : IScreen
             // nor completion screen is open. Nothing opens once a winner is set.
             bool escapePressed = GetView().GetScreen() == InputMode.Idle && InputHelper.IsKeyPressed(Key.ESCAPE);
             bool menuClicked = false;
-            if (!ScreenStack.FindScreen<SkirmishResultScreen>().HasValue())
+            if (!ScreenStack.GetTopmost<SkirmishResultScreen>().HasValue())
             {
-                if (!ScreenStack.FindScreen<MissionCompleteScreen>().HasValue())
+                if (!ScreenStack.GetTopmost<MissionCompleteScreen>().HasValue())
                 {
                     Vector2 buttonPosition = InputHelper.GetBottomBounds().TopRight + new Vector2(-66f, -112f);
                     Button menuButton = StyleFactory.MakeButton(GameAccessors.GetStateManager().Interface.Menu.MenuButton, GameAccessors.GetStateManager().Interface.Menu.MenuButtonHover, null, buttonPosition);
@@ -1820,7 +1820,7 @@ public sealed partial class MissionScreen : IScreen
 
             if (!SelectedTeam.HasValue() && (menuClicked || escapePressed))
             {
-                ScreenStack.Push(new SkirmishResultScreen(this));
+                ScreenStack.PushScreen(new SkirmishResultScreen(this));
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.MenuOpen);
                 if (GetView().GetScreen() == InputMode.IdleDeploying)
                 {
@@ -1830,7 +1830,7 @@ public sealed partial class MissionScreen : IScreen
 
             if (DebugFlags.Enabled && InputHelper.IsKeyPressedWith(InputSource.Control, Key.d))
             {
-                ScreenStack.Push(new MissionOptionsScreen(session.CurrentMission().MissionId));
+                ScreenStack.PushScreen(new MissionOptionsScreen(session.CurrentMission().MissionId));
             }
         }
 
@@ -1842,7 +1842,7 @@ public sealed partial class MissionScreen : IScreen
                 // IsDragging latches, so the music fade starts once rather than every frame.
                 if (!IsDragging)
                 {
-                    GameLogic.Instance.Music.FadeOut(1f);
+                    GameLogic.Instance.Music.StopWithFade(1f);
                     IsDragging = true;
                 }
 
@@ -1867,7 +1867,7 @@ public sealed partial class MissionScreen : IScreen
                 // Muzzle flashes
                 if (frame == 103 || frame == 104 || frame == 110 || frame == 111 || (frame >= 116 && frame <= 119) || (frame >= 121 && frame <= 123))
                 {
-                    SpriteBatch.DrawTexturedQuad(GameAccessors.GetStateManager().Pixel, Color.FromHex(37233).WithAlpha(0.64f), InputHelper.GetBottomBounds().Min, InputHelper.GetBottomBounds().Size);
+                    DrawTexturedQuad(GameAccessors.GetStateManager().Pixel, Color.FromHex(37233).WithAlpha(0.64f), InputHelper.GetBottomBounds().Min, InputHelper.GetBottomBounds().Size);
                 }
 
                 GameAccessors.GetStateManager().Intro.Foreground.DrawFrame(frame, Vector2.Zero, 4);
@@ -2092,7 +2092,7 @@ public sealed partial class MissionScreen : IScreen
         {
             ShowDebugOverlay();
         }
-        else if (SessionAccess.GetActiveSession().DebugVisuals.IsEnabled())
+        else if (SessionAccess.GetActiveSession().ShowMinimap.Value())
         {
             DebugVisualInfo.RunIfEnabled(new Action<DebugVisualInfo>(handlers.DrawDebugInfo));
         }
@@ -2138,7 +2138,7 @@ public sealed partial class MissionScreen : IScreen
         }
 
         // Reset hover state if we no longer have the mission screen open
-        if (ScreenStack.FindTop() != MaybeHelper.Some<IScreen>(this))
+        if (ScreenStack.GetTopScreen() != MaybeHelper.Some<IScreen>(this))
         {
             PendingFormation = MaybeHelper.None;
             PendingSelection = MaybeHelper.None;
@@ -2348,7 +2348,7 @@ public sealed partial class MissionScreen : IScreen
             focusUnit = GetView().GetUnitId();
         }
 
-        bool requestPlan = session.GetActiveTeam() == Team.Orange && !Context.IsOnline() && (!SessionAccess.GetActiveSession().StepAutoPlay.IsEnabled() || InputHelper.IsKeyTyped(Key.g));
+        bool requestPlan = session.GetActiveTeam() == Team.Orange && !Context.IsOnline() && (!SessionAccess.GetActiveSession().ShowDamage.Value() || InputHelper.IsKeyTyped(Key.g));
         AntagonistState antagonist = TeamStates[session.GetActiveTeam()];
         // A new plan starts only when the queue is empty and no earlier plan is pending, so each
         // team has at most one plan task in flight. Plans are made only for Orange when offline.
@@ -2390,7 +2390,7 @@ public sealed partial class MissionScreen : IScreen
         bool bannerShowing = PendingAlpha.HasValue() && !session.CurrentMission().IsTutorialMission();
         bool anyDeploying = session.GetUnits().Any(handlers.IsDeployableUnit);
         bool strikeInProgress = Speed == AirstrikePhase.Strike && ScrollSpeed < 6f;
-        bool screenCovered = ScreenStack.FindTop() != MaybeHelper.Some<IScreen>(this);
+        bool screenCovered = ScreenStack.GetTopScreen() != MaybeHelper.Some<IScreen>(this);
         // Queued commands play one at a time. This happens only while no winner is set, no turn
         // banner shows outside tutorial missions, and no unit matches IsDeployableUnit. It also
         // needs no strike clip in its first 6 s and this screen on top of the stack.
@@ -2477,25 +2477,25 @@ public sealed partial class MissionScreen : IScreen
                         // step.
                         if (Context.StepIndex.GetValue() == mission.Prerequisites.Length - 1)
                         {
-                            GameLogic.Instance.Progress.MarkCompleted(Context.MissionId);
+                            GameLogic.Instance.IniSettings.MarkMissionSeen(Context.MissionId);
                             if (Context.ContinuesToMission)
                             {
                                 Context.StepIndex = MaybeHelper.None;
-                                ScreenStack.Replace(new MissionScreen(Context, Team.Blue, 0ul), (Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition, (Maybe<Action>)new Action(DelegateCache.Instance.CloseScreen));
+                                ScreenStack.PushScreen(new MissionScreen(Context, Team.Blue, 0ul), (Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition, (Maybe<Action>)new Action(DelegateCache.Instance.CloseScreen));
                                 GameLogic.Instance.Music.PlayMusic(Context.GetMusic());
-                                GameLogic.Instance.Stats.RecordMissionStart(Context.GetMissionKey(), 0, Context.IsEasy);
+                                GameLogic.Instance.Analytics.LogMissionStart(Context.GetMissionKey(), 0, Context.IsEasy);
                             }
                             else
                             {
-                                ScreenStack.Pop((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
+                                ScreenStack.PopScreen((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
                                 GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.MenuTheme);
                             }
                         }
                         else
                         {
                             Context.StepIndex = Context.StepIndex.GetValue() + 1;
-                            ScreenStack.Replace(new MissionScreen(Context, Team.Blue, 0ul), (Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition, (Maybe<Action>)new Action(DelegateCache.Instance.CloseOverlay));
-                            GameLogic.Instance.Stats.RecordMissionStart(Context.GetMissionKey(), 0, Context.IsEasy);
+                            ScreenStack.PushScreen(new MissionScreen(Context, Team.Blue, 0ul), (Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition, (Maybe<Action>)new Action(DelegateCache.Instance.CloseOverlay));
+                            GameLogic.Instance.Analytics.LogMissionStart(Context.GetMissionKey(), 0, Context.IsEasy);
                         }
                     }
                 }
@@ -2503,23 +2503,23 @@ public sealed partial class MissionScreen : IScreen
                 {
                     CaptureEvents.Clear();
                     MissionOutcome outcome = SelectedTeam.GetValue() != PlayerTeam ? MissionOutcome.Defeat : MissionOutcome.Victory;
-                    ScreenStack.Push(new MissionCompleteScreen(session.CurrentMission().MissionId, outcome, Context.CustomSetup.HasValue(), Context.IsEasy));
+                    ScreenStack.PushScreen(new MissionCompleteScreen(session.CurrentMission().MissionId, outcome, Context.CustomSetup.HasValue(), Context.IsEasy));
                     Sound jingle = outcome != MissionOutcome.Victory ? GameAccessors.GetAudioManager().Music.DefeatJingle : GameAccessors.GetAudioManager().Music.VictoryJingle;
-                    GameLogic.Instance.Music.PlayJingle(jingle);
+                    GameLogic.Instance.Music.PlaySting(jingle);
 
                     if (outcome == MissionOutcome.Victory && !Context.CustomSetup.HasValue())
                     {
-                        MissionStatus previousStatus = GameLogic.Instance.Progress.GetStatus(session.CurrentMission().MissionId);
+                        MissionStatus previousStatus = GameLogic.Instance.IniSettings.GetMissionStatus(session.CurrentMission().MissionId);
                         MissionStatus earnedStatus = !Context.IsEasy ? MissionStatus.Perfect : MissionStatus.Completed;
                         // Status only moves up. A normal win records Perfect and an easy win
                         // Completed, and an earlier better status is kept.
                         if (earnedStatus > previousStatus)
                         {
-                            GameLogic.Instance.Progress.SetStatus(session.CurrentMission().MissionId, earnedStatus);
+                            GameLogic.Instance.IniSettings.SetMissionStatus(session.CurrentMission().MissionId, earnedStatus);
                         }
                         if (session.CurrentMission().UnlockType == SpecialUnlockType.Puzzle && IsRecorded)
                         {
-                            GameLogic.Instance.Progress.MarkPuzzleSolved(session.CurrentMission().MissionId);
+                            GameLogic.Instance.IniSettings.MarkMissionDone(session.CurrentMission().MissionId);
                         }
                     }
                 }
@@ -2536,7 +2536,7 @@ public sealed partial class MissionScreen : IScreen
 
         if (DebugFlags.Enabled && InputHelper.IsKeyPressed(Key.BACKQUOTE))
         {
-            ScreenStack.Push(new UnitPickerScreen(new Action<UnitType>(handlers.SelectUnitType)));
+            ScreenStack.PushScreen(new UnitPickerScreen(new Action<UnitType>(handlers.SelectUnitType)));
         }
 
         // Undo restores the previous session. The queue is cleared so commands planned against the

@@ -54,7 +54,7 @@ public sealed partial class MissionScreen : IScreen {
 					
 					// The width is at least the background's own width, or the text width plus 40
 					// px padding. For example, text 100 wide on a 120 background gives 140.
-					var size = new Vector2(Math.Max(background.nvt(), text.Measure().Width + 40f), background.nvu());
+					var size = new Vector2(Math.Max(background.GetWidth(), text.Measure().Width + 40f), background.GetHeight());
 					SpriteBatch.DrawTextureInBounds(background, color, Bounds2.WithSize(position - size / 2 + new Vector2(1f, 0f), size));
 					
 					if (!shadow_pass) {
@@ -102,7 +102,7 @@ public sealed partial class MissionScreen : IScreen {
 	}
 
 	private static void DrawTextureAt(Texture texture, Color color, Vector2 from_position) {
-		DrawTexturedQuad(texture, color, from_position, texture.nvi);
+		DrawTexturedQuad(texture, color, from_position, texture.Size);
 	}
 	
 	private static void DrawTexturedQuad(Texture texture, Color color, Vector2 from_position, Vector2 size) {
@@ -112,7 +112,7 @@ public sealed partial class MissionScreen : IScreen {
 		var normal = new Vector3(0f, 0f, -1f);
 		
 		// The same uv goes on all four corners; only the first coordinate set spans 0 to 1.
-		var uv = GameLogic.izh.izz.iid.TexCoord1;
+		var uv = GameLogic.Instance.RenderBatch.Config.TexCoord1;
 		
 		// Premultiply the alpha
 		color.R *= color.A;
@@ -141,15 +141,15 @@ public sealed partial class MissionScreen : IScreen {
 		// Campaign variants return to CampaignScreen; all other missions push the completion
 		// screen. A SkirmishScreen on the stack is notified either way.
 		if (Context.VariantIndex.HasValue()) {
-			ScreenStack.lcz<CampaignScreen>((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
-			GameLogic.izh.jay.fks(GameAccessors.GetAudioManager().fvb.gba);
+			ScreenStack.PopToInstanceAndClearCache<CampaignScreen>((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
+			GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().fvb.gba);
 			Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzr);
 		} else {
-			ScreenStack.lcu(new MissionCompleteScreen(Context.MissionId, MissionOutcome.SkirmishFinished, Context.Skirmish.HasValue(), Context.CarryOverUnits));
-			GameLogic.izh.jay.fkv(GameAccessors.GetAudioManager().fvb.gax);
+			ScreenStack.PushScreen(new MissionCompleteScreen(Context.MissionId, MissionOutcome.SkirmishFinished, Context.Skirmish.HasValue(), Context.CarryOverUnits));
+			GameLogic.Instance.Music.PlaySting(GameAccessors.GetAudioManager().fvb.gax);
 		}
 		
-		var skirmishScreen = ScreenStack.lde<SkirmishScreen>();
+		var skirmishScreen = ScreenStack.GetTopmost<SkirmishScreen>();
 		skirmishScreen.IfPresent(skirmish => skirmish.BroadcastReady());
 	}
 
@@ -161,7 +161,7 @@ public sealed partial class MissionScreen : IScreen {
 	}
 
 	private void SubmitCommand(string command_name) {
-		GameLogic.izh.jas.icj(session.CurrentMission().jpr, command_name, session.GetTurnNumber(), StateWriter.ToArray(), Context.CarryOverUnits);
+		GameLogic.Instance.Analytics.LogMissionData(session.CurrentMission().jpr, command_name, session.GetTurnNumber(), StateWriter.ToArray(), Context.CarryOverUnits);
 	}
 
 	private void DrawHud(float delta) {
@@ -250,7 +250,7 @@ public sealed partial class MissionScreen : IScreen {
 			CreditRate = CountInterval;
 		}
 		
-		alt_style = GameLogic.izh.jah.hrd.fpk();
+		alt_style = GameLogic.Instance.Settings.ShowSubtitles.Value();
 		
 		for (var side = 0; side < 2; ++side) {
 			// Side 0 is always the player, drawn at y 1494; side 1 is the opponent at y 944.
@@ -358,7 +358,7 @@ public sealed partial class MissionScreen : IScreen {
 		
 		// The hint shows on the player's turn while credits remain and the hrs setting is off.
 		// Showing it blocks ending the turn.
-		show_hint = session.GetActiveTeam() == PlayerTeam && session.teamStates.hny(PlayerTeam).Amount > 0 && !GameLogic.izh.jah.hrs.fpk();
+		show_hint = session.GetActiveTeam() == PlayerTeam && session.teamStates.hny(PlayerTeam).Amount > 0 && !GameLogic.Instance.Settings.ShowGrid.Value();
 		objective_pending = false;
 		
 		// On Blue's turn at slot ReinforcementDelay, undelivered objective units force the hint. A

@@ -38,7 +38,7 @@ public sealed partial class MissionScreen : IScreen
         if (definition.GetTargetClass() != TargetClass.Untargetable)
         {
             // The bar's right edge stays at x 710 whatever barWidth is.
-            Bounds2 healthBounds = Bounds2.WithSize((float)(710 - barWidth), 2134f, (float)barWidth, GameAccessors.GetStateManager().cap.cde.coq.nvu());
+            Bounds2 healthBounds = Bounds2.WithSize((float)(710 - barWidth), 2134f, (float)barWidth, GameAccessors.GetStateManager().cap.cde.coq.GetHeight());
             SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cap.cde.coq, Color.White, healthBounds);
             StyleFactory.DrawHealthBar(new SpriteSource(SortableSprite.Display), healthBounds.Center + new Vector2(0f, -22f), RenderLayer.Overlay,
                 unit.Owner == PlayerTeam ? TeamSide.Friendly : TeamSide.Enemy, isMoving, unit.MaxHealth, definition.GetDefenseValue(),
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen : IScreen
             // Worked numbers: Price 1 gives 468, Price 2 gives 328, and Price 3 or more gives 188.
             // Price 0 never reaches here.
             float headerWidth = 468 - 140 * Math.Min(2, carrierDefinition.Price - 1);
-            Bounds2 headerBounds = Bounds2.WithSize(new Vector2(98f, 1430f), new Vector2(headerWidth, GameAccessors.GetStateManager().cap.cde.cok.nvu()));
+            Bounds2 headerBounds = Bounds2.WithSize(new Vector2(98f, 1430f), new Vector2(headerWidth, GameAccessors.GetStateManager().cap.cde.cok.GetHeight()));
             SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cap.cde.cok, Color.White, headerBounds);
             StyleFactory.DrawText(ResourceStrings.DecodeString(604532089), new Vector2(142f, 1446f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Right, true, true, false);
             if (!carrierDefinition.IsArmored)
@@ -351,10 +351,10 @@ public sealed partial class MissionScreen : IScreen
                 {
                     spacing.X *= -1f;
                 }
-                // Mirrored sprites are placed from +512, subtracting nvp.X and nvt(). This keeps a
+                // Mirrored sprites are placed from +512, subtracting nvp.X and GetWidth(). This keeps a
                 // flipped sprite in the same place as its unflipped form.
                 Func<Texture, Vector2> getSpriteOffset = sprite => facing == Mirror.X
-                    ? new Vector2(512f, -512f) + new Vector2(-sprite.nvp.X - sprite.nvt(), sprite.nvp.Y) + spacing
+                    ? new Vector2(512f, -512f) + new Vector2(-sprite.nvp.X - sprite.GetWidth(), sprite.nvp.Y) + spacing
                     : new Vector2(-512f, -512f) + sprite.nvp + spacing;
 
                 Maybe<Texture> topOverlay = (Maybe<Texture>)MaybeHelper.None;
@@ -524,7 +524,7 @@ public sealed partial class MissionScreen : IScreen
                             shade += 0.25f;
                         }
                         SpriteBatch.SetShader(GameAccessors.GetSlotTable().brb);
-                        SpriteBatch.SetTextureSlot(1, GameLogic.izh.jah.hrd.fpk() ? GameAccessors.GetStateManager().cap.cdb.cmm : GameAccessors.GetStateManager().cap.cdb.cml);
+                        SpriteBatch.SetTextureSlot(1, GameLogic.Instance.Settings.ShowSubtitles.Value() ? GameAccessors.GetStateManager().cap.cdb.cmm : GameAccessors.GetStateManager().cap.cdb.cml);
                         SpriteBatch.SetTexCoord(new Vector2(0f, shade));
                         SpriteBatch.DrawTextureAt(command.Primary, buttonBounds.Min + new Vector2(-5f, index == commands.Count - 1 ? -5 : -3));
                     }
@@ -541,7 +541,7 @@ public sealed partial class MissionScreen : IScreen
             SpriteBatch.SetTexCoord(new Vector2(IsBelowTimeLimit() ? 0f : 0.03f, 0f));
             // This runs after the inner SaveState is disposed, so the composed close-up is drawn
             // onto the panel at viewOrigin.
-            SpriteBatch.DrawTextureAt(OverlayGrid.TakeTarget(true).ghj, viewOrigin);
+            SpriteBatch.DrawTextureAt(OverlayGrid.TakeTarget(true).Texture, viewOrigin);
         }
         SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cap.cde.cpg.csu, Color.White.WithAlpha(0.6f), viewOrigin + new Vector2(-3f, -4f));
 

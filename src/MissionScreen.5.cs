@@ -342,17 +342,17 @@ public sealed partial class MissionScreen : IScreen {
 				using (SpriteBatch.SaveState()) {
 					SpriteBatch.SetShader(GameAccessors.GetSlotTable().MaskShader);
 					// The icon is drawn 512 px up and left, then moved by its own origin.
-					SpriteBatch.DrawTexture(ability.Icon, GameConstants.HighlightColor.WithAlpha(opacity), micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.Origin);
+					SpriteBatch.DrawTexture(ability.Icon, GameConstants.HighlightColor.WithAlpha(opacity), micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.nvp);
 				}
 			} else {
-				SpriteBatch.DrawTexture(ability.Icon, background, micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.Origin);
+				SpriteBatch.DrawTexture(ability.Icon, background, micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.nvp);
 			}
 		}
 
 		// Hotkeys are shown only on full-size cards of the player's own units.
 		if (ability.Hotkey.HasValue() && drawFor.Owner == this.PlayerTeam && !small) {
 			float offset = 70f;
-			var keyString = SDL2.SDL.SDL_GetKeyName(MissionScreen.GetHotkeyKey(ability.Hotkey.GetValue())).ToUpper();
+			var keyString = SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)MissionScreen.GetHotkeyKey(ability.Hotkey.GetValue())).ToUpper();
 			// Only single-character key names fit the key frame. Longer names draw nothing.
 			if (keyString.Length == 1) {
 				var keyDrawOptions = SpriteBatch.CreateTextOptionsAt(keyString, drawPosition + new Vector2(687f, 30f) + new Vector2(0f, offset), GameAccessors.GetWindowManager().FontTinyBold, Color.FromHex(0xA8A69C));
@@ -386,31 +386,31 @@ public sealed partial class MissionScreen : IScreen {
 	private static Key GetHotkeyKey(LogicalHotkey hotkey) {
 		switch (hotkey) {
 		case LogicalHotkey.Move:
-			return GameLogic.Instance.Preferences.GameMoveHotkey.GetControl();
+			return GameLogic.Instance.Settings.MoveLeftKey.Value();
 		case LogicalHotkey.Setup:
-			return GameLogic.Instance.Preferences.GameDeployHotkey.GetControl();
+			return GameLogic.Instance.Settings.MoveDownKey.Value();
 		case LogicalHotkey.Ruler:
-			return GameLogic.Instance.Preferences.GameMeasureHotkey.GetControl();
+			return GameLogic.Instance.Settings.MoveRightKey.Value();
 		case LogicalHotkey.EndTurn:
-			return GameLogic.Instance.Preferences.GameEndHotkey.GetControl();
+			return GameLogic.Instance.Settings.JumpKey.Value();
 		case LogicalHotkey.Ability1:
-			return GameLogic.Instance.Preferences.GameAbility1Hotkey.GetControl();
+			return GameLogic.Instance.Settings.MoveUpKey.Value();
 		case LogicalHotkey.Ability2:
-			return GameLogic.Instance.Preferences.GameAbility2Hotkey.GetControl();
+			return GameLogic.Instance.Settings.InteractKey.Value();
 		case LogicalHotkey.Ability3:
-			return GameLogic.Instance.Preferences.GameAbility3Hotkey.GetControl();
+			return GameLogic.Instance.Settings.ReloadKey.Value();
 		case LogicalHotkey.Passenger1:
-			return GameLogic.Instance.Preferences.GameAbility4Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot1Key.Value();
 		case LogicalHotkey.Passenger2:
-			return GameLogic.Instance.Preferences.GameAbility5Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot2Key.Value();
 		case LogicalHotkey.Passenger3:
-			return GameLogic.Instance.Preferences.GameAbility6Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot3Key.Value();
 		case LogicalHotkey.Passenger4:
-			return GameLogic.Instance.Preferences.GameAbility7Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot4Key.Value();
 		case LogicalHotkey.Passenger5:
-			return GameLogic.Instance.Preferences.GameAbility8Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot5Key.Value();
 		case LogicalHotkey.Passenger6:
-			return GameLogic.Instance.Preferences.GameAbility9Hotkey.GetControl();
+			return GameLogic.Instance.Settings.Slot6Key.Value();
 		default:
 			throw new UnsupportedShapeException();
 		}
@@ -431,7 +431,7 @@ public sealed partial class MissionScreen : IScreen {
 		Log.Write(ResourceStrings.DecodeString(604509461), new object[] { command.Describe() });
 		// Only commands applied with writeToStack are forwarded to a human opponent.
 		if(this.Context.IsHumanOpponent() && writeToStack) {
-			var allSkirmish = ScreenStack.Peek<SkirmishScreen>();
+			var allSkirmish = ScreenStack.GetTopmost<SkirmishScreen>();
 			allSkirmish.IfPresent(o => o.SendCommand(command));
 		}
 
@@ -640,7 +640,7 @@ public sealed partial class MissionScreen : IScreen {
 			}
 
 			var remainingAssets = this.session.teamStates.Get(singleTeam.Team).Credits;
-			var reinforcementCredits = this.session.CurrentMission().Reinforcements.Get(singleTeam.Team).Credits;
+			var reinforcementCredits = this.session.CurrentMission().UnitsByTeam.Get(singleTeam.Team).Quantities;
 			for (int i = 0; i < 3; i++) {
 				// Only reinforcement waves still to come are counted. With delay 5 and slot 7,
 				// wave 1 (5) is skipped and wave 2 (10) is added. Wave 0 counts only when the slot

@@ -62,7 +62,7 @@ public sealed partial class MissionScreen : IScreen
 		UnitAnimationState targetState = this.GetOrCreateAnimationState(fields.Target);
 		// Selects the front or back variant of the hit and death animations below.
 		bool sameFacing = attackerState.Facing == targetState.Facing;
-		Vector2 position = this.HexToScreen(fields.Target.Location);
+		Vector2 position = HexToScreen(fields.Target.Location);
 		bool flippedHelicopter = targetType.Movement == MovementRules.Helicopter && fields.Target.IsFlipped;
 		SortingLayer sortingLayer;
 		// Only a helicopter that is not flipped draws on the flying layer.
@@ -470,7 +470,7 @@ public sealed partial class MissionScreen : IScreen
 			texture = GameAccessors.GetStateManager().Assets.Effects.GroundImpact;
 			break;
 		}
-		this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, this.HexToScreen(fields.Cell), Mirror.None, texture, MissionScreen.OvershootScale + fields.Distance).IsVisible = true;
+		this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(fields.Cell), Mirror.None, texture, MissionScreen.OvershootScale + fields.Distance).IsVisible = true;
 		Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Units.ArtilleryLaunch);
 		Audio.PlaySound((fields.Ability.TargetCount > 16) ? GameAccessors.GetAudioManager().Sounds.Combat.HeavyArtillery : GameAccessors.GetAudioManager().Sounds.Combat.Artillery, false, 0f, MissionScreen.OvershootScale + fields.Distance, false, 1f);
 	}
@@ -637,9 +637,9 @@ public sealed partial class MissionScreen : IScreen
 		{
 			this.PlayTurnBanner(0.75f);
 		}
-		if (this.GetRules().StartHint.HasValue())
+		if (GetRules().StartHint.HasValue())
 		{
-			GameLogic.Instance.Hud.ShowHint(this.GetRules().StartHint.GetValue());
+			GameLogic.Instance.PendingMessage = GetRules().StartHint.GetValue();
 		}
 	}
 
@@ -655,7 +655,7 @@ public sealed partial class MissionScreen : IScreen
 		// Highlighted only on the player's own turn, with supply above zero and a team slot above
 		// zero.
 		this.IsHighlighted = (this.session.GetActiveTeam() == this.PlayerTeam && this.session.teamStates.Get(this.session.GetActiveTeam()).Supply > 0 && this.GetTeamSlot(this.session.GetActiveTeam()) > 0);
-		GameLogic.Instance.Hud.HideHint();
+		GameLogic.Instance.PendingMessage = MaybeHelper.None;
 		// The scripted-turn sound takes precedence over the player and enemy turn sounds.
 		Audio.PlaySound(this.session.CurrentMission().IsScripted ? GameAccessors.GetAudioManager().Sounds.Turns.ScriptedTurn : ((this.session.GetActiveTeam() == this.PlayerTeam) ? GameAccessors.GetAudioManager().Sounds.Turns.PlayerTurn : GameAccessors.GetAudioManager().Sounds.Turns.EnemyTurn), false, 0f, delay, false, 1f);
 	}

@@ -158,15 +158,15 @@ public sealed partial class MissionScreen : IScreen
 
                 if (dir > 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.DepartUp;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartUp;
                 }
                 else if (dir < 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.DepartDown;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartDown;
                 }
                 else
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.DepartLevel;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartLevel;
                 }
 
                 CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Below, srcPos, GetMirrorForDirection(dstHex - srcHex, unit.Owner), skidTexture, courseElapsedTime);
@@ -292,15 +292,15 @@ public sealed partial class MissionScreen : IScreen
 
                 if (dir > 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.ArriveUp;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveUp;
                 }
                 else if (dir < 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.ArriveDown;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveDown;
                 }
                 else
                 {
-                    skidTexture = GameAccessors.GetStateManager().Textures.Effects.Dust.ArriveUp;
+                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveUp;
                 }
                 CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, dstPos, GetMirrorForDirection(dstHex - srcHex, unit.Owner), skidTexture, courseElapsedTime);
             }
@@ -510,16 +510,16 @@ public sealed partial class MissionScreen : IScreen
 
             if (ar.Angle.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Textures.Effects.TrackStartFront.Length - 1);
-                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Textures.Effects.TrackStartBack, pointIndex));
-                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Textures.Effects.TrackStartFront, pointIndex));
+                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.TrackStartFront.Length - 1);
+                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackStartBack, pointIndex));
+                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackStartFront, pointIndex));
             }
 
             if (ar.Angle.HasValue() || ar.Weight.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Textures.Effects.TrackEndFront.Length - 1);
-                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Textures.Effects.TrackEndBack, pointIndex));
-                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Textures.Effects.TrackEndFront, pointIndex));
+                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.TrackEndFront.Length - 1);
+                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackEndBack, pointIndex));
+                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackEndFront, pointIndex));
             }
 
             SortingLayer destinationUnitTextureLayer;
@@ -546,9 +546,9 @@ public sealed partial class MissionScreen : IScreen
         if (ar.Slide.HasValue())
         {
             var frames = new List<Texture>();
-            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Textures.Effects.SlideStart.Length - 1);
-            frames.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Textures.Effects.SlideStart, pointIndex));
-            frames.AddRange(GameAccessors.GetStateManager().Textures.Effects.SlideLoop);
+            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.SlideStart.Length - 1);
+            frames.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.SlideStart, pointIndex));
+            frames.AddRange(GameAccessors.GetStateManager().Assets.Effects.SlideLoop);
 
             SortingLayer destinationUnitTextureLayer;
 
@@ -695,10 +695,10 @@ public sealed partial class MissionScreen : IScreen
             return;
         }
 
-        if (this.session.CurrentMission().Rules.IsCampaign())
+        if (this.session.CurrentMission().Objective.IsControlPoints())
         {
 
-            if (team == Team.Orange && !this.session.CurrentMission().Rules.GetCampaign().OrangeCanWin)
+            if (team == Team.Orange && !this.session.CurrentMission().Objective.AsControlPoints().Contested)
             {
                 return;
             }
@@ -722,11 +722,11 @@ public sealed partial class MissionScreen : IScreen
     /// </summary>
     public static Vector2 GetFrameOffset(Texture txt, Mirror mirror)
     {
-        Vector2 alignPoint = new Vector2(-512, -512) + txt.alignment;
+        Vector2 alignPoint = new Vector2(-512, -512) + txt.nvp;
 
         if (mirror == Mirror.X)
         {
-            alignPoint = new Vector2(512 - txt.alignment.X - txt.size.X, -512 + txt.alignment.Y);
+            alignPoint = new Vector2(512 - txt.nvp.X - txt.ImageSizeInPixels.X, -512 + txt.nvp.Y);
         }
 
         return alignPoint;
@@ -741,10 +741,10 @@ public sealed partial class MissionScreen : IScreen
     /// </summary>
     public int CountMatchingUnits()
     {
-        if (this.session.CurrentMission().Rules.HasObjective())
+        if (this.session.CurrentMission().Objective.IsDestroySpecificEnemies())
         {
             var filter = new AbilityUnitFilter();
-            filter.Objective = this.session.CurrentMission().Rules.GetObjective();
+            filter.Objective = this.session.CurrentMission().Objective.AsDestroySpecificEnemies();
             return System.Linq.Enumerable.Count(System.Linq.Enumerable.Where(this.session.GetUnits(), filter.IsOrangeObjectiveUnit));
         }
 

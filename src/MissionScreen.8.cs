@@ -4,12 +4,6 @@ using System.Linq;
 
 public sealed partial class MissionScreen : IScreen
 {
-	private Dictionary<UnitID, UnitAnimationState> UnitAnimations;
-
-	private HashSet<UnitAnimationEntry> DirtyUnits;
-
-	private HashSet<RenderSnapshot> DirtyPoints;
-
 	public static List<Tree> CreateTreePlacements( BattleState state )
 	{
 		Vector2 spacing = new Vector2( 60f, 38.333332f );
@@ -397,7 +391,7 @@ public sealed partial class MissionScreen : IScreen
 		if ( UnitTypes.GetDefinition( unit.Type ).Animations.Length > 1 )
 		{
 			// A child already queued in DirtyUnits is ignored and gives variant 0.
-			if ( unit.ChildUnits.FirstOrNone().TryGetValue( out Unit child ) && !DirtyUnits.Any( ( entry )=>entry.UnitId == child.Id ) )
+			if ( unit.ChildUnits.FirstOrNone().TryGetValue( out Unit child ) && !DirtyUnits.Any( ( entry )=>entry.Target.Id == child.Id ) )
 			{
 				// Results range from 1 to 3, so any type with more than one set is indexed up to
 				// 3.
@@ -440,7 +434,7 @@ public sealed partial class MissionScreen : IScreen
 		UnitTypeDefinition definition = UnitTypes.GetDefinition( unit.Type );
 		// The first child is used only when no unit was passed in, the type has a price, is not
 		// armored, and that child is not retiring.
-		if ( !carried.HasValue() && definition.Price > 0 && !definition.IsArmored && unit.ChildUnits.Count > 0 && !DirtyUnits.Any( ( entry )=>entry.UnitId == unit.ChildUnits[0].Id ) )
+		if ( !carried.HasValue() && definition.Price > 0 && !definition.IsArmored && unit.ChildUnits.Count > 0 && !DirtyUnits.Any( ( entry )=>entry.Target.Id == unit.ChildUnits[0].Id ) )
 		{
 			carried = unit.ChildUnits[0];
 		}

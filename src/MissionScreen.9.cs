@@ -199,7 +199,7 @@ public sealed partial class MissionScreen : IScreen
             SpriteBatch.SetTextureSlot(2, GetRules().WaterGradient);
             SpriteBatch.SetTextureSlot(3, GetRules().HexMask);
             SpriteBatch.SetTextureSlot(4, GetRules().WaterDetail);
-            SpriteBatch.SetTextureSlot(5, waterMask.Source);
+            SpriteBatch.SetTextureSlot(5, waterMask.Texture);
             // Scales texture coordinates so the noise tiles at its own pixel size, with wrap
             // sampling on slot 1. A 1920 by 1080 screen over 512 by 512 noise repeats 3.75 by
             // about 2.1 times.
@@ -557,7 +557,7 @@ public sealed partial class MissionScreen : IScreen
                         SpriteBatch.DisableEvenCoordinateRounding();
                     }
                     bool mirror = gfx.Flip == Mirror.X;
-                    Vector2 offsetOffset = new Vector2(512f, 512f) - gfx.Image.Pivot;
+                    Vector2 offsetOffset = new Vector2(512f, 512f) - gfx.Image.nvp;
                     if (mirror)
                     {
                         offsetOffset.X = gfx.Image.GetWidth() - offsetOffset.X;
@@ -739,7 +739,7 @@ public sealed partial class MissionScreen : IScreen
         {
             // Flush first so everything drawn so far is in the target before its pixels are read.
             SpriteBatch.Flush();
-            PixelImage snapshot = RenderBridge.ReadTexturePixels(GameLogic.Instance.ScreenCanvas.TakeTarget(true).Source);
+            PixelImage snapshot = RenderBridge.ReadTexturePixels(GameLogic.Instance.ScreenCanvas.TakeTarget(true).Texture);
             System.IO.Directory.CreateDirectory(ResourceStrings.DecodeString(604510942));
             string baseFileName = string.Format(ResourceStrings.DecodeString(604510916), profileValues.PrimaryName, profileValues.SecondaryName);
             snapshot.FlipVertical();

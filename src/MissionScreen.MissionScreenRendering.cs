@@ -427,7 +427,7 @@ public sealed partial class MissionScreen
 		// The test uses the interpolated draw position, not unit.Location, so a moving unit
 		// vanishes once its drawn position enters a hex outside visibleHexes. Timers have already
 		// advanced, so hidden units keep animating.
-		if (!SessionAccess.GetActiveSession().hrw.fpk() && visibleHexes.HasValue() && !visibleHexes.GetValue().Contains(ScreenToHex(position)))
+		if (!SessionAccess.GetActiveSession().ShowChat.Value() && visibleHexes.HasValue() && !visibleHexes.GetValue().Contains(ScreenToHex(position)))
 		{
 			return;
 		}
@@ -787,7 +787,7 @@ public sealed partial class MissionScreen
 	private void PlayHexEffect(Hex hex)
 	{
 		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().caq.drv.ecb, 0);
-		effect.hxg = true;
+		effect.IsVisible = true;
 
 		Audio.PlaySound(GameAccessors.GetAudioManager().fva.fvh.fvl, false, 0f, 0f, false, 1f);
 	}
@@ -803,7 +803,7 @@ public sealed partial class MissionScreen
 		int minRow = int.MaxValue;
 		int maxRow = int.MinValue;
 
-		Maybe<MissionCompleteScreen> completeScreen = ScreenStack.lde<MissionCompleteScreen>();
+		Maybe<MissionCompleteScreen> completeScreen = ScreenStack.GetTopmost<MissionCompleteScreen>();
 
 		if (completeScreen.HasValue())
 		{
@@ -932,7 +932,7 @@ public sealed partial class MissionScreen
 				GameAccessors.GetStateManager().cap.ccz.cld
 				: GameAccessors.GetStateManager().cap.ccz.clf)[childCount - 1];
 
-			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.nvt(), 0),
+			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.GetWidth(), 0),
 				tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
 				GameAccessors.GetStateManager().cap.ccz.cle[childCount - 1]));
 		}

@@ -144,7 +144,7 @@ public sealed partial class MissionScreen : IScreen
 
         MissionID missionID = context.ResolveMission();
 
-        bool isDefender = GameLogic.Instance.Profile.HasWon(missionID);
+        bool isDefender = GameLogic.Instance.IniSettings.IsMissionDone(missionID);
 
         bool isSkirmishDefensive = context.Skirmish.Map(s => s.Behavior == SkirmishBehavior.Defensive).GetValueOrDefault(false);
 
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen : IScreen
 
     static EffectSpec GetRules()
     {
-        return GameLogic.Instance.Rules;
+        return GameLogic.Instance.Background;
     }
 
     static CachedCanvas GetMapGrid()
@@ -205,7 +205,7 @@ public sealed partial class MissionScreen : IScreen
 
     bool IsBelowTimeLimit()
     {
-        return GameLogic.Instance.Statistics.Playtime.Total() < 1400;
+        return GameLogic.Instance.Window.GetPosition().Y < 1400;
     }
 
     /// <summary>
@@ -323,14 +323,14 @@ public sealed partial class MissionScreen : IScreen
         // Skirmish missions are never written to the profile. The save is zlib-compressed, then
         // Base64-encoded, so the profile holds text.
         if (!Context.Skirmish.HasValue())
-            GameLogic.Instance.Profile.SetSavedMission(Convert.ToBase64String(ZlibStream.CompressBuffer(Serialize())));
+            GameLogic.Instance.IniSettings.SetLastSaveName(Convert.ToBase64String(ZlibStream.CompressBuffer(Serialize())));
     }
 
     void ClearSavedState()
     {
         // Mirrors SaveCompressed, so a skirmish never clears a campaign save.
         if (!Context.Skirmish.HasValue())
-            GameLogic.Instance.Profile.SetSavedMission(MaybeHelper.None);
+            GameLogic.Instance.IniSettings.SetLastSaveName(MaybeHelper.None);
     }
 
     public void OnActivate(bool firstTime)

@@ -168,7 +168,7 @@ public static class Missions
                 Quantities = new[] { 10, 0, 0 },
                 Cells = new[] { new Hex(13, 4), new Hex(13, 7), new Hex(13, 10), new Hex(13, 13), new Hex(16, 8), new Hex(18, 9) }
             }),
-            Rules = xk.AllowAmbushGuards
+            Rules = MissionRules.AllowAmbushGuards
         });
 
         #endregion
@@ -217,7 +217,7 @@ public static class Missions
                 Quantities = new[] { 10, 5, 0 },
                 Cells = new[] { new Hex(7, 15), new Hex(7, 9) }
             }),
-            Rules = xk.AllowCombinedArmsGroups | xk.AllowAmbushGuards
+            Rules = MissionRules.AllowCombinedArmsGroups | MissionRules.AllowAmbushGuards
         });
 
         // The second layout is the one read as Team.Orange by the deck check. Its Quantities { 15,
@@ -242,7 +242,7 @@ public static class Missions
             {
                 Quantities = new[] { 15, 0, 0 }
             }),
-            Rules = xk.ForceSmallCavalryGroups,
+            Rules = MissionRules.ForceSmallCavalryGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -303,7 +303,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 5, 0 }
             }),
-            Rules = xk.AllowCombinedArmsGroups
+            Rules = MissionRules.AllowCombinedArmsGroups
         });
 
         #endregion
@@ -369,7 +369,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 5, 0 },
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -473,7 +473,7 @@ public static class Missions
             {
                 Quantities = new[] {20, 0, 0}
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -562,7 +562,7 @@ public static class Missions
             {
                 Quantities = new[] { 0, 0, 10 }
             }),
-            Rules = xk.ForceSmallCavalryGroups,
+            Rules = MissionRules.ForceSmallCavalryGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -716,7 +716,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 10, 0 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -765,7 +765,7 @@ public static class Missions
             {
                 Quantities = new[] { 20, 0, 5 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -816,7 +816,7 @@ public static class Missions
             {
                 Quantities = new[] { 15, 0, 0 },
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -904,7 +904,7 @@ public static class Missions
             {
                 Quantities = new[] { 20, 0, 0 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -995,7 +995,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 10, 0 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -1042,7 +1042,7 @@ public static class Missions
             {
                 Quantities = new[] { 15, 10, 5 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -1097,7 +1097,7 @@ public static class Missions
             {
                 Quantities = new[] { 20, 0, 10 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -1310,7 +1310,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 10, 5 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -1363,7 +1363,7 @@ public static class Missions
             {
                 Quantities = new[] { 10, 10, 5 }
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -1661,7 +1661,7 @@ public static class Missions
             {
                 Quantities = new[] { 25, 0, 10 },
             }),
-            Rules = xk.AllowCombinedArmsGroups,
+            Rules = MissionRules.AllowCombinedArmsGroups,
             Antagonists = new AntagonistUnit[][]
             {
                 #region POSSIBLE UNITS
@@ -2012,8 +2012,8 @@ public static class Missions
     /// </summary>
     public static void ExportMissionScreenshots()
     {
-        SessionAccess.GetActiveSession().hrv.fpl(false);
-        SessionAccess.GetActiveSession().hrw.fpl(true);
+        SessionAccess.GetActiveSession().ShowNames.SetAndSave(false);
+        SessionAccess.GetActiveSession().ShowChat.SetAndSave(true);
 
         var desktopDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
             "IndexUnitScreenshots");
@@ -2099,7 +2099,7 @@ public static class Missions
             // The file name is the enum name of the ID, such as "C111.png". An earlier file with
             // the same name in the folder is written again.
             var fileName = Path.Combine(desktopDirectory, mission + ".png");
-            RenderBridge.ReadTexturePixels(canvas.TakeTarget(true).ghj).bwr(fileName, 100);
+            RenderBridge.ReadTexturePixels(canvas.TakeTarget(true).Texture).SaveJpeg(fileName, 100);
         }
     }
 

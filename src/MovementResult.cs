@@ -6,17 +6,19 @@ using System.Collections.Generic;
 public sealed class MovementResult
 {
   private readonly Dictionary<Hex, HexCell> cells;
-  public readonly BoundsShape Reachable;
+  public readonly BoundsShape Area;
+
+  public BoundsShape Hexes => Area;
 
   public MovementResult(Dictionary<Hex, HexCell> tilesToReachableData, BoundsShape validEndHexes)
   {
     cells = tilesToReachableData;
-    Reachable = validEndHexes;
+    Area = validEndHexes;
   }
 
   public static readonly MovementResult Empty = new MovementResult(new Dictionary<Hex, HexCell>(), HexSet.Empty);
 
-  public bool IsReachable(Hex hex) => Reachable.Contains(hex);
+  public bool IsReachable(Hex hex) => Area.Contains(hex);
 
   /// <summary>
   /// Returns Major only. A hex that was never reached gives Unreachable.
@@ -29,7 +31,7 @@ public sealed class MovementResult
   /// </summary>
   public Maybe<HexPath> GetPath(Hex hex)
   {
-    if (!Reachable.Contains(hex))
+    if (!Area.Contains(hex))
       return (Maybe<HexPath>) MaybeHelper.None;
     List<Hex> hexList = new List<Hex>();
     Hex current = hex;

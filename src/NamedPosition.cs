@@ -6,6 +6,8 @@ public sealed class NamedPosition {
     public string Description;
     public Maybe<Vector2> Position;
 
+    public string Name => Label;
+
     public NamedPosition() {
     }
 

@@ -37,20 +37,20 @@ public sealed class SampleStatistics {
             // This is the deviation as a share of the mean, shown as a percentage: a mean of 10 ms
             // with a deviation of 2 ms gives 20. A zero mean makes the ratio non-finite.
             float ratio = stdDev / mean;
-            return string.Format(Localization.Get("DiagnosticsAverageStopwatch@GetMeanStringWithRatio"), mean, ratio * 100f);
+            return string.Format(Localization.Lookup("DiagnosticsAverageStopwatch@GetMeanStringWithRatio", string.Empty), mean, ratio * 100f);
         }
         else {
-            return Localization.Get("DiagnosticsAverageStopwatch@GetMeanStringNoData");
+            return Localization.Lookup("DiagnosticsAverageStopwatch@GetMeanStringNoData", string.Empty);
         }
     }
 
     public string FormatDetails() {
         float min, mean, max, stdDev;
         if (TryGetStats(out min, out mean, out max, out stdDev)) {
-            return string.Format(Localization.Get("DiagnosticsAverageStopwatch@GetStdMeasurements"), min, mean, max, stdDev);
+            return string.Format(Localization.Lookup("DiagnosticsAverageStopwatch@GetStdMeasurements", string.Empty), min, mean, max, stdDev);
         }
         else {
-            return Localization.Get("DiagnosticsAverageStopwatch@GetMeanStringNoData");
+            return Localization.Lookup("DiagnosticsAverageStopwatch@GetMeanStringNoData", string.Empty);
         }
     }
 

@@ -996,7 +996,7 @@ public static class StyleFactory
         // Adjacent pips overlap by 8 units for the player and 6 for others. Each pip advances
         // width + overlay, and the last one adds its full width. Example: 20-unit pips, player, 3
         // + 2 pips gives 12 * 5 + 8 = 68.
-        var allWidth = (blackBuff.Width + overlay) * (numBuffs + numEmptyBuffs) - overlay;
+        var allWidth = (blackBuff.GetWidth() + overlay) * (numBuffs + numEmptyBuffs) - overlay;
 
         switch (align)
         {
@@ -1057,7 +1057,7 @@ public static class StyleFactory
                         GameAccessors.GetStateManager()
                             .cap.ccv.cfh.cge));
 
-                worldPosition.X += blackBuff.Width + overlay;
+                worldPosition.X += blackBuff.GetWidth() + overlay;
             }
         }
 
@@ -1075,7 +1075,7 @@ public static class StyleFactory
                        + new Vector2(
                            2,
                            -4),
-                       new Vector2(allWidth + 12, draggableBg.Height))
+                       new Vector2(allWidth + 12, draggableBg.GetHeight()))
         : Bounds2.WithSize(
             worldPosition
           + new Vector2(
@@ -1084,7 +1084,7 @@ public static class StyleFactory
             new Vector2(
                 allWidth
               + 16,
-                 draggableBg.Height));
+                 draggableBg.GetHeight()));
 
         // The background is queued only on the active turn. The bounds are returned either way, so
         // an inactive bar still has a usable hit area.
@@ -1375,8 +1375,8 @@ public static class StyleFactory
         num = Math.Max(0, num);
 
         var digitSize = new Vector2(
-            spriteSheet.Width / 11f,
-            spriteSheet.Height);
+            spriteSheet.GetWidth() / 11f,
+            spriteSheet.GetHeight());
 
         // The step is 85% of a cell, rounded down to an even number, so digits overlap slightly.
         // Example: a 220-wide sheet gives cell 20, 17, step 16.
@@ -1808,7 +1808,7 @@ public sealed class DebugConsole
         // Created on the first Show and reused afterwards.
         if (window == null)
         {
-            window = GameLogic.izh.jbx(
+            window = GameLogic.Instance.jbx(
                 ResourceStrings.DecodeString(
                     604533981),
                 1200,

@@ -71,8 +71,8 @@ public sealed class OptionsScreen: IScreen
 		Caption(y, gameTypeEditable, ResourceStrings.DecodeString(604511190));
 		ListOptions(y,
 			gameTypeEditable,
-			new OptionsListItem(ResourceStrings.DecodeString(604511171), GameLogic.Instance.Settings.LocalMode.Value(), () => { GameLogic.Instance.SetLocalMode(true); }),
-			new OptionsListItem(ResourceStrings.DecodeString(604511026), !GameLogic.Instance.Settings.LocalMode.Value(), () => { GameLogic.Instance.SetLocalMode(false); })
+			new OptionsListItem(ResourceStrings.DecodeString(604511171), GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetLocalMode(true); }),
+			new OptionsListItem(ResourceStrings.DecodeString(604511026), !GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetLocalMode(false); })
 			);
 		y += step;
 
@@ -81,19 +81,19 @@ public sealed class OptionsScreen: IScreen
 		{
 			// Each lambda captures that iteration's own size, because a foreach variable is fresh
 			// on each pass.
-			mapOptions.Add(new OptionsListItem(string.Format(ResourceStrings.DecodeString(604511011), size.X, size.Y), GameLogic.Instance.Settings.GetMapSize() == size, () =>
+			mapOptions.Add(new OptionsListItem(string.Format(ResourceStrings.DecodeString(604511011), size.X, size.Y), GameLogic.Instance.Settings.GetResolution() == size, () =>
 			{
-				GameLogic.Instance.Settings.SetMapSize(size);
+				GameLogic.Instance.Settings.SetResolution(size);
 				GameLogic.Instance.MapChanged = true;
 			}));
 		}
 		// Map size can be changed only while local mode is off.
-		var mapEditable = !GameLogic.Instance.Settings.LocalMode.Value();
+		var mapEditable = !GameLogic.Instance.Settings.Fullscreen.Value();
 		Caption(y, mapEditable, ResourceStrings.DecodeString(604510995));
 		ListOptions(y, mapEditable, mapOptions.ToArray());
 		y += step;
 
-		var enhanced = GameLogic.Instance.Settings.Enhanced.Value();
+		var enhanced = GameLogic.Instance.Settings.ShowHints.Value();
 		var enhancedEditable = GameLogic.Instance.SupportsEnhanced();
 		Caption(y, enhancedEditable, ResourceStrings.DecodeString(604511101));
 		// When enhanced mode is unsupported, the row is disabled and shows the second item as
@@ -108,8 +108,8 @@ public sealed class OptionsScreen: IScreen
 		Caption(y, true, ResourceStrings.DecodeString(604511048));
 		ListOptions(y,
 			true,
-			ValueOption(ResourceStrings.DecodeString(604511414), GameLogic.Instance.Settings.ToggleOption1, true),
-			ValueOption(ResourceStrings.DecodeString(604511396), GameLogic.Instance.Settings.ToggleOption1, false)
+			ValueOption(ResourceStrings.DecodeString(604511414), GameLogic.Instance.Settings.ShowFps, true),
+			ValueOption(ResourceStrings.DecodeString(604511396), GameLogic.Instance.Settings.ShowFps, false)
 			);
 		y += step;
 		y += gap;
@@ -121,14 +121,14 @@ public sealed class OptionsScreen: IScreen
 		Caption(y, true, ResourceStrings.DecodeString(604511381));
 		// True only on the frame the drag is released, so the slide sound plays once per drag
 		// rather than every frame.
-		if (SliderTypeList(y, GameLogic.Instance.Settings.EffectsVolume, ref DraggingSfx))
+		if (SliderTypeList(y, GameLogic.Instance.Settings.SfxVolume, ref DraggingSfx))
 		{
 			Audio.PlaySound(GameAccessors.GetAudioManager().Effects.Menu.Slide, false, 0, 0, false, 1);
 		}
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511361));
-		if (SliderTypeList(y, GameLogic.Instance.Settings.InterfaceMusicVolume, ref DraggingButton))
+		if (SliderTypeList(y, GameLogic.Instance.Settings.VoiceVolume, ref DraggingButton))
 		{
 			// Alternates between the two samples on each release. A new one starts only if the
 			// previous preview is no longer active.
@@ -138,23 +138,23 @@ public sealed class OptionsScreen: IScreen
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604535043));
-		SliderTypeList(y, GameLogic.Instance.Settings.AmbienceVolume, ref DraggingAmbience);
+		SliderTypeList(y, GameLogic.Instance.Settings.MasterVolume, ref DraggingAmbience);
 		y += step;
 		y += gap;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511474));
 		ListOptions(y,
 			true,
-			ValueOption(ResourceStrings.DecodeString(604511451), GameLogic.Instance.Settings.ToggleOption2, true),
-			ValueOption(ResourceStrings.DecodeString(604511436), GameLogic.Instance.Settings.ToggleOption2, false)
+			ValueOption(ResourceStrings.DecodeString(604511451), GameLogic.Instance.Settings.VSync, true),
+			ValueOption(ResourceStrings.DecodeString(604511436), GameLogic.Instance.Settings.VSync, false)
 			);
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511425));
 		ListOptions(y,
 			true,
-			ValueOption(ResourceStrings.DecodeString(604511282), GameLogic.Instance.Settings.ToggleOption3, false),
-			ValueOption(ResourceStrings.DecodeString(604511267), GameLogic.Instance.Settings.ToggleOption3, true)
+			ValueOption(ResourceStrings.DecodeString(604511282), GameLogic.Instance.Settings.ShowSubtitles, false),
+			ValueOption(ResourceStrings.DecodeString(604511267), GameLogic.Instance.Settings.ShowSubtitles, true)
 			);
 		y += step;
 		y += gap;
@@ -162,48 +162,48 @@ public sealed class OptionsScreen: IScreen
 		Caption(y, true, ResourceStrings.DecodeString(604511248));
 		// Key fields sit at X 0, 233 and 467 (203 wide) or at 0 and 350 (320 wide). Both layouts
 		// fill the same 670-wide column as the lists.
-		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.CommandKey1, MaybeHelper.None);
-		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.CommandKey2, MaybeHelper.None);
-		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.CommandKey3, MaybeHelper.None);
+		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.MoveLeftKey, MaybeHelper.None);
+		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.MoveDownKey, MaybeHelper.None);
+		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.MoveRightKey, MaybeHelper.None);
 		y += step;
 
-		EditKey(new Vector2(0, y), 320, GameLogic.Instance.Settings.AbilityKey1, ResourceStrings.DecodeString(604511358));
-		EditKey(new Vector2(350, y), 320, GameLogic.Instance.Settings.AbilityKey2, ResourceStrings.DecodeString(604511347));
+		EditKey(new Vector2(0, y), 320, GameLogic.Instance.Settings.MoveUpKey, ResourceStrings.DecodeString(604511358));
+		EditKey(new Vector2(350, y), 320, GameLogic.Instance.Settings.InteractKey, ResourceStrings.DecodeString(604511347));
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511334));
-		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.UnitKey1, MaybeHelper.None);
-		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.UnitKey2, MaybeHelper.None);
-		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.UnitKey3, MaybeHelper.None);
+		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.Slot1Key, MaybeHelper.None);
+		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.Slot2Key, MaybeHelper.None);
+		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.Slot3Key, MaybeHelper.None);
 		y += step;
 
-		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.UnitKey4, MaybeHelper.None);
-		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.UnitKey5, MaybeHelper.None);
-		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.UnitKey6, MaybeHelper.None);
+		EditKey(new Vector2(0, y), 203, GameLogic.Instance.Settings.Slot4Key, MaybeHelper.None);
+		EditKey(new Vector2(233, y), 203, GameLogic.Instance.Settings.Slot5Key, MaybeHelper.None);
+		EditKey(new Vector2(467, y), 203, GameLogic.Instance.Settings.Slot6Key, MaybeHelper.None);
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511310));
-		EditKey(new Vector2(0, y), 320, GameLogic.Instance.Settings.AbilityKey3, ResourceStrings.DecodeString(604511674));
-		EditKey(new Vector2(350, y), 320, GameLogic.Instance.Settings.ExtraKey, ResourceStrings.DecodeString(604511662));
+		EditKey(new Vector2(0, y), 320, GameLogic.Instance.Settings.ReloadKey, ResourceStrings.DecodeString(604511674));
+		EditKey(new Vector2(350, y), 320, GameLogic.Instance.Settings.JumpKey, ResourceStrings.DecodeString(604511662));
 		y += step;
 
 		Caption(y, true, ResourceStrings.DecodeString(604511648));
 		// Resets every binding to its default. Each SetAndSave stores its value immediately.
 		EditOtherKey(y, ResourceStrings.DecodeString(604511648), () => 
 		{ 
-			GameLogic.Instance.Settings.AbilityKey1.SetAndSave(Key.w);
-			GameLogic.Instance.Settings.AbilityKey2.SetAndSave(Key.e);
-			GameLogic.Instance.Settings.AbilityKey3.SetAndSave(Key.r);
-			GameLogic.Instance.Settings.ExtraKey.SetAndSave(Key.SPACE);
-			GameLogic.Instance.Settings.CommandKey1.SetAndSave(Key.a);
-			GameLogic.Instance.Settings.CommandKey2.SetAndSave(Key.s);
-			GameLogic.Instance.Settings.CommandKey3.SetAndSave(Key.d);
-			GameLogic.Instance.Settings.UnitKey1.SetAndSave(Key.NR_1);
-			GameLogic.Instance.Settings.UnitKey2.SetAndSave(Key.NR_2);
-			GameLogic.Instance.Settings.UnitKey3.SetAndSave(Key.NR_3);
-			GameLogic.Instance.Settings.UnitKey4.SetAndSave(Key.NR_4);
-			GameLogic.Instance.Settings.UnitKey5.SetAndSave(Key.NR_5);
-			GameLogic.Instance.Settings.UnitKey6.SetAndSave(Key.NR_6);
+			GameLogic.Instance.Settings.MoveUpKey.SetAndSave(Key.w);
+			GameLogic.Instance.Settings.InteractKey.SetAndSave(Key.e);
+			GameLogic.Instance.Settings.ReloadKey.SetAndSave(Key.r);
+			GameLogic.Instance.Settings.JumpKey.SetAndSave(Key.SPACE);
+			GameLogic.Instance.Settings.MoveLeftKey.SetAndSave(Key.a);
+			GameLogic.Instance.Settings.MoveDownKey.SetAndSave(Key.s);
+			GameLogic.Instance.Settings.MoveRightKey.SetAndSave(Key.d);
+			GameLogic.Instance.Settings.Slot1Key.SetAndSave(Key.NR_1);
+			GameLogic.Instance.Settings.Slot2Key.SetAndSave(Key.NR_2);
+			GameLogic.Instance.Settings.Slot3Key.SetAndSave(Key.NR_3);
+			GameLogic.Instance.Settings.Slot4Key.SetAndSave(Key.NR_4);
+			GameLogic.Instance.Settings.Slot5Key.SetAndSave(Key.NR_5);
+			GameLogic.Instance.Settings.Slot6Key.SetAndSave(Key.NR_6);
 		});
 
 		y += step;
@@ -255,7 +255,7 @@ public sealed class OptionsScreen: IScreen
 	{
 		// This field is being edited only when the top screen is a KeyWaitScreen whose target is
 		// this same ConfigValue object, compared by reference.
-		var alreadyEditing = ScreenStack.Top().GetValue() is KeyWaitScreen editScreen && (object)editScreen.KeyTarget == key;
+		var alreadyEditing = ScreenStack.GetTopScreen().GetValue() is KeyWaitScreen editScreen && (object)editScreen.KeyTarget == key;
 		// 1944 - 12 = 1932, so offset 0 lines up with the list boxes and EditOtherKey.
 		var textBounds = Bounds2.WithSize(1944 + position.X - 12, position.Y - 12, width, GameAccessors.GetStateManager().Ui.FieldBox.GetHeight());
 
@@ -273,7 +273,7 @@ public sealed class OptionsScreen: IScreen
 		var color = hovered ? Color.White : Color.FromHex(0xD0CDC3);
 		// Named fields use a format that includes the name. While waiting for a key, placeholder
 		// text replaces SDL's key name; otherwise SDL's key name is shown in upper case.
-		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(name.HasValue() ? ResourceStrings.DecodeString(604511733) : ResourceStrings.DecodeString(604511617), name.GetValueOrDefault(string.Empty), alreadyEditing ? ResourceStrings.DecodeString(604511719) : SDL2.SDL.SDL_GetKeyName(key.Value()).ToUpper()), textBounds.Center + new Vector2(0, -11), GameAccessors.GetWindowManager().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(name.HasValue() ? ResourceStrings.DecodeString(604511733) : ResourceStrings.DecodeString(604511617), name.GetValueOrDefault(string.Empty), alreadyEditing ? ResourceStrings.DecodeString(604511719) : SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)key.Value()).ToUpper()), textBounds.Center + new Vector2(0, -11), GameAccessors.GetWindowManager().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 		desc.Draw();
 	}
 

@@ -6,7 +6,7 @@ public sealed class OrangeAntagonist : IAntagonist
     /// Always returns a completed task holding one end-turn command for Orange. The session and
     /// unit are not read.
     /// </summary>
-    public Task<SessionCommand[]> PlanCommands(Session session, Maybe<UnitID> unit)
+    public Task<SessionCommand[]> PlanAsync(Session session, Maybe<UnitID> unit)
     {
         return Task.FromResult(new SessionCommand[] { SessionCommand.CreateEndTurn(Team.Orange) });
     }

@@ -182,6 +182,20 @@ public sealed partial class Outcome2
 		Special
 	}
 
+	/// <summary>
+	/// The empty payload of a Never outcome.
+	/// </summary>
+	public struct azi
+	{
+	}
+
+	/// <summary>
+	/// The empty payload of a Special outcome.
+	/// </summary>
+	public struct azk
+	{
+	}
+
 	public struct DamageData
 	{
 		public DamageData(int amount, int modifier)

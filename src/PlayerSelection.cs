@@ -225,6 +225,13 @@ public sealed partial class PlayerSelection
 	}
 
 	/// <summary>
+	/// The None kind carries no data.
+	/// </summary>
+	public struct EmptySelection
+	{
+	}
+
+	/// <summary>
 	/// These structs copy the fields at the moment of the As* call.
 	/// </summary>
 	public struct DeploySelection

@@ -428,6 +428,46 @@ public sealed partial class PsdImage
 		SaveLayers(new[] { layer }, fileName);
 	}
 
+	/// <summary>
+	/// Draws the layers onto a transparent canvas the size of the document and writes it as a
+	/// PNG. The array is in Layers order, top first, so it is drawn from the last entry back.
+	/// Each layer sits at its own rectangle, and pixels outside the canvas are dropped.
+	/// </summary>
+	public void SaveLayers(ResourceEntry[] layers, string fileName)
+	{
+		var rgba = new byte[Width * Height * 4];
+		for (int l = layers.Length - 1; l >= 0; l--)
+		{
+			var layer = layers[l];
+			int layerWidth = layer.Kind.Width();
+			int layerHeight = layer.Kind.Height();
+			for (int y = 0; y < layerHeight; y++)
+			{
+				int canvasY = layer.Kind.Top + y;
+				if (canvasY < 0 || canvasY >= Height) continue;
+				for (int x = 0; x < layerWidth; x++)
+				{
+					int canvasX = layer.Kind.Left + x;
+					if (canvasX < 0 || canvasX >= Width) continue;
+					int src = y * layerWidth + x;
+					int dst = (canvasY * Width + canvasX) * 4;
+					// Source over destination, with straight (not premultiplied) alpha.
+					float srcA = layer.Level3.Data[src] / 255f;
+					float dstA = rgba[dst + 3] / 255f;
+					float outA = srcA + dstA * (1f - srcA);
+					byte[] channels = { layer.Level0.Data[src], layer.Level1.Data[src], layer.Level2.Data[src] };
+					for (int c = 0; c < 3; c++)
+					{
+						float value = outA > 0f ? (channels[c] * srcA + rgba[dst + c] * dstA * (1f - srcA)) / outA : 0f;
+						rgba[dst + c] = (byte)Math.Round(value);
+					}
+					rgba[dst + 3] = (byte)Math.Round(outA * 255f);
+				}
+			}
+		}
+		new PixelImage(PixelFormat.RGBA, Width, Height, rgba).SavePng(fileName);
+	}
+
 	public List<PsdGuide> GetGuides()
 	{
 		return LoadGuides(Resources);

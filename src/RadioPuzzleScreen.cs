@@ -47,9 +47,9 @@ public sealed class RadioPuzzleScreen : IScreen
         SpriteBatch.ClearTarget(Color.White);
         SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.BACKGROUND, Vector2.Zero);
         if (_showMap)
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.TAB_ON, GameAccessors.GetStateManager().SEMap.TAB_ON.Origin);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.TAB_ON, GameAccessors.GetStateManager().SEMap.TAB_ON.nvp);
         Texture mapTexture = _showMap ? GameAccessors.GetStateManager().SEMap.MAP_TRANSITION_LEFT : GameAccessors.GetStateManager().SEMap.MAP_TRANSITION;
-        SpriteBatch.DrawTextureAt(mapTexture, mapTexture.Origin);
+        SpriteBatch.DrawTextureAt(mapTexture, mapTexture.nvp);
 
         Bounds2 mapTabBounds = Bounds2.WithSize(3025, 2166, 225, 68);
         if (mapTabBounds.Contains(InputHelper.GetCursorPosition()) && InputHelper.IsMouseButtonPressed(MouseButton.Left))
@@ -68,7 +68,7 @@ public sealed class RadioPuzzleScreen : IScreen
         Bounds2 backButtonBounds = Bounds2.WithSize(3303, 1888, 200, 175);
         bool backButtonHovered = backButtonBounds.Contains(InputHelper.GetCursorPosition());
         Texture backButtonTexture = _tutorialTimer.HasValue() ? (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_FILLED : GameAccessors.GetStateManager().SEMap.BACKTOMAP) : (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_HOVERED : GameAccessors.GetStateManager().SEMap.BACKTOMAP_OPAQUE);
-        SpriteBatch.DrawTextureAt(backButtonTexture, backButtonTexture.Origin);
+        SpriteBatch.DrawTextureAt(backButtonTexture, backButtonTexture.nvp);
 
         StyleFactory.PlayHoverSound(backButtonBounds);
         bool leaveScreen = backButtonHovered && InputHelper.IsMouseButtonPressed(MouseButton.Left);
@@ -102,8 +102,8 @@ public sealed class RadioPuzzleScreen : IScreen
             }
             else
             {
-                ScreenStack.Transition(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-                GameLogic.Current.MusicPlayer.Play(GameAccessors.GetAudioManager().Music.MAP);
+                ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
+                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.MAP);
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_PRESSBUTTON);
             }
         }
@@ -143,9 +143,9 @@ public sealed class RadioPuzzleScreen : IScreen
         {
             SpriteBatch.SetSampler(0, BlendMode.Default);
             SpriteBatch.SetShader(GameAccessors.GetSlotTable().TEXRECT_CRT);
-            SpriteBatch.DrawTextureRect(_canvas.TakeTarget(true).ColorTexture, Color.White, layoutOffset, _canvas.GetSize().ToVector2() * gameZoomFactor);
+            SpriteBatch.DrawTextureRect(_canvas.TakeTarget(true).Texture, Color.White, layoutOffset, _canvas.GetSize().ToVector2() * gameZoomFactor);
         }
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetStateManager().SEMap.SEMAPBASE.Origin);
+        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetStateManager().SEMap.SEMAPBASE.nvp);
     }
 
     Bounds2 PuzzleCellBounds(Index2 cell)
@@ -272,7 +272,7 @@ public sealed class RadioPuzzleScreen : IScreen
                     // Clears any unfinished outro from the previously edited puzzle.
                     _outroTimer = MaybeHelper.None;
                     LoadParts(lines);
-                    GameLogic.Current.Stats.OnPuzzleOpened(puzzleID);
+                    GameLogic.Instance.Analytics.LogPuzzleStart(puzzleID);
                     Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOUSEUI);
                 }
 
@@ -376,7 +376,7 @@ public sealed class RadioPuzzleScreen : IScreen
         {
             // This must be read before SetGeneratorPuzzleHighScore below, so the outro and solve
             // sound play only on the first solve ever.
-            Maybe<int> previousHighScore = GameLogic.Current.ProgressArchive.GetGeneratorPuzzleHighScore(lines.Id);
+            Maybe<int> previousHighScore = GameLogic.Instance.IniSettings.GetPuzzleScore(lines.Id);
             if (!previousHighScore.HasValue())
             {
                 _outroTimer = 0f;
@@ -384,15 +384,15 @@ public sealed class RadioPuzzleScreen : IScreen
             }
             // Only parts with IsEnabled count towards the score.
             partCount = _layout.Values.Where(x => PuzzleParts.GetPart(x).IsEnabled).Count();
-            if (partCount.GetValue() < GameLogic.Current.ProgressArchive.GetGeneratorPuzzleHighScore(lines.Id).GetValueOrDefault(int.MaxValue))
+            if (partCount.GetValue() < GameLogic.Instance.IniSettings.GetPuzzleScore(lines.Id).GetValueOrDefault(int.MaxValue))
             {
-                GameLogic.Current.ProgressArchive.SetGeneratorPuzzleHighScore(lines.Id, partCount.GetValue());
-                GameLogic.Current.ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(lines.Id), partCount.GetValue());
-                GameLogic.Current.Stats.OnPuzzleSolved(lines.Id, partCount.GetValue());
+                GameLogic.Instance.IniSettings.SetPuzzleScore(lines.Id, partCount.GetValue());
+                GameLogic.Instance.ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(lines.Id), partCount.GetValue());
+                GameLogic.Instance.Analytics.LogPuzzleSolved(lines.Id, partCount.GetValue());
 
                 // The achievement is checked only on a new best, once every catalog puzzle has a
                 // high score.
-                if (PuzzleCatalog.EnumeratePuzzleIds().All(x => GameLogic.Current.ProgressArchive.GetGeneratorPuzzleHighScore(x).HasValue()))
+                if (PuzzleCatalog.EnumeratePuzzleIds().All(x => GameLogic.Instance.IniSettings.GetPuzzleScore(x).HasValue()))
                 {
                     Steamworks.SteamUserStats.SetAchievement("ACHIEVEMENT_028");
                     Steamworks.SteamUserStats.StoreStats();
@@ -534,8 +534,8 @@ public sealed class RadioPuzzleScreen : IScreen
             int rank = Utility.Clamp(partCount.GetValue() - 1, 0, 19);
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.WATT_APPEAR, screenDialTopLeft2 + new Vector2(rank * 4, 25));
 
-            Maybe<SampleBuffer> leaderboardInfo = GameLogic.Current.ScoreManager.GetLeaderboardEntry(ScoreManager.GeneratorPuzzleKey(lines.Id));
-            if (leaderboardInfo.HasValue() && leaderboardInfo.GetValue().Capacity > 0 && leaderboardInfo.GetValue().Samples.Length != 0 && GameLogic.Current.Options.ShowLeaderboards.Get())
+            Maybe<SampleBuffer> leaderboardInfo = GameLogic.Instance.ScoreManager.GetLeaderboardEntry(ScoreManager.GeneratorPuzzleKey(lines.Id));
+            if (leaderboardInfo.HasValue() && leaderboardInfo.GetValue().Capacity > 0 && leaderboardInfo.GetValue().Samples.Length != 0 && GameLogic.Instance.Settings.VSync.Value())
             {
                 SampleBuffer histogram = leaderboardInfo.GetValue();
                 Vector2 leaderboardTedPosition = screenDialTopLeft2 + new Vector2(0, 8);
@@ -662,7 +662,7 @@ public sealed class RadioPuzzleScreen : IScreen
 
         // Entries are "x,y,id" separated by ';' and trimmed, which matches SaveParts' "; ".
         // Malformed entries are skipped, and a missing record gives an empty layout.
-        foreach (string inst in GameLogic.Current.ProgressArchive.GetGeneratorSolverLocations(lines.Id).GetValueOrDefault(string.Empty).Split(';').Select(j => j.Trim()))
+        foreach (string inst in GameLogic.Instance.IniSettings.GetPuzzleData(lines.Id).GetValueOrDefault(string.Empty).Split(';').Select(j => j.Trim()))
         {
             string[] kv = inst.Split(',');
             int x;
@@ -709,7 +709,7 @@ public sealed class RadioPuzzleScreen : IScreen
     {
         string solverLocations = string.Join("; ", _layout.Select(
             c => string.Format("{0},{1},{2}", c.Key.X, c.Key.Y, (int)c.Value)));
-        GameLogic.Current.ProgressArchive.SetGeneratorSolverLocations(lines.Id, solverLocations);
+        GameLogic.Instance.IniSettings.SetPuzzleData(lines.Id, solverLocations);
     }
 
     /// <summary>
@@ -774,7 +774,7 @@ public sealed class RadioPuzzleScreen : IScreen
             if (unlockNext)
                 yield return new PuzzleUnlockKey(node, RadioPuzzleUnlockEventType.Unlocked);
 
-            Maybe<int> solvedScore = GameLogic.Current.ProgressArchive.GetGeneratorPuzzleHighScore(node);
+            Maybe<int> solvedScore = GameLogic.Instance.IniSettings.GetPuzzleScore(node);
             if (solvedScore.HasValue())
                 yield return new PuzzleUnlockKey(node, RadioPuzzleUnlockEventType.Solved);
             else

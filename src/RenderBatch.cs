@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 public sealed class RenderBatch
 {
-    public DrawConfig Config;
+    public DrawConfig Config = new DrawConfig();
     public ScreenLayoutData Material;
     public int VertexCount;
     public int IndexCount;

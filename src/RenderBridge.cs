@@ -14,11 +14,11 @@ public static class RenderBridge {
 
 #region Contexts
 	/// <summary>
-	/// Every accessor reads the state from GameLogic.Current on each call, so all the caches below
+	/// Every accessor reads the state from GameLogic.Instance on each call, so all the caches below
 	/// belong to whichever game logic is current at that moment.
 	/// </summary>
 	public static AnimationState GetRenderState() {
-		return GameLogic.Current.RenderState;
+		return GameLogic.Instance.RenderState;
 	}
 
 	/// <summary>
@@ -109,27 +109,27 @@ public static class RenderBridge {
 	/// </summary>
 	public static Texture CreateTextureFromImage(PixelImage bmp) {
 		Texture dest = new Texture();
-		dest.size = new Index2(bmp.GetWidth(), bmp.GetHeight());
-		dest.sizef = dest.size.ToVector2();
-		dest.pPlatformData = GetNativeApi().CreateTexture(
+		dest.ImageSizeInPixels = new Index2(bmp.GetWidth(), bmp.GetHeight());
+		dest.Size = dest.ImageSizeInPixels.ToVector2();
+		dest.BackendTextureObject = GetNativeApi().CreateTexture(
 			bmp.Format, bmp.Pixels,
 			(uint)bmp.GetWidth(), (uint)bmp.GetHeight());
 		// Textures made from images are read-only, so UpdateTexturePixels and CopyTexture reject
 		// them as a source.
 		dest.writable = false;
-		dest.format = bmp.Format;
+		dest.ImageType = bmp.Format;
 		return dest;
 	}
 
 	public static Texture CreateRenderTarget(int width, int height) {
 		Texture dest = new Texture();
-		dest.size = new Index2(width, height);
-		dest.sizef = dest.size.ToVector2();
-		dest.pPlatformData = GetNativeApi().CreateDynamicTexture((uint)width, (uint)height);
+		dest.ImageSizeInPixels = new Index2(width, height);
+		dest.Size = dest.ImageSizeInPixels.ToVector2();
+		dest.BackendTextureObject = GetNativeApi().CreateDynamicTexture((uint)width, (uint)height);
 		// Render targets made here are writable and always RGBA, so ReadTexturePixels accepts
 		// them.
 		dest.writable = true;
-		dest.format = PixelFormat.RGBA;
+		dest.ImageType = PixelFormat.RGBA;
 		return dest;
 	}
 
@@ -141,11 +141,11 @@ public static class RenderBridge {
 			throw new GameException(ResourceStrings.DecodeString(604507421));
 		// The region must end inside the texture. On a 64-pixel-wide texture, xoffset 48 with
 		// xsize 16 passes, while xsize 17 throws.
-		if (xoffset + xsize > texture.size.X || yoffset + ysize > texture.size.Y)
+		if (xoffset + xsize > texture.ImageSizeInPixels.X || yoffset + ysize > texture.ImageSizeInPixels.Y)
 			throw new GameException(ResourceStrings.DecodeString(604507484));
 
 		GetNativeApi().SetTextureData(
-			texture.pPlatformData,
+			texture.BackendTextureObject,
 			(uint)xoffset, (uint)yoffset,
 			(uint)xsize, (uint)ysize,
 			buffer);
@@ -156,15 +156,15 @@ public static class RenderBridge {
 	/// a CPU-readable buffer.
 	/// </summary>
 	public static PixelImage ReadTexturePixels(Texture texture) {
-		if (texture.format != PixelFormat.RGBA)
+		if (texture.ImageType != PixelFormat.RGBA)
 			throw new GameException(ResourceStrings.DecodeString(604507826));
 		// Four bytes per pixel: a 256 x 128 texture needs 131072 bytes.
-		byte[] buf = new byte[texture.size.X * texture.size.Y * 4];
-		GetNativeApi().ReadTextureData(texture.pPlatformData, buf);
+		byte[] buf = new byte[texture.ImageSizeInPixels.X * texture.ImageSizeInPixels.Y * 4];
+		GetNativeApi().GetTextureData(texture.BackendTextureObject, buf);
 		// Caches are cleared after the readback so that the following Set calls are forwarded
 		// again.
 		ResetRenderState();
-		return new PixelImage(texture.format, texture.size.X, texture.size.Y, buf);
+		return new PixelImage(texture.ImageType, texture.ImageSizeInPixels.X, texture.ImageSizeInPixels.Y, buf);
 	}
 
 	public static void CopyTexture(Texture texture, Texture dest) {
@@ -172,18 +172,18 @@ public static class RenderBridge {
 			throw new GameException(ResourceStrings.DecodeString(604507421));
 
 		GetNativeApi().CopyTextureData(
-			texture.pPlatformData,
-			dest.pPlatformData);
+			texture.BackendTextureObject,
+			dest.BackendTextureObject);
 	}
 
 	/// <summary>
 	/// Free a Texture
 	/// </summary>
 	public static void DisposeTexture(Texture texture) {
-		if (texture.pPlatformData != IntPtr.Zero) {
-			GetNativeApi().DestroyTexture(texture.pPlatformData);
+		if (texture.BackendTextureObject != IntPtr.Zero) {
+			GetNativeApi().DestroyTexture(texture.BackendTextureObject);
 			// Zeroing the handle turns a second call into a no-op.
-			texture.pPlatformData = IntPtr.Zero;
+			texture.BackendTextureObject = IntPtr.Zero;
 		}
 	}
 
@@ -273,15 +273,15 @@ public static class RenderBridge {
 		dest.Handle = GetNativeApi().CreateRenderTarget(
 			(uint)width, (uint)height, reliable, out platformTextureHandle);
 
-		dest.Source = new Texture();
-		dest.Source.size = new Index2(width, height);
-		// sizef comes from sizeX and sizeY, not from width and height. SetFontAtlasTarget passes
-		// sizef to the backend as the target size.
-		dest.Source.sizef = new Vector2(sizeX, sizeY);
-		dest.Source.pPlatformData = platformTextureHandle;
-		dest.Source.writable = false;
-		dest.Source.format = PixelFormat.RGBA;
-		dest.Source.nonResidentWindow = true;
+		dest.Texture = new Texture();
+		dest.Texture.ImageSizeInPixels = new Index2(width, height);
+		// Size comes from sizeX and sizeY, not from width and height. SetFontAtlasTarget passes
+		// Size to the backend as the target size.
+		dest.Texture.Size = new Vector2(sizeX, sizeY);
+		dest.Texture.BackendTextureObject = platformTextureHandle;
+		dest.Texture.writable = false;
+		dest.Texture.ImageType = PixelFormat.RGBA;
+		dest.Texture.nonResidentWindow = true;
 
 		return dest;
 	}
@@ -290,7 +290,7 @@ public static class RenderBridge {
 	/// This frees both handles that CreateFontAtlas produced: the texture and the render target.
 	/// </summary>
 	public static void DisposeFontAtlas(TextureSprite ns) {
-		GetNativeApi().DestroyTexture(ns.Source.pPlatformData);
+		GetNativeApi().DestroyTexture(ns.Texture.BackendTextureObject);
 		GetNativeApi().DestroyRenderTarget(ns.Handle);
 	}
 
@@ -330,13 +330,13 @@ public static class RenderBridge {
 			GetRenderState().Unit = rt;
 			GetNativeApi().SetRenderTarget(
 				rt.Handle,
-				rt.Source.sizef.X,
-				rt.Source.sizef.Y);
+				rt.Texture.Size.X,
+				rt.Texture.Size.Y);
 		}
 	}
 
 	public static void SetBlendEnabled(bool enabled) {
-		GetNativeApi().SetBlendEnabled(enabled);
+		GetNativeApi().SetBackfaceCullingMode(enabled);
 	}
 
 	/// <summary>
@@ -409,7 +409,7 @@ public static class RenderBridge {
 
 	/// <summary>
 	/// tex needs at least TextureSlotCount entries. When any slot differs, all handles are resent,
-	/// and every entry must then be non-null because its pPlatformData is read.
+	/// and every entry must then be non-null because its BackendTextureObject is read.
 	/// </summary>
 	public static void BindTextures(Texture[] tex) {
 		bool changed = false;
@@ -422,7 +422,7 @@ public static class RenderBridge {
 		if (changed) {
 			IntPtr[] dest = new IntPtr[TextureSlotCount];
 			for (int i = 0; i < TextureSlotCount; i++) {
-				dest[i] = tex[i].pPlatformData;
+				dest[i] = tex[i].BackendTextureObject;
 			}
 
 			GetNativeApi().SetTextures(dest);

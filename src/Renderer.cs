@@ -9,7 +9,7 @@ public abstract class Renderer
 
     public abstract void SetElapsed(double elapsed);
 
-    public abstract double GetElapsed();
+    public abstract double GetPlaybackPosition();
 
-    public abstract void Stop();
+    public abstract void Release();
 }

@@ -43,6 +43,11 @@ public sealed class GameWindow : IRenderable
 	{
 		return m_position;
 	}
+
+	Vector2 IRenderable.GetSize()
+	{
+		return GetPosition();
+	}
 	
 	public void SetPosition(Vector2 position)
 	{
@@ -250,7 +255,7 @@ public sealed class AudioStream : Renderer
 		m_ended = false;
 	}
 
-	public override double GetElapsed()
+	public override double GetPlaybackPosition()
 	{
 		return VorbisNative.ov_time_tell(StreamHandle);
 	}

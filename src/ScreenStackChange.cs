@@ -29,10 +29,10 @@ public sealed partial class ScreenStackChange {
         return new ScreenStackChange(ChangeKind.Push) { target = top };
     }
     /// <summary>
-    /// depth holds the stack size from before the pop.
+    /// depth holds the stack size the pop cuts the stack back to.
     /// </summary>
-    public static ScreenStackChange CreatePop(int oldStackSize, AnimatedEffect top, Maybe<AnimatedEffect> pushToToReverse) {
-        return new ScreenStackChange(ChangeKind.Pop) { depth = oldStackSize, target = top, nextTarget = pushToToReverse };
+    public static ScreenStackChange CreatePop(int stackSize, AnimatedEffect top, Maybe<AnimatedEffect> pushToToReverse) {
+        return new ScreenStackChange(ChangeKind.Pop) { depth = stackSize, target = top, nextTarget = pushToToReverse };
     }
     public static ScreenStackChange CreatePostPop(AnimatedEffect top) {
         return new ScreenStackChange(ChangeKind.PostPop) { target = top };
@@ -161,7 +161,7 @@ public sealed partial class ScreenStackChange {
             case ChangeKind.Push:
                 return string.Format("{{ {0} top: {1} }}", kind, target);
             case ChangeKind.Pop:
-                return string.Format("{{ {0} old-stack-size: {1} top: {2} push-to-reverse: {3} }}", kind, depth, target, nextTarget);
+                return string.Format("{{ {0} stack-size: {1} top: {2} push-to-reverse: {3} }}", kind, depth, target, nextTarget);
             case ChangeKind.PostPop:
                 return string.Format("{{ {0} top: {1} }}", kind, target);
             default:
@@ -211,8 +211,8 @@ public sealed partial class ScreenStackChange {
         public readonly int Depth;
         public readonly AnimatedEffect Target;
         public readonly Maybe<AnimatedEffect> NextTarget;
-        public PopInfo(int oldStackSize, AnimatedEffect top, Maybe<AnimatedEffect> pushToToReverse) {
-            Depth = oldStackSize;
+        public PopInfo(int stackSize, AnimatedEffect top, Maybe<AnimatedEffect> pushToToReverse) {
+            Depth = stackSize;
             Target = top;
             NextTarget = pushToToReverse;
 

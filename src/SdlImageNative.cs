@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 public static partial class SdlImageNative
 {
     /// <summary>
-    /// String arguments are passed as byte arrays from UTF8_ToNative, so the native side receives
+    /// String arguments are passed as null-terminated UTF-8 byte arrays, so the native side receives
     /// UTF-8 paths.
     /// </summary>
     private const string NativeLibrary = "SDL2_image.dll";
@@ -90,31 +90,31 @@ public static partial class SdlImageNative
 
     public static IntPtr Load(string file)
     {
-        return IMG_Load(SDL2.SDL.UTF8_ToNative(file));
+        return IMG_Load(System.Text.Encoding.UTF8.GetBytes(file + "\0"));
     }
 
     public static IntPtr LoadTyped(IntPtr src, int freesrc, string type)
     {
-        return IMG_LoadTyped_RW(src, freesrc, SDL2.SDL.UTF8_ToNative(type));
+        return IMG_LoadTyped_RW(src, freesrc, System.Text.Encoding.UTF8.GetBytes(type + "\0"));
     }
 
     public static IntPtr LoadTexture(IntPtr renderer, string file)
     {
-        return IMG_LoadTexture(renderer, SDL2.SDL.UTF8_ToNative(file));
+        return IMG_LoadTexture(renderer, System.Text.Encoding.UTF8.GetBytes(file + "\0"));
     }
 
     public static IntPtr LoadTextureTyped(IntPtr renderer, IntPtr src, int freesrc, string type)
     {
-        return IMG_LoadTextureTyped_RW(renderer, src, freesrc, SDL2.SDL.UTF8_ToNative(type));
+        return IMG_LoadTextureTyped_RW(renderer, src, freesrc, System.Text.Encoding.UTF8.GetBytes(type + "\0"));
     }
 
     public static int SavePng(IntPtr surface, string file)
     {
-        return IMG_SavePNG(surface, SDL2.SDL.UTF8_ToNative(file));
+        return IMG_SavePNG(surface, System.Text.Encoding.UTF8.GetBytes(file + "\0"));
     }
 
     public static int SaveJpg(IntPtr surface, string file, int quality)
     {
-        return IMG_SaveJPG(surface, SDL2.SDL.UTF8_ToNative(file), quality);
+        return IMG_SaveJPG(surface, System.Text.Encoding.UTF8.GetBytes(file + "\0"), quality);
     }
 }

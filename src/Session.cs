@@ -682,7 +682,7 @@ public sealed class Session
 
 			// Unrestricted settings skip the deck, purchase cap and budget checks, as well as the
 			// bounds and reach checks below.
-			if (!SessionAccess.GetActiveSession ().Settings.IsUnrestricted ())
+			if (!SessionAccess.GetActiveSession ().ShowGrid.Value ())
 			{
 				if (!deck.Items.Any (d => d.Unit == unitType))
 				{
@@ -704,7 +704,7 @@ public sealed class Session
 			// Reach is computed on a copy that keeps only units standing on the active team's
 			// blocked hexes.
 			var reach = CloneHidingUnitsFrom (GetActiveTeam ()).GetReachFor (GetActiveTeam (), unitType);
-			if (checkTargets && !SessionAccess.GetActiveSession ().Settings.IsUnrestricted ())
+			if (checkTargets && !SessionAccess.GetActiveSession ().ShowGrid.Value ())
 			{
 				if (!CurrentMission ().GetMap ().IsInBounds (pos))
 				{
@@ -1530,7 +1530,7 @@ public sealed class Session
 	public TargetCheck GetTargetCheck (Unit unit, Hex hex)
 	{
 		var objective = CurrentMission ().Objective;
-		if (objective.IsDeliverUnits () && unit.Type == objective.AsDeliverUnits ().TargetUnitType
+		if (objective.IsDeliverUnits () && unit.Type == objective.AsDeliverUnits ().Type
 			&& CurrentMission ().GetMap ().GetControlPointHexes ().Contains (hex))
 		{
 			return new TargetCheck { Reached = true, IsObjective = true };

@@ -1,8 +1,8 @@
 public static class SessionAccess {
 	/// <summary>
-	/// Read from GameLogic.Current on every call and never cached.
+	/// Read from GameLogic.Instance on every call and never cached.
 	/// </summary>
 	public static GameSettings GetActiveSession() {
-		return GameLogic.Current.Session;
+		return GameLogic.Instance.Settings;
 	}
 }

@@ -215,6 +215,13 @@ public sealed partial class SessionFeedback
         }
       }
 
+    /// <summary>
+    /// This kind carries no data.
+    /// </summary>
+    public struct NuclearWeaponDetonatedFields
+      {
+      }
+
     public struct UnitDroppedMinesFields
       {
       public readonly Unit Subject;

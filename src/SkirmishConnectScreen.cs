@@ -11,8 +11,8 @@ public sealed class SkirmishConnectScreen : IScreen
         {
             result = MaybeHelper.Some<Action>(() =>
             {
-                ScreenStack.Pop();
-                ScreenStack.Push(new SkirmishScreen(Team.Blue, new NetID(0ul)), MaybeHelper.None, Transitions.FadeInTransition);
+                ScreenStack.PopScreen();
+                ScreenStack.PushScreen(new SkirmishScreen(Team.Blue, new NetID(0ul)), MaybeHelper.None, Transitions.FadeInTransition);
             });
 
             return;
@@ -31,14 +31,14 @@ public sealed class SkirmishConnectScreen : IScreen
                     {
                         result = MaybeHelper.Some<Action>(() =>
                         {
-                            ScreenStack.Pop();
+                            ScreenStack.PopScreen();
                             // The guest always plays Orange against the host's Blue.
-                            ScreenStack.Push(new SkirmishScreen(Team.Orange, (NetID)lobbyId), MaybeHelper.None, Transitions.FadeInTransition);
+                            ScreenStack.PushScreen(new SkirmishScreen(Team.Orange, (NetID)lobbyId), MaybeHelper.None, Transitions.FadeInTransition);
                         });
                     }
-                    else result = MaybeHelper.Some<Action>(() => ScreenStack.Pop(MaybeHelper.None, Transitions.FadeInTransition));
+                    else result = MaybeHelper.Some<Action>(() => ScreenStack.PopScreen(MaybeHelper.None, Transitions.FadeInTransition));
                 }
-                else result = MaybeHelper.Some<Action>(() => ScreenStack.Pop(MaybeHelper.None, Transitions.FadeInTransition));
+                else result = MaybeHelper.Some<Action>(() => ScreenStack.PopScreen(MaybeHelper.None, Transitions.FadeInTransition));
             });
         else
         {
@@ -54,11 +54,11 @@ public sealed class SkirmishConnectScreen : IScreen
                     SteamMatchmaking.SetLobbyData(lobbyId, id_key, id_val);
                     result = MaybeHelper.Some<Action>(() =>
                     {
-                        ScreenStack.Pop();
-                        ScreenStack.Push(new SkirmishScreen(Team.Blue, (NetID)lobbyId), MaybeHelper.None, Transitions.FadeInTransition);
+                        ScreenStack.PopScreen();
+                        ScreenStack.PushScreen(new SkirmishScreen(Team.Blue, (NetID)lobbyId), MaybeHelper.None, Transitions.FadeInTransition);
                     });
                 }
-                else result = MaybeHelper.Some<Action>(() => ScreenStack.Pop(MaybeHelper.None, Transitions.FadeInTransition));
+                else result = MaybeHelper.Some<Action>(() => ScreenStack.PopScreen(MaybeHelper.None, Transitions.FadeInTransition));
             });
         }
     }

@@ -95,9 +95,9 @@ public sealed class SkirmishScreen : IScreen
   {
     this.hostTeam = hostTeam;
     this.LobbyId = lobbyId;
-    if (this.IsHostingThisMatch && GameLogic.Session.Account.GetPlayerName().HasValue())
+    if (this.IsHostingThisMatch && GameLogic.Instance.IniSettings.GetPlayerName().HasValue())
     {
-      ByteReader reader = new ByteReader(Ionic.Zlib.ZlibStream.UncompressBuffer(Convert.FromBase64String(GameLogic.Session.Account.GetPlayerName().GetValue())));
+      ByteReader reader = new ByteReader(Ionic.Zlib.ZlibStream.UncompressBuffer(Convert.FromBase64String(GameLogic.Instance.IniSettings.GetPlayerName().GetValue())));
       int version = reader.ReadInt32();
       if (version > MissionScreen.MaxSaveVersion)
         throw new GameException(ResourceStrings.DecodeString(604531255) + version);
@@ -152,7 +152,7 @@ public sealed class SkirmishScreen : IScreen
 
   public void Update(float deltaTime)
   {
-    bool flag = ScreenStack.GetScreen<SkirmishScreen.SkirmishListScreen>().HasValue();
+    bool flag = ScreenStack.GetTopmost<SkirmishScreen.SkirmishListScreen>().HasValue();
     int columnRight = 1280;
     int columnMiddle = 2160;
     int columnMargin = 50;
@@ -227,7 +227,7 @@ public sealed class SkirmishScreen : IScreen
     Vector2 center = new Vector2(1098f, (float) num1);
     SpriteBatch.DrawTextureRect(this.missionSprite.TakeTarget(true).Texture, Color.White, center, new Vector2(967f, 689f));
     SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Textures.Menu.DividerSimple, Color.White, Bounds2.WithSize(center.X - 3f, center.Y - 4f, 976f, 750f));
-    bool flag1 = GameLogic.Session.Options.Display.IsUsingAlternateColorScheme();
+    bool flag1 = GameLogic.Instance.Settings.ShowSubtitles.Value();
     Color color1 = Color.FromHex(flag1 ? 4694498 : 4711060);
     Color color2 = Color.FromHex(flag1 ? 34019 : 58225).WithAlpha(0.2f);
     Xorshift128Plus key = new Xorshift128Plus((ulong) ((int) this.CurrentSkirmishInfo.MapCategory * 100 + this.CurrentSkirmishInfo.Seed + 1));
@@ -293,7 +293,7 @@ public sealed class SkirmishScreen : IScreen
       int y2 = num6;
       StyleFactory.DrawFittedText(string.Format(ResourceStrings.DecodeString(604529688), (object) SkirmishScreen.FactionHeaders[this.CurrentSkirmishInfo.Factions.Get(seat)], (object) SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][this.CurrentSkirmishInfo.StartingResources.Get(seat)]).ToUpper(), new Vector2(seat == Team.Blue ? 420f : 3426f, 2154f), TextAlignment.TopCenter, false, int.MaxValue);
       Texture texture = seat == Team.Blue ? GameAccessors.GetStateManager().Textures.Menu.DeckQuestionMark : GameAccessors.GetStateManager().Textures.Menu.DeckExclamationMark;
-      SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.Center);
+      SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.nvp);
       bool parallelEarthUnlocked = seat == this.hostTeam ? this.IsParallelEarthUnlocked() : true;
       this.DrawSubheading(ResourceStrings.DecodeString(604515470), new Vector2((float) columnX, (float) y2), enabled);
       this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, ((IEnumerable<SkirmishFaction>) Enum.GetValues(typeof (SkirmishFaction))).OfType<SkirmishFaction>().Where<SkirmishFaction>((Func<SkirmishFaction, bool>) (_faction => _faction != SkirmishFaction.ParallelEarth || parallelEarthUnlocked)).Select<SkirmishFaction, OptionsListItem>((Func<SkirmishFaction, OptionsListItem>) (let => new OptionsListItem(SkirmishScreen.FactionLabels[let], this.CurrentSkirmishInfo.Factions.Get(seat) == let, (Action) (() =>
@@ -381,7 +381,7 @@ public sealed class SkirmishScreen : IScreen
         SkirmishScreen.LaunchMission(this.missionContext);
         Mission metadata = Missions.GetMission(MissionID.Z101_SkirmishPlaceholder);
         metadata.Scenario = new MapHolder(SkirmishScreen.GetMapInfo(this.CurrentSkirmishInfo.MapCategory, this.CurrentSkirmishInfo.Seed).Description);
-        ScreenStack.Push((IScreen) MapEditorScreen.OpenFromMission(metadata));
+        ScreenStack.PushScreen((IScreen) MapEditorScreen.OpenFromMission(metadata));
       }
     }
     if (!flag)
@@ -390,7 +390,7 @@ public sealed class SkirmishScreen : IScreen
       color1 = Color.White;
       SpriteBatch.DrawTexture(tx, color1.WithAlpha(0.5f), Vector2.Zero);
     }
-    if (!this.IsHostingThisMatch && this.attemptingToStartMission && ((object) ScreenStack.GetTopScreen().GetValue() == (object) this && ScreenStack.GetTransition().IsIdle()))
+    if (!this.IsHostingThisMatch && this.attemptingToStartMission && ((object) ScreenStack.GetTopScreen().GetValue() == (object) this && ScreenStack.GetTransition().IsNone()))
     {
       this.attemptingToStartMission = false;
       SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateAcknowledge());
@@ -409,7 +409,7 @@ public sealed class SkirmishScreen : IScreen
         if (this.IsHostingThisMatch && state != ChatMemberState.Entered)
         {
           this.attemptingToStartMission = false;
-          ScreenStack.GetScreen<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
+          ScreenStack.GetTopmost<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
         }
         if (!this.IsHostingThisMatch && state != ChatMemberState.Entered)
           this.Cancel();
@@ -423,7 +423,7 @@ public sealed class SkirmishScreen : IScreen
       {
         switch (msg.Kind)
         {
-          case LobbyMessageKind.BeginHostState:
+          case LobbyMessageKind.Timeline:
             if (!SkirmishScreen.IsKnownLoadout(msg.Faction, msg.Slot, msg.TimelineSize, msg.TimelineType))
               continue;
             this.CurrentSkirmishInfo.Factions.Set(Team.Orange, msg.Faction);
@@ -432,10 +432,10 @@ public sealed class SkirmishScreen : IScreen
             this.CurrentSkirmishInfo.TimelineTypes.Set(Team.Orange, msg.TimelineType);
             this.SaveSkirmishState();
             continue;
-          case LobbyMessageKind.AddAction:
+          case LobbyMessageKind.Command:
             this.actionQueue.Enqueue(msg.Command);
             continue;
-          case LobbyMessageKind.UpdateOptions:
+          case LobbyMessageKind.Context:
             if (!SkirmishScreen.HasKnownLoadouts(msg.Context.Skirmish.GetValue()))
               continue;
             bool flag = false;
@@ -450,24 +450,24 @@ public sealed class SkirmishScreen : IScreen
               this.SaveSkirmishState();
             }
             continue;
-          case LobbyMessageKind.BeginMission:
+          case LobbyMessageKind.Seed:
             this.StartMission(msg.Seed);
             continue;
-          case LobbyMessageKind.CancelMission:
+          case LobbyMessageKind.Acknowledge:
             this.attemptingToStartMission = false;
             continue;
-          case LobbyMessageKind.Cancel:
+          case LobbyMessageKind.Ready:
             this.Cancel();
             continue;
-          case LobbyMessageKind.ReturnToSetup:
-            ScreenStack.GetScreen<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
+          case LobbyMessageKind.Cancel:
+            ScreenStack.GetTopmost<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
             continue;
           default:
             throw new UnsupportedShapeException();
         }
       }
     }
-    ScreenStack.GetScreen<MissionScreen>().IfPresent(new Action<MissionScreen>(this.HandleMissionPlayerActions));
+    ScreenStack.GetTopmost<MissionScreen>().IfPresent(new Action<MissionScreen>(this.HandleMissionPlayerActions));
   }
 
   public void SendCommand(SessionCommand startTurnSig)
@@ -482,13 +482,13 @@ public sealed class SkirmishScreen : IScreen
 
   private void StartMission(ulong seed)
   {
-    IniSettings state = GameLogic.Session.Account;
+    IniSettings state = GameLogic.Instance.IniSettings;
     state.SetMusicVolume(state.GetMusicVolume() + 1);
     SkirmishScreen.LaunchMission(this.missionContext);
-    ScreenStack.PushAndKeep((IScreen) new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
-    GameLogic.Session.Logbook.BeginMission(this.missionContext.ResolveMission(), 0, false);
-    GameLogic.Session.Logbook.AssignBookmarkedStats(this.missionContext);
-    GameLogic.Session.Music.Play(this.missionContext.ResolveMusic());
+    ScreenStack.PushScreen((IScreen) new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
+    GameLogic.Instance.Analytics.LogMissionStart(this.missionContext.ResolveMission(), 0, false);
+    GameLogic.Instance.Analytics.LogMissionState(this.missionContext);
+    GameLogic.Instance.Music.PlayMusic(this.missionContext.ResolveMusic());
     if (this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Human)
       this.attemptingToStartMission = true;
     this.actionQueue.Clear();
@@ -497,7 +497,7 @@ public sealed class SkirmishScreen : IScreen
   private void Cancel()
   {
     SteamMatchmaking.LeaveLobby((CSteamID) this.LobbyId);
-    Maybe<MissionScreen> screen = ScreenStack.GetScreen<MissionScreen>();
+    Maybe<MissionScreen> screen = ScreenStack.GetTopmost<MissionScreen>();
     if (screen.HasValue())
     {
       ScreenStack.TryPop<SkirmishScreen>();
@@ -505,8 +505,8 @@ public sealed class SkirmishScreen : IScreen
     }
     else
     {
-      ScreenStack.Pop((Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
-      GameLogic.Session.Music.Play(GameAccessors.GetAudioManager().Music.UrbanTension);
+      ScreenStack.PopScreen((Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
+      GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.UrbanTension);
     }
   }
 
@@ -518,7 +518,7 @@ public sealed class SkirmishScreen : IScreen
       ByteWriter skirmishSettings = new ByteWriter();
       skirmishSettings.WriteInt(MissionScreen.MaxSaveVersion);
       this.missionContext.Write(skirmishSettings);
-      GameLogic.Session.Account.SetPlayerName((Maybe<string>) Convert.ToBase64String(Ionic.Zlib.ZlibStream.CompressBuffer(skirmishSettings.ToArray())));
+      GameLogic.Instance.IniSettings.SetPlayerName((Maybe<string>) Convert.ToBase64String(Ionic.Zlib.ZlibStream.CompressBuffer(skirmishSettings.ToArray())));
     }
     else
       SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateTimeline(this.CurrentSkirmishInfo.Factions.Get(Team.Orange), this.CurrentSkirmishInfo.StartingResources.Get(Team.Orange), this.CurrentSkirmishInfo.TimelineSizes.Get(Team.Orange), this.CurrentSkirmishInfo.TimelineTypes.Get(Team.Orange)));
@@ -542,7 +542,7 @@ public sealed class SkirmishScreen : IScreen
 
   private bool IsParallelEarthUnlocked()
   {
-    return (int) GameLogic.Session.Account.GetMissionStatus(MissionID.C351) != 0 || GameEnvironment.IsOffline;
+    return (int) GameLogic.Instance.IniSettings.GetMissionStatus(MissionID.C351) != 0 || GameEnvironment.IsOffline;
   }
 
   private void RecreateBoard()
@@ -555,7 +555,7 @@ public sealed class SkirmishScreen : IScreen
   {
     MissionContext.SkirmishInfo skirmishInfo = missionContext.Skirmish.GetValue();
     Sound sound;
-    switch (Utility.PositiveModulo(GameLogic.Session.Account.GetMusicVolume(), 7))
+    switch (Utility.PositiveModulo(GameLogic.Instance.IniSettings.GetMusicVolume(), 7))
     {
       case 1:
         sound = GameAccessors.GetAudioManager().Music.SetupAirbaseBana;
@@ -1113,7 +1113,7 @@ public sealed class SkirmishScreen : IScreen
     bool flag2 = flag1 && InputHelper.IsMouseButtonPressed(MouseButton.Left);
     if (!flag2)
       return;
-    ScreenStack.Push((IScreen) new SkirmishScreen.SkirmishListScreen(position, options));
+    ScreenStack.PushScreen((IScreen) new SkirmishScreen.SkirmishListScreen(position, options));
     Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuSelect);
   }
 
@@ -1186,7 +1186,7 @@ public sealed class SkirmishScreen : IScreen
       }
       if (InputHelper.IsMouseButtonPressed(MouseButton.Left) || InputHelper.IsMouseButtonPressed(MouseButton.Right) || InputHelper.IsKeyPressed(Key.ESCAPE))
       {
-        ScreenStack.Pop();
+        ScreenStack.PopScreen();
         Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuSelect);
       }
       SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Textures.Menu.GunOverlay, Color.White.WithAlpha(0.5f), Vector2.Zero);

@@ -1,40 +1,40 @@
 /// <summary>
-/// Seventeen save slots held as separate fields. Each slot is reached by its field name, not by an
-/// index.
+/// Seventeen shader entries held as separate fields. Each entry is reached by its field name,
+/// not by an index.
 /// </summary>
 public sealed class SlotTable
 {
-    public SaveFileInfo Slot01;
+    public SaveFileInfo ActiveSlot; public SaveFileInfo bqx => ActiveSlot;
 
-    public SaveFileInfo Slot02;
+    public SaveFileInfo DefaultShader;
 
-    public SaveFileInfo Slot03;
+    public SaveFileInfo bqz;
 
-    public SaveFileInfo Slot04;
+    public SaveFileInfo bra;
 
-    public SaveFileInfo Slot05;
+    public SaveFileInfo brb;
 
-    public SaveFileInfo Slot06;
+    public SaveFileInfo MaskedShader; public SaveFileInfo MaskShader => MaskedShader;
 
-    public SaveFileInfo Slot07;
+    public SaveFileInfo AdditiveShader;
 
-    public SaveFileInfo Slot08;
+    public SaveFileInfo TintShader; public SaveFileInfo bre => TintShader;
 
-    public SaveFileInfo Slot09;
+    public SaveFileInfo CompositeShader;
 
-    public SaveFileInfo Slot10;
+    public SaveFileInfo LightShader;
 
-    public SaveFileInfo Slot11;
+    public SaveFileInfo brh;
 
-    public SaveFileInfo Slot12;
+    public SaveFileInfo MarkerShader;
 
-    public SaveFileInfo Slot13;
+    public SaveFileInfo brj;
 
-    public SaveFileInfo Slot14;
+    public SaveFileInfo RoadShader;
 
-    public SaveFileInfo Slot15;
+    public SaveFileInfo WaterShader;
 
-    public SaveFileInfo Slot16;
+    public SaveFileInfo TransitionShader;
 
-    public SaveFileInfo Slot17;
+    public SaveFileInfo TEXRECT_CRT;
 }

@@ -6,7 +6,7 @@ using System.Linq;
 public sealed class SmartAntagonist : IAntagonist
 {
     public SmartAntagonist() { }
-    public Task<SessionCommand[]> GetCommands(Session _, Maybe<UnitID> __)
+    public Task<SessionCommand[]> PlanAsync(Session _, Maybe<UnitID> __)
     {
         Team team = _.GetActiveTeam(); _.CurrentMission().UnitsByTeam.ForTeam(team);
         var _planner = new SmartPlanner(_, __);

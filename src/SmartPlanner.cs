@@ -98,7 +98,7 @@ public sealed class SmartPlanner
 		unitsLeftWithFullMoves = session.GetUnits ().Where (a => !IsOwnUnit (a)).ToArray ();
 		// Recon types of all teams act as the swarm units below.
 		airTransports = session.GetUnits ().Where (a => UnitTypeExtensions.IsRecon (a.Type)).ToArray ();
-		ai = SmartAntagonist.GetAIBehavior (session.CurrentMission (), plannedTeam, session.GetIsSecondPlayer ());
+		ai = SmartAntagonist.CreatePlan (session.CurrentMission (), plannedTeam, session.GetIsSecondPlayer ());
 		unitsNearControlPointOrAttack = new HexSet ();
 		unitsThatCanAttack = new HashSet<Unit> ();
 
@@ -359,7 +359,7 @@ public sealed class SmartPlanner
 					foreach (var otherUnit in session.FindUnitAt (move.Destination)) {
 						if (session.CanMerge (unit.Id, otherUnit.Id)) {
 							move.Occupant = (Maybe<Unit>)otherUnit;
-						} else if (session.CanLoad (unit.Owner, unit.Type, otherUnit).Succeeded) {
+						} else if (session.CanLoad (unit.Owner, unit.Type, otherUnit).Enabled) {
 							move.Target = (Maybe<Unit>)otherUnit;
 						} else {
 							move.IsMarked = false;
@@ -581,7 +581,7 @@ public sealed class SmartPlanner
 					if (captureMove.Cost < damageTolerance * unit.MaxHealth) {
 						var command = SessionCommand.CreateUseAbility (plannedTeam, unit.Id, captureAbility.SessionIndex, captureMove.Destination);
 						// Only a command the session accepts is returned.
-						if (session.ExecuteCommand (command, CommandFlags.None).Succeeded) {
+						if (session.ExecuteCommand (command, CommandFlags.None).Enabled) {
 							return new SessionCommand[] { command };
 						}
 					}
@@ -758,7 +758,7 @@ public sealed class SmartPlanner
 				}
 				if (candidates.Count > 0) {
 					SessionCommand command = SessionCommand.CreateDeployWithValue (plannedTeam, unitType, candidates [0], entry.GroupNumber);
-					if (session.ExecuteCommand (command, CommandFlags.None).Succeeded) {
+					if (session.ExecuteCommand (command, CommandFlags.None).Enabled) {
 						return new SessionCommand[] { command };
 					}
 				}
@@ -777,7 +777,7 @@ public sealed class SmartPlanner
 						MoveInfo captureMove;
 						if (Utility.FindOrNone (UnitTypes.GetDefinition (unit.Type).Abilities, a => a.IsBlocked).TryGetValue (out captureAbility) && movables [unit.Id].TryGetValue (controlPoint.Location, out captureMove) && captureMove.Cost < unit.MaxHealth) {
 							SessionCommand command = SessionCommand.CreateUseAbility (plannedTeam, unit.Id, captureAbility.SessionIndex, captureMove.Destination);
-							if (session.ExecuteCommand (command, CommandFlags.None).Succeeded) {
+							if (session.ExecuteCommand (command, CommandFlags.None).Enabled) {
 								return new SessionCommand[] { command };
 							}
 						}
@@ -850,7 +850,7 @@ public sealed class SmartPlanner
 		}
 		// The first command the session accepts wins.
 		foreach (SessionCommand command in swarmCommands) {
-			if (session.ExecuteCommand (command, CommandFlags.None).Succeeded) {
+			if (session.ExecuteCommand (command, CommandFlags.None).Enabled) {
 				return new SessionCommand[] { command };
 			}
 		}
@@ -870,9 +870,9 @@ public sealed class SmartPlanner
 			foreach (SessionFeedback item in feedback) {
 				if (item.IsError ()) {
 					if (DebugFlags.Enabled) {
-						string message = item.AsError ().Message;
-						Log.Write (ResourceStrings.DecodeString (604624498), session.DescribeCommand (command));
-						Log.Write (ResourceStrings.DecodeString (604624449), message);
+						string message = item.AsError ().Text;
+						Log.Write (ResourceStrings.DecodeString (604624498), new object[] { session.DescribeCommand (command) });
+						Log.Write (ResourceStrings.DecodeString (604624449), new object[] { message });
 					}
 					return false;
 				}
@@ -973,7 +973,7 @@ public sealed class SmartPlanner
 			destinations.AddRange (session.GetUnits ().Where (a => a.Type == UnitType.Myriad_Hive).Select (a => a.Location));
 		} else if (airTargets.Count > 0) {
 			destinations.AddRange (airTargets);
-		} else if (group.Owner == GroupRole.Hold) {
+		} else if (group.Owner == Formation.Passive) {
 			if (Session.HasAirstrikeAbility (unit.Type)) {
 				destinations.AddRange (unitsLeftWithFullMoves.Where (a => session.HasLineOfSightWithinRange (unit.Location, a.Location) && IsObjectiveRelevant (a)).Select (a => a.Location));
 			}
@@ -1138,7 +1138,7 @@ public sealed class SmartPlanner
 				// in the relaxed pass.
 				chosenMoves = new List<MoveInfo> ();
 				visible = relaxed;
-			} else if (group.Owner == GroupRole.Hold) {
+			} else if (group.Owner == Formation.Passive) {
 				chosenMoves = Utility.AllMaxBy (FloatSelection.AllMinBy (Utility.AllMaxBy (Utility.AllMaxBy (FloatSelection.AllMinBy (Utility.AllMaxBy (sortedMoves, safeScore), a => a.Cost), progress), attackPotential), a => a.Risk), closeness).ToList ();
 				visible = relaxed;
 			} else if (role == UnitRole.Transport && unit.ChildUnits.Count == 0) {
@@ -1204,7 +1204,7 @@ public sealed class SmartPlanner
 				// Aura holders that are prepared or in a hold group stay. Others, except
 				// artillery, stay when they can attack from here or the move raises risk.
 				if (unit.HasAuraAbility ()) {
-					if (role == UnitRole.Prepared || group.Owner == GroupRole.Hold) {
+					if (role == UnitRole.Prepared || group.Owner == Formation.Passive) {
 						shouldMove = false;
 					} else if (role != UnitRole.Artillery) {
 						if (currentMove.PossibleAttacks.Count > 0 || move.Risk > currentMove.Risk) {
@@ -1230,7 +1230,7 @@ public sealed class SmartPlanner
 		// command.
 		if (chargeAbility.HasValue () && currentMove.Cost > 0f) {
 			SessionCommand command = SessionCommand.CreateUseAbility (unit.Owner, unit.Id, chargeAbility.GetValue ().SessionIndex, Hex.Zero);
-			if (session.ExecuteCommand (command, CommandFlags.None).Succeeded) {
+			if (session.ExecuteCommand (command, CommandFlags.None).Enabled) {
 				return new UnitActionSet (ResourceStrings.DecodeString (604625466), false, new UnitAction[] { new UnitAction (unit, chargeAbility.GetValue (), Hex.Zero) });
 			}
 		}
@@ -1271,7 +1271,7 @@ public sealed class SmartPlanner
 			flags |= CommandFlags.IgnoreActivation;
 		}
 		SessionCommand command = SessionCommand.CreateUseAbility (unit.Owner, unit.Id, ability.SessionIndex, Hex.Zero);
-		return session.ExecuteCommand (command, flags).Succeeded;
+		return session.ExecuteCommand (command, flags).Enabled;
 	}
 
 	bool IsReadyTargetedAbility (Unit unit, UnitAbility ability)
@@ -1628,7 +1628,7 @@ public sealed class SmartPlanner
 
 	List<Hex> GetFlagLocations (MissionObjective objective)
 	{
-		UnitType[] targetTypes = objective.AsDestroySpecificEnemies ().TargetTypes;
+		UnitType[] targetTypes = objective.AsDestroySpecificEnemies ().Types;
 		return session.GetUnits ().Where (a => a.Owner == Team.Orange && targetTypes.Contains (a.Type)).Select (c => c.Location).ToList ();
 	}
 

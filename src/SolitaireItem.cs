@@ -23,7 +23,7 @@ public sealed class SolitaireItem
 
 	public Bounds2 Bounds()
 	{
-		return Bounds2.WithSize(Position, GameAccessors.GetStateManager().cak.cbz[0].nvi);
+		return Bounds2.WithSize(Position, GameAccessors.GetStateManager().cak.cbz[0].Size);
 	}
 
 	public int GetVisibleCount()

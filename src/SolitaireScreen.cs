@@ -20,7 +20,7 @@ public sealed class SolitaireScreen : IScreen
 
     private SolitaireState State
     {
-        get { return GameLogic.izh.jau.GetValue(); }
+        get { return GameLogic.Instance.Solitaire.GetValue(); }
     }
     bool IScreen.IsFullscreen { get { return true; } }
 
@@ -31,10 +31,10 @@ public sealed class SolitaireScreen : IScreen
         EnsureCorrectRandomSeedForToday();
 
         // An existing state is kept, so reopening the screen resumes the current deal.
-        if (!GameLogic.izh.jau.HasValue())
+        if (!GameLogic.Instance.Solitaire.HasValue())
         {
-            GameLogic.izh.jau = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
-            GameLogic.izh.jas.icn();
+            GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
+            GameLogic.Instance.Analytics.LogReset();
         }
     }
 
@@ -44,13 +44,13 @@ public sealed class SolitaireScreen : IScreen
         // C# % keeps the sign of the left operand, so the result is in -1999..1999. The same value
         // chooses the deal, the tracked seed and the history key, so all three must keep calling
         // this one method.
-        return GameLogic.izh.jag.GetMouseSensitivity() % 2000;
+        return GameLogic.Instance.IniSettings.GetMouseSensitivity() % 2000;
     }
 
     // ------------------------------------------------------------------------
     void EnsureCorrectRandomSeedForToday()
     {
-        GameLogic.izh.jat.lbn(GetRandomSeedForToday());
+        GameLogic.Instance.ScoreManager.lbn(GetRandomSeedForToday());
     }
 
     // ------------------------------------------------------------------------
@@ -82,7 +82,7 @@ public sealed class SolitaireScreen : IScreen
 
         // The page index lives in the UiScale accessor. The nav buttons below only ever step it
         // from 0 to 2. Any other value draws no page and no page buttons.
-        switch (GameLogic.izh.jag.GetUiScale())
+        switch (GameLogic.Instance.IniSettings.GetUiScale())
         {
             case 0:
                 // Page 0 - Intro
@@ -105,7 +105,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatLuckyDraw = GameLogic.izh.jag.GetGameSpeed();
+                int StatLuckyDraw = GameLogic.Instance.IniSettings.GetGameSpeed();
 
                 o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
                 o = o.AlignedRight();
@@ -116,7 +116,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatHighestScore = GameLogic.izh.jag.GetSfxVolume();
+                int StatHighestScore = GameLogic.Instance.IniSettings.GetSfxVolume();
 
                 o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
                 o = o.AlignedRight();
@@ -262,7 +262,7 @@ public sealed class SolitaireScreen : IScreen
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
-                var campaignStats = GameLogic.izh.jag;
+                var campaignStats = GameLogic.Instance.IniSettings;
                 // The left button steps the page back. It is shown only on pages 1 and 2, so the
                 // index never drops below 0.
                 campaignStats.SetUiScale(campaignStats.GetUiScale() - 1);
@@ -286,7 +286,7 @@ public sealed class SolitaireScreen : IScreen
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
-                var campaignStats = GameLogic.izh.jag;
+                var campaignStats = GameLogic.Instance.IniSettings;
                 // The right button steps the page forward. It is shown only on pages 0 and 1, so
                 // the index never rises above 2.
                 campaignStats.SetUiScale(campaignStats.GetUiScale() + 1);
@@ -305,20 +305,20 @@ public sealed class SolitaireScreen : IScreen
         {
             // After a finish, the first exit plays a story screen and sets VibrationEnabled so
             // that later exits take the plain path.
-            if (GameLogic.izh.jag.GetFullscreen() && !GameLogic.izh.jag.GetVibrationEnabled())
+            if (GameLogic.Instance.IniSettings.GetFullscreen() && !GameLogic.Instance.IniSettings.GetVibrationEnabled())
             {
                 // This runs once the story screen is done and moves on to the campaign screen.
-                System.Action screenChangeAction = () => ScreenStack.lcz<CampaignScreen>(MaybeHelper.None, MaybeHelper.None);
-                ScreenStack.lct(new StoryScreen(ResourceStrings.DecodeString(604550523), MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, screenChangeAction);
+                System.Action screenChangeAction = () => ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(MaybeHelper.None, MaybeHelper.None);
+                ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604550523), MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, screenChangeAction);
 
-                GameLogic.izh.jag.SetVibrationEnabled(true);
-                GameLogic.izh.jay.fkt();
+                GameLogic.Instance.IniSettings.SetVibrationEnabled(true);
+                GameLogic.Instance.Music.FadeOut();
                 Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzi);
             }
             else
             {
-                ScreenStack.lcv(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-                GameLogic.izh.jay.fks(GameAccessors.GetAudioManager().fvb.gba);
+                ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
+                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().fvb.gba);
                 Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzi);
             }
         }
@@ -340,18 +340,19 @@ public sealed class SolitaireScreen : IScreen
                 // when new card was placed in shuffle deck
                 // ------
                 float volume = 1f;
-                if (ScreenStack.lcp().hui())
+                if (ScreenStack.GetTransition().IsPop())
                 {
-                    var transition = ScreenStack.lcp().hun().hve;
+                    var transition = ScreenStack.GetTransition().AsPop().Target;
                     // Looping deal noise follows the screen transition. In the first state the
-                    // volume falls from 1 to 0 as ilu runs up to Duration. In the second it rises.
+                    // volume falls from 1 to 0 as the transition time runs up to Duration. In the
+                    // second it rises.
                     // For example, 0.1 of 0.4 gives 0.75 and 0.25 respectively.
-                    volume = 1.0f - GameLogic.izh.jaq.ilu / transition.Duration;
+                    volume = 1.0f - ScreenStack.GetTransitionTime() / transition.Duration;
                 }
-                else if (ScreenStack.lcp().huh())
+                else if (ScreenStack.GetTransition().IsPush())
                 {
-                    var transition = ScreenStack.lcp().hum().huy;
-                    volume = GameLogic.izh.jaq.ilu / transition.Duration;
+                    var transition = ScreenStack.GetTransition().AsPush().Target;
+                    volume = ScreenStack.GetTransitionTime() / transition.Duration;
                 }
 
                 Audio.PlayLoop(GameAccessors.GetAudioManager().fva.fvk.fzn, volume);
@@ -462,35 +463,35 @@ public sealed class SolitaireScreen : IScreen
             {
                 if (State.IsComplete())
                 {
-                    GameLogic.izh.jas.ico();
+                    GameLogic.Instance.Analytics.LogQuit();
 
-                    var campaignStats = GameLogic.izh.jag;
+                    var campaignStats = GameLogic.Instance.IniSettings;
                     // The GetGameSpeed value is used as the win count, which page 0 shows. It is
                     // raised once per completed game and mirrored to a Steam stat.
                     campaignStats.SetGameSpeed(campaignStats.GetGameSpeed() + 1);
-                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.izh.jag.GetGameSpeed());
+                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.Instance.IniSettings.GetGameSpeed());
                     // SetStat changes only the local value; StoreStats sends it.
                     Steamworks.SteamUserStats.StoreStats();
 
                     // Progress is reported only for the tier whose cap has not yet been passed: 1,
                     // then 10, then 100. A count of 7 reports 7 of 10. Above 100, nothing is
                     // reported.
-                    if (GameLogic.izh.jag.GetGameSpeed() <= 1)
+                    if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 1)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.izh.jag.GetGameSpeed(), 1);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 1);
                     }
-                    else if (GameLogic.izh.jag.GetGameSpeed() <= 10)
+                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 10)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.izh.jag.GetGameSpeed(), 10);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 10);
                     }
-                    else if (GameLogic.izh.jag.GetGameSpeed() <= 100)
+                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 100)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.izh.jag.GetGameSpeed(), 100);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 100);
                     }
                 }
                 // This flag is set on any finish, including the key shortcut. The back button
                 // below reads it.
-                GameLogic.izh.jag.SetFullscreen(true);
+                GameLogic.Instance.IniSettings.SetFullscreen(true);
 
                 Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gag);
 
@@ -509,7 +510,7 @@ public sealed class SolitaireScreen : IScreen
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, 121));
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, -206));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbe, start + new Vector2(420, 189) - GameAccessors.GetStateManager().cak.cbe.nvi / 2);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbe, start + new Vector2(420, 189) - GameAccessors.GetStateManager().cak.cbe.Size / 2);
             var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetWindowManager().geb,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
@@ -524,7 +525,7 @@ public sealed class SolitaireScreen : IScreen
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start);
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, 267));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbd, start + new Vector2(420, 138) - GameAccessors.GetStateManager().cak.cbd.nvi / 2);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbd, start + new Vector2(420, 138) - GameAccessors.GetStateManager().cak.cbd.Size / 2);
             var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetWindowManager().geb,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
@@ -541,11 +542,11 @@ public sealed class SolitaireScreen : IScreen
             {
                 // This restart sequence matches the debug restart below. Keep the order of the
                 // steps the same in both places.
-                GameLogic.izh.jcr(true);
+                GameLogic.Instance.jcr(true);
 
                 EnsureCorrectRandomSeedForToday();
-                GameLogic.izh.jau = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
-                GameLogic.izh.jas.icn();
+                GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
+                GameLogic.Instance.Analytics.LogReset();
 
                 Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
             }
@@ -628,12 +629,12 @@ public sealed class SolitaireScreen : IScreen
                 Vector2 iconPosition = GetCardLocation(State.Step);
                 // This centres the number: half the summed digit widths plus half of the 4 px
                 // gaps. Two digits 20 px wide shift left by 20 + 2 = 22.
-                iconPosition.X -= flFrames.Select(digit => digit.nvt()).Sum() / 2 + (flFrames.Count - 1) * 4 / 2;
-                iconPosition.Y -= flFrames[0].nvu() / 2.0f;
+                iconPosition.X -= flFrames.Select(digit => digit.GetWidth()).Sum() / 2 + (flFrames.Count - 1) * 4 / 2;
+                iconPosition.Y -= flFrames[0].GetHeight() / 2.0f;
                 foreach (var digit in flFrames)
                 {
                     SpriteBatch.DrawTextureAt(digit, iconPosition);
-                    iconPosition.X += digit.nvt() + 4;
+                    iconPosition.X += digit.GetWidth() + 4;
                 }
             }
 
@@ -658,7 +659,7 @@ public sealed class SolitaireScreen : IScreen
             {
                 // ------
                 // Combo helper
-                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetStateManager().cak.cbb.nvt(), (600 - wasteStep * (wasteCount - 1)));
+                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetStateManager().cak.cbb.GetWidth(), (600 - wasteStep * (wasteCount - 1)));
 
                 float halfHeight = (helperBounds.Height - 86) / 2.0f;
                 SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cak.cbb, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Max.Y - halfHeight, helperBounds.Width, halfHeight));
@@ -713,7 +714,7 @@ public sealed class SolitaireScreen : IScreen
                 for (int row = count - 2; row >= 0; row--)
                 {
                     Vector2 rowPosition = new Vector2(896, 1620 + wasteStep * (wasteCount - 0.5f - row));
-                    Vector2 rowSize = new Vector2(GameAccessors.GetStateManager().cak.cbv.nvt(), -wasteStep + 2);
+                    Vector2 rowSize = new Vector2(GameAccessors.GetStateManager().cak.cbv.GetWidth(), -wasteStep + 2);
 
                     SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetStateManager().cak.cbv : GameAccessors.GetStateManager().cak.cbu, Color.White, rowPosition, rowSize);
                 }
@@ -830,7 +831,7 @@ public sealed class SolitaireScreen : IScreen
 
                     // The best score is kept through the SfxVolume accessor, and page 0 shows it
                     // as the highest score. It is raised after every landing on the waste.
-                    GameLogic.izh.jag.SetSfxVolume(Math.Max(GameLogic.izh.jag.GetSfxVolume(), State.Step));
+                    GameLogic.Instance.IniSettings.SetSfxVolume(Math.Max(GameLogic.Instance.IniSettings.GetSfxVolume(), State.Step));
 
                     // The counter animation starts only when points were gained. It replays from
                     // the old score (Level) up to the new Step.
@@ -845,11 +846,11 @@ public sealed class SolitaireScreen : IScreen
             // ------
             if (DebugFlags.Enabled && InputHelper.IsKeyPressedWith(InputSource.Control, Key.n) && State.Phase != Phase.Dealing)
             {
-                GameLogic.izh.jcr(true);
+                GameLogic.Instance.jcr(true);
 
                 EnsureCorrectRandomSeedForToday();
-                GameLogic.izh.jau = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
-                GameLogic.izh.jas.icn();
+                GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
+                GameLogic.Instance.Analytics.LogReset();
             }
         }
     }
@@ -1011,10 +1012,10 @@ public sealed class SolitaireScreen : IScreen
             {
                 Texture picToDraw = pngDestination.Y > 250 ? GameAccessors.GetStateManager().cak.cbw : GameAccessors.GetStateManager().cak.cbx;
                 var transform2 = Matrix4.Translation(pngDestination + new Vector2(-12, -24) + new Vector2(item.Opacity, 0)) *
-                    Matrix4.Translation(picToDraw.nvi / 2 + new Vector2(0, 10)) *
+                    Matrix4.Translation(picToDraw.Size / 2 + new Vector2(0, 10)) *
                     Matrix4.RotationZ(item.Angle) *
-                    Matrix4.Translation(-picToDraw.nvi / 2 - new Vector2(0, 10)) *
-                    Matrix4.Scale(picToDraw.nvi.ToVector3(0));
+                    Matrix4.Translation(-picToDraw.Size / 2 - new Vector2(0, 10)) *
+                    Matrix4.Scale(picToDraw.Size.ToVector3(0));
 
                 SpriteBatch.DrawTextureTransformed(picToDraw, Color.White, transform2);
 
@@ -1037,10 +1038,10 @@ public sealed class SolitaireScreen : IScreen
                     var picState = GameAccessors.GetStateManager().cak.cbz[item.Index];
                     var cellColor = Color.Lerp(Color.White, Color.FromHex(0x97ABB7), item.Spacing);
                     var pngScreenPosition = Matrix4.Translation(pngDestination) *
-                        Matrix4.Translation(picState.nvi / 2 + new Vector2(item.Opacity, 0)) *
+                        Matrix4.Translation(picState.Size / 2 + new Vector2(item.Opacity, 0)) *
                         Matrix4.RotationZ(item.Angle) *
-                        Matrix4.Translation(-picState.nvi / 2) *
-                        Matrix4.Scale(picState.nvi.ToVector3(0));
+                        Matrix4.Translation(-picState.Size / 2) *
+                        Matrix4.Scale(picState.Size.ToVector3(0));
                     SpriteBatch.DrawTextureTransformed(picState, cellColor, pngScreenPosition);
                 }
 
@@ -1054,7 +1055,7 @@ public sealed class SolitaireScreen : IScreen
                             State.Foundations.All(column => !State.CanPlay(column.FindLast())))
                         {
                             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbk, pngDestination + new Vector2(item.Opacity, 162));
-                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetStateManager().cak.cbj.nvi);
+                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetStateManager().cak.cbj.Size);
                             bool mouseOverButtonEmptyCell = pngButtonUseEmptyCell.Contains(InputHelper.GetCursorPosition());
                             SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetStateManager().cak.cbi : GameAccessors.GetStateManager().cak.cbj, pngButtonUseEmptyCell.Min);
 
@@ -1113,7 +1114,7 @@ public sealed class SolitaireScreen : IScreen
 
     void MaybeDraw(Vector2 delta)
     {
-        Maybe<SampleBuffer> mayHistory = GameLogic.izh.jat.lbq(ScoreManager.lbl(GetRandomSeedForToday()));
+        Maybe<SampleBuffer> mayHistory = GameLogic.Instance.ScoreManager.GetLeaderboardEntry(ScoreManager.GeneratorPuzzleKey(GetRandomSeedForToday()));
 
         using (SpriteBatch.SaveState())
         {
@@ -1129,7 +1130,7 @@ public sealed class SolitaireScreen : IScreen
 
             // ------
             // Replay line
-            if (mayHistory.HasValue() && mayHistory.GetValue().Capacity > 0 && mayHistory.GetValue().Samples.Length > 0 && GameLogic.izh.jah.hrc.fpk())
+            if (mayHistory.HasValue() && mayHistory.GetValue().Capacity > 0 && mayHistory.GetValue().Samples.Length > 0 && GameLogic.Instance.Settings.VSync.Value())
             {
                 var history = mayHistory.GetValue();
 
@@ -1175,7 +1176,7 @@ public sealed class SolitaireScreen : IScreen
             int count = Utility.oof((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
             int pos = (int)(chartWidth * (count + 0.5f) / markerSteps);
 
-            SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cak.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().cak.ccc.ccf.nvt() / 2.0f + 1, 0));
+            SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cak.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().cak.ccc.ccf.GetWidth() / 2.0f + 1, 0));
 
             var text = SpriteBatch.CreateTextOptionsAt(Utility.opx(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().gee, TextColor);
             text = text.AlignedCenter();
@@ -1185,8 +1186,8 @@ public sealed class SolitaireScreen : IScreen
         // ------
         {
             // Draw the rendered chart tilted onto the page
-            Texture pnwLastRender = renderCanvas.TakeTarget(true).ghj;
-            var transform2 = Matrix4.TranslateRotateScale(new Vector2(92, 937) + delta, -0.018f, pnwLastRender.nvi);
+            Texture pnwLastRender = renderCanvas.TakeTarget(true).Texture;
+            var transform2 = Matrix4.TranslateRotateScale(new Vector2(92, 937) + delta, -0.018f, pnwLastRender.Size);
             SpriteBatch.DrawTextureTransformed(pnwLastRender, Color.White, transform2);
         }
     }

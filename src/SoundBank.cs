@@ -3,13 +3,13 @@ using System;
 public sealed class SoundBank
 {
 	/// <summary>
-	/// Loads every sound slot in a fixed order, then builds the flat Sounds list. progress must not
+	/// Loads every sound slot in a fixed order, then builds the flat fvd list. progress must not
 	/// be null: invoking a null delegate throws NullReferenceException, and that would happen right
 	/// after UiSound1 has already been assigned. The single loads report once each, 140 reports in
 	/// all, plus whatever the set loaders report. If a load or a report throws, the method stops
 	/// there. Slots assigned before that point keep their new values, later slots keep whatever
-	/// they held, and Sounds is not rebuilt. Calling the method again replaces every slot and
-	/// rebuilds Sounds; the group objects themselves stay the same instances.
+	/// they held, and fvd is not rebuilt. Calling the method again replaces every slot and
+	/// rebuilds fvd; the group objects themselves stay the same instances.
 	/// </summary>
 	public void LoadSounds(Action<int> progress)
 	{
@@ -113,43 +113,43 @@ public sealed class SoundBank
 		// through their own CallbackStep rather than the direct Invoke used for single sounds.
 		// They sit between the UI and menu loads, so their reports arrive after the fortieth UI
 		// report and before the first menu report. Each name array is fully built before its
-		// loader runs. The resulting arrays are kept only in SoundSets and are not part of Sounds.
-		this.Groups.SoundSets.SoundSet1 = SoundLoader.LoadSounds(new Action(context.CallbackStep1), new string[]
+		// loader runs. The resulting arrays are kept only in fvg and are not part of fvd.
+		this.Groups.fvg.fza = SoundLoader.LoadSounds(new Action(context.CallbackStep1), new string[]
 		{
 			ResourceStrings.DecodeString(604620058),
 			ResourceStrings.DecodeString(604620128),
 			ResourceStrings.DecodeString(604620462),
 			ResourceStrings.DecodeString(604620532)
 		});
-		this.Groups.SoundSets.SoundSet2 = SoundLoader.LoadSounds(new Action(context.CallbackStep2), new string[]
+		this.Groups.fvg.fzb = SoundLoader.LoadSounds(new Action(context.CallbackStep2), new string[]
 		{
 			ResourceStrings.DecodeString(604620482),
 			ResourceStrings.DecodeString(604620296),
 			ResourceStrings.DecodeString(604620374),
 			ResourceStrings.DecodeString(604620700)
 		});
-		this.Groups.SoundSets.SoundSet3 = SoundLoader.LoadSounds(new Action(context.CallbackStep3), new string[]
+		this.Groups.fvg.fzc = SoundLoader.LoadSounds(new Action(context.CallbackStep3), new string[]
 		{
 			ResourceStrings.DecodeString(604620778),
 			ResourceStrings.DecodeString(604620592),
 			ResourceStrings.DecodeString(604620670),
 			ResourceStrings.DecodeString(604620612)
 		});
-		this.Groups.SoundSets.SoundSet4 = SoundLoader.LoadSounds(new Action(context.CallbackStep4), new string[]
+		this.Groups.fvg.fzd = SoundLoader.LoadSounds(new Action(context.CallbackStep4), new string[]
 		{
 			ResourceStrings.DecodeString(604620946),
 			ResourceStrings.DecodeString(604621016),
 			ResourceStrings.DecodeString(604620838),
 			ResourceStrings.DecodeString(604620908)
 		});
-		this.Groups.SoundSets.SoundSet5 = SoundLoader.LoadSounds(new Action(context.CallbackStep5), new string[]
+		this.Groups.fvg.fze = SoundLoader.LoadSounds(new Action(context.CallbackStep5), new string[]
 		{
 			ResourceStrings.DecodeString(604621242),
 			ResourceStrings.DecodeString(604621184),
 			ResourceStrings.DecodeString(604621262),
 			ResourceStrings.DecodeString(604621076)
 		});
-		this.Groups.SoundSets.SoundSet6 = SoundLoader.LoadSounds(new Action(context.CallbackStep6), new string[]
+		this.Groups.fvg.fzf = SoundLoader.LoadSounds(new Action(context.CallbackStep6), new string[]
 		{
 			ResourceStrings.DecodeString(604621154),
 			ResourceStrings.DecodeString(604621480),
@@ -158,7 +158,7 @@ public sealed class SoundBank
 		});
 		// Last of the sound sets. From the next load on, reports go back to direct calls on the
 		// context.
-		this.Groups.SoundSets.SoundSet7 = SoundLoader.LoadSounds(new Action(context.CallbackStep7), new string[]
+		this.Groups.fvg.fzg = SoundLoader.LoadSounds(new Action(context.CallbackStep7), new string[]
 		{
 			ResourceStrings.DecodeString(604621322),
 			ResourceStrings.DecodeString(604621392),
@@ -166,19 +166,19 @@ public sealed class SoundBank
 			ResourceStrings.DecodeString(604621796)
 		});
 		// Menu sounds, seven loads, start only after all seven sound sets have returned.
-		this.Groups.MenuSounds.MenuSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621618));
+		this.Groups.fvh.fvl = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621618));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621576));
+		this.Groups.fvh.MenuSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621576));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621660));
+		this.Groups.fvh.MenuSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621660));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622008));
+		this.Groups.fvh.MenuSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622008));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621972));
+		this.Groups.fvh.MenuSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621972));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622069));
+		this.Groups.fvh.MenuSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622069));
 		context.Callback.Invoke(context.Id);
-		this.Groups.MenuSounds.MenuSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622042));
+		this.Groups.fvh.MenuSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622042));
 		context.Callback.Invoke(context.Id);
 		// Player sounds, 27 loads.
 		this.Groups.PlayerSounds.PlayerSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604621883));
@@ -236,147 +236,147 @@ public sealed class SoundBank
 		this.Groups.PlayerSounds.PlayerSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622719));
 		context.Callback.Invoke(context.Id);
 		// Effect sounds, 19 loads.
-		this.Groups.EffectSounds.EffectSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622686));
+		this.Groups.fvj.EffectSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622686));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631231));
+		this.Groups.fvj.EffectSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631231));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631189));
+		this.Groups.fvj.EffectSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631189));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631280));
+		this.Groups.fvj.EffectSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631280));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631246));
+		this.Groups.fvj.fyl = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631246));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631075));
+		this.Groups.fvj.EffectSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631075));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631043));
+		this.Groups.fvj.EffectSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631043));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631135));
+		this.Groups.fvj.EffectSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631135));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631477));
+		this.Groups.fvj.EffectSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631477));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631445));
+		this.Groups.fvj.EffectSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631445));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631540));
+		this.Groups.fvj.EffectSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631540));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631508));
+		this.Groups.fvj.EffectSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631508));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631348));
+		this.Groups.fvj.EffectSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631348));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631319));
+		this.Groups.fvj.EffectSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631319));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631408));
+		this.Groups.fvj.fyv = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631408));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631376));
+		this.Groups.fvj.EffectSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631376));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631732));
+		this.Groups.fvj.EffectSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631732));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631700));
+		this.Groups.fvj.EffectSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631700));
 		context.Callback.Invoke(context.Id);
-		this.Groups.EffectSounds.EffectSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631786));
+		this.Groups.fvj.EffectSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631786));
 		context.Callback.Invoke(context.Id);
 		// Ambient sounds, 27 loads, the last group kept inside Groups.
-		this.Groups.AmbientSounds.AmbientSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631752));
+		this.Groups.fvk.fzh = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631752));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631597));
+		this.Groups.fvk.fzi = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631597));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631573));
+		this.Groups.fvk.AmbientSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631573));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631673));
+		this.Groups.fvk.AmbientSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631673));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631650));
+		this.Groups.fvk.AmbientSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631650));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631997));
+		this.Groups.fvk.AmbientSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631997));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631969));
+		this.Groups.fvk.fzn = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631969));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631945));
+		this.Groups.fvk.AmbientSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631945));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632051));
+		this.Groups.fvk.fzp = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632051));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632020));
+		this.Groups.fvk.fzq = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632020));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631864));
+		this.Groups.fvk.fzr = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631864));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631843));
+		this.Groups.fvk.fzs = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631843));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631818));
+		this.Groups.fvk.AmbientSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631818));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631913));
+		this.Groups.fvk.AmbientSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631913));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631890));
+		this.Groups.fvk.AmbientSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631890));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632237));
+		this.Groups.fvk.AmbientSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632237));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632201));
+		this.Groups.fvk.AmbientSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632201));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632307));
+		this.Groups.fvk.fzy = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632307));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632282));
+		this.Groups.fvk.AmbientSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632282));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound20 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632127));
+		this.Groups.fvk.AmbientSound20 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632127));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound21 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632097));
+		this.Groups.fvk.gab = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632097));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound22 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632075));
+		this.Groups.fvk.gac = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632075));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound23 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632178));
+		this.Groups.fvk.AmbientSound23 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632178));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound24 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632154));
+		this.Groups.fvk.AmbientSound24 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632154));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound25 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632508));
+		this.Groups.fvk.AmbientSound25 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632508));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound26 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632476));
+		this.Groups.fvk.gag = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632476));
 		context.Callback.Invoke(context.Id);
-		this.Groups.AmbientSounds.AmbientSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632453));
+		this.Groups.fvk.AmbientSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632453));
 		context.Callback.Invoke(context.Id);
 		// Voice sounds, 18 loads. These live on the bank itself rather than in Groups.
-		this.VoiceSounds.VoiceSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632557));
+		this.fvb.gas = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632557));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632524));
+		this.fvb.VoiceSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632524));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632360));
+		this.fvb.VoiceSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632360));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632321));
+		this.fvb.VoiceSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632321));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632423));
+		this.fvb.VoiceSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632423));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632760));
+		this.fvb.gax = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632760));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632723));
+		this.fvb.VoiceSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632723));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632817));
+		this.fvb.VoiceSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632817));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632785));
+		this.fvb.gba = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632785));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632627));
+		this.fvb.VoiceSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632627));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632595));
+		this.fvb.VoiceSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632595));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632687));
+		this.fvb.VoiceSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632687));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632641));
+		this.fvb.VoiceSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632641));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632988));
+		this.fvb.VoiceSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632988));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633080));
+		this.fvb.VoiceSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633080));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633054));
+		this.fvb.VoiceSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633054));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632889));
+		this.fvb.VoiceSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632889));
 		context.Callback.Invoke(context.Id);
-		this.VoiceSounds.VoiceSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632862));
+		this.fvb.VoiceSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632862));
 		context.Callback.Invoke(context.Id);
 		// The two single music tracks report directly like every other single load; the music set
 		// that follows reports through CallbackStep8 instead.
-		this.MusicSounds.MusicSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632956));
+		this.fvc.MusicSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632956));
 		context.Callback.Invoke(context.Id);
-		this.MusicSounds.MusicSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632938));
+		this.fvc.MusicSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632938));
 		context.Callback.Invoke(context.Id);
 		// The music set is loaded from 590 names in one call, by far the largest step here. Its
 		// progress goes through CallbackStep8. All 590 names are produced by
 		// ResourceStrings.DecodeString while the array argument is built, before the loader itself
-		// starts. The result stays in MusicSoundSet only and is never copied into Sounds.
-		this.MusicSounds.MusicSoundSet = SoundLoader.LoadSounds(new Action(context.CallbackStep8), new string[]
+		// starts. The result stays in gbm only and is never copied into fvd.
+		this.fvc.gbm = SoundLoader.LoadSounds(new Action(context.CallbackStep8), new string[]
 		{
 			ResourceStrings.DecodeString(604632912),
 			ResourceStrings.DecodeString(604633252),
@@ -971,13 +971,13 @@ public sealed class SoundBank
 		});
 		// The flat list holds only the single-sound slots, 140 of them, in load order. UI sounds
 		// take indices 0 to 39, menu 40 to 46, player 47 to 73, effect 74 to 92, ambient 93 to
-		// 119, voice 120 to 137, and music 138 and 139. For example, Sounds[47] is PlayerSound1
-		// and Sounds[120] is VoiceSound1. The seven sound sets and MusicSoundSet are left out. The
+		// 119, voice 120 to 137, and music 138 and 139. For example, fvd[47] is PlayerSound1
+		// and fvd[120] is gas. The seven sound sets and gbm are left out. The
 		// array takes each field's value as it stands when it is built, so it must stay after
 		// every load; a slot assigned later would not show up here. Adding a single sound means
 		// adding it both as a load above and in this list. Inserting it anywhere but the end
 		// shifts every index after it.
-		this.Sounds = new Sound[]
+		this.fvd = new Sound[]
 		{
 			this.Groups.UiSounds.UiSound1,
 			this.Groups.UiSounds.UiSound2,
@@ -1019,13 +1019,13 @@ public sealed class SoundBank
 			this.Groups.UiSounds.UiSound38,
 			this.Groups.UiSounds.UiSound39,
 			this.Groups.UiSounds.UiSound40,
-			this.Groups.MenuSounds.MenuSound1,
-			this.Groups.MenuSounds.MenuSound2,
-			this.Groups.MenuSounds.MenuSound3,
-			this.Groups.MenuSounds.MenuSound4,
-			this.Groups.MenuSounds.MenuSound5,
-			this.Groups.MenuSounds.MenuSound6,
-			this.Groups.MenuSounds.MenuSound7,
+			this.Groups.fvh.fvl,
+			this.Groups.fvh.MenuSound2,
+			this.Groups.fvh.MenuSound3,
+			this.Groups.fvh.MenuSound4,
+			this.Groups.fvh.MenuSound5,
+			this.Groups.fvh.MenuSound6,
+			this.Groups.fvh.MenuSound7,
 			this.Groups.PlayerSounds.PlayerSound1,
 			this.Groups.PlayerSounds.PlayerSound2,
 			this.Groups.PlayerSounds.PlayerSound3,
@@ -1053,97 +1053,224 @@ public sealed class SoundBank
 			this.Groups.PlayerSounds.PlayerSound25,
 			this.Groups.PlayerSounds.PlayerSound26,
 			this.Groups.PlayerSounds.PlayerSound27,
-			this.Groups.EffectSounds.EffectSound1,
-			this.Groups.EffectSounds.EffectSound2,
-			this.Groups.EffectSounds.EffectSound3,
-			this.Groups.EffectSounds.EffectSound4,
-			this.Groups.EffectSounds.EffectSound5,
-			this.Groups.EffectSounds.EffectSound6,
-			this.Groups.EffectSounds.EffectSound7,
-			this.Groups.EffectSounds.EffectSound8,
-			this.Groups.EffectSounds.EffectSound9,
-			this.Groups.EffectSounds.EffectSound10,
-			this.Groups.EffectSounds.EffectSound11,
-			this.Groups.EffectSounds.EffectSound12,
-			this.Groups.EffectSounds.EffectSound13,
-			this.Groups.EffectSounds.EffectSound14,
-			this.Groups.EffectSounds.EffectSound15,
-			this.Groups.EffectSounds.EffectSound16,
-			this.Groups.EffectSounds.EffectSound17,
-			this.Groups.EffectSounds.EffectSound18,
-			this.Groups.EffectSounds.EffectSound19,
-			this.Groups.AmbientSounds.AmbientSound1,
-			this.Groups.AmbientSounds.AmbientSound2,
-			this.Groups.AmbientSounds.AmbientSound3,
-			this.Groups.AmbientSounds.AmbientSound4,
-			this.Groups.AmbientSounds.AmbientSound5,
-			this.Groups.AmbientSounds.AmbientSound6,
-			this.Groups.AmbientSounds.AmbientSound7,
-			this.Groups.AmbientSounds.AmbientSound8,
-			this.Groups.AmbientSounds.AmbientSound9,
-			this.Groups.AmbientSounds.AmbientSound10,
-			this.Groups.AmbientSounds.AmbientSound11,
-			this.Groups.AmbientSounds.AmbientSound12,
-			this.Groups.AmbientSounds.AmbientSound13,
-			this.Groups.AmbientSounds.AmbientSound14,
-			this.Groups.AmbientSounds.AmbientSound15,
-			this.Groups.AmbientSounds.AmbientSound16,
-			this.Groups.AmbientSounds.AmbientSound17,
-			this.Groups.AmbientSounds.AmbientSound18,
-			this.Groups.AmbientSounds.AmbientSound19,
-			this.Groups.AmbientSounds.AmbientSound20,
-			this.Groups.AmbientSounds.AmbientSound21,
-			this.Groups.AmbientSounds.AmbientSound22,
-			this.Groups.AmbientSounds.AmbientSound23,
-			this.Groups.AmbientSounds.AmbientSound24,
-			this.Groups.AmbientSounds.AmbientSound25,
-			this.Groups.AmbientSounds.AmbientSound26,
-			this.Groups.AmbientSounds.AmbientSound27,
-			this.VoiceSounds.VoiceSound1,
-			this.VoiceSounds.VoiceSound2,
-			this.VoiceSounds.VoiceSound3,
-			this.VoiceSounds.VoiceSound4,
-			this.VoiceSounds.VoiceSound5,
-			this.VoiceSounds.VoiceSound6,
-			this.VoiceSounds.VoiceSound7,
-			this.VoiceSounds.VoiceSound8,
-			this.VoiceSounds.VoiceSound9,
-			this.VoiceSounds.VoiceSound10,
-			this.VoiceSounds.VoiceSound11,
-			this.VoiceSounds.VoiceSound12,
-			this.VoiceSounds.VoiceSound13,
-			this.VoiceSounds.VoiceSound14,
-			this.VoiceSounds.VoiceSound15,
-			this.VoiceSounds.VoiceSound16,
-			this.VoiceSounds.VoiceSound17,
-			this.VoiceSounds.VoiceSound18,
-			this.MusicSounds.MusicSound1,
-			this.MusicSounds.MusicSound2
+			this.Groups.fvj.EffectSound1,
+			this.Groups.fvj.EffectSound2,
+			this.Groups.fvj.EffectSound3,
+			this.Groups.fvj.EffectSound4,
+			this.Groups.fvj.fyl,
+			this.Groups.fvj.EffectSound6,
+			this.Groups.fvj.EffectSound7,
+			this.Groups.fvj.EffectSound8,
+			this.Groups.fvj.EffectSound9,
+			this.Groups.fvj.EffectSound10,
+			this.Groups.fvj.EffectSound11,
+			this.Groups.fvj.EffectSound12,
+			this.Groups.fvj.EffectSound13,
+			this.Groups.fvj.EffectSound14,
+			this.Groups.fvj.fyv,
+			this.Groups.fvj.EffectSound16,
+			this.Groups.fvj.EffectSound17,
+			this.Groups.fvj.EffectSound18,
+			this.Groups.fvj.EffectSound19,
+			this.Groups.fvk.fzh,
+			this.Groups.fvk.fzi,
+			this.Groups.fvk.AmbientSound3,
+			this.Groups.fvk.AmbientSound4,
+			this.Groups.fvk.AmbientSound5,
+			this.Groups.fvk.AmbientSound6,
+			this.Groups.fvk.fzn,
+			this.Groups.fvk.AmbientSound8,
+			this.Groups.fvk.fzp,
+			this.Groups.fvk.fzq,
+			this.Groups.fvk.fzr,
+			this.Groups.fvk.fzs,
+			this.Groups.fvk.AmbientSound13,
+			this.Groups.fvk.AmbientSound14,
+			this.Groups.fvk.AmbientSound15,
+			this.Groups.fvk.AmbientSound16,
+			this.Groups.fvk.AmbientSound17,
+			this.Groups.fvk.fzy,
+			this.Groups.fvk.AmbientSound19,
+			this.Groups.fvk.AmbientSound20,
+			this.Groups.fvk.gab,
+			this.Groups.fvk.gac,
+			this.Groups.fvk.AmbientSound23,
+			this.Groups.fvk.AmbientSound24,
+			this.Groups.fvk.AmbientSound25,
+			this.Groups.fvk.gag,
+			this.Groups.fvk.AmbientSound27,
+			this.fvb.gas,
+			this.fvb.VoiceSound2,
+			this.fvb.VoiceSound3,
+			this.fvb.VoiceSound4,
+			this.fvb.VoiceSound5,
+			this.fvb.gax,
+			this.fvb.VoiceSound7,
+			this.fvb.VoiceSound8,
+			this.fvb.gba,
+			this.fvb.VoiceSound10,
+			this.fvb.VoiceSound11,
+			this.fvb.VoiceSound12,
+			this.fvb.VoiceSound13,
+			this.fvb.VoiceSound14,
+			this.fvb.VoiceSound15,
+			this.fvb.VoiceSound16,
+			this.fvb.VoiceSound17,
+			this.fvb.VoiceSound18,
+			this.fvc.MusicSound1,
+			this.fvc.MusicSound2
 		};
+		// The names the screens use. Which slot each name stands for is read from where and how the
+		// screens play it. Unit, turn and alert sounds take the forty UI slots, menu and puzzle sounds
+		// the player slots, and hits and explosions the free effect slots.
+		this.Sounds.Movement.InfantryEmbark = this.Groups.UiSounds.UiSound1;
+		this.Sounds.Movement.InfantryDisembark = this.Groups.UiSounds.UiSound2;
+		this.Sounds.Movement.InfantryMarch = this.Groups.UiSounds.UiSound3;
+		this.Sounds.Movement.WheeledLight = this.Groups.UiSounds.UiSound4;
+		this.Sounds.Movement.WheeledHeavy = this.Groups.UiSounds.UiSound5;
+		this.Sounds.Movement.Wheeled = this.Groups.UiSounds.UiSound6;
+		this.Sounds.Movement.TrackedSlowHeavy = this.Groups.UiSounds.UiSound7;
+		this.Sounds.Movement.TrackedSlow = this.Groups.UiSounds.UiSound8;
+		this.Sounds.Movement.TrackedFastHeavy = this.Groups.UiSounds.UiSound9;
+		this.Sounds.Movement.TrackedFast = this.Groups.UiSounds.UiSound10;
+		this.Sounds.Movement.HelicopterWheel = this.Groups.UiSounds.UiSound11;
+		this.Sounds.Movement.HelicopterJet = this.Groups.UiSounds.UiSound12;
+		this.Sounds.Movement.HelicopterTransport = this.Groups.UiSounds.UiSound13;
+		this.Sounds.Movement.HelicopterLight = this.Groups.UiSounds.UiSound14;
+		this.Sounds.Movement.Swarm = this.Groups.UiSounds.UiSound15;
+		this.Sounds.Movement.Queen = this.Groups.UiSounds.UiSound16;
+		this.Sounds.Units.HeavyLanding = this.Groups.UiSounds.UiSound17;
+		this.Sounds.Units.HeavyTakeOff = this.Groups.UiSounds.UiSound18;
+		this.Sounds.Units.LightLanding = this.Groups.UiSounds.UiSound19;
+		this.Sounds.Units.LightTakeOff = this.Groups.UiSounds.UiSound20;
+		this.Sounds.Units.AirstrikeIncoming = this.Groups.UiSounds.UiSound21;
+		this.Sounds.Units.ParachuteLanding = this.Groups.UiSounds.UiSound22;
+		this.Sounds.Units.ArtilleryLaunch = this.Groups.UiSounds.UiSound23;
+		this.Sounds.Units.VehiclePrepare = this.Groups.UiSounds.UiSound24;
+		this.Sounds.Units.Reload = this.Groups.UiSounds.UiSound25;
+		this.Sounds.Events.InfantryPrepare = this.Groups.UiSounds.UiSound26;
+		this.Sounds.Events.SwarmConsume = this.Groups.UiSounds.UiSound27;
+		this.Sounds.Events.QueenEatInfantry = this.Groups.UiSounds.UiSound28;
+		this.Sounds.Events.QueenEatVehicle = this.Groups.UiSounds.UiSound29;
+		this.Sounds.Events.AirstrikeTargeting = this.Groups.UiSounds.UiSound30;
+		this.Sounds.Events.AirstrikeRecalled = this.Groups.UiSounds.UiSound31;
+		this.Sounds.Turns.ScriptedTurn = this.Groups.UiSounds.UiSound32;
+		this.Sounds.Turns.PlayerTurn = this.Groups.UiSounds.UiSound33;
+		this.Sounds.Turns.EnemyTurn = this.Groups.UiSounds.UiSound34;
+		this.Sounds.Alerts.CaptureFriendly = this.Groups.UiSounds.UiSound35;
+		this.Sounds.Alerts.CaptureEnemy = this.Groups.UiSounds.UiSound36;
+		this.Sounds.Interface.Slide1Forward = this.Groups.UiSounds.UiSound37;
+		this.Sounds.Interface.Slide1Reverse = this.Groups.UiSounds.UiSound38;
+		this.Sounds.Interface.NuclearSiren = this.Groups.UiSounds.UiSound39;
+		this.Sounds.Interface.FocusChange = this.Groups.UiSounds.UiSound40;
+		this.Sfx.UI.ChapterChange = this.Groups.PlayerSounds.PlayerSound1;
+		this.Sfx.UI.NewChallengeOpened = this.Groups.PlayerSounds.PlayerSound2;
+		this.Sfx.UI.ObtainBolt = this.Groups.PlayerSounds.PlayerSound3;
+		this.Sfx.UI.WindowPopupOpen = this.Groups.PlayerSounds.PlayerSound4;
+		this.Sfx.UI.MissionHover = this.Groups.PlayerSounds.PlayerSound5;
+		this.Sfx.UI.Select = this.Groups.PlayerSounds.PlayerSound6;
+		this.Sfx.UI.FireBoltCount = this.Groups.PlayerSounds.PlayerSound7;
+		this.Sfx.UI.WindowPopupClose = this.Groups.PlayerSounds.PlayerSound8;
+		this.Effects.Interface.Select = this.Groups.PlayerSounds.PlayerSound9;
+		this.Effects.Interface.Back = this.Groups.PlayerSounds.PlayerSound10;
+		this.Effects.Interface.HoverHex = this.Groups.PlayerSounds.PlayerSound11;
+		this.Effects.Interface.CaptureLost = this.Groups.PlayerSounds.PlayerSound12;
+		this.Effects.Interface.CaptureGained = this.Groups.PlayerSounds.PlayerSound13;
+		this.Effects.Interface.RulerAlert = this.Groups.PlayerSounds.PlayerSound14;
+		this.Effects.Interface.MenuOpen = this.Groups.PlayerSounds.PlayerSound15;
+		this.Effects.Interface.LongMenuChange = this.Groups.PlayerSounds.PlayerSound16;
+		this.Effects.Interface.LongMenuSelect = this.Groups.PlayerSounds.PlayerSound17;
+		this.Effects.Menu.Click = this.Groups.PlayerSounds.PlayerSound18;
+		this.Effects.Menu.Slide = this.Groups.PlayerSounds.PlayerSound19;
+		this.Effects.Menu.Back = this.Groups.PlayerSounds.PlayerSound20;
+		this.effects.menu.select = this.Groups.PlayerSounds.PlayerSound21;
+		this.Audio.SE.SE_OPENECIRCUIT = this.Groups.PlayerSounds.PlayerSound22;
+		this.Audio.SE.SE_PRESSBUTTON = this.Groups.PlayerSounds.PlayerSound23;
+		this.Audio.SE.SE_RADIOUSEUI = this.Groups.PlayerSounds.PlayerSound24;
+		this.Audio.SE.SE_RADIOPART_RETURN = this.Groups.PlayerSounds.PlayerSound25;
+		this.Audio.SE.SE_RADIOSOLVE = this.Groups.PlayerSounds.PlayerSound26;
+		this.Audio.SE.SE_SETRADIOPART = this.Groups.PlayerSounds.PlayerSound27;
+		this.Sounds.Combat.Explosion = this.Groups.fvj.EffectSound1;
+		this.Sounds.Combat.HeavyArtillery = this.Groups.fvj.EffectSound2;
+		this.Sounds.Combat.Artillery = this.Groups.fvj.EffectSound3;
+		this.Sounds.Combat.ShellHit = this.Groups.fvj.EffectSound4;
+		this.Sounds.Combat.CloakBreak = this.Groups.fvj.EffectSound6;
+		this.Sounds.Combat.MissileHit = this.Groups.fvj.EffectSound7;
+		this.Sounds.Explosions.AirstrikeImpact = this.Groups.fvj.EffectSound8;
+		this.Sounds.Effects.MinesDropped = this.Groups.fvj.EffectSound9;
+		this.Sounds.Effects.SmokeRelease = this.Groups.fvj.EffectSound10;
+		// The options screen plays these two to preview the voice volume, so they are voice lines.
+		this.Samples.SampleA = this.Groups.fvg.fza[0];
+		this.Samples.SampleB = this.Groups.fvg.fza[1];
+		// Tracks: the title, solitaire, puzzle and variant tracks, the seven mission tracks and the two
+		// jingles each take one slot; gba is the campaign map track.
+		this.Music.Title = this.fvb.VoiceSound2;
+		this.ScreenNames.Solitaire = this.fvb.VoiceSound3;
+		this.ScreenNames.RadioPuzzle = this.fvb.VoiceSound4;
+		this.sound.MissionStartCheatingSound = this.fvb.VoiceSound5;
+		this.Music.SetupAirbaseBase = this.fvb.VoiceSound7;
+		this.Music.SetupAirbaseBana = this.fvb.VoiceSound8;
+		this.Music.SetupAirbaseClear = this.fvb.VoiceSound10;
+		this.Music.SetupAirbaseEq = this.fvb.VoiceSound11;
+		this.Music.SetupAirbaseFin = this.fvb.VoiceSound12;
+		this.Music.SetupAirbaseOc = this.fvb.VoiceSound13;
+		this.Music.SetupAirbaseTunt = this.fvb.VoiceSound14;
+		this.Music.VictoryJingle = this.fvc.MusicSound1;
+		this.Music.DefeatJingle = this.fvc.MusicSound2;
+		// The campaign map track is also played on the way back to the skirmish and campaign screens,
+		// the title track on the way back to the title screen, and the seven campaign mission tracks are
+		// the seven a skirmish picks from.
+		this.Music.MAP = this.fvb.gba;
+		this.Music.MenuTheme = this.fvb.gba;
+		this.Music.UrbanTension = this.fvb.gba;
+		this.sound.UIMenuConfirmSound = this.fvb.gba;
+		this.ScreenNames.Menu = this.Music.Title;
+		this.sound.UIMenuBackSound = this.Music.Title;
+		this.Sounds.Headline = this.Music.SetupAirbaseBase;
+		this.Sounds.EncryptedChannel = this.Music.SetupAirbaseBana;
+		this.Sounds.SOS = this.Music.SetupAirbaseClear;
+		this.Sounds.RadioInterception = this.Music.SetupAirbaseEq;
+		this.Sounds.Transmission = this.Music.SetupAirbaseFin;
+		this.Sounds.LightningStrike = this.Music.SetupAirbaseOc;
+		this.Sounds.EncryptedChannelIntelligence = this.Music.SetupAirbaseTunt;
 	}
 
 	/// <summary>
 	/// Null until the first LoadSounds call finishes, and 140 entries long afterwards. Each call
 	/// assigns a new array, so a reference taken before a reload keeps the old contents.
 	/// </summary>
-	public Sound[] Sounds;
+	public Sound[] fvd;
 
 	/// <summary>
 	/// Created along with the bank, so every group object exists before any load runs. Their slots
 	/// hold the default value until LoadSounds assigns them.
 	/// </summary>
 	public SoundBank.SoundGroups Groups = new SoundBank.SoundGroups();
+	public SoundBank.SoundGroups fva => this.Groups;
 
 	/// <summary>
 	/// The voice and music groups sit beside Groups rather than inside it, so code that walks
 	/// Groups alone misses them.
 	/// </summary>
-	public SoundBank.VoiceSoundGroup VoiceSounds = new SoundBank.VoiceSoundGroup();
+	public SoundBank.VoiceSoundGroup fvb = new SoundBank.VoiceSoundGroup();
 
 	/// <summary>
-	/// Holds both the two single tracks, which are in Sounds, and the music set, which is not.
+	/// Holds both the two single tracks, which are in fvd, and the music set, which is not.
 	/// </summary>
-	public SoundBank.MusicSoundGroup MusicSounds = new SoundBank.MusicSoundGroup();
+	public SoundBank.MusicSoundGroup fvc = new SoundBank.MusicSoundGroup();
+
+	/// <summary>
+	/// The names the screens use for the slots above, set at the end of LoadSounds.
+	/// </summary>
+	public SoundBank.MissionSoundNames Sounds = new SoundBank.MissionSoundNames();
+	public SoundBank.SfxNames Sfx = new SoundBank.SfxNames();
+	public SoundBank.EffectNames Effects = new SoundBank.EffectNames();
+	public SoundBank.MenuEffectNames effects = new SoundBank.MenuEffectNames();
+	public SoundBank.MusicNames Music = new SoundBank.MusicNames();
+	public SoundBank.PuzzleSoundNames Audio = new SoundBank.PuzzleSoundNames();
+	public SoundBank.SampleNames Samples = new SoundBank.SampleNames();
+	public SoundBank.ScreenMusicNames ScreenNames = new SoundBank.ScreenMusicNames();
+	public SoundBank.MenuMusicNames sound = new SoundBank.MenuMusicNames();
 
 	/// <summary>
 	/// Holds the UI, sound set, menu, player, effect and ambient groups. Each is created with this
@@ -1155,24 +1282,24 @@ public sealed class SoundBank
 
 		/// <summary>
 		/// The only group inside Groups whose slots are arrays. None of its arrays is copied into
-		/// Sounds.
+		/// fvd.
 		/// </summary>
-		public SoundBank.SoundGroups.SoundSetGroup SoundSets = new SoundBank.SoundGroups.SoundSetGroup();
+		public SoundBank.SoundGroups.SoundSetGroup fvg = new SoundBank.SoundGroups.SoundSetGroup();
 
-		public SoundBank.SoundGroups.MenuSoundGroup MenuSounds = new SoundBank.SoundGroups.MenuSoundGroup();
+		public SoundBank.SoundGroups.MenuSoundGroup fvh = new SoundBank.SoundGroups.MenuSoundGroup();
 
 		public SoundBank.SoundGroups.PlayerSoundGroup PlayerSounds = new SoundBank.SoundGroups.PlayerSoundGroup();
 
-		public SoundBank.SoundGroups.EffectSoundGroup EffectSounds = new SoundBank.SoundGroups.EffectSoundGroup();
+		public SoundBank.SoundGroups.EffectSoundGroup fvj = new SoundBank.SoundGroups.EffectSoundGroup();
 
-		public SoundBank.SoundGroups.AmbientSoundGroup AmbientSounds = new SoundBank.SoundGroups.AmbientSoundGroup();
+		public SoundBank.SoundGroups.AmbientSoundGroup fvk = new SoundBank.SoundGroups.AmbientSoundGroup();
 
 		/// <summary>
-		/// Seven menu slots, filling Sounds indices 40 to 46.
+		/// Seven menu slots, filling fvd indices 40 to 46.
 		/// </summary>
 		public sealed class MenuSoundGroup
 		{
-			public Sound MenuSound1;
+			public Sound fvl;
 
 			public Sound MenuSound2;
 
@@ -1188,7 +1315,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Twenty-seven player slots, filling Sounds indices 47 to 73.
+		/// Twenty-seven player slots, filling fvd indices 47 to 73.
 		/// </summary>
 		public sealed class PlayerSoundGroup
 		{
@@ -1248,7 +1375,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Forty UI slots, filling Sounds indices 0 to 39 in the same order.
+		/// Forty UI slots, filling fvd indices 0 to 39 in the same order.
 		/// </summary>
 		public sealed class UiSoundGroup
 		{
@@ -1334,7 +1461,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Nineteen effect slots, filling Sounds indices 74 to 92.
+		/// Nineteen effect slots, filling fvd indices 74 to 92.
 		/// </summary>
 		public sealed class EffectSoundGroup
 		{
@@ -1346,7 +1473,7 @@ public sealed class SoundBank
 
 			public Sound EffectSound4;
 
-			public Sound EffectSound5;
+			public Sound fyl;
 
 			public Sound EffectSound6;
 
@@ -1366,7 +1493,7 @@ public sealed class SoundBank
 
 			public Sound EffectSound14;
 
-			public Sound EffectSound15;
+			public Sound fyv;
 
 			public Sound EffectSound16;
 
@@ -1383,29 +1510,29 @@ public sealed class SoundBank
 		/// </summary>
 		public sealed class SoundSetGroup
 		{
-			public Sound[] SoundSet1;
+			public Sound[] fza;
 
-			public Sound[] SoundSet2;
+			public Sound[] fzb;
 
-			public Sound[] SoundSet3;
+			public Sound[] fzc;
 
-			public Sound[] SoundSet4;
+			public Sound[] fzd;
 
-			public Sound[] SoundSet5;
+			public Sound[] fze;
 
-			public Sound[] SoundSet6;
+			public Sound[] fzf;
 
-			public Sound[] SoundSet7;
+			public Sound[] fzg;
 		}
 
 		/// <summary>
-		/// Twenty-seven ambient slots, filling Sounds indices 93 to 119.
+		/// Twenty-seven ambient slots, filling fvd indices 93 to 119.
 		/// </summary>
 		public sealed class AmbientSoundGroup
 		{
-			public Sound AmbientSound1;
+			public Sound fzh;
 
-			public Sound AmbientSound2;
+			public Sound fzi;
 
 			public Sound AmbientSound3;
 
@@ -1415,17 +1542,17 @@ public sealed class SoundBank
 
 			public Sound AmbientSound6;
 
-			public Sound AmbientSound7;
+			public Sound fzn;
 
 			public Sound AmbientSound8;
 
-			public Sound AmbientSound9;
+			public Sound fzp;
 
-			public Sound AmbientSound10;
+			public Sound fzq;
 
-			public Sound AmbientSound11;
+			public Sound fzr;
 
-			public Sound AmbientSound12;
+			public Sound fzs;
 
 			public Sound AmbientSound13;
 
@@ -1437,15 +1564,15 @@ public sealed class SoundBank
 
 			public Sound AmbientSound17;
 
-			public Sound AmbientSound18;
+			public Sound fzy;
 
 			public Sound AmbientSound19;
 
 			public Sound AmbientSound20;
 
-			public Sound AmbientSound21;
+			public Sound gab;
 
-			public Sound AmbientSound22;
+			public Sound gac;
 
 			public Sound AmbientSound23;
 
@@ -1453,7 +1580,7 @@ public sealed class SoundBank
 
 			public Sound AmbientSound25;
 
-			public Sound AmbientSound26;
+			public Sound gag;
 
 			public Sound AmbientSound27;
 		}
@@ -1523,11 +1650,11 @@ public sealed class SoundBank
 	}
 
 	/// <summary>
-	/// Eighteen voice slots, filling Sounds indices 120 to 137.
+	/// Eighteen voice slots, filling fvd indices 120 to 137.
 	/// </summary>
 	public sealed class VoiceSoundGroup
 	{
-		public Sound VoiceSound1;
+		public Sound gas;
 
 		public Sound VoiceSound2;
 
@@ -1537,13 +1664,13 @@ public sealed class SoundBank
 
 		public Sound VoiceSound5;
 
-		public Sound VoiceSound6;
+		public Sound gax;
 
 		public Sound VoiceSound7;
 
 		public Sound VoiceSound8;
 
-		public Sound VoiceSound9;
+		public Sound gba;
 
 		public Sound VoiceSound10;
 
@@ -1565,7 +1692,7 @@ public sealed class SoundBank
 	}
 
 	/// <summary>
-	/// MusicSound1 and MusicSound2 fill Sounds indices 138 and 139.
+	/// MusicSound1 and MusicSound2 fill fvd indices 138 and 139.
 	/// </summary>
 	public sealed class MusicSoundGroup
 	{
@@ -1574,8 +1701,218 @@ public sealed class SoundBank
 		public Sound MusicSound2;
 
 		/// <summary>
-		/// Loaded from 590 names and kept out of Sounds.
+		/// Loaded from 590 names and kept out of fvd.
 		/// </summary>
-		public Sound[] MusicSoundSet;
+		public Sound[] gbm;
+	}
+
+	public sealed class MissionSoundNames
+	{
+		public SoundBank.MissionSoundNames.MovementNames Movement = new SoundBank.MissionSoundNames.MovementNames();
+		public SoundBank.MissionSoundNames.CombatNames Combat = new SoundBank.MissionSoundNames.CombatNames();
+		public SoundBank.MissionSoundNames.UnitNames Units = new SoundBank.MissionSoundNames.UnitNames();
+		public SoundBank.MissionSoundNames.EventNames Events = new SoundBank.MissionSoundNames.EventNames();
+		public SoundBank.MissionSoundNames.FieldEffectNames Effects = new SoundBank.MissionSoundNames.FieldEffectNames();
+		public SoundBank.MissionSoundNames.AlertNames Alerts = new SoundBank.MissionSoundNames.AlertNames();
+		public SoundBank.MissionSoundNames.ExplosionNames Explosions = new SoundBank.MissionSoundNames.ExplosionNames();
+		public SoundBank.MissionSoundNames.InterfaceNames Interface = new SoundBank.MissionSoundNames.InterfaceNames();
+		public SoundBank.MissionSoundNames.TurnNames Turns = new SoundBank.MissionSoundNames.TurnNames();
+		public Sound Headline;
+		public Sound EncryptedChannel;
+		public Sound SOS;
+		public Sound RadioInterception;
+		public Sound Transmission;
+		public Sound LightningStrike;
+		public Sound EncryptedChannelIntelligence;
+
+		public sealed class MovementNames
+		{
+			public Sound InfantryEmbark;
+			public Sound InfantryDisembark;
+			public Sound InfantryMarch;
+			public Sound WheeledLight;
+			public Sound WheeledHeavy;
+			public Sound Wheeled;
+			public Sound TrackedSlowHeavy;
+			public Sound TrackedSlow;
+			public Sound TrackedFastHeavy;
+			public Sound TrackedFast;
+			public Sound HelicopterWheel;
+			public Sound HelicopterJet;
+			public Sound HelicopterTransport;
+			public Sound HelicopterLight;
+			public Sound Swarm;
+			public Sound Queen;
+		}
+
+		public sealed class CombatNames
+		{
+			public Sound Explosion;
+			public Sound HeavyArtillery;
+			public Sound Artillery;
+			public Sound ShellHit;
+			public Sound CloakBreak;
+			public Sound MissileHit;
+		}
+
+		public sealed class UnitNames
+		{
+			public Sound HeavyLanding;
+			public Sound HeavyTakeOff;
+			public Sound LightLanding;
+			public Sound LightTakeOff;
+			public Sound AirstrikeIncoming;
+			public Sound ParachuteLanding;
+			public Sound ArtilleryLaunch;
+			public Sound VehiclePrepare;
+			public Sound Reload;
+		}
+
+		public sealed class EventNames
+		{
+			public Sound InfantryPrepare;
+			public Sound SwarmConsume;
+			public Sound QueenEatInfantry;
+			public Sound QueenEatVehicle;
+			public Sound AirstrikeTargeting;
+			public Sound AirstrikeRecalled;
+		}
+
+		public sealed class FieldEffectNames
+		{
+			public Sound MinesDropped;
+			public Sound SmokeRelease;
+		}
+
+		public sealed class AlertNames
+		{
+			public Sound CaptureFriendly;
+			public Sound CaptureEnemy;
+		}
+
+		public sealed class ExplosionNames
+		{
+			public Sound AirstrikeImpact;
+		}
+
+		public sealed class InterfaceNames
+		{
+			public Sound Slide1Forward;
+			public Sound Slide1Reverse;
+			public Sound NuclearSiren;
+			public Sound FocusChange;
+		}
+
+		public sealed class TurnNames
+		{
+			public Sound ScriptedTurn;
+			public Sound PlayerTurn;
+			public Sound EnemyTurn;
+		}
+	}
+
+	public sealed class SfxNames
+	{
+		public SoundBank.SfxNames.UiNames UI = new SoundBank.SfxNames.UiNames();
+
+		public sealed class UiNames
+		{
+			public Sound ChapterChange;
+			public Sound NewChallengeOpened;
+			public Sound ObtainBolt;
+			public Sound WindowPopupOpen;
+			public Sound MissionHover;
+			public Sound Select;
+			public Sound FireBoltCount;
+			public Sound WindowPopupClose;
+		}
+	}
+
+	public sealed class EffectNames
+	{
+		public SoundBank.EffectNames.InterfaceNames Interface = new SoundBank.EffectNames.InterfaceNames();
+		public SoundBank.EffectNames.MenuNames Menu = new SoundBank.EffectNames.MenuNames();
+
+		public sealed class InterfaceNames
+		{
+			public Sound Select;
+			public Sound Back;
+			public Sound HoverHex;
+			public Sound CaptureLost;
+			public Sound CaptureGained;
+			public Sound RulerAlert;
+			public Sound MenuOpen;
+			public Sound LongMenuChange;
+			public Sound LongMenuSelect;
+		}
+
+		public sealed class MenuNames
+		{
+			public Sound Click;
+			public Sound Slide;
+			public Sound Back;
+		}
+	}
+
+	public sealed class MenuEffectNames
+	{
+		public SoundBank.MenuEffectNames.MenuNames menu = new SoundBank.MenuEffectNames.MenuNames();
+
+		public sealed class MenuNames
+		{
+			public Sound select;
+		}
+	}
+
+	public sealed class MusicNames
+	{
+		public Sound Title;
+		public Sound MenuTheme;
+		public Sound MAP;
+		public Sound UrbanTension;
+		public Sound SetupAirbaseBase;
+		public Sound SetupAirbaseBana;
+		public Sound SetupAirbaseClear;
+		public Sound SetupAirbaseEq;
+		public Sound SetupAirbaseFin;
+		public Sound SetupAirbaseOc;
+		public Sound SetupAirbaseTunt;
+		public Sound VictoryJingle;
+		public Sound DefeatJingle;
+	}
+
+	public sealed class PuzzleSoundNames
+	{
+		public SoundBank.PuzzleSoundNames.SeNames SE = new SoundBank.PuzzleSoundNames.SeNames();
+
+		public sealed class SeNames
+		{
+			public Sound SE_OPENECIRCUIT;
+			public Sound SE_PRESSBUTTON;
+			public Sound SE_RADIOUSEUI;
+			public Sound SE_RADIOPART_RETURN;
+			public Sound SE_RADIOSOLVE;
+			public Sound SE_SETRADIOPART;
+		}
+	}
+
+	public sealed class SampleNames
+	{
+		public Sound SampleA;
+		public Sound SampleB;
+	}
+
+	public sealed class ScreenMusicNames
+	{
+		public Sound Menu;
+		public Sound Solitaire;
+		public Sound RadioPuzzle;
+	}
+
+	public sealed class MenuMusicNames
+	{
+		public Sound UIMenuConfirmSound;
+		public Sound UIMenuBackSound;
+		public Sound MissionStartCheatingSound;
 	}
 }

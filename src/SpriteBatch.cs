@@ -3,24 +3,24 @@ using System;
 public static class SpriteBatch
 {
 	/// <summary>
-	/// All state lives in the single RenderBatch reached through GameLogic.izh.izz; every method
+	/// All state lives in the single RenderBatch reached through GameLogic.Instance.RenderBatch; every method
 	/// here reads and writes that one instance.
 	/// </summary>
 	private static RenderBatch rendering()
 	{
-		return GameLogic.izh.izz;
+		return GameLogic.Instance.RenderBatch;
 	}
 
 	/// <summary>
-	/// Must run before drawing each frame. It creates the mesh with the capacities CheckCapacity
-	/// enforces and replaces the texture and sampler arrays, so the first SetTexture of a frame
-	/// always counts as a change and commits.
+	/// Must run before drawing each frame. The first call creates the mesh with the capacities
+	/// CheckCapacity enforces, and later calls reuse it. Each call replaces the texture and sampler
+	/// arrays, so the first SetTexture of a frame always counts as a change and commits.
 	/// </summary>
 	public static void BeginFrame(SaveFileInfo a) {
 		// Clip is the shader Flush falls back to in debug mode and the one PushGlyphQuad compares
 		// against.
 		rendering().Clip = a;
-		rendering().Material = RenderBridge.CreateDynamicMesh(131072, 196608);
+		rendering().Material = rendering().Material ?? RenderBridge.CreateDynamicMesh(131072, 196608);
 		rendering().Config.EnableDrawing = true;
 		rendering().Config.EnableEvenCoordinateRounding = true;
 		rendering().Config.ModelMatrix = Matrix4.Identity();
@@ -48,9 +48,9 @@ public static class SpriteBatch
 			// others draw their index range from the shared mesh.
 			if (drawing_operation.Highlight.TryGetValue(out maybeColor)) {
 				IRenderable depthTexture = drawing_operation.Config.Target;
-				depthTexture.__n8f5ac3156472a070a5d17854(maybeColor);
-				depthTexture.__nec1baf1091e35ba7d7bedc58();
-				depthTexture.__n65baab6d433d62841ba14588();
+				depthTexture.SetTint(maybeColor);
+				depthTexture.BeginFrame();
+				depthTexture.EndFrame();
 			} else {
 				SaveFileInfo shader = drawing_operation.Config.Shader;
 				// Only with DebugFlags.Enabled, a shader with a zero handle falls back to the
@@ -58,9 +58,9 @@ public static class SpriteBatch
 				if (DebugFlags.Enabled && shader.Handle == IntPtr.Zero) { shader = rendering().Clip; }
 
 				// When fpk() is false, 0 is passed; otherwise slot 0 must hold a texture, since
-				// its nvq is read.
-				int depthTexture = GameLogic.izh.jah.hrd.fpk() ? drawing_operation.Config.Textures[0].nvq : 0;
-				drawing_operation.Config.Target.__na1b63acd7f758f9c36f00f7d();
+				// its AnimationSpeed is read.
+				int depthTexture = GameLogic.Instance.Settings.ShowSubtitles.Value() ? drawing_operation.Config.Textures[0].AnimationSpeed : 0;
+				drawing_operation.Config.Target.Activate();
 				RenderBridge.SetProgram(shader);
 				RenderBridge.SetTransforms(drawing_operation.Config.ProjectionMatrix, drawing_operation.Config.ViewMatrix);
 				RenderBridge.SetViewportBounds(depthTexture, drawing_operation.Config.PerFrameBounds);
@@ -117,12 +117,12 @@ public static class SpriteBatch
 	public static void SetTarget(IRenderable a) => SetTargetScaled(a, Matrix4.Identity());
 	public static void SetTargetScaled(IRenderable a, Matrix4 b) {
 		// upside_down holds only on the alternate backend when the target's
-		// __n7b8c302a6505e82665fd6a76() is false.
-		bool upside_down = RenderBridge.UsesAltBackend() && !a.__n7b8c302a6505e82665fd6a76();
-		Matrix4 proj = Matrix4.ScreenProjection(a.__n97a2d5b91b5a20936075bd11(), upside_down);
+		// WantsSync() is false.
+		bool upside_down = RenderBridge.UsesAltBackend() && !a.WantsSync();
+		Matrix4 proj = Matrix4.ScreenProjection(a.GetSize(), upside_down);
 		// Per-axis ratio of the two target sizes, with depth left at 1: 1920 by 1080 over 960 by
 		// 540 gives (2, 2, 1).
-		Vector3 scale = new Vector3(a.__n99d41494987869e041202b19().X / a.__n97a2d5b91b5a20936075bd11().X, a.__n99d41494987869e041202b19().Y / a.__n97a2d5b91b5a20936075bd11().Y, 1);
+		Vector3 scale = new Vector3(a.SizeAsIndexFloored().X / a.GetSize().X, a.SizeAsIndexFloored().Y / a.GetSize().Y, 1);
 		proj = proj * Matrix4.Scale(scale);
 
 		SetTargetMatrices(a, proj, b);
@@ -158,9 +158,9 @@ public static class SpriteBatch
 
 	public static void SetTexture(Texture a) => SetTextureSlot(0, a);
 	public static void SetTextureSlot(int a, Texture b) {
-		// Null or a texture with a zero nvk throws; binding the texture already in the slot does
+		// Null or a texture with a zero BackendTextureObject throws; binding the texture already in the slot does
 		// not split the batch.
-		if (b == null || b.nvk == IntPtr.Zero) { throw new GameException(ResourceStrings.DecodeString(604552169)); }
+		if (b == null || b.BackendTextureObject == IntPtr.Zero) { throw new GameException(ResourceStrings.DecodeString(604552169)); }
 		if (rendering().Config.Textures[a] != b) {
 			CommitPendingDraw();
 			rendering().Config.Textures[a] = b;
@@ -263,8 +263,8 @@ public static class SpriteBatch
 		PushQuad(ao.brq().caa, new MeshVertex(b.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(c.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(d.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(e.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color));
 	}
 
-	public static void DrawTexture(Texture a, Color b, Vector2 c) => DrawTextureRect(a, b, c, a.nvi);
-	public static void DrawTextureAt(Texture a, Vector2 b) => DrawTextureRect(a, Color.White, b, a.nvi);
+	public static void DrawTexture(Texture a, Color b, Vector2 c) => DrawTextureRect(a, b, c, a.Size);
+	public static void DrawTextureAt(Texture a, Vector2 b) => DrawTextureRect(a, Color.White, b, a.Size);
 
 	public static void DrawTextureTransformed(Texture a, Color b, Matrix4 c) {
 		Vector3 corner01 = c.TransformPoint(new Vector3(0, 1, 0));
@@ -389,11 +389,11 @@ public static class SpriteBatch
 	}
 
 	public static void DrawRotatedTexture(Texture texture, Color color, Vector2 pos, QuarterRotations rot, Mirror mir) {
-		Vector2 size = rot == QuarterRotations.Rotate90 || rot == QuarterRotations.Rotate270 ? new Vector2(texture.nvu(), texture.nvt()) : new Vector2(texture.nvt(), texture.nvu());
+		Vector2 size = rot == QuarterRotations.Rotate90 || rot == QuarterRotations.Rotate270 ? new Vector2(texture.GetHeight(), texture.GetWidth()) : new Vector2(texture.GetWidth(), texture.GetHeight());
 		DrawRotatedMirroredRegion(texture, color, pos, size, Bounds2.WithSize(0, 0, 1, 1), rot, mir);
 	}
 
-	public static void DrawTextureClipped(Texture a, Color b, Vector2 d, Bounds2 c) => DrawTextureClippedSized(a, b, d, a.nvi, c);
+	public static void DrawTextureClipped(Texture a, Color b, Vector2 d, Bounds2 c) => DrawTextureClippedSized(a, b, d, a.Size, c);
 
 	public static void DrawTextureClippedSized(Texture texture, Color color, Vector2 pos, Vector2 size, Bounds2 rectangle) {
 		// Check if the destination rectangle overlaps the texture at all. If not, there's no need to submit any vertices.
@@ -417,9 +417,9 @@ public static class SpriteBatch
 		// The sampler change commits, so the tiled quad always gets its own operation.
 		using (SaveState()) {
 			SetSampler(0, BlendMode.Repeat);
-			// UVs past 1 repeat under the Repeat sampler: a 300-wide area with a.nvi.X of 100
+			// UVs past 1 repeat under the Repeat sampler: a 300-wide area with a.Size.X of 100
 			// gives U from 0 to 3, three copies across.
-			Vector2 vec = new Vector2(d.X / a.nvi.X, d.Y / a.nvi.Y);
+			Vector2 vec = new Vector2(d.X / a.Size.X, d.Y / a.Size.Y);
 			DrawTextureSubRect(a, b, c, d, Bounds2.WithCorners(Vector2.Zero, vec));
 		}
 	}
@@ -436,9 +436,9 @@ public static class SpriteBatch
 		Vector3 normal = new Vector3(0, 0, -1);
 		PixelColor color = b.WithPremultipliedAlpha().Packed();
 
-		Vector2 nz = a.nvi;
-		// e is the texture offset and d the drawn size, both in the units of a.nvi: e (32,0), d
-		// (64,64) and nvi (128,128) give UVs (0.25,0) to (0.75,0.5). Past 1, the result depends on
+		Vector2 nz = a.Size;
+		// e is the texture offset and d the drawn size, both in the units of a.Size: e (32,0), d
+		// (64,64) and Size (128,128) give UVs (0.25,0) to (0.75,0.5). Past 1, the result depends on
 		// the slot 0 sampler, which is left unchanged.
 		Bounds2 bounds = Bounds2.WithSize(e.X / nz.X, e.Y / nz.Y, d.X / nz.X, d.Y / nz.Y);
 
@@ -454,7 +454,7 @@ public static class SpriteBatch
 		Vector3 normal = new Vector3(0, 0, -1);
 		PixelColor color = b.WithPremultipliedAlpha().Packed();
 
-		Vector2 nz = a.nvi;
+		Vector2 nz = a.Size;
 		// Like DrawTextureFromSource, but the source size f is separate from the drawn size c, so
 		// the region is scaled.
 		Bounds2 bounds = Bounds2.WithSize(e.X / nz.X, e.Y / nz.Y, f.X / nz.X, f.Y / nz.Y);
@@ -469,19 +469,19 @@ public static class SpriteBatch
 	public static void DrawTextureInBounds(Texture a, Color b, Bounds2 c) => DrawNinePatch(a, b, c.Min, c.Size);
 
 	/// <summary>
-	/// nvn marks the stretchable inner rect in texture pixels. Corners keep native size; top and
+	/// CullingInPixels marks the stretchable inner rect in texture pixels. Corners keep native size; top and
 	/// bottom edges stretch only in X, left and right only in Y, and the center in both. Example: a
 	/// 32 by 32 texture with inner 8 to 24, drawn at 100 by 40, gives 8 by 8 corners, a top edge
 	/// taking 16 source pixels to 84, and an 84 by 24 center.
 	/// </summary>
 	public static void DrawNinePatch(Texture a, Color b, Vector2 c, Vector2 d) {
 		// Strip off borders to make a nine-sliced inner rect.
-		float xInnerStart = a.nvn.Start.X;
-		float xInnerEnd = a.nvn.End.X;
-		float yInnerStart = a.nvn.Start.Y;
-		float yInnerEnd = a.nvn.End.Y;
-		float textureWidth = a.nvt();
-		float textureHeight = a.nvu();
+		float xInnerStart = a.CullingInPixels.Start.X;
+		float xInnerEnd = a.CullingInPixels.End.X;
+		float yInnerStart = a.CullingInPixels.Start.Y;
+		float yInnerEnd = a.CullingInPixels.End.Y;
+		float textureWidth = a.GetWidth();
+		float textureHeight = a.GetHeight();
 
 		if (rendering().Config.EnableEvenCoordinateRounding) {
 			xInnerStart = Utility.oqp(xInnerStart);
@@ -515,10 +515,10 @@ public static class SpriteBatch
 		float x_right = g + i;
 		float y_far = h;
 		float y_close = h + j;
-		float txx_left = c / a.nvt();
-		float txx_right = (c + e) / a.nvt();
-		float txx_far = d / a.nvu();
-		float txx_close = (d + f) / a.nvu();
+		float txx_left = c / a.GetWidth();
+		float txx_right = (c + e) / a.GetWidth();
+		float txx_far = d / a.GetHeight();
+		float txx_close = (d + f) / a.GetHeight();
 		Vector3 normal = new Vector3(0, 0, -1);
 
 		Vector2 depthTexture = rendering().Config.TexCoord1;
@@ -527,7 +527,7 @@ public static class SpriteBatch
 	}
 
 	/// <summary>
-	/// Keeps the texture already in slot 0 unless its nvr is set, so a rectangle does not force a
+	/// Keeps the texture already in slot 0 unless its nonResidentWindow is set, so a rectangle does not force a
 	/// texture switch; slot 0 must therefore already hold a texture. The second texcoord is fixed
 	/// at (-1,0) instead of TexCoord1.
 	/// </summary>
@@ -541,7 +541,7 @@ public static class SpriteBatch
 		PixelColor color = a.WithPremultipliedAlpha().Packed();
 
 		Texture texture = rendering().Config.Textures[0];
-		if (texture.nvr) { texture = ao.brq().caa; }
+		if (texture.nonResidentWindow) { texture = ao.brq().caa; }
 
 		PushQuad(texture, new MeshVertex(new Vector3(x_left, y_close, 0), normal, new Vector2(0, 1), tex, color), new MeshVertex(new Vector3(x_right, y_close, 0), normal, new Vector2(1, 1), tex, color), new MeshVertex(new Vector3(x_right, y_far, 0), normal, new Vector2(1, 0), tex, color), new MeshVertex(new Vector3(x_left, y_far, 0), normal, new Vector2(0, 0), tex, color));
 	}
@@ -594,7 +594,7 @@ public static class SpriteBatch
 		// and line_w (0,-2).
 		Vector2 line_w = 0.5f * (w / lineLength) * Vector3.Cross((end - start).ToVector3(0), tri_dir).XY;
 		Vector2 uv_left = new Vector2(0, 0);
-		Vector2 uv_right = new Vector2(lineLength / texture.nvt(), lineLength / texture.nvt());
+		Vector2 uv_right = new Vector2(lineLength / texture.GetWidth(), lineLength / texture.GetWidth());
 		Vector2 texCoord1 = rendering().Config.TexCoord1;
 		PixelColor color = col.WithPremultipliedAlpha().Packed();
 		using (SaveState()) {
@@ -612,13 +612,13 @@ public static class SpriteBatch
 		Vector3 up = new Vector3(0, 0, 1);
 		Vector2 direction = b - a;
 		float lineLength = direction.Length();
-		// The quad is as thick as the texture's nvu(); V runs from 0 to 1 across it.
-		Vector2 halfWidth = 0.5f * (c.nvu() / lineLength) * Vector3.Cross((b - a).ToVector3(0), up).XY;
+		// The quad is as thick as the texture's GetHeight(); V runs from 0 to 1 across it.
+		Vector2 halfWidth = 0.5f * (c.GetHeight() / lineLength) * Vector3.Cross((b - a).ToVector3(0), up).XY;
 		Vector2 texCoord1 = rendering().Config.TexCoord1;
 		PixelColor packedColor = d.WithPremultipliedAlpha().Packed();
 
-		// U repeats along the length: 100 long with an nvt() of 25 gives U up to 4.
-		float texWidthPerDas = lineLength / c.nvt();
+		// U repeats along the length: 100 long with a GetWidth() of 25 gives U up to 4.
+		float texWidthPerDas = lineLength / c.GetWidth();
 
 		using (SaveState()) {
 			SetSampler(0, BlendMode.Repeat);

@@ -27,5 +27,5 @@ public sealed class SpriteFrame
   /// </summary>
   public SpriteInfo MakeSprite(Vector2 a) => new SpriteInfo(this.Atlas, this.Anchor + a * this.BottomRight, this.TopLeft, Vector2.Zero);
 
-  public SpriteInfo MakeSpriteAt(int a, int b) => this.MakeSprite(new Vector2((float) a, (float) b));
+  public SpriteInfo Get(int a, int b) => this.MakeSprite(new Vector2((float) a, (float) b));
 }

@@ -2,7 +2,7 @@ public sealed partial class SpriteSheets
 {
     /// <summary>
     /// Fills every texture field this class uses at start-up: three solid colours, four corner
-    /// sprites, four tile parts of 96 frames each, and four textures on Scripts. The method has no
+    /// sprites, four tile parts of 96 frames each, and four textures on cai. The method has no
     /// branches or loops, so every call makes the same 395 assignments in the same order. That is 3
     /// solid textures, plus 4 + 4 × 96 + 4 = 392 loads. Calling it again reassigns every field.
     /// Work runs strictly top to bottom, so an exception from any load ends the method at that
@@ -14,12 +14,12 @@ public sealed partial class SpriteSheets
         // The solid-colour textures come first. They need no resource key and no file, so they are
         // already assigned before any packed-resource load can throw. Keeping them at the top
         // means code that only needs a plain colour still has one after a later load fails.
-        FirstTexture = TextureLoader.CreateSolidTexture(Color.White);
+        WhiteTexture = TextureLoader.CreateSolidTexture(Color.White);
         SecondTexture = TextureLoader.CreateSolidTexture(Color.Black);
         // Color.Transparent has zero alpha, so this texture draws as nothing visible under
         // ordinary alpha blending. It is created like the other two, from a colour and not from a
         // file.
-        ThirdTexture = TextureLoader.CreateSolidTexture(Color.Transparent);
+        EmptyTexture = TextureLoader.CreateSolidTexture(Color.Transparent);
         // Each file-backed texture comes from an integer key. The key goes to
         // ResourceStrings.DecodeString, and the string it returns goes to TextureLoader.Load. The
         // key, not the field name, decides which image lands in the field. If two keys are swapped
@@ -438,15 +438,15 @@ public sealed partial class SpriteSheets
         // Last tile frame of all. If the method reaches the next line, all 384 tile frames and all
         // four corner sprites were loaded without an exception.
         Audio.TileSet.PartD.Frame96 = TextureLoader.Load(ResourceStrings.DecodeString(604569944), PixelFormat.RGBA);
-        // The four Scripts textures are loaded last. A failure anywhere above therefore leaves all
+        // The four cai textures are loaded last. A failure anywhere above therefore leaves all
         // four unassigned by this call. They use the same key-to-string-to-load path and the same
         // RGBA format as the tiles.
-        Scripts.Texture1 = TextureLoader.Load(ResourceStrings.DecodeString(604570290), PixelFormat.RGBA);
-        Scripts.Texture2 = TextureLoader.Load(ResourceStrings.DecodeString(604570254), PixelFormat.RGBA);
-        Scripts.Texture3 = TextureLoader.Load(ResourceStrings.DecodeString(604570347), PixelFormat.RGBA);
+        cai.dfh = TextureLoader.Load(ResourceStrings.DecodeString(604570290), PixelFormat.RGBA);
+        cai.dfi = TextureLoader.Load(ResourceStrings.DecodeString(604570254), PixelFormat.RGBA);
+        cai.dfj = TextureLoader.Load(ResourceStrings.DecodeString(604570347), PixelFormat.RGBA);
         // Final load. Reaching the end of the method means all 392 file-backed loads returned.
         // Whether any of them returned null depends on TextureLoader.Load; this method does not
         // check it.
-        Scripts.Texture4 = TextureLoader.Load(ResourceStrings.DecodeString(604570318), PixelFormat.RGBA);
+        cai.dfk = TextureLoader.Load(ResourceStrings.DecodeString(604570318), PixelFormat.RGBA);
     }
 }

@@ -1,78 +1,68 @@
 public sealed partial class SpriteSheets {
+    public void RefreshAll(){Exports.BombBox.LoadModel();Exports.VictoryClip.LoadModel();Intro.Aircraft.LoadFrames();Intro.Background.LoadFrames();Intro.Foreground.LoadFrames();Intro.Glow.LoadFrames();Intro.Smoke.LoadFrames();cal.dmd.dne.dqw.LoadFrames();cal.dmd.dne.dqx.LoadFrames();cal.dmd.dng.dqv.LoadFrames();cal.dmd.dnh.dqg.LoadModel();cal.dmd.dnh.dqh.LoadFrames();cal.dmd.dni.dqd.LoadFrames();cal.dmd.dni.dqe.LoadModel();cal.dmd.dnj.drf.LoadFrames();cal.dmd.dnl.dpn.LoadFrames();cal.dmd.dnm.dre.LoadFrames();cal.dmd.dnn.drg.LoadFrames();cal.dmd.dno.drc.LoadFrames();cal.dmd.dno.drd.LoadFrames();cal.dmd.dnp.dpf.LoadModel();cal.dmd.dnp.dpg.LoadFrames();cal.dmd.dnq.dpx.LoadFrames();cal.dmd.dnq.dpy.LoadFrames();cal.dmd.dnr.doz.LoadFrames();cal.dmd.dns.dra.LoadFrames();cal.dmd.dnt.dqs.LoadFrames();cal.dmd.dnt.dqt.LoadFrames();cal.dmd.dnu.dqj.LoadFrames();cal.dmd.dnv.dqi.LoadFrames();cal.dmd.dnw.dpw.LoadFrames();cal.dmd.dnx.dqn.LoadFrames();cal.dmd.dny.dpa.LoadModel();cal.dmd.dnz.dpo.LoadFrames();cal.dmd.doa.dpt.LoadFrames();cal.dmd.dob.dpl.LoadFrames();cal.dmd.doc.dqr.LoadFrames();cal.dmd.dod.dqq.LoadFrames();cal.dmd.dof.dpb.LoadFrames();cal.dmd.dof.dpc.LoadFrames();cal.dmd.dog.dqp.LoadModel();cal.dmd.doh.dqy.LoadModel();cal.dmd.doh.dqz.LoadModel();cal.dmd.doj.dpe.LoadFrames();cal.dmd.dok.dqf.LoadFrames();cal.dmd.dol.dqb.LoadModel();cal.dmd.dol.dqc.LoadFrames();cal.dmd.dom.dpq.LoadModel();cal.dmd.dom.dpr.LoadFrames();cal.dmd.don.dqm.LoadFrames();cal.dmd.doo.drh.LoadModel();cal.dmd.dop.dph.LoadModel();cal.dmd.dop.dpi.LoadFrames();cal.dmd.doq.dpz.LoadFrames();cal.dmd.doq.dqa.LoadFrames();cal.dmd.dou.dpm.LoadFrames();cal.dmd.dov.dql.LoadFrames();cal.dmd.Part45.Clip.LoadFrames();cal.dmd.dox.dpv.LoadFrames();cal.dmd.doy.dpk.LoadFrames();Terrain.dgf.dgw.LoadModel();Terrain.dgf.dgx.LoadModel();Terrain.dgf.dgy.LoadModel();TerrainArt.dlg.dlr.LoadModel();}
     /// <summary>
-    /// The five top-level groups have no initializer, unlike the nested groups further down, so
-    /// they start null and stay null until something assigns them. RefreshAll dereferences all five
-    /// on every call.
-    /// </summary>
-    public SpriteSheets.GateTextures Layout;
-    public SpriteSheets.BuildingTextures Buildings;
-    public SpriteSheets.AnimationState Animation;
-    public SpriteSheets.ParticleState Particles;
-    public SpriteSheets.EffectGraphics Effects;
-    public void RefreshAll(){Layout.Model1.LoadModel();Layout.Model2.LoadModel();Buildings.Construction.LoadFrames();Buildings.Idle.LoadFrames();Buildings.Damaged.LoadFrames();Buildings.Destroyed.LoadFrames();Buildings.Rubble.LoadFrames();Animation.SetB.Part1.Clip1.LoadFrames();Animation.SetB.Part1.Clip2.LoadFrames();Animation.SetB.Part3.Clip.LoadFrames();Animation.SetB.Part4.Model.LoadModel();Animation.SetB.Part4.Clip.LoadFrames();Animation.SetB.Part5.Clip.LoadFrames();Animation.SetB.Part5.Model.LoadModel();Animation.SetB.Part6.Clip.LoadFrames();Animation.SetB.Part8.Clip.LoadFrames();Animation.SetB.Part9.Clip.LoadFrames();Animation.SetB.Part10.Clip.LoadFrames();Animation.SetB.Part11.Clip1.LoadFrames();Animation.SetB.Part11.Clip2.LoadFrames();Animation.SetB.Part12.Model.LoadModel();Animation.SetB.Part12.Clip.LoadFrames();Animation.SetB.Part13.Clip1.LoadFrames();Animation.SetB.Part13.Clip2.LoadFrames();Animation.SetB.Part14.Clip.LoadFrames();Animation.SetB.Part15.Clip.LoadFrames();Animation.SetB.Part16.Clip1.LoadFrames();Animation.SetB.Part16.Clip2.LoadFrames();Animation.SetB.Part17.Clip.LoadFrames();Animation.SetB.Part18.Clip.LoadFrames();Animation.SetB.Part19.Clip.LoadFrames();Animation.SetB.Part20.Clip.LoadFrames();Animation.SetB.Part21.Model.LoadModel();Animation.SetB.Part22.Clip.LoadFrames();Animation.SetB.Part23.Clip.LoadFrames();Animation.SetB.Part24.Clip.LoadFrames();Animation.SetB.Part25.Clip.LoadFrames();Animation.SetB.Part26.Clip.LoadFrames();Animation.SetB.Part28.Clip1.LoadFrames();Animation.SetB.Part28.Clip2.LoadFrames();Animation.SetB.Part29.Model.LoadModel();Animation.SetB.Part30.Model1.LoadModel();Animation.SetB.Part30.Model2.LoadModel();Animation.SetB.Part32.Clip.LoadFrames();Animation.SetB.Part33.Clip.LoadFrames();Animation.SetB.Part34.Model.LoadModel();Animation.SetB.Part34.Clip.LoadFrames();Animation.SetB.Part35.Model.LoadModel();Animation.SetB.Part35.Clip.LoadFrames();Animation.SetB.Part36.Clip.LoadFrames();Animation.SetB.Part37.Model.LoadModel();Animation.SetB.Part38.Model.LoadModel();Animation.SetB.Part38.Clip.LoadFrames();Animation.SetB.Part39.Clip1.LoadFrames();Animation.SetB.Part39.Clip2.LoadFrames();Animation.SetB.Part43.Clip.LoadFrames();Animation.SetB.Part44.Clip.LoadFrames();Animation.SetB.Part45.Clip.LoadFrames();Animation.SetB.Part46.Clip.LoadFrames();Animation.SetB.Part47.Clip.LoadFrames();Particles.SetC.Model1.LoadModel();Particles.SetC.Model2.LoadModel();Particles.SetC.Model3.LoadModel();Effects.FrameSet.Model.LoadModel();}
-    /// <summary>
-    /// Holds 29 single frames, four frame arrays and an Extras group. RefreshAll never reaches this
-    /// class, so nothing in this file reloads it. Extras is created with the object. The Frame
+    /// Holds 29 single frames, four frame arrays and a ccc group. RefreshAll never reaches this
+    /// class, so nothing in this file reloads it. ccc is created with the object. The Frame
     /// fields and the four arrays start null and stay null until assigned.
     /// </summary>
     public sealed class CameraState {
-        public Texture Frame01;
-        public Texture Frame02;
-        public Texture Frame03;
-        public Texture Frame04;
-        public Texture Frame05;
-        public Texture Frame06;
-        public Texture Frame07;
-        public Texture Frame08;
-        public Texture Frame09;
-        public Texture Frame10;
-        public Texture Frame11;
-        public Texture Frame12;
-        public Texture Frame13;
-        public Texture Frame14;
-        public Texture Frame15;
-        public Texture Frame16;
-        public Texture Frame17;
-        public Texture Frame18;
-        public Texture Frame19;
-        public Texture Frame20;
-        public Texture Frame21;
-        public Texture Frame22;
-        public Texture Frame23;
-        public Texture Frame24;
-        public Texture Frame25;
-        public Texture Frame26;
-        public Texture Frame27;
-        public Texture Frame28;
-        public Texture Frame29;
+        public Texture caw;
+        public Texture cax;
+        public Texture cay;
+        public Texture caz;
+        public Texture cba;
+        public Texture cbb;
+        public Texture cbc;
+        public Texture cbd;
+        public Texture cbe;
+        public Texture cbf;
+        public Texture cbg;
+        public Texture cbh;
+        public Texture cbi;
+        public Texture cbj;
+        public Texture cbk;
+        public Texture cbl;
+        public Texture cbm;
+        public Texture cbn;
+        public Texture cbo;
+        public Texture cbp;
+        public Texture cbq;
+        public Texture cbr;
+        public Texture cbs;
+        public Texture cbt;
+        public Texture cbu;
+        public Texture cbv;
+        public Texture cbw;
+        public Texture cbx;
+        public Texture cby;
         /// <summary>
         /// No array length is set here, and none is tied to the 29 named frames, so a reader must
         /// check each array for null and for length before indexing. Walk, attack, death and cast
         /// arrays are independent and may differ in length.
         /// </summary>
-        public Texture[] WalkFrames;
-        public Texture[] AttackFrames;
-        public Texture[] DeathFrames;
-        public Texture[] CastFrames;
-        public SpriteSheets.CameraState.UnitTextureExtras Extras = new SpriteSheets.CameraState.UnitTextureExtras();
+        public Texture[] cbz;
+        public Texture[] cca;
+        public Texture[] ccb;
+        public Texture[] ccd;
+        public SpriteSheets.CameraState.UnitTextureExtras ccc = new SpriteSheets.CameraState.UnitTextureExtras();
         public sealed class UnitTextureExtras {
-            public Texture Preview;
-            public Texture Thumbnail;
-            public Texture Shadow;
+            public Texture cce;
+            public Texture ccf;
+            public Texture ccg;
         }
     }
     /// <summary>
-    /// Only the five AnimatedSprite states are reloaded by RefreshAll, in the order Construction,
-    /// Idle, Damaged, Destroyed, Rubble. Banner is a plain Texture and is never reloaded by that
+    /// Only the five AnimatedSprite states are reloaded by RefreshAll, in the order Aircraft,
+    /// Background, Foreground, Glow, Smoke. Title is a plain Texture and is never reloaded by that
     /// call, so it keeps whatever was last assigned to it.
     /// </summary>
     public sealed class BuildingTextures {
-        public Texture Banner;
-        public AnimatedSprite Construction;
-        public AnimatedSprite Idle;
-        public AnimatedSprite Damaged;
-        public AnimatedSprite Destroyed;
-        public AnimatedSprite Rubble;
+        public Texture Title;
+        public AnimatedSprite Aircraft;
+        public AnimatedSprite Background;
+        public AnimatedSprite Foreground;
+        public AnimatedSprite Glow;
+        public AnimatedSprite Smoke;
     }
     public sealed partial class HeroTextures {
         /// <summary>
@@ -81,208 +71,208 @@ public sealed partial class SpriteSheets {
         /// assignment.
         /// </summary>
         public Texture Portrait;
-        public Texture Icon;
-        public Texture Badge;
-        public Texture Glow;
+        public Texture cco;
+        public Texture ccp;
+        public Texture ccq;
         /// <summary>
         /// Every sub-group is created together with its HeroTextures, so a new instance never has a
         /// null sub-group unless a field is later reassigned to null. Only the Texture fields and
         /// Texture arrays inside the sub-groups start null.
         /// </summary>
-        public SpriteSheets.HeroTextures.AttributeTextures Attributes = new SpriteSheets.HeroTextures.AttributeTextures();
-        public SpriteSheets.HeroTextures.AbilityTextures Abilities = new SpriteSheets.HeroTextures.AbilityTextures();
-        public SpriteSheets.HeroTextures.PassiveTextures Passives = new SpriteSheets.HeroTextures.PassiveTextures();
-        public SpriteSheets.HeroTextures.UltimateTextures Ultimates = new SpriteSheets.HeroTextures.UltimateTextures();
-        public SpriteSheets.HeroTextures.EmoteTextures Emotes = new SpriteSheets.HeroTextures.EmoteTextures();
-        public SpriteSheets.HeroTextures.MountTextures Mounts = new SpriteSheets.HeroTextures.MountTextures();
-        public SpriteSheets.HeroTextures.TrinketTextures Trinkets = new SpriteSheets.HeroTextures.TrinketTextures();
-        public SpriteSheets.HeroTextures.MenuTextures Menus = new SpriteSheets.HeroTextures.MenuTextures();
+        public SpriteSheets.HeroTextures.AttributeTextures MissionUI = new SpriteSheets.HeroTextures.AttributeTextures();
+        public SpriteSheets.HeroTextures.AbilityTextures redButtonComplete = new SpriteSheets.HeroTextures.AbilityTextures(); public SpriteSheets.HeroTextures.AbilityTextures Tutorial => redButtonComplete;
+        public SpriteSheets.HeroTextures.PassiveTextures cct = new SpriteSheets.HeroTextures.PassiveTextures();
+        public SpriteSheets.HeroTextures.UltimateTextures TurnBanner = new SpriteSheets.HeroTextures.UltimateTextures();
+        public SpriteSheets.HeroTextures.EmoteTextures Ability = new SpriteSheets.HeroTextures.EmoteTextures(); public SpriteSheets.HeroTextures.EmoteTextures ccv => Ability; public SpriteSheets.HeroTextures.EmoteTextures Mission => Ability;
+        public SpriteSheets.HeroTextures.MountTextures Board = new SpriteSheets.HeroTextures.MountTextures(); public SpriteSheets.HeroTextures.MountTextures ccw => Board;
+        public SpriteSheets.HeroTextures.TrinketTextures ccx = new SpriteSheets.HeroTextures.TrinketTextures();
+        public SpriteSheets.HeroTextures.MenuTextures ObjectivePanel = new SpriteSheets.HeroTextures.MenuTextures(); public SpriteSheets.HeroTextures.MenuTextures ccy => ObjectivePanel;
         /// <summary>
-        /// The field name and the type differ here. Cursors is typed TooltipTextures, so it exposes
-        /// the Lines, Borders and Corners arrays. Tooltips is typed CursorTextures, so it exposes
+        /// The field name and the type differ here. ccz is typed TooltipTextures, so it exposes
+        /// the Lines, Borders and Corners arrays. Menu is typed CursorTextures, so it exposes
         /// Frame01 to Frame17. Code that reads either field must follow the declared type, not the
         /// field name.
         /// </summary>
-        public SpriteSheets.HeroTextures.TooltipTextures Cursors = new SpriteSheets.HeroTextures.TooltipTextures();
-        public SpriteSheets.HeroTextures.CursorTextures Tooltips = new SpriteSheets.HeroTextures.CursorTextures();
+        public SpriteSheets.HeroTextures.TooltipTextures ccz = new SpriteSheets.HeroTextures.TooltipTextures();
+        public SpriteSheets.HeroTextures.CursorTextures Menu = new SpriteSheets.HeroTextures.CursorTextures();
         /// <summary>
-        /// Banners is typed ProjectileTextures: two frames plus ten two-frame sub-groups.
-        /// Projectiles is typed OverlayTextures and holds three frames. Overlays is typed
+        /// CommandIcons is typed ProjectileTextures: two frames plus ten two-frame sub-groups.
+        /// Ui is typed OverlayTextures and holds three frames. SmallCard is typed
         /// SkinTextures, the largest group in this file. Reach members through these types as
         /// declared.
         /// </summary>
-        public SpriteSheets.HeroTextures.ProjectileTextures Banners = new SpriteSheets.HeroTextures.ProjectileTextures();
-        public SpriteSheets.HeroTextures.AuraTextures Auras = new SpriteSheets.HeroTextures.AuraTextures();
-        public SpriteSheets.HeroTextures.OverlayTextures Projectiles = new SpriteSheets.HeroTextures.OverlayTextures();
-        public SpriteSheets.HeroTextures.SkinTextures Overlays = new SpriteSheets.HeroTextures.SkinTextures();
+        public SpriteSheets.HeroTextures.ProjectileTextures CommandIcons = new SpriteSheets.HeroTextures.ProjectileTextures(); public SpriteSheets.HeroTextures.ProjectileTextures cdb => CommandIcons;
+        public SpriteSheets.HeroTextures.AuraTextures Card = new SpriteSheets.HeroTextures.AuraTextures(); public SpriteSheets.HeroTextures.AuraTextures cdc => Card;
+        public SpriteSheets.HeroTextures.OverlayTextures Ui = new SpriteSheets.HeroTextures.OverlayTextures();
+        public SpriteSheets.HeroTextures.SkinTextures SmallCard = new SpriteSheets.HeroTextures.SkinTextures(); public SpriteSheets.HeroTextures.SkinTextures cde => SmallCard;
         public sealed class MenuTextures {
-            public Texture Button01;
-            public Texture Button02;
-            public Texture Button03;
-            public Texture Button04;
-            public Texture Button05;
-            public Texture Button06;
-            public Texture Button07;
-            public Texture Button08;
+            public Texture AlternateEnemyMarker; public Texture cdf => AlternateEnemyMarker;
+            public Texture AlternateOwnMarker; public Texture cdg => AlternateOwnMarker;
+            public Texture AlternateFrame; public Texture cdh => AlternateFrame;
+            public Texture EnemyMarker; public Texture cdi => EnemyMarker;
+            public Texture Frame; public Texture cdj => Frame;
+            public Texture OwnMarker; public Texture cdk => OwnMarker;
+            public Texture cdl;
+            public Texture cdm;
         }
         /// <summary>
-        /// Six own frames plus three nested groups: Icons with 5 frames, States with 8 and Levels
+        /// Six own frames plus three nested groups: cdt with 5 frames, cdu with 8 and cdv
         /// with 8. All three are created with the object. Because the counts differ, an index that
-        /// is valid for Levels is not always valid for Icons.
+        /// is valid for cdv is not always valid for cdt.
         /// </summary>
         public sealed class PassiveTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public SpriteSheets.HeroTextures.PassiveTextures.PassiveIconTextures Icons = new SpriteSheets.HeroTextures.PassiveTextures.PassiveIconTextures();
-            public SpriteSheets.HeroTextures.PassiveTextures.PassiveStateTextures States = new SpriteSheets.HeroTextures.PassiveTextures.PassiveStateTextures();
-            public SpriteSheets.HeroTextures.PassiveTextures.PassiveLevelTextures Levels = new SpriteSheets.HeroTextures.PassiveTextures.PassiveLevelTextures();
+            public Texture cdn;
+            public Texture cdo;
+            public Texture cdp;
+            public Texture cdq;
+            public Texture cdr;
+            public Texture cds;
+            public SpriteSheets.HeroTextures.PassiveTextures.PassiveIconTextures cdt = new SpriteSheets.HeroTextures.PassiveTextures.PassiveIconTextures();
+            public SpriteSheets.HeroTextures.PassiveTextures.PassiveStateTextures cdu = new SpriteSheets.HeroTextures.PassiveTextures.PassiveStateTextures();
+            public SpriteSheets.HeroTextures.PassiveTextures.PassiveLevelTextures cdv = new SpriteSheets.HeroTextures.PassiveTextures.PassiveLevelTextures();
             public sealed class PassiveLevelTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
+                public Texture cdw;
+                public Texture cdx;
+                public Texture cdy;
+                public Texture cdz;
+                public Texture cea;
+                public Texture ceb;
+                public Texture cec;
+                public Texture ced;
             }
             public sealed class PassiveIconTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
+                public Texture cee;
+                public Texture cef;
+                public Texture ceg;
+                public Texture ceh;
+                public Texture cei;
             }
             public sealed class PassiveStateTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
+                public Texture cej;
+                public Texture cek;
+                public Texture cel;
+                public Texture cem;
+                public Texture cen;
+                public Texture ceo;
+                public Texture cep;
+                public Texture ceq;
             }
         }
         public sealed class UltimateTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
-            public Texture Frame09;
+            public Texture Badge;
+            public Texture DefaultIcon;
+            public Texture VariantCIcon;
+            public Texture Strip;
+            public Texture VariantBIcon;
+            public Texture VariantDIcon;
+            public Texture VariantAIcon;
+            public Texture StripCap;
+            public Texture EnemyIcon;
             public Texture Frame10;
         }
         public sealed class AbilityTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
+            public Texture Backdrop; public Texture iconFail => Backdrop;
+            public Texture Header; public Texture iconSuccess => Header;
+            public Texture buttonFrame; public Texture KeyIcon => buttonFrame;
+            public Texture button;
+            public Texture uiVbar;
         }
         /// <summary>
-        /// Sounds holds 21 frames and Frames holds 24, both as named fields. Both sub-groups are
-        /// created with the object. Code that pairs them by index has no Sounds entry for frames 22
+        /// Markers holds 21 frames and Frames holds 24, both as named fields. Both sub-groups are
+        /// created with the object. Code that pairs them by index has no Markers entry for frames 22
         /// to 24.
         /// </summary>
         public sealed class EmoteTextures {
-            public SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures Sounds = new SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures();
-            public SpriteSheets.HeroTextures.EmoteTextures.EmoteFrameTextures Frames = new SpriteSheets.HeroTextures.EmoteTextures.EmoteFrameTextures();
+            public SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures Markers = new SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures(); public SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures cfg => Markers; public SpriteSheets.HeroTextures.EmoteTextures.EmoteSoundTextures Pips => Markers;
+            public SpriteSheets.HeroTextures.EmoteTextures.EmoteFrameTextures cfh = new SpriteSheets.HeroTextures.EmoteTextures.EmoteFrameTextures();
             public sealed class EmoteFrameTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
-                public Texture Frame09;
-                public Texture Frame10;
-                public Texture Frame11;
-                public Texture Frame12;
-                public Texture Frame13;
-                public Texture Frame14;
-                public Texture Frame15;
+                public Texture cfi;
+                public Texture cfj;
+                public Texture cfk;
+                public Texture cfl;
+                public Texture cfm;
+                public Texture cfn;
+                public Texture cfo;
+                public Texture cfp;
+                public Texture cfq;
+                public Texture cfr;
+                public Texture cfs;
+                public Texture cft;
+                public Texture cfu;
+                public Texture cfv;
+                public Texture cfw;
                 public Texture Frame16;
-                public Texture Frame17;
-                public Texture Frame18;
-                public Texture Frame19;
-                public Texture Frame20;
-                public Texture Frame21;
-                public Texture Frame22;
-                public Texture Frame23;
-                public Texture Frame24;
+                public Texture cfy;
+                public Texture cfz;
+                public Texture cga;
+                public Texture cgb;
+                public Texture cgc;
+                public Texture cgd;
+                public Texture cge;
+                public Texture cgf;
             }
             public sealed class EmoteSoundTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
-                public Texture Frame09;
-                public Texture Frame10;
-                public Texture Frame11;
-                public Texture Frame12;
-                public Texture Frame13;
-                public Texture Frame14;
-                public Texture Frame15;
-                public Texture Frame16;
-                public Texture Frame17;
-                public Texture Frame18;
-                public Texture Frame19;
-                public Texture Frame20;
-                public Texture Frame21;
+                public Texture Castle; public Texture cgg => Castle; public Texture RangePip => Castle;
+                public Texture RangePipSmall; public Texture cgh => RangePipSmall;
+                public Texture cgi;
+                public Texture cgj;
+                public Texture cgk;
+                public Texture cgl;
+                public Texture cgm;
+                public Texture cgn;
+                public Texture cgo;
+                public Texture cgp;
+                public Texture cgq;
+                public Texture cgr;
+                public Texture cgs;
+                public Texture cgt;
+                public Texture cgu;
+                public Texture cgv;
+                public Texture cgw;
+                public Texture cgx;
+                public Texture cgy;
+                public Texture cgz;
+                public Texture cha;
             }
         }
         /// <summary>
         /// 38 named frames plus a Sprites array with no set length, and three sub-groups created
-        /// with the object: Saddle with 10 frames, Harness with 4 and Trap with 2.
+        /// with the object: Points with 10 frames, Label with 4 and Trap with 2.
         /// </summary>
         public sealed class MountTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
-            public Texture Frame09;
-            public Texture Frame10;
-            public Texture Frame11;
-            public Texture Frame12;
-            public Texture Frame13;
-            public Texture Frame14;
-            public Texture Frame15;
-            public Texture Frame16;
-            public Texture Frame17;
-            public Texture Frame18;
-            public Texture Frame19;
-            public Texture Frame20;
-            public Texture Frame21;
-            public Texture Frame22;
-            public Texture Frame23;
-            public Texture Frame24;
-            public Texture Frame25;
-            public Texture Frame26;
-            public Texture Frame27;
-            public Texture Frame28;
-            public Texture Frame29;
-            public Texture Frame30;
-            public Texture Frame31;
-            public Texture Frame32;
-            public Texture Frame33;
+            public Texture SelectionHovered;
+            public Texture ValidMask;
+            public Texture ReachEdgeSide;
+            public Texture CaptureWarning;
+            public Texture EnemyArrow;
+            public Texture TargetMask;
+            public Texture AbilityTooltip;
+            public Texture BlockedArrow;
+            public Texture SelectionMoving;
+            public Texture ReachEdgeCorner;
+            public Texture RulerStart;
+            public Texture SourceIcon;
+            public Texture FogEdgeSide;
+            public Texture InvalidIcon;
+            public Texture EnemySourceIcon;
+            public Texture Selection;
+            public Texture RulerLabel;
+            public Texture AbilityArrow;
+            public Texture SourceMask;
+            public Texture InvalidMask;
+            public Texture PathLine;
+            public Texture OutOfRangeMask;
+            public Texture RadarWarning;
+            public Texture AbilitySourceIcon;
+            public Texture EnemyTargetIcon;
+            public Texture FogEdgeCorner;
+            public Texture TargetIcon;
+            public Texture ValidIcon;
+            public Texture OutOfRangeIcon;
+            public Texture ValidSupportIcon;
+            public Texture FriendlyArrow;
+            public Texture AbilityTooltipFill;
+            public Texture InvalidSupportIcon;
             public Texture Frame34;
             public Texture Frame35;
             public Texture Frame36;
@@ -293,51 +283,51 @@ public sealed partial class SpriteSheets {
             /// filled independently.
             /// </summary>
             public Texture[] Sprites;
-            public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures Saddle = new SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures();
-            public SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures Harness = new SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures();
+            public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures Points = new SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures(); public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures cip => Points;
+            public SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures Label = new SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures();
             public SpriteSheets.HeroTextures.MountTextures.MountTrapTextures Trap = new SpriteSheets.HeroTextures.MountTextures.MountTrapTextures();
             public sealed class MountTrapTextures {
                 public Texture Frame01;
                 public Texture Frame02;
             }
             public sealed class MountSaddleTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
-                public Texture Frame09;
-                public Texture Frame10;
+                public Texture NeutralSelected; public Texture cir => NeutralSelected;
+                public Texture Shadow; public Texture cis => Shadow;
+                public Texture EnemyCapturable;
+                public Texture Enemy;
+                public Texture FriendlyCapturable;
+                public Texture Neutral;
+                public Texture Friendly;
+                public Texture EnemySelected;
+                public Texture NeutralCapturable;
+                public Texture FriendlySelected;
             }
             public sealed class MountHarnessTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
+                public Texture Arrow;
+                public Texture Background;
+                public Texture Fill;
+                public Texture Shadow;
             }
         }
         /// <summary>
-        /// 25 named frames, a Sprites array of unset length, and a Glow group of 4 frames created
+        /// 25 named frames, a ckh array of unset length, and a ckg group of 4 frames created
         /// with the object.
         /// </summary>
         public sealed class TrinketTextures {
-            public Texture Frame01;
+            public Texture cjh;
             public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
-            public Texture Frame09;
-            public Texture Frame10;
-            public Texture Frame11;
-            public Texture Frame12;
-            public Texture Frame13;
-            public Texture Frame14;
+            public Texture cjj;
+            public Texture cjk;
+            public Texture cjl;
+            public Texture cjm;
+            public Texture cjn;
+            public Texture cjo;
+            public Texture cjp;
+            public Texture cjq;
+            public Texture cjr;
+            public Texture cjs;
+            public Texture cjt;
+            public Texture cju;
             public Texture Frame15;
             public Texture Frame16;
             public Texture Frame17;
@@ -345,187 +335,188 @@ public sealed partial class SpriteSheets {
             public Texture Frame19;
             public Texture Frame20;
             public Texture Frame21;
-            public Texture Frame22;
-            public Texture Frame23;
-            public Texture Frame24;
-            public Texture Frame25;
-            public Texture[] Sprites;
-            public SpriteSheets.HeroTextures.TrinketTextures.TrinketGlowTextures Glow = new SpriteSheets.HeroTextures.TrinketTextures.TrinketGlowTextures();
+            public Texture ckc;
+            public Texture ckd;
+            public Texture cke;
+            public Texture ckf;
+            public Texture[] ckh;
+            public SpriteSheets.HeroTextures.TrinketTextures.TrinketGlowTextures ckg = new SpriteSheets.HeroTextures.TrinketTextures.TrinketGlowTextures();
             public sealed class TrinketGlowTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
+                public Texture cki;
+                public Texture ckj;
+                public Texture ckk;
+                public Texture ckl;
             }
         }
         /// <summary>
-        /// Reached through the field HeroTextures.Tooltips. Holds 17 single frames, all null until
+        /// Reached through the field HeroTextures.Menu. Holds 17 single frames, all null until
         /// assigned.
         /// </summary>
         public sealed class CursorTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
-            public Texture Frame09;
-            public Texture Frame10;
-            public Texture Frame11;
-            public Texture Frame12;
-            public Texture Frame13;
-            public Texture Frame14;
-            public Texture Frame15;
-            public Texture Frame16;
-            public Texture Frame17;
+            public Texture Background; public Texture MenuButton => Background;
+            public Texture DividerSimple; public Texture MenuButtonHover => DividerSimple;
+            public Texture ListItemHighlight;
+            public Texture DeckExclamationMark;
+            public Texture DeckQuestionMark;
+            public Texture TypeButton;
+            public Texture BeginHover;
+            public Texture CheckMark;
+            public Texture BoardEntry;
+            public Texture Divider;
+            public Texture Begin;
+            public Texture Done;
+            public Texture ListEntryDown;
+            public Texture Plus;
+            public Texture GunOverlay;
+            public Texture ListEntry;
+            public Texture TypeButtonSelected;
         }
         /// <summary>
-        /// Reached through the field HeroTextures.Cursors. Holds three arrays of unset length that
+        /// Reached through the field HeroTextures.ccz. Holds three arrays of unset length that
         /// start null.
         /// </summary>
         public sealed class TooltipTextures {
-            public Texture[] Lines;
-            public Texture[] Borders;
-            public Texture[] Corners;
+            public Texture[] cld;
+            public Texture[] cle;
+            public Texture[] clf;
         }
         public sealed class AttributeTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
+            public Texture Close;
+            public Texture ClosePressed;
+            public Texture Overlay;
+            public Texture ProgressBar;
+            public Texture TryAgain;
+            public Texture TryAgainPressed;
+            public Texture ProgressBarHandleHover;
+            public Texture ProgressBarHandle;
             public Texture Frame09;
         }
         /// <summary>
-        /// 20 named frames plus Pulses and Halos arrays. The arrays start null, and their lengths
-        /// are not tied to the named frames.
+        /// 20 named frames plus TargetIconsActive and TargetIconsInactive arrays. The arrays start
+        /// null, and their lengths are not tied to the named frames.
         /// </summary>
         public sealed class AuraTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
-            public Texture Frame08;
-            public Texture Frame09;
-            public Texture Frame10;
-            public Texture Frame11;
-            public Texture Frame12;
-            public Texture Frame13;
-            public Texture Frame14;
-            public Texture Frame15;
-            public Texture Frame16;
-            public Texture Frame17;
-            public Texture Frame18;
-            public Texture Frame19;
-            public Texture Frame20;
-            public Texture[] Pulses;
-            public Texture[] Halos;
+            public Texture WideButtonFill; public Texture clp => WideButtonFill;
+            public Texture BonusArrowDimmed; public Texture clq => BonusArrowDimmed;
+            public Texture TargetButton;
+            public Texture ButtonFill;
+            public Texture KeyFrame; public Texture clt => KeyFrame;
+            public Texture RangeIcon; public Texture clu => RangeIcon;
+            public Texture AttackIcon; public Texture clv => AttackIcon;
+            public Texture ButtonHover; public Texture clw => ButtonHover;
+            public Texture TargetButtonPressed; public Texture clx => TargetButtonPressed;
+            public Texture BonusArrow;
+            public Texture Button;
+            public Texture RangeIconDimmed;
+            public Texture AttackIconDimmed;
+            public Texture TargetButtonHover;
+            public Texture ButtonPressed; public Texture cmd => ButtonPressed;
+            public Texture WideButtonPressed; public Texture cme => WideButtonPressed;
+            public Texture WideButtonHover; public Texture cmf => WideButtonHover;
+            public Texture WideButton; public Texture cmg => WideButton;
+            public Texture cmh;
+            public Texture cmi;
+            public Texture[] TargetIconsActive;
+            public Texture[] TargetIconsInactive;
         }
         /// <summary>
-        /// Reached through the field HeroTextures.Banners. Two own frames plus ten sub-groups, each
+        /// Reached through the field HeroTextures.CommandIcons. Two own frames plus ten sub-groups, each
         /// created with the object and each holding exactly Frame01 and Frame02, so code can treat
         /// all ten alike.
         /// </summary>
         public sealed class ProjectileTextures {
-            public Texture Frame01;
-            public Texture Frame02;
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSpawnTextures Spawn = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSpawnTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileDebrisTextures Debris = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileDebrisTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSparkTextures Spark = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSparkTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileShadowTextures Shadow = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileShadowTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSmokeTextures Smoke = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSmokeTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileFlashTextures Flash = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileFlashTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileHitTextures Hit = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileHitTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileTrailTextures Trail = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileTrailTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileBounceTextures Bounce = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileBounceTextures();
-            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileImpactTextures Impact = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileImpactTextures();
+            public Texture cml;
+            public Texture cmm;
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSpawnTextures AntiSwarm = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSpawnTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileDebrisTextures Ability = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileDebrisTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSparkTextures Disabled = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSparkTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileShadowTextures Land = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileShadowTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSmokeTextures FreeAbility = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileSmokeTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileFlashTextures Concealed = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileFlashTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileHitTextures TakeOff = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileHitTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileTrailTextures Swarm = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileTrailTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileBounceTextures Inactive = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileBounceTextures();
+            public SpriteSheets.HeroTextures.ProjectileTextures.ProjectileImpactTextures Cooldown = new SpriteSheets.HeroTextures.ProjectileTextures.ProjectileImpactTextures();
             public sealed class ProjectileTrailTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileImpactTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileSpawnTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileHitTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileBounceTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileFlashTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileSmokeTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileSparkTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileDebrisTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
             public sealed class ProjectileShadowTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Hover;
+                public Texture Normal;
             }
         }
         /// <summary>
-        /// Reached through the field HeroTextures.Projectiles. Holds three frames.
+        /// Reached through the field HeroTextures.Ui. Holds three frames.
         /// </summary>
         public sealed class OverlayTextures {
-            public Texture Frame01;
+            public Texture WallSlanted;
             public Texture Frame02;
             public Texture Frame03;
         }
         public sealed partial class SkinTextures {
             /// <summary>
-            /// 37 single frames, two arrays (Heads, Bodies) and three sub-groups: Head with 50
-            /// frames plus a 25-frame Detail group, Body with 29 frames, and Animations. The arrays
-            /// and the sub-groups are separate fields. Filling Heads does not fill Head, and
-            /// filling Bodies does not fill Body, so code must read whichever one was assigned.
+            /// 37 single frames, two arrays (TargetIconsActive, TargetIconsInactive) and three
+            /// sub-groups: Head with 50 frames plus a 25-frame Detail group, cpg with 29 frames, and
+            /// cph. The arrays and the sub-groups are separate fields. Filling TargetIconsActive does
+            /// not fill Head, and filling TargetIconsInactive does not fill cpg, so code must read
+            /// whichever one was assigned.
             /// </summary>
-            public Texture Frame01;
-            public Texture Frame02;
-            public Texture Frame03;
-            public Texture Frame04;
-            public Texture Frame05;
-            public Texture Frame06;
-            public Texture Frame07;
+            public Texture AttackIcon;
+            public Texture BonusArrow;
+            public Texture Button;
+            public Texture RangeIcon;
+            public Texture TargetButton;
+            public Texture WideButtonHighlighted;
+            public Texture WideButton;
             public Texture Frame08;
             public Texture Frame09;
             public Texture Frame10;
             public Texture Frame11;
-            public Texture Frame12;
-            public Texture Frame13;
-            public Texture Frame14;
-            public Texture Frame15;
-            public Texture Frame16;
-            public Texture Frame17;
-            public Texture Frame18;
-            public Texture Frame19;
-            public Texture Frame20;
-            public Texture Frame21;
-            public Texture Frame22;
-            public Texture Frame23;
+            public Texture cof;
+            public Texture cog;
+            public Texture coh;
+            public Texture coi;
+            public Texture coj;
+            public Texture cok;
+            public Texture col;
+            public Texture com;
+            public Texture con;
+            public Texture coo;
+            public Texture cop;
+            public Texture coq;
             public Texture Frame24;
             public Texture Frame25;
             public Texture Frame26;
@@ -533,18 +524,18 @@ public sealed partial class SpriteSheets {
             public Texture Frame28;
             public Texture Frame29;
             public Texture Frame30;
-            public Texture Frame31;
-            public Texture Frame32;
-            public Texture Frame33;
-            public Texture Frame34;
-            public Texture Frame35;
-            public Texture Frame36;
-            public Texture Frame37;
-            public Texture[] Heads;
-            public Texture[] Bodies;
+            public Texture coy;
+            public Texture coz;
+            public Texture cpa;
+            public Texture cpb;
+            public Texture cpc;
+            public Texture cpd;
+            public Texture cpe;
+            public Texture[] TargetIconsActive;
+            public Texture[] TargetIconsInactive;
             public SpriteSheets.HeroTextures.SkinTextures.SkinHeadTextures Head = new SpriteSheets.HeroTextures.SkinTextures.SkinHeadTextures();
-            public SpriteSheets.HeroTextures.SkinTextures.SkinBodyTextures Body = new SpriteSheets.HeroTextures.SkinTextures.SkinBodyTextures();
-            public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks Animations = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks();
+            public SpriteSheets.HeroTextures.SkinTextures.SkinBodyTextures cpg = new SpriteSheets.HeroTextures.SkinTextures.SkinBodyTextures();
+            public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks cph = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks();
             /// <summary>
             /// Frames 01 to 50 are single fields, and Detail holds another 25. Detail is created
             /// with this object, so Head.Detail is never null after construction.
@@ -630,58 +621,58 @@ public sealed partial class SpriteSheets {
                 }
             }
             /// <summary>
-            /// 29 named frames, kept apart from the Bodies array on SkinTextures.
+            /// 29 named frames, kept apart from the TargetIconsInactive array on SkinTextures.
             /// </summary>
             public sealed class SkinBodyTextures {
-                public Texture Frame01;
-                public Texture Frame02;
-                public Texture Frame03;
-                public Texture Frame04;
-                public Texture Frame05;
-                public Texture Frame06;
-                public Texture Frame07;
-                public Texture Frame08;
-                public Texture Frame09;
-                public Texture Frame10;
-                public Texture Frame11;
-                public Texture Frame12;
-                public Texture Frame13;
-                public Texture Frame14;
-                public Texture Frame15;
-                public Texture Frame16;
-                public Texture Frame17;
-                public Texture Frame18;
-                public Texture Frame19;
-                public Texture Frame20;
-                public Texture Frame21;
-                public Texture Frame22;
-                public Texture Frame23;
-                public Texture Frame24;
-                public Texture Frame25;
-                public Texture Frame26;
-                public Texture Frame27;
-                public Texture Frame28;
-                public Texture Frame29;
+                public Texture csi;
+                public Texture csj;
+                public Texture csk;
+                public Texture csl;
+                public Texture csm;
+                public Texture csn;
+                public Texture cso;
+                public Texture csp;
+                public Texture csq;
+                public Texture csr;
+                public Texture css;
+                public Texture cst;
+                public Texture csu;
+                public Texture csv;
+                public Texture csw;
+                public Texture csx;
+                public Texture csy;
+                public Texture csz;
+                public Texture cta;
+                public Texture ctb;
+                public Texture ctc;
+                public Texture ctd;
+                public Texture cte;
+                public Texture ctf;
+                public Texture ctg;
+                public Texture cth;
+                public Texture cti;
+                public Texture ctj;
+                public Texture ctk;
             }
             public sealed partial class AnimationBanks {
                 /// <summary>
                 /// Each bank's layout is fixed by its type, not by its field name. Walk is RigE
-                /// with eight clips. Run is SkinAnimationTextures with arrays only. Cast is RigB
-                /// with ten clips. Channel is RigD with six clips. Hurt is RigC with three clips
+                /// with eight clips. ctm is SkinAnimationTextures with arrays only. cto is RigB
+                /// with ten clips. Channel is RigD with six clips. ctt is RigC with three clips
                 /// and a glow texture. Idle is ArmorTextures with per-state texture arrays. Summon
                 /// is RigA with seventeen clips. Attack, Die, Stand, Spin, Morph and Shields use
                 /// the types named on their lines. A member that exists on one bank may not exist
-                /// on another, so Walk.Death compiles but Hurt.Death does not.
+                /// on another, so Walk.Death compiles but ctt.Death does not.
                 /// </summary>
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigE Walk = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigE();
-                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationTextures Run = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationTextures();
+                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationTextures ctm = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationTextures();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigG Attack = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigG();
-                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB Cast = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB();
+                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB cto = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.BowAnimations Die = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.BowAnimations();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigI Stand = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigI();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigD Channel = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigD();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.ScoutAnimations Spin = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.ScoutAnimations();
-                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC Hurt = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC();
+                public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC ctt = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.ArmorTextures Idle = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.ArmorTextures();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.MountAnimations Morph = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.MountAnimations();
                 public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigA Summon = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigA();
@@ -764,12 +755,12 @@ public sealed partial class SpriteSheets {
                     }
                 }
                 /// <summary>
-                /// Two arrays, Frames and Icons, with no set length, plus ten clip wrappers. The
+                /// Two arrays, Frames and cvi, with no set length, plus ten clip wrappers. The
                 /// wrappers are created with the rig. Each Animation inside them starts null.
                 /// </summary>
                 public sealed class SkinAnimationRigB {
-                    public Texture[] Frames;
-                    public Texture[] Icons;
+                    public Texture[] cvj;
+                    public Texture[] cvi;
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.WalkClip Walk = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.WalkClip();
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.RunClip Run = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.RunClip();
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.AttackClip Attack = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigB.AttackClip();
@@ -812,21 +803,21 @@ public sealed partial class SpriteSheets {
                     }
                 }
                 /// <summary>
-                /// Used by the Run bank. Unlike the rigs it has no clips, only three arrays whose
+                /// Used by the ctm bank. Unlike the rigs it has no clips, only three arrays whose
                 /// lengths are not fixed here and need not match each other.
                 /// </summary>
                 public sealed class SkinAnimationTextures {
-                    public Texture[] Frames;
-                    public Texture[] Icons;
-                    public Texture[] Previews;
+                    public Texture[] cwc;
+                    public Texture[] cwd;
+                    public Texture[] cwe;
                 }
                 /// <summary>
-                /// Used by the Hurt bank. It has only Idle, Walk and Run clips, so it has no Death
-                /// or Attack entry. Glow is a wrapper around a single Texture, not an array.
+                /// Used by the ctt bank. It has only Idle, Walk and Run clips, so it has no Death
+                /// or Attack entry. cwg is a wrapper around a single Texture, not an array.
                 /// </summary>
                 public sealed class SkinAnimationRigC {
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.IdleClip Idle = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.IdleClip();
-                    public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.GlowTextures Glow = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.GlowTextures();
+                    public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.GlowTextures cwg = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.GlowTextures();
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.WalkClip Walk = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.WalkClip();
                     public SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.RunClip Run = new SpriteSheets.HeroTextures.SkinTextures.AnimationBanks.SkinAnimationRigC.RunClip();
                     public sealed class WalkClip {
@@ -839,7 +830,7 @@ public sealed partial class SpriteSheets {
                         public UnitAnimationSet Animation;
                     }
                     public sealed class GlowTextures {
-                        public Texture Frame;
+                        public Texture cwm;
                     }
                 }
                 /// <summary>

@@ -4,41 +4,41 @@ public sealed partial class SpriteSheets
     /// These three stay null until something assigns them, so readers cannot assume they are
     /// loaded.
     /// </summary>
-    public Texture FirstTexture;
+    public Texture WhiteTexture; public Texture caa => WhiteTexture; public Texture Pixel => WhiteTexture; public Texture PIXEL => WhiteTexture; public Texture LINE_VERTICAL => WhiteTexture; public Texture RenderTarget => WhiteTexture;
 
     public Texture SecondTexture;
 
-    public Texture ThirdTexture;
+    public Texture EmptyTexture; public Texture cac => EmptyTexture; public Texture BlankTexture => EmptyTexture;
 
     /// <summary>
     /// Each group below is created along with the registry and is never null at first. Replacing a
     /// field affects only later reads; references taken earlier keep the old group.
     /// </summary>
-    public SpriteSheets.GateTextures Layout = new SpriteSheets.GateTextures();
+    public SpriteSheets.GateTextures Exports = new SpriteSheets.GateTextures(); public SpriteSheets.GateTextures Radio => Exports;
 
-    public SpriteSheets.CastleTextures Input = new SpriteSheets.CastleTextures();
+    public SpriteSheets.CastleTextures World = new SpriteSheets.CastleTextures(); public SpriteSheets.CastleTextures cae => World; public SpriteSheets.CastleTextures Content => World; public SpriteSheets.CastleTextures Overlays => World;
 
     public SpriteSheets.AudioState Audio = new SpriteSheets.AudioState();
 
-    public SpriteSheets.BuildingSprites Network = new SpriteSheets.BuildingSprites();
+    public SpriteSheets.BuildingSprites Buttons = new SpriteSheets.BuildingSprites(); public SpriteSheets.BuildingSprites cag => Buttons;
 
-    public SpriteSheets.BuildingTextures Buildings = new SpriteSheets.BuildingTextures();
+    public SpriteSheets.BuildingTextures Intro = new SpriteSheets.BuildingTextures();
 
-    public SpriteSheets.BannerFrames Scripts = new SpriteSheets.BannerFrames();
+    public SpriteSheets.BannerFrames cai = new SpriteSheets.BannerFrames();
 
-    public SpriteSheets.RenderState Render = new SpriteSheets.RenderState();
+    public SpriteSheets.RenderState data = new SpriteSheets.RenderState(); public SpriteSheets.RenderState SEMap => data;
 
-    public SpriteSheets.CameraState Camera = new SpriteSheets.CameraState();
+    public SpriteSheets.CameraState cak = new SpriteSheets.CameraState();
 
-    public SpriteSheets.AnimationState Animation = new SpriteSheets.AnimationState();
+    public SpriteSheets.AnimationState cal = new SpriteSheets.AnimationState();
 
-    public SpriteSheets.ParticleState Particles = new SpriteSheets.ParticleState();
+    public SpriteSheets.ParticleState Terrain = new SpriteSheets.ParticleState(); public SpriteSheets.ParticleState cam => Terrain; public SpriteSheets.ParticleState EffectArt => Terrain;
 
-    public SpriteSheets.EffectGraphics Effects = new SpriteSheets.EffectGraphics();
+    public SpriteSheets.EffectGraphics TerrainArt = new SpriteSheets.EffectGraphics(); public SpriteSheets.EffectGraphics can => TerrainArt;
 
-    public SpriteSheets.ResourceSprites Sound = new SpriteSheets.ResourceSprites();
+    public SpriteSheets.ResourceSprites Ui = new SpriteSheets.ResourceSprites(); public SpriteSheets.ResourceSprites cao => Ui;
 
-    public SpriteSheets.HeroTextures Heroes = new SpriteSheets.HeroTextures();
+    public SpriteSheets.HeroTextures Interface = new SpriteSheets.HeroTextures(); public SpriteSheets.HeroTextures cap => Interface; public SpriteSheets.HeroTextures Textures => Interface; public SpriteSheets.HeroTextures Gui => Interface; public SpriteSheets.HeroTextures textures => Interface; public SpriteSheets.HeroTextures Hud => Interface;
 
-    public SpriteSheets.AnimationSetCatalog Menu = new SpriteSheets.AnimationSetCatalog();
+    public SpriteSheets.AnimationSetCatalog Assets = new SpriteSheets.AnimationSetCatalog(); public SpriteSheets.AnimationSetCatalog caq => Assets; public SpriteSheets.AnimationSetCatalog Effects => Assets;
 }

@@ -88,12 +88,12 @@ public sealed class CampaignEntry
 {
 	public string Name;
 	public Formation Details;
-	public EntryKind Kind;
+	public MissionRules Kind;
 	public SlotAssignment[] Parts;
 
 	public CampaignEntry() {}
 
-	public CampaignEntry(string name, Formation details, EntryKind kind, SlotAssignment[] parts)
+	public CampaignEntry(string name, Formation details, MissionRules kind, SlotAssignment[] parts)
 	{
 		Name = name;
 		Details = details;

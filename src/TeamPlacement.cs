@@ -3,6 +3,11 @@ using System.Collections.Generic;
 public sealed class TeamPlacement {
     public Team Owner;
     public Hex Cell;
+
+    public bool BelongsTo(Team team)
+    {
+        return Owner == team;
+    }
 }
 
 public static class PuzzleCatalog

@@ -24,7 +24,7 @@ public static class TextureLoader
         var whiteTexture = RenderBridge.CreateTextureFromImage(new PixelImage(PixelFormat.RGBA, 1, 1, new byte[] { packedTint.R, packedTint.G, packedTint.B, packedTint.A }));
 
         if (DebugFlags.Enabled)
-            RenderBridge.GetNativeApi().SetDebugName(whiteTexture.BackendTextureObject, "GetWhiteTexture");
+            RenderBridge.GetNativeApi().SetTextureDebugName(whiteTexture.BackendTextureObject, "GetWhiteTexture");
 
         return whiteTexture;
     }
@@ -65,7 +65,7 @@ public static class TextureLoader
     /// </summary>
     private static Texture CreateNotLoadedTexture(PixelFormat imageType, Maybe<string> diskName) {
         return new Texture {
-            TextureSizeInPixels = Vector2.Zero,
+            Size = Vector2.Zero,
             ImageSizeInPixels = Index2.Zero,
             BackendTextureObject = IntPtr.Zero,
             IsAdditivelyBlended = false,
@@ -303,21 +303,21 @@ public static class TextureLoader
                         // The previous backend object is released before being replaced, so a
                         // reload does not keep the old one.
                         if (texture.BackendTextureObject != IntPtr.Zero) {
-                            RenderBridge.GetNativeApi().DecrementTextureReferenceCount(texture.BackendTextureObject);
+                            RenderBridge.GetNativeApi().DestroyTexture(texture.BackendTextureObject);
                         }
                         update();
-                        texture.TextureSizeInPixels = frameSourceData.Cell.ToVector2();
+                        texture.Size = frameSourceData.Cell.ToVector2();
                         texture.ImageSizeInPixels = frameSourceData.Target.Size;
-                        texture.BackendTextureObject = RenderBridge.GetNativeApi().CreateTextureObjectFromColors(texture.ImageType, frameSourceData.Target.Pixels, (uint)frameSourceData.Target.GetWidth(), (uint)frameSourceData.Target.GetHeight());
+                        texture.BackendTextureObject = RenderBridge.GetNativeApi().CreateTexture(texture.ImageType, frameSourceData.Target.Pixels, (uint)frameSourceData.Target.GetWidth(), (uint)frameSourceData.Target.GetHeight());
                         texture.CullingInPixels = frameSourceData.Bounds;
                         texture.CollisionCenterPixels = frameSourceData.StartPosition;
-                        texture.DrawingOrigin = frameSourceData.EndPosition;
+                        texture.nvp = frameSourceData.EndPosition;
                         texture.AnimationSpeed = frameSourceData.Index;
 
                         update();
                         if (DebugFlags.Enabled) {
                             string label = $"Sprite {newTexture.Source.Frames[i].DiskName}";
-                            RenderBridge.GetNativeApi().SetDebugName(texture.BackendTextureObject, label);
+                            RenderBridge.GetNativeApi().SetTextureDebugName(texture.BackendTextureObject, label);
                         }
 
                         anyTextureNeeded = true;

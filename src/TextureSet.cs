@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 
 public sealed class TextureSet {
-	public Texture[] FirstTextures;
-	public Texture[] SecondTextures;
+	public Texture[] Hit;
+	public Texture[] HeavyHit;
 	
 	public TextureSet() { }
 	
 	public TextureSet( Texture[] first, Texture[] second ) {
-		FirstTextures = first;
-		SecondTextures = second;
+		Hit = first;
+		HeavyHit = second;
 	}
 	
 	/// <summary>
-	/// Key becomes FirstTextures and Value becomes SecondTextures. The arrays are shared, not
+	/// Key becomes Hit and Value becomes HeavyHit. The arrays are shared, not
 	/// copied.
 	/// </summary>
 	public static implicit operator TextureSet( KeyValuePair<Texture[], Texture[]> pair ) {
@@ -21,7 +21,7 @@ public sealed class TextureSet {
 	
 	string GetDebuggerDisplay() {
 		// Arrays format as their type name, not their contents.
-		return string.Format( "<CachedTexture F:{0}|{1}>", FirstTextures, SecondTextures );
+		return string.Format( "<CachedTexture F:{0}|{1}>", Hit, HeavyHit );
 	}
 	
 	public override string ToString() { return GetDebuggerDisplay(); }

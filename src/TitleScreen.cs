@@ -33,7 +33,7 @@ public sealed class TitleScreen : IScreen
                     select Missions.GetMission(id))
                     )
                 {
-                    SmartAntagonist.mpc(mission, Team.Orange, false);
+                    SmartAntagonist.CreatePlan(mission, Team.Orange, false);
                 }
             }
         }
@@ -174,7 +174,7 @@ public sealed class TitleScreen : IScreen
                         // The save comes back as text: Base64 of zlib-compressed bytes. It is
                         // decoded in reverse order: Base64 first, then zlib, then MissionScreen
                         // parsing.
-                        Maybe<string> saved = GameLogic.izh.jag.ggm();
+                        Maybe<string> saved = GameLogic.Instance.IniSettings.GetLastSaveName();
                         
                         if (saved.HasValue())
                         {
@@ -192,28 +192,28 @@ public sealed class TitleScreen : IScreen
                             if (loaded.HasValue())
                             {
                                 // The CampaignScreen for the saved mission is built only inside
-                                // this callback, which lct receives together with the loaded
+                                // this callback, which PushScreen receives together with the loaded
                                 // mission.
                                 Action openCampaign = delegate ()
                                 {
-                                    ScreenStack.lcu(new CampaignScreen(
+                                    ScreenStack.PushScreen(new CampaignScreen(
                                         loaded.GetValue().Context.MissionId));
                                 };
 
-                                ScreenStack.lct(
+                                ScreenStack.PushScreen(
                                     loaded.GetValue(),
                                     Transitions.SlideUpTransition,
                                     Transitions.FadeInTransition,
                                     openCampaign);
 
                                 // Music is resolved from the saved mission's own context.
-                                GameLogic.izh.jay.fks(
+                                GameLogic.Instance.Music.PlayMusic(
                                     loaded.GetValue().Context.ResolveMusic());
                                 
                                 Audio.PlayOnce(
                                     GameAccessors.GetAudioManager().fva.fvk.fzr);
                                 
-                                GameLogic.izh.jas.icl();
+                                GameLogic.Instance.Analytics.LogShutdown();
                                 
                                 resumed = true;
                             }
@@ -225,11 +225,11 @@ public sealed class TitleScreen : IScreen
                             // When gft reports false for C101, the story screen for C101's
                             // footnote leads into a fresh C101 mission for Blue. Otherwise the
                             // campaign screen opens with nothing selected.
-                            if (!GameLogic.izh.jag.gft(MissionID.C101, true))
+                            if (!GameLogic.Instance.IniSettings.GetMissionFlag(MissionID.C101, true))
                             {
                                 Action openCampaign = delegate
                                 {
-                                    ScreenStack.lcu(new CampaignScreen(
+                                    ScreenStack.PushScreen(new CampaignScreen(
                                         MissionID.C101));
                                 };
 
@@ -240,7 +240,7 @@ public sealed class TitleScreen : IScreen
 
                                 // C101 must have a Footnote here, since GetValue is called with no
                                 // check.
-                                ScreenStack.lct(
+                                ScreenStack.PushScreen(
                                     new StoryScreen(
                                         Missions.GetMission(MissionID.C101).Footnote.GetValue(),
                                         firstMission,
@@ -249,20 +249,20 @@ public sealed class TitleScreen : IScreen
                                     Transitions.FadeOutTransition,
                                     openCampaign);
 
-                                GameLogic.izh.jay.fkt();
+                                GameLogic.Instance.Music.FadeOut();
 
                                 Audio.PlayOnce(
                                     GameAccessors.GetAudioManager().fva.fvk.fzr);
                             }
                             else
                             {
-                                ScreenStack.lcs(
+                                ScreenStack.PushScreen(
                                     new CampaignScreen(
                                         MaybeHelper.None),
                                     Transitions.SlideUpTransition,
                                     Transitions.FadeInTransition);
 
-                                GameLogic.izh.jay.fks(
+                                GameLogic.Instance.Music.PlayMusic(
                                     GameAccessors.GetAudioManager().fvb.gba);
 
                                 Audio.PlayOnce(
@@ -274,13 +274,13 @@ public sealed class TitleScreen : IScreen
                     {
                         // Skirmish passes None as its second transition, unlike the campaign
                         // paths.
-                        ScreenStack.lcs(
+                        ScreenStack.PushScreen(
                             new SkirmishConnectScreen(
                                 MaybeHelper.None),
                             Transitions.SlideUpTransition,
                             MaybeHelper.None);
 
-                        GameLogic.izh.jay.fks(
+                        GameLogic.Instance.Music.PlayMusic(
                             GameAccessors.GetAudioManager().fvb.gba);
                         
                         Audio.PlayOnce(
@@ -288,8 +288,8 @@ public sealed class TitleScreen : IScreen
                     }
                     else if (index == 2)
                     {
-                        // Options is pushed with lcu, with no transitions and no music call.
-                        ScreenStack.lcu(
+                        // Options is pushed with PushScreen, with no transitions and no music call.
+                        ScreenStack.PushScreen(
                             new OptionsScreen());
                        
                         Audio.PlayOnce(
@@ -297,7 +297,7 @@ public sealed class TitleScreen : IScreen
                     }
                     else if (index == 3)
                     {
-                        GameLogic.izh.jbz(
+                        GameLogic.Instance.jbz(
                             ExceptionCode.None);
                     }
                 }
@@ -321,7 +321,7 @@ public sealed class TitleScreen : IScreen
             
             if (InputHelper.IsKeyPressedWith(InputSource.Control, Key.d))
             {
-                ScreenStack.lcu(new UnitTypeBrowserScreen());
+                ScreenStack.PushScreen(new UnitTypeBrowserScreen());
             }
         }
     }
@@ -610,7 +610,7 @@ public sealed class TitleScreen : IScreen
                                                         // Each mission gets a fresh Orange plan from the
                                                         // same call the debug constructor makes.
                                                         PlanningState plan = 
-                                                            SmartAntagonist.mpc(mission, 
+                                                            SmartAntagonist.CreatePlan(mission, 
                                                             Team.Orange, false);
 
                                                         missionLines.Add(

@@ -52,10 +52,10 @@ public sealed class UnitAnimationState
     {
         Transition = new TextureTransition
         {
-            Duration = duration,
-            FadeInTextures = fadeInTextures,
-            FadeOutTextures = fadeOutTextures,
-            Direction = Facing,
+            ohy = duration,
+            ohz = fadeInTextures,
+            oia = fadeOutTextures,
+            oib = Facing,
         };
     }
 
@@ -63,8 +63,8 @@ public sealed class UnitAnimationState
     {
         Fade = new FadeState
         {
-            Elapsed = 0.0f,
-            Duration = duration,
+            ohk = 0.0f,
+            ohl = duration,
         };
     }
 
@@ -72,11 +72,11 @@ public sealed class UnitAnimationState
     {
         Blink = new BlinkState
         {
-            Speed = speed,
-            Flying = true,
-            Muzzle = true,
-            FireAndForgetMuzzles = false,
-            HealsOnHit = true,
+            ohq = speed,
+            ShowsWreck = true,
+            ShowsBody = true,
+            IsEaten = false,
+            LeavesCorpse = true,
         };
     }
 
@@ -93,9 +93,9 @@ public sealed class UnitAnimationState
     {
         Target = new TargetLock
         {
-            Elapsed = 0.0f,
-            Duration = duration,
-            TargetUnit = targetUnit,
+            ohv = 0.0f,
+            ohw = duration,
+            ohx = targetUnit,
         };
     }
 
@@ -107,10 +107,10 @@ public sealed class UnitAnimationState
         {
             Shake = new ShakeState
             {
-                X = -offsetX,
-                Y = -offsetY,
-                MovesTowardsTarget = movesTowardsTarget,
-                ResetToIdleAfter = resetToIdleAfter,
+                ohm = -offsetX,
+                ohn = -offsetY,
+                oho = movesTowardsTarget,
+                ohp = resetToIdleAfter,
             };
         }
     }
@@ -119,8 +119,8 @@ public sealed class UnitAnimationState
     {
         FrameCycle = new FrameCycleState
         {
-            Textures = targetIdleTextures,
-            Wait = 0.0f,
+            oij = targetIdleTextures,
+            StartTime = 0.0f,
         };
     }
 
@@ -142,9 +142,9 @@ public sealed class UnitAnimationState
         // The offset is stored negated, as in StartShake.
         Slide = new SlideState
         {
-            Offset = -offset,
-            Falloff = false,
-            KeepSmoking = true,
+            oig = -offset,
+            oih = false,
+            oii = true,
         };
     }
 
@@ -188,56 +188,57 @@ public sealed class UnitAnimationState
 
     public sealed class TextureTransition
     {
-        public float Duration;
-        public Texture[] FadeInTextures, FadeOutTextures;
-        public Mirror Direction;
-        public bool DoneSpawning;
+        public float ohy;
+        public Texture[] ohz, oia;
+        public Mirror oib;
+        public bool HoldLastFrame; public bool oic => HoldLastFrame;
     }
 
     public sealed class FadeState
     {
-        public float Elapsed;
-        public float Duration;
+        public float ohk;
+        public float ohl;
     }
 
     public sealed class BlinkState
     {
-        public float Speed;
-        public bool Flying, Muzzle, FireAndForgetMuzzles, HealsOnHit;
+        public float ohq;
+        public bool ShowsWreck, ShowsBody, IsEaten, LeavesCorpse;
+        public bool ohr => ShowsWreck; public bool ohs => ShowsBody; public bool oht => IsEaten; public bool ohu => LeavesCorpse;
     }
 
     public sealed class TargetLock
     {
-        public float Elapsed;
-        public float Duration;
-        public Unit TargetUnit;
+        public float ohv;
+        public float ohw;
+        public Unit ohx;
     }
 
     public sealed class ShakeState
     {
-        public float X;
-        public float Y;
-        public int MovesTowardsTarget;
-        public bool ResetToIdleAfter;
+        public float ohm;
+        public float ohn;
+        public int oho;
+        public bool ohp;
     }
 
     public sealed class FrameCycleState
     {
-        public Texture[] Textures;
-        public float Wait;
+        public Texture[] oij;
+        public float StartTime; public float oik { get => StartTime; set => StartTime = value; }
     }
 
     public sealed class SequenceState
     {
-        public float Elapsed;
-        public UnitSequenceFrame[] Frames;
+        public float Elapsed; public float oid { get => Elapsed; set => Elapsed = value; }
+        public UnitSequenceFrame[] Frames; public UnitSequenceFrame[] oie => Frames;
     }
 
     public sealed class SlideState
     {
-        public float Elapsed;
-        public float Offset;
-        public bool Falloff;
-        public bool KeepSmoking;
+        public float oif; public float Time => oif;
+        public float oig;
+        public bool oih;
+        public bool oii;
     }
 }

@@ -1,5 +1,5 @@
 /// <summary>
-/// Unit type and hex that never change after construction. Copy returns an equal, separate
+/// Unit type and hex that never change after construction. Clone returns an equal, separate
 /// instance.
 /// </summary>
 public sealed class UnitCell : Cloneable<UnitCell>
@@ -13,5 +13,5 @@ public sealed class UnitCell : Cloneable<UnitCell>
     this.Cell = hex;
   }
 
-  public UnitCell Copy() => new UnitCell(this.UnitKind, this.Cell);
+  public UnitCell Clone() => new UnitCell(this.UnitKind, this.Cell);
 }

@@ -51,8 +51,8 @@ public static class UnitPathing
   public static MovementResult ComputeMovementRange(Session session, Maybe<UnitID> moved, UnitType type, Team team, IEnumerable<Hex> positions, BoundsShape blockedHexes, int range)
   {
     UnitTypeDefinition unitTypeDefinition = UnitTypes.GetDefinition(type);
-    // The Green deployment side uses the second direction order.
-    Hex[] hexArray = Session.GetDeploymentSide(session.CurrentMission(), team) == Team.Green ? UnitPathing.GreenSideDirections : UnitPathing.DefaultDirections;
+    // The Left deployment side uses the second direction order.
+    Hex[] hexArray = Session.GetDeploymentSide(session.CurrentMission(), team) == DeploymentSide.Left ? UnitPathing.GreenSideDirections : UnitPathing.DefaultDirections;
     Queue<Hex> frontier = new Queue<Hex>();
     // Holds the best cost so far (fnq) and the hex it was reached from (fnr). Each start points to
     // itself, and that is where path walking stops.
@@ -184,11 +184,11 @@ public static class UnitPathing
 
   public static bool CanEnter(MovementRules movement, Terrain terrain)
   {
-    ap apVar = UnitPathing.GetTerrainClass(terrain);
+    Terrain apVar = UnitPathing.GetTerrainClass(terrain);
     // Immobile units always have Unreachable as their move cost, yet they count as able to stand
     // on any non-water hex.
     if (movement == MovementRules.Immobile)
-      return apVar != ap.Water;
+      return apVar != Terrain.Water;
     return UnitPathing.GetMovementCost(movement, terrain) < UnitPathing.Unreachable;
   }
 
@@ -198,22 +198,22 @@ public static class UnitPathing
   /// </summary>
   public static int GetMovementCost(MovementRules movement, Terrain terrain)
   {
-    ap apVar = UnitPathing.GetTerrainClass(terrain);
+    Terrain apVar = UnitPathing.GetTerrainClass(terrain);
     switch (movement)
     {
       case MovementRules.Infantry:
-        return apVar == ap.Water ? UnitPathing.Unreachable : 1;
+        return apVar == Terrain.Water ? UnitPathing.Unreachable : 1;
       case MovementRules.WheeledVehicle:
-        return apVar == ap.Road ? 2 : (apVar == ap.Flat ? 3 : UnitPathing.Unreachable);
+        return apVar == Terrain.Road ? 2 : (apVar == Terrain.Flat ? 3 : UnitPathing.Unreachable);
       case MovementRules.TrackedVehicleSlow:
-        return apVar == ap.Road ? 3 : (apVar == ap.Flat ? 4 : UnitPathing.Unreachable);
+        return apVar == Terrain.Road ? 3 : (apVar == Terrain.Flat ? 4 : UnitPathing.Unreachable);
       case MovementRules.TrackedVehicleFast:
-        return apVar == ap.Road ? 4 : (apVar == ap.Flat ? 5 : UnitPathing.Unreachable);
+        return apVar == Terrain.Road ? 4 : (apVar == Terrain.Flat ? 5 : UnitPathing.Unreachable);
       case MovementRules.Helicopter:
       case MovementRules.MyriadSwarm:
         return 1;
       case MovementRules.MyriadQueen:
-        return apVar == ap.Road ? 1 : (apVar == ap.Flat ? 1 : UnitPathing.Unreachable);
+        return apVar == Terrain.Road ? 1 : (apVar == Terrain.Flat ? 1 : UnitPathing.Unreachable);
       case MovementRules.ImportantPeople:
       case MovementRules.Immobile:
         return UnitPathing.Unreachable;
@@ -222,27 +222,27 @@ public static class UnitPathing
     }
   }
 
-  public static ap GetTerrainClass(Terrain terrain)
+  public static Terrain GetTerrainClass(Terrain terrain)
   {
     // LightForest counts as Flat. SpireField and FinalMissionBunker count as Water, so only the
     // rules with cost 1 everywhere can cross them.
     switch (terrain)
     {
       case Terrain.Flat:
-        return ap.Flat;
+        return Terrain.Flat;
       case Terrain.Forest:
-        return ap.Forest;
+        return Terrain.Forest;
       case Terrain.Road:
-        return ap.Road;
+        return Terrain.Road;
       case Terrain.WaterSteam:
       case Terrain.Water:
-        return ap.Water;
+        return Terrain.Water;
       case Terrain.LightForest:
-        return ap.Flat;
+        return Terrain.Flat;
       case Terrain.SpireField:
-        return ap.Water;
+        return Terrain.Water;
       case Terrain.FinalMissionBunker:
-        return ap.Water;
+        return Terrain.Water;
       default:
         throw new UnsupportedShapeException();
     }

@@ -37,6 +37,6 @@ public sealed class UnitPickerScreen : IScreen {
 
 		// The screen stays open only while backquote is held. Picking a unit does not close it.
 		if (!InputHelper.IsKeyDown(Key.BACKQUOTE))
-			ScreenStack.Pop();
+			ScreenStack.PopScreen();
 	}
 }

@@ -69,7 +69,7 @@ public sealed class UnitTypeBrowserScreen : IScreen {
             page = Utility.ooj(page + 1, 3);
         }
         if (InputHelper.IsKeyPressed(Key.ESCAPE)) {
-            ScreenStack.lcx();
+            ScreenStack.PopScreen();
         }
     }
 }

@@ -60,6 +60,13 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
     public Maybe<Texture> DecoyAppearAnimation = MaybeHelper.None;
     public bool IsSupplyCarrier;
     public bool IsAvailable = true;
+    public bool IsFlagged;
+    public bool IsFixed;
+
+    public UnitAnimationSet[] animations => Animations;
+    public Maybe<Texture> old => Portrait;
+    // The passengers a unit of this type is deployed with.
+    public UnitType[] poses => Variants;
 
     /// <summary>
     /// Any new field must be added here too, or the copy gets its default. The arrays are new
@@ -67,7 +74,7 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
     /// inside, such as animation sets and overlay tuples, are the same objects. Abilities goes
     /// through CopyArray instead.
     /// </summary>
-    public UnitTypeDefinition DeepCopy()
+    public UnitTypeDefinition Clone()
     {
         return new UnitTypeDefinition
         {
@@ -125,6 +132,8 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
             DecoyAppearAnimation = DecoyAppearAnimation,
             IsSupplyCarrier = IsSupplyCarrier,
             IsAvailable = IsAvailable,
+            IsFlagged = IsFlagged,
+            IsFixed = IsFixed,
         };
     }
 
@@ -223,6 +232,8 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
             default: throw new UnsupportedShapeException();
         }
     }
+
+    public string GetName() => GetDisplayName();
 
     public string GetDisplayName()
     {

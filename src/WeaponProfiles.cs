@@ -2,20 +2,20 @@ using System.Collections.Generic;
 
 #nullable disable
 /// <summary>
-/// Effect specs for two weapon families, primary and secondary, each with shot, trail, impact and
-/// blast variants.
+/// Road shape indices by neighbour mask, and the mission background specs for Low and High detail,
+/// one per difficulty.
 /// </summary>
 public sealed class WeaponProfiles
 {
-  public Dictionary<int, int> FrameLookup;
-  public EffectSpec PrimaryShot;
-  public EffectSpec PrimaryTrail;
-  public EffectSpec PrimaryImpact;
-  public EffectSpec PrimaryBlast;
-  public EffectSpec SecondaryShot;
-  public EffectSpec SecondaryTrail;
-  public EffectSpec SecondaryImpact;
-  public EffectSpec SecondaryBlast;
+  public Dictionary<int, int> RoadShapeIndices;
+  public EffectSpec BackgroundLowEasy;
+  public EffectSpec BackgroundLowNormal;
+  public EffectSpec BackgroundLowHard;
+  public EffectSpec BackgroundLowExpert;
+  public EffectSpec BackgroundHighEasy;
+  public EffectSpec BackgroundHighNormal;
+  public EffectSpec BackgroundHighHard;
+  public EffectSpec BackgroundHighExpert;
 
   /// <summary>
   /// This reads assets from the state, mod and audio managers, so they must be loaded first; every
@@ -26,7 +26,7 @@ public sealed class WeaponProfiles
     // Keys are single powers of two or sums of them, for example 42 = 32 + 8 + 2. A key not
     // listed, such as 3, is absent and the indexer throws for it. Several keys share a value, so
     // the map cannot be inverted.
-    this.FrameLookup = new Dictionary<int, int>()
+    this.RoadShapeIndices = new Dictionary<int, int>()
     {
       {
         1,
@@ -98,7 +98,7 @@ public sealed class WeaponProfiles
       }
     };
     // Base primary spec with Kind 0 on Layer 1; the other primary variants are cloned from it.
-    this.PrimaryShot = new EffectSpec()
+    this.BackgroundLowEasy = new EffectSpec()
     {
       Kind = (DetailLevel) 0,
       BodyTexture = GameAccessors.GetStateManager().cam.dft,
@@ -121,34 +121,34 @@ public sealed class WeaponProfiles
     };
     // The trail is an unchanged copy of the shot. Clone is shallow, so Frames and the sprite
     // frames are shared objects.
-    this.PrimaryTrail = this.PrimaryShot.Clone();
+    this.BackgroundLowNormal = this.BackgroundLowEasy.Clone();
     // The impact starts as a copy of the shot. Fields not overridden below, such as Frames, Trail,
     // Spark and Dust, keep the shot values.
-    this.PrimaryImpact = this.PrimaryShot.Clone();
-    this.PrimaryImpact.BodyTexture = GameAccessors.GetStateManager().cam.dgf.dgr;
-    this.PrimaryImpact.ShadowTexture = GameAccessors.GetStateManager().cam.dgf.dgp;
-    this.PrimaryImpact.GlowTexture = GameAccessors.GetStateManager().cam.dgf.dgt;
-    this.PrimaryImpact.FlashTexture = GameAccessors.GetStateManager().cam.dgf.dgu;
-    this.PrimaryImpact.DebrisTexture = GameAccessors.GetStateManager().cam.dgf.dgs;
-    this.PrimaryImpact.MainSprite = GameAccessors.GetModManager().hpm;
-    this.PrimaryImpact.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
-    this.PrimaryImpact.FadeRate = 0.15f;
-    this.PrimaryImpact.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
-    this.PrimaryImpact.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
+    this.BackgroundLowHard = this.BackgroundLowEasy.Clone();
+    this.BackgroundLowHard.BodyTexture = GameAccessors.GetStateManager().cam.dgf.dgr;
+    this.BackgroundLowHard.ShadowTexture = GameAccessors.GetStateManager().cam.dgf.dgp;
+    this.BackgroundLowHard.GlowTexture = GameAccessors.GetStateManager().cam.dgf.dgt;
+    this.BackgroundLowHard.FlashTexture = GameAccessors.GetStateManager().cam.dgf.dgu;
+    this.BackgroundLowHard.DebrisTexture = GameAccessors.GetStateManager().cam.dgf.dgs;
+    this.BackgroundLowHard.MainSprite = GameAccessors.GetModManager().hpm;
+    this.BackgroundLowHard.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
+    this.BackgroundLowHard.FadeRate = 0.15f;
+    this.BackgroundLowHard.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
+    this.BackgroundLowHard.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
     // The tint is applied at 40% alpha.
-    this.PrimaryImpact.TintColor = (Maybe<Color>) Color.FromHex(1252891U /*0x13434B*/).WithAlpha(0.4f);
+    this.BackgroundLowHard.TintColor = (Maybe<Color>) Color.FromHex(1252891U /*0x13434B*/).WithAlpha(0.4f);
     // Cloned after the impact overrides on purpose, so the blast inherits the impact textures,
     // fade, tint and start effect. Moving this line earlier would lose them.
-    this.PrimaryBlast = this.PrimaryImpact.Clone();
-    this.PrimaryBlast.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
-    this.PrimaryBlast.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgw;
+    this.BackgroundLowExpert = this.BackgroundLowHard.Clone();
+    this.BackgroundLowExpert.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
+    this.BackgroundLowExpert.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgw;
     // The primary blast plays at half volume, while the primary impact keeps the default of 1.
-    this.PrimaryBlast.Volume = 0.5f;
-    this.PrimaryBlast.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyl;
-    this.PrimaryBlast.IsBlast = true;
+    this.BackgroundLowExpert.Volume = 0.5f;
+    this.BackgroundLowExpert.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyl;
+    this.BackgroundLowExpert.IsBlast = true;
     // Base secondary spec with Kind 1 on Layer 3. It reuses the primary spark, dust, debris and
     // shell textures.
-    this.SecondaryShot = new EffectSpec()
+    this.BackgroundHighEasy = new EffectSpec()
     {
       Kind = (DetailLevel) 1,
       BodyTexture = GameAccessors.GetStateManager().can.dkz,
@@ -169,31 +169,31 @@ public sealed class WeaponProfiles
       AltSprite = GameAccessors.GetModManager().hpq,
       ShellTexture = GameAccessors.GetStateManager().cam.dfq
     };
-    this.SecondaryTrail = this.SecondaryShot.Clone();
-    this.SecondaryImpact = this.SecondaryShot.Clone();
-    this.SecondaryImpact.BodyTexture = GameAccessors.GetStateManager().can.dlg.dlm;
-    this.SecondaryImpact.ShadowTexture = GameAccessors.GetStateManager().can.dlg.dll;
-    this.SecondaryImpact.GlowTexture = GameAccessors.GetStateManager().can.dlg.dlp;
-    this.SecondaryImpact.FlashTexture = GameAccessors.GetStateManager().can.dlg.dlo;
-    this.SecondaryImpact.SmokeTexture = GameAccessors.GetStateManager().can.dlg.dlq;
-    this.SecondaryImpact.DebrisTexture = GameAccessors.GetStateManager().can.dlg.dln;
-    this.SecondaryImpact.MainSprite = GameAccessors.GetModManager().hpp;
+    this.BackgroundHighNormal = this.BackgroundHighEasy.Clone();
+    this.BackgroundHighHard = this.BackgroundHighEasy.Clone();
+    this.BackgroundHighHard.BodyTexture = GameAccessors.GetStateManager().can.dlg.dlm;
+    this.BackgroundHighHard.ShadowTexture = GameAccessors.GetStateManager().can.dlg.dll;
+    this.BackgroundHighHard.GlowTexture = GameAccessors.GetStateManager().can.dlg.dlp;
+    this.BackgroundHighHard.FlashTexture = GameAccessors.GetStateManager().can.dlg.dlo;
+    this.BackgroundHighHard.SmokeTexture = GameAccessors.GetStateManager().can.dlg.dlq;
+    this.BackgroundHighHard.DebrisTexture = GameAccessors.GetStateManager().can.dlg.dln;
+    this.BackgroundHighHard.MainSprite = GameAccessors.GetModManager().hpp;
     // The secondary impact borrows the shell texture and start effect from the primary impact set.
-    this.SecondaryImpact.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
-    this.SecondaryImpact.FadeRate = 0.15f;
-    this.SecondaryImpact.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
-    this.SecondaryImpact.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().can.dlg.dlr;
-    this.SecondaryImpact.Volume = 0.5f;
-    this.SecondaryImpact.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
-    this.SecondaryImpact.TintColor = (Maybe<Color>) Color.FromHex(3420696U /*0x344F58*/).WithAlpha(0.4f);
-    this.SecondaryImpact.IsFlashing = true;
+    this.BackgroundHighHard.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
+    this.BackgroundHighHard.FadeRate = 0.15f;
+    this.BackgroundHighHard.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
+    this.BackgroundHighHard.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().can.dlg.dlr;
+    this.BackgroundHighHard.Volume = 0.5f;
+    this.BackgroundHighHard.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
+    this.BackgroundHighHard.TintColor = (Maybe<Color>) Color.FromHex(3420696U /*0x344F58*/).WithAlpha(0.4f);
+    this.BackgroundHighHard.IsFlashing = true;
     // The blast inherits IsFlashing, the tint, the fade and the end effect from the secondary
     // impact; only volume, sound and start effect change.
-    this.SecondaryBlast = this.SecondaryImpact.Clone();
-    this.SecondaryBlast.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
-    this.SecondaryBlast.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().can.dlg.dlr;
-    this.SecondaryBlast.Volume = 1f;
-    this.SecondaryBlast.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyl;
-    this.SecondaryBlast.IsBlast = true;
+    this.BackgroundHighExpert = this.BackgroundHighHard.Clone();
+    this.BackgroundHighExpert.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
+    this.BackgroundHighExpert.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().can.dlg.dlr;
+    this.BackgroundHighExpert.Volume = 1f;
+    this.BackgroundHighExpert.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyl;
+    this.BackgroundHighExpert.IsBlast = true;
   }
 }

@@ -43,6 +43,8 @@ public sealed class Xorshift128Plus
 		return this.state0 + this.state1;
 	}
 
+	public ulong NextSeed() => this.NextRaw();
+
 	public int NextInt(int min, int max)
 	{
 		if (min >= max)
@@ -53,7 +55,10 @@ public sealed class Xorshift128Plus
 		return min + (int)(this.NextRaw() % (ulong)((long)(max - min)));
 	}
 
-	public unsafe double NextDouble()
+	public int GetInt(int min, int max) => this.NextInt(min, max);
+	public int ipr(int min, int max) => this.NextInt(min, max);
+
+	public unsafe double GetDouble()
 	{
 		// Keeps 52 random mantissa bits under the exponent of 1.0, giving [1, 2); subtracting 1
 		// gives [0, 1).
@@ -63,13 +68,20 @@ public sealed class Xorshift128Plus
 
 	public float NextFloatRange(float min, float max)
 	{
-		return min + (max - min) * (float)this.NextDouble();
+		return min + (max - min) * (float)this.GetDouble();
 	}
+
+	public float NextFloat(float min, float max) => this.NextFloatRange(min, max);
+	public float Linear(float min, float max) => this.NextFloatRange(min, max);
 
 	public bool NextChance(float probability)
 	{
-		return this.NextDouble() < (double)probability;
+		return this.GetDouble() < (double)probability;
 	}
+
+	public bool GetBool(float probability) => this.NextChance(probability);
+	public bool RollChance(float probability) => this.NextChance(probability);
+	public bool ipu(float probability) => this.NextChance(probability);
 
 	public T PickRandom<T>(IList<T> items)
 	{
@@ -79,6 +91,9 @@ public sealed class Xorshift128Plus
 		}
 		return items[this.NextInt(0, items.Count)];
 	}
+
+	public T PickOne<T>(IList<T> items) => this.PickRandom(items);
+	public T GetElement<T>(IList<T> items) => this.PickRandom(items);
 
 	public Xorshift128Plus Clone()
 	{

@@ -244,11 +244,13 @@ public sealed class FontBounds
     public readonly Dictionary<KerningPair, float> KerningPairs;
     public readonly Vector2 Origin;
     public readonly Vector2 Extent;
+    public Vector2 CharSize => Extent;
 
     public FontBounds(GlyphAtlas atlas, float lineSpacing)
         : this(atlas, atlas, atlas, lineSpacing, (FontBounds)null) { }
 
     public readonly Dictionary<FontStyle, GlyphAtlas> Sources = new Dictionary<FontStyle, GlyphAtlas>();
+    public Dictionary<FontStyle, GlyphAtlas> Atlases => Sources;
 
     public FontBounds(GlyphAtlas regular, GlyphAtlas bold, GlyphAtlas italic, float lineSpacing, FontBounds fallback = null, Dictionary<KerningPair, float> kerningPairs = null)
     {
@@ -276,7 +278,7 @@ public sealed class FontBounds
         Extent = Origin + new Vector2(maxRight, maxBottom);
     }
 
-    public static List<ItemEntry> GetEntries() => GameLogic.izh.izw;
+    public static List<ItemEntry> GetEntries() => GameLogic.Instance.ItemEntries;
 }
 
 public sealed class PuzzleDefinition
@@ -309,7 +311,7 @@ public sealed class EmptyLocalizedString : LocalizedString
 
 public sealed class NodeGroups
 {
-    public NavNode[] Nodes;
+    public NavNode[] Themes;
     public NavNode[][] NodeLayers;
 
     public NodeGroups() { }
@@ -354,6 +356,10 @@ public sealed class UnitCounts : Cloneable<UnitCounts>
 {
     public int Amount;
     public Dictionary<UnitType, int> Counts = new Dictionary<UnitType, int>();
+
+    public int Credits => Amount;
+    public int Supply => Amount;
+    public Dictionary<UnitType, int> DeployedCounts => Counts;
 
     public UnitCounts() { }
 
@@ -522,9 +528,9 @@ public sealed class ScrollPanel
         // content 1600 it is 400 * 400 / 1600 - 8 = 92 plus lengthAdjust. Content shorter than the
         // canvas fills the whole track.
         float handleLength = trackLength * (float)canvas.GetHeight() / Math.Max(GetContentLength(), (float)canvas.GetHeight()) - 8f + lengthAdjust;
-        float barLength = Math.Max(handleLength, handleTexture.nvu());
+        float barLength = Math.Max(handleLength, handleTexture.GetHeight());
         Vector2 barPosition = position + new Vector2(canvas.GetWidth() + barOffsetX, Utility.oor(Scroll, 0f, GetMaxScroll() + 1f, trackLength - barLength + lengthAdjust, 8f) + topMargin);
-        var barSize = new Vector2((float)barTexture.nvt(), barLength + 28f);
+        var barSize = new Vector2((float)barTexture.GetWidth(), barLength + 28f);
         Bounds2 barBounds = Bounds2.WithSize(barPosition.Floored(), barSize.Rounded());
         bool hovered = barBounds.Contains(InputHelper.GetCursorPosition());
         if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
@@ -535,7 +541,7 @@ public sealed class ScrollPanel
         }
         SpriteBatch.DrawTextureInBounds(hovered ? barHoverTexture : barTexture, Color.White, barBounds);
         Texture handle = hovered ? handleHoverTexture : handleTexture;
-        SpriteBatch.DrawTextureAt(handle, barBounds.Min + new Vector2(0f, barBounds.Height / 2f - (float)handle.nvu() / 2f));
+        SpriteBatch.DrawTextureAt(handle, barBounds.Min + new Vector2(0f, barBounds.Height / 2f - (float)handle.GetHeight() / 2f));
         if (dragging)
         {
             if (InputHelper.IsMouseButtonDown(MouseButton.Left))
@@ -575,7 +581,7 @@ public sealed class ScrollPanel
     {
         ((IDisposable)scope.Target).Dispose();
         ((IDisposable)scope.Pass).Dispose();
-        SpriteBatch.DrawTextureAt(canvas.TakeTarget(true).ghj, scope.Origin);
+        SpriteBatch.DrawTextureAt(canvas.TakeTarget(true).Texture, scope.Origin);
         // Snapping always moves toward GetMaxScroll(), the bottom of the content. IsInstant
         // finishes it in a single call, and the new Scroll shows in the next Draw.
         if (SnapTimer.HasValue())

@@ -264,6 +264,10 @@ public sealed class Campaign
     {
     }
 
+    public List<Chapter> hnm => Chapters;
+
+    public MapEntry GetEntry(MissionID mission) => FindMission(mission);
+
     /// <summary>
     /// Searches chapter by chapter in list order, and the first match wins if a mission appears
     /// twice.
@@ -352,6 +356,12 @@ public sealed class TeamValues<T0> : IEnumerable<KeyValuePair<Team, T0>> where T
     {
         return values[(int)team];
     }
+
+    public T0 GetForTeam(Team team) => Get(team);
+    public T0 ForTeam(Team team) => Get(team);
+    public T0 For(Team team) => Get(team);
+    public T0 hny(Team team) => Get(team);
+    public T0 GetValue(Team team) => Get(team);
 
     public void Set(Team team, T0 value)
     {
@@ -645,16 +655,16 @@ public abstract class BaseFactory
 
 public sealed class SpriteAtlasLayout
 {
-    public SpriteFrame CamSheetA;
-    public SpriteFrame CamSheetB;
-    public SpriteFrame CamSheetC;
-    public SpriteFrame CanSheetA;
-    public SpriteFrame CanSheetB;
-    public SpriteFrame CanSheetC;
-    public TileSet Tiles = new TileSet();
-    public PortraitSet Portraits = new PortraitSet();
-    public ItemSet Items = new ItemSet();
-    public CursorSet Cursors = new CursorSet();
+    public SpriteFrame hpl;
+    public SpriteFrame hpm;
+    public SpriteFrame hpn;
+    public SpriteFrame hpo;
+    public SpriteFrame hpp;
+    public SpriteFrame hpq;
+    public TileSet AlternateTrees = new TileSet();
+    public PortraitSet hps = new PortraitSet();
+    public ItemSet Trees = new ItemSet();
+    public CursorSet hpu = new CursorSet();
 
     public SpriteAtlasLayout()
     {
@@ -667,15 +677,15 @@ public sealed class SpriteAtlasLayout
     public void BuildRegions()
     {
         // All six sheets share the same trailing arguments 174, 196, 0, 0, 4, 4.
-        CamSheetA = new SpriteFrame(GameAccessors.GetStateManager().cam.dfy, 174, 196, 0, 0, 4, 4);
-        CamSheetB = new SpriteFrame(GameAccessors.GetStateManager().cam.dgf.dgv, 174, 196, 0, 0, 4, 4);
-        CamSheetC = new SpriteFrame(GameAccessors.GetStateManager().cam.dfz, 174, 196, 0, 0, 4, 4);
-        CanSheetA = new SpriteFrame(GameAccessors.GetStateManager().can.dku, 174, 196, 0, 0, 4, 4);
-        CanSheetB = new SpriteFrame(GameAccessors.GetStateManager().can.dlg.dlk, 174, 196, 0, 0, 4, 4);
-        CanSheetC = new SpriteFrame(GameAccessors.GetStateManager().can.dkv, 174, 196, 0, 0, 4, 4);
+        hpl = new SpriteFrame(GameAccessors.GetStateManager().cam.dfy, 174, 196, 0, 0, 4, 4);
+        hpm = new SpriteFrame(GameAccessors.GetStateManager().cam.dgf.dgv, 174, 196, 0, 0, 4, 4);
+        hpn = new SpriteFrame(GameAccessors.GetStateManager().cam.dfz, 174, 196, 0, 0, 4, 4);
+        hpo = new SpriteFrame(GameAccessors.GetStateManager().can.dku, 174, 196, 0, 0, 4, 4);
+        hpp = new SpriteFrame(GameAccessors.GetStateManager().can.dlg.dlk, 174, 196, 0, 0, 4, 4);
+        hpq = new SpriteFrame(GameAccessors.GetStateManager().can.dkv, 174, 196, 0, 0, 4, 4);
         // Regions sit in a single row at y = 4, each starting a few pixels past the previous right
         // edge. For example, 4 + 74 ends at 78, and the next starts at 84.
-        Tiles.TileFrames = new SpriteInfo[]{
+        AlternateTrees.Primary = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(4f, 4f), new Vector2(74f, 74f), new Vector2(470f, 497f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(84f, 4f), new Vector2(90f, 106f), new Vector2(470f, 496f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(180f, 4f), new Vector2(88f, 92f), new Vector2(462f, 496f)),
@@ -690,7 +700,7 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(936f, 4f), new Vector2(94f, 100f), new Vector2(468f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1036f, 4f), new Vector2(66f, 82f), new Vector2(478f, 496f))
         };
-        Tiles.CornerFrames = new SpriteInfo[]{
+        AlternateTrees.Sparse = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1108f, 4f), new Vector2(66f, 140f), new Vector2(478f, 478f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1180f, 4f), new Vector2(82f, 128f), new Vector2(472f, 479f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1268f, 4f), new Vector2(60f, 134f), new Vector2(480f, 484f)),
@@ -698,9 +708,9 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1432f, 4f), new Vector2(72f, 156f), new Vector2(474f, 466f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1508f, 4f), new Vector2(86f, 172f), new Vector2(468f, 456f))
         };
-        // Sizes and third vectors match TileFrames with its second entry left out, in the same
+        // Sizes and third vectors match Primary with its second entry left out, in the same
         // order.
-        Tiles.EdgeFrames = new SpriteInfo[]{
+        AlternateTrees.Clustered = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1600f, 4f), new Vector2(74f, 74f), new Vector2(470f, 497f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1680f, 4f), new Vector2(88f, 92f), new Vector2(462f, 496f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(1772f, 4f), new Vector2(80f, 84f), new Vector2(472f, 497f)),
@@ -714,32 +724,32 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(2436f, 4f), new Vector2(94f, 100f), new Vector2(468f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(2536f, 4f), new Vector2(66f, 82f), new Vector2(478f, 496f))
         };
-        Portraits.PortraitFrames = new SpriteInfo[]{
+        hps.hqj = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(4f, 4f), new Vector2(158f, 176f), new Vector2(432f, 427f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(168f, 4f), new Vector2(186f, 164f), new Vector2(436f, 427f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(360f, 4f), new Vector2(154f, 164f), new Vector2(434f, 427f))
         };
-        Portraits.PortraitAltFrames = new SpriteInfo[]{
+        hps.hqk = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(520f, 4f), new Vector2(208f, 252f), new Vector2(408f, 387f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(732f, 4f), new Vector2(208f, 252f), new Vector2(408f, 387f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(944f, 4f), new Vector2(294f, 162f), new Vector2(378f, 429f))
         };
-        // Same row layout at y = 4 as above, continuing on one texture through all Items lists up
+        // Same row layout at y = 4 as above, continuing on one texture through all Trees lists up
         // to x = 3996.
-        Items.HeadFrames = new SpriteInfo[]{
+        Trees.GroundCover = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(4f, 4f), new Vector2(36f, 78f), new Vector2(502f, 487f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(44f, 4f), new Vector2(48f, 120f), new Vector2(504f, 467f))
         };
-        Items.BodyFrames = new SpriteInfo[]{new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(96f, 4f), new Vector2(68f, 130f), new Vector2(480f, 485f))};
-        Items.LegFrames = new SpriteInfo[]{
+        Trees.BodyFrames = new SpriteInfo[]{new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(96f, 4f), new Vector2(68f, 130f), new Vector2(480f, 485f))};
+        Trees.Rocks = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(168f, 4f), new Vector2(54f, 46f), new Vector2(486f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(228f, 4f), new Vector2(60f, 44f), new Vector2(480f, 487f))
         };
-        Items.ArmFrames = new SpriteInfo[]{
+        Trees.WaterPlants = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(292f, 4f), new Vector2(74f, 94f), new Vector2(464f, 479f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(372f, 4f), new Vector2(62f, 62f), new Vector2(476f, 489f))
         };
-        Items.PropFrames = new SpriteInfo[]{
+        Trees.Uncommon = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(440f, 4f), new Vector2(84f, 82f), new Vector2(470f, 483f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(528f, 4f), new Vector2(62f, 104f), new Vector2(486f, 481f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(596f, 4f), new Vector2(64f, 86f), new Vector2(480f, 487f)),
@@ -751,7 +761,7 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(968f, 4f), new Vector2(54f, 56f), new Vector2(488f, 477f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1028f, 4f), new Vector2(38f, 28f), new Vector2(492f, 497f))
         };
-        Items.BackFrames = new SpriteInfo[]{
+        Trees.LightForestBack = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1072f, 4f), new Vector2(64f, 80f), new Vector2(480f, 497f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1140f, 4f), new Vector2(84f, 78f), new Vector2(468f, 495f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1228f, 4f), new Vector2(92f, 82f), new Vector2(462f, 501f)),
@@ -760,13 +770,13 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1464f, 4f), new Vector2(80f, 86f), new Vector2(472f, 495f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1548f, 4f), new Vector2(74f, 76f), new Vector2(472f, 497f))
         };
-        Items.AccessoryFrames = new SpriteInfo[]{
+        Trees.Rare = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1628f, 4f), new Vector2(78f, 94f), new Vector2(472f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1712f, 4f), new Vector2(82f, 116f), new Vector2(474f, 487f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1800f, 4f), new Vector2(70f, 126f), new Vector2(482f, 469f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1876f, 4f), new Vector2(82f, 100f), new Vector2(468f, 489f))
         };
-        Items.EffectFrames = new SpriteInfo[]{
+        Trees.HiveTrees = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(1964f, 4f), new Vector2(62f, 104f), new Vector2(486f, 481f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2032f, 4f), new Vector2(76f, 180f), new Vector2(474f, 465f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2112f, 4f), new Vector2(66f, 196f), new Vector2(482f, 449f)),
@@ -777,11 +787,11 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2464f, 4f), new Vector2(60f, 188f), new Vector2(490f, 467f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2528f, 4f), new Vector2(54f, 134f), new Vector2(490f, 475f))
         };
-        Items.MarkerFrames = new SpriteInfo[]{
+        Trees.HiveAccents = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2588f, 4f), new Vector2(54f, 56f), new Vector2(488f, 477f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2648f, 4f), new Vector2(38f, 28f), new Vector2(492f, 497f))
         };
-        Items.BannerFrames = new SpriteInfo[]{
+        Trees.Common = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2692f, 4f), new Vector2(64f, 80f), new Vector2(480f, 497f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2760f, 4f), new Vector2(94f, 100f), new Vector2(468f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(2860f, 4f), new Vector2(82f, 90f), new Vector2(470f, 493f)),
@@ -795,7 +805,7 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3540f, 4f), new Vector2(92f, 114f), new Vector2(470f, 487f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3636f, 4f), new Vector2(74f, 76f), new Vector2(472f, 497f))
         };
-        Items.IconFrames = new SpriteInfo[]{
+        Trees.Shrubs = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3716f, 4f), new Vector2(54f, 168f), new Vector2(494f, 433f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3776f, 4f), new Vector2(56f, 130f), new Vector2(490f, 449f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3836f, 4f), new Vector2(38f, 64f), new Vector2(498f, 477f)),
@@ -804,13 +814,13 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3956f, 4f), new Vector2(34f, 100f), new Vector2(496f, 465f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3996f, 4f), new Vector2(44f, 134f), new Vector2(492f, 445f))
         };
-        // Sizes here are close to PortraitFrames, but not identical.
-        Cursors.CursorFrames = new SpriteInfo[]{
+        // Sizes here are close to hqj, but not identical.
+        hpu.hpw = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(4f, 4f), new Vector2(186f, 164f), new Vector2(436f, 429f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(196f, 4f), new Vector2(158f, 174f), new Vector2(432f, 429f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(360f, 4f), new Vector2(154f, 162f), new Vector2(436f, 429f))
         };
-        Cursors.CursorAltFrames = new SpriteInfo[]{
+        hpu.hpx = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(520f, 4f), new Vector2(206f, 252f), new Vector2(408f, 389f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(732f, 4f), new Vector2(206f, 252f), new Vector2(408f, 385f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(944f, 4f), new Vector2(292f, 162f), new Vector2(378f, 429f))
@@ -819,8 +829,8 @@ public sealed class SpriteAtlasLayout
 
     public sealed class CursorSet
     {
-        public SpriteInfo[] CursorFrames;
-        public SpriteInfo[] CursorAltFrames;
+        public SpriteInfo[] hpw;
+        public SpriteInfo[] hpx;
 
         public CursorSet()
         {
@@ -829,17 +839,17 @@ public sealed class SpriteAtlasLayout
 
     public sealed class ItemSet
     {
-        public SpriteInfo[] HeadFrames;
+        public SpriteInfo[] GroundCover;
         public SpriteInfo[] BodyFrames;
-        public SpriteInfo[] LegFrames;
-        public SpriteInfo[] ArmFrames;
-        public SpriteInfo[] PropFrames;
-        public SpriteInfo[] BackFrames;
-        public SpriteInfo[] AccessoryFrames;
-        public SpriteInfo[] EffectFrames;
-        public SpriteInfo[] MarkerFrames;
-        public SpriteInfo[] BannerFrames;
-        public SpriteInfo[] IconFrames;
+        public SpriteInfo[] Rocks;
+        public SpriteInfo[] WaterPlants;
+        public SpriteInfo[] Uncommon;
+        public SpriteInfo[] LightForestBack;
+        public SpriteInfo[] Rare;
+        public SpriteInfo[] HiveTrees;
+        public SpriteInfo[] HiveAccents;
+        public SpriteInfo[] Common;
+        public SpriteInfo[] Shrubs;
 
         public ItemSet()
         {
@@ -848,8 +858,8 @@ public sealed class SpriteAtlasLayout
 
     public sealed class PortraitSet
     {
-        public SpriteInfo[] PortraitFrames;
-        public SpriteInfo[] PortraitAltFrames;
+        public SpriteInfo[] hqj;
+        public SpriteInfo[] hqk;
 
         public PortraitSet()
         {
@@ -858,9 +868,9 @@ public sealed class SpriteAtlasLayout
 
     public sealed class TileSet
     {
-        public SpriteInfo[] TileFrames;
-        public SpriteInfo[] CornerFrames;
-        public SpriteInfo[] EdgeFrames;
+        public SpriteInfo[] Primary;
+        public SpriteInfo[] Sparse;
+        public SpriteInfo[] Clustered;
 
         public TileSet()
         {

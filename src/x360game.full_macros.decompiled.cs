@@ -12,7 +12,7 @@ public sealed partial class SpriteSheets
 
 		public BasicUnitAnimations BasicUnit = new BasicUnitAnimations();
 
-		public ChariotAnimations Chariot = new ChariotAnimations();
+		public ChariotAnimations Airstrike = new ChariotAnimations();
 
 		public AnimationGroup08 Group08 = new AnimationGroup08();
 
@@ -28,7 +28,7 @@ public sealed partial class SpriteSheets
 
 		public PriestAnimations Priest = new PriestAnimations();
 
-		public SiegeEngineAnimations SiegeEngine = new SiegeEngineAnimations();
+		public SiegeEngineAnimations Effects = new SiegeEngineAnimations(); public SiegeEngineAnimations drv => Effects;
 
 		public AnimationGroup12 Group12 = new AnimationGroup12();
 
@@ -42,7 +42,7 @@ public sealed partial class SpriteSheets
 
 		public ScoutCartAnimations ScoutCart = new ScoutCartAnimations();
 
-		public AnimationGroup11 Group11 = new AnimationGroup11();
+		public AnimationGroup11 Myriad = new AnimationGroup11();
 
 		public SpecialistAnimations Specialist = new SpecialistAnimations();
 
@@ -104,13 +104,13 @@ public sealed partial class SpriteSheets
 
 		public AnimationGroup09 Group09 = new AnimationGroup09();
 
-		public SettlerAnimations Settler = new SettlerAnimations();
+		public SettlerAnimations Markers = new SettlerAnimations();
 
-		public SupportAnimations Support = new SupportAnimations();
+		public SupportAnimations dtj = new SupportAnimations();
 
 		public OxcartAnimations Oxcart = new OxcartAnimations();
 
-		public MedicAnimations Medic = new MedicAnimations();
+		public MedicAnimations Mines = new MedicAnimations();
 
 		public TrainingAnimations Training = new TrainingAnimations();
 
@@ -827,7 +827,7 @@ public sealed partial class SpriteSheets
 		{
 			public UnitAnimationSet Animation;
 
-			public Texture[] IdleFrames;
+			public Texture[] Explosion;
 		}
 
 		/// <summary>
@@ -838,15 +838,15 @@ public sealed partial class SpriteSheets
 		{
 			public sealed class CrewAnimations
 			{
-				public Texture[] IdleFrames;
+				public Texture[] ArriveDown;
 
-				public Texture[] WalkFrames;
+				public Texture[] ArriveUp;
 
-				public Texture[] AttackFrames;
+				public Texture[] DepartDown;
 
-				public Texture[] DeathFrames;
+				public Texture[] DepartLevel;
 
-				public Texture[] RepairFrames;
+				public Texture[] DepartUp;
 
 				public Texture[] LoadFrames;
 			}
@@ -1010,73 +1010,73 @@ public sealed partial class SpriteSheets
 			/// number depends on this exact set of public field names, and renaming or removing one
 			/// breaks those callers at compile time. All 31 start null.
 			/// </summary>
-			public Texture[] Frames1;
+			public Texture[] ArmorHit; public Texture[] TrackEndBack => ArmorHit;
 
-			public Texture[] Frames2;
+			public Texture[] TrackEndFront; public Texture[] HeavyBlood => TrackEndFront;
 
-			public Texture[] Frames3;
+			public Texture[] Ricochet; public Texture[] SlideLoop => Ricochet;
 
-			public Texture[] Frames4;
+			public Texture[] CloakBreak; public Texture[] TrackStartFront => CloakBreak;
 
-			public Texture[] Frames5;
+			public Texture[] Explosion;
 
-			public Texture[] Frames6;
+			public Texture[] ebm;
 
-			public Texture[] Frames7;
+			public Texture[] ebn;
 
-			public Texture[] Frames8;
+			public Texture[] ebo;
 
-			public Texture[] Frames9;
+			public Texture[] ForestImpact;
 
-			public Texture[] Frames10;
+			public Texture[] HeavyArmorHit;
 
-			public Texture[] Frames11;
+			public Texture[] Blood;
 
-			public Texture[] Frames12;
+			public Texture[] ebs;
 
-			public Texture[] Frames13;
+			public Texture[] ebt;
 
-			public Texture[] Frames14;
+			public Texture[] ebu;
 
-			public Texture[] Frames15;
+			public Texture[] GroundImpact;
 
-			public Texture[] Frames16;
+			public Texture[] HeavyCoverHit;
 
-			public Texture[] Frames17;
+			public Texture[] LaserHit;
 
-			public Texture[] Frames18;
+			public Texture[] MissileHit;
 
-			public Texture[] Frames19;
+			public Texture[] ReconMissileHit;
 
-			public Texture[] Frames20;
+			public Texture[] Burn;
 
-			public Texture[] Frames21;
+			public Texture[] ecb;
 
-			public Texture[] Frames22;
+			public Texture[] ecc;
 
-			public Texture[] Frames23;
+			public Texture[] ecd;
 
-			public Texture[] Frames24;
+			public Texture[] ReconExplosion;
 
-			public Texture[] Frames25;
+			public Texture[] ShellHit;
 
-			public Texture[] Frames26;
+			public Texture[] ecg;
 
-			public Texture[] Frames27;
+			public Texture[] ech;
 
-			public Texture[] Frames28;
+			public Texture[] eci;
 
-			public Texture[] Frames29;
+			public Texture[] ecj;
 
-			public Texture[] Frames30;
+			public Texture[] SlideStart;
 
-			public Texture[] Frames31;
+			public Texture[] TrackStartBack;
 
 			/// <summary>
-			/// Crew and Engine are created eagerly, like the catalog's own groups. Their arrays
+			/// Dust and Engine are created eagerly, like the catalog's own groups. Their arrays
 			/// stay null until assigned.
 			/// </summary>
-			public CrewAnimations Crew = new CrewAnimations();
+			public CrewAnimations Dust = new CrewAnimations();
 
 			public EngineAnimations Engine = new EngineAnimations();
 		}
@@ -1326,23 +1326,23 @@ public sealed partial class SpriteSheets
 			}
 
 			/// <summary>
-			/// Image and Icon are single Texture values, not frame arrays, so they are never
+			/// ehu and eht are single Texture values, not frame arrays, so they are never
 			/// indexed. Both are null until assigned.
 			/// </summary>
 			public sealed class PortraitAnimation
 			{
-				public Texture Image;
+				public Texture ehu;
 
-				public Texture Icon;
+				public Texture eht;
 			}
 
 			public sealed class IdleAnimation
 			{
 				public UnitAnimationSet Animation;
 
-				public Texture[] Frames1;
+				public Texture[] ehx;
 
-				public Texture[] Frames2;
+				public Texture[] ehw;
 			}
 
 			public sealed class DeathAnimation
@@ -1352,17 +1352,17 @@ public sealed partial class SpriteSheets
 
 			public HealAnimation Idle = new HealAnimation();
 
-			public IdleAnimation Heal = new IdleAnimation();
+			public IdleAnimation ehk = new IdleAnimation();
 
 			public BuffAnimation Buff = new BuffAnimation();
 
-			public PortraitAnimation Portrait = new PortraitAnimation();
+			public PortraitAnimation ehm = new PortraitAnimation();
 
 			public DeathAnimation Death = new DeathAnimation();
 		}
 
 		/// <summary>
-		/// Idle and heal each pair a set with one Frames array, and both are created eagerly.
+		/// Placement and heal each pair a set with one Frames array, and both are created eagerly.
 		/// </summary>
 		public sealed class MedicAnimations
 		{
@@ -1380,7 +1380,7 @@ public sealed partial class SpriteSheets
 				public Texture[] Frames;
 			}
 
-			public IdleAnimation Idle = new IdleAnimation();
+			public IdleAnimation Placement = new IdleAnimation();
 
 			public HealAnimation Heal = new HealAnimation();
 		}
@@ -1511,7 +1511,7 @@ public sealed partial class SpriteSheets
 			{
 				public UnitAnimationSet Animation;
 
-				public Texture[] Frames1;
+				public Texture[] Frames;
 
 				public Texture[] Frames2;
 			}
@@ -1532,7 +1532,7 @@ public sealed partial class SpriteSheets
 			/// </summary>
 			public WorkAnimation Work = new WorkAnimation();
 
-			public IdleAnimation Idle = new IdleAnimation();
+			public IdleAnimation Pulse = new IdleAnimation();
 		}
 
 		public sealed partial class AnimationGroup01

@@ -1,0 +1,12 @@
+/// <summary>
+/// A membership test over T. Implementers supply Matches; Contains and the other name ask the
+/// same question.
+/// </summary>
+public interface ChainedSet<T>
+{
+    bool Matches(T item);
+
+    bool Contains(T item) => Matches(item);
+
+    bool __nd23570bf2d8966725b98851a(T item) => Matches(item);
+}

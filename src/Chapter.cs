@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// One campaign chapter: its texts, its map backgrounds by branch, its branch descriptions and its
+/// missions in play order.
+/// </summary>
+public sealed class Chapter
+{
+    public string Title = string.Empty;
+    public string SubTitle = string.Empty;
+
+    /// <summary>
+    /// The map background for each branch index (a mission's TurnLimit).
+    /// </summary>
+    public Texture[] Backgrounds = new Texture[0];
+
+    /// <summary>
+    /// The description for each deps index (a mission's StartingFunds).
+    /// </summary>
+    public string[] Descriptions = new string[0];
+
+    public List<MissionID> Missions = new List<MissionID>();
+
+    public List<MissionID> iub => Missions;
+}

@@ -1,0 +1,6 @@
+public enum DeploymentSide
+{
+    Left = 0,
+    West = Left,
+    Right = 1,
+}

@@ -1,0 +1,472 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using SDL2;
+using Steamworks;
+
+/// <summary>
+/// The game's root object. Launcher creates it, calls jbj once at start and jbs once for every
+/// frame. Everything the screens share (content, settings, progress, music, input, render state)
+/// hangs on the one instance.
+/// </summary>
+public sealed class GameLogic
+{
+    public static GameLogic Instance;
+
+    /// <summary>
+    /// Window sizes offered by the options screen, all in the 16:10 shape of the logical screen.
+    /// </summary>
+    public static readonly Index2[] MapSizes = new Index2[]
+    {
+        new Index2(1280, 800),
+        new Index2(1680, 1050),
+        new Index2(1920, 1200),
+        new Index2(2560, 1600),
+        new Index2(3840, 2400)
+    };
+
+    /// <summary>
+    /// Debug drawing of map gizmos; off in a normal run.
+    /// </summary>
+    public static bool IsDrawGizmo;
+
+    public ComponentHub ComponentHub = new ComponentHub();
+    public RenderBatch RenderBatch = new RenderBatch();
+    public AnimationState RenderState = new AnimationState();
+    public List<ItemEntry> ItemEntries = new List<ItemEntry>();
+    public GameSettings Settings;
+    public IniSettings IniSettings;
+    public HttpUploader HttpUploader = new HttpUploader();
+    public AnalyticsUploader Analytics;
+    public ScoreManager ScoreManager = new ScoreManager();
+    public Maybe<SolitaireState> Solitaire = MaybeHelper.None;
+    public SoundController Music;
+    public RenderState InputState;
+    public bool InputDisabled;
+    public Dictionary<int, ProfileData> Profiles = new Dictionary<int, ProfileData>();
+    public Maybe<string> PendingMessage = MaybeHelper.None;
+    public EffectSpec Background;
+    public NavNode CurrentTheme;
+    public float AmbientCooldown;
+    public CachedCanvas ScreenCanvas = new CachedCanvas(InputHelper.ScreenSize);
+    public CachedCanvas MapGrid = new CachedCanvas(InputHelper.ScreenSize);
+    public bool MapChanged;
+    /// <summary>
+    /// The label of the ranking choice's button; it follows the saved choice.
+    /// </summary>
+    public string ViewRankOptionsText;
+    public GameWindow Window;
+
+    private readonly DebugConsole logBuffer = new DebugConsole();
+    private readonly List<Action> callbacks = new List<Action>();
+    private ulong lastFrameCounter;
+
+    public GameLogic()
+    {
+        Instance = this;
+    }
+
+    /// <summary>
+    /// The code names Windows libraries; elsewhere they resolve to the system's shared libraries.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void RegisterNativeLibraries()
+    {
+        if (OperatingSystem.IsWindows())
+        {
+            return;
+        }
+        var names = new Dictionary<string, string>
+        {
+            { "SDL2", "libSDL2-2.0.so.0" },
+            { "SDL2_image.dll", "libSDL2_image-2.0.so.0" },
+            { "libvorbisfile.dll", "libvorbisfile.so.3" }
+        };
+        DllImportResolver resolver = (name, assembly, path) =>
+        {
+            string mapped;
+            return names.TryGetValue(name, out mapped) ? NativeLibrary.Load(mapped, assembly, path) : IntPtr.Zero;
+        };
+        NativeLibrary.SetDllImportResolver(typeof(GameLogic).Assembly, resolver);
+        NativeLibrary.SetDllImportResolver(typeof(SDL).Assembly, resolver);
+    }
+
+    /// <summary>
+    /// Start-up: environment, crash handler, SDL, settings and progress, window and renderer,
+    /// input, audio, Steam, content, game data and analytics; then the title screen as the root.
+    /// </summary>
+    public void jbj()
+    {
+        GameEnvironment.DataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "." + DebugFlags.ProductName);
+        Directory.CreateDirectory(GameEnvironment.DataDirectory);
+        GameEnvironment.PlatformKind = OperatingSystem.IsWindows() ? Platform.Windows : OperatingSystem.IsMacOS() ? Platform.Mac : Platform.Unknown;
+        GameEnvironment.CurrentSession = new Xorshift128Plus((ulong)DateTime.UtcNow.Ticks);
+        CrashReporter.RegisterHandler();
+
+        if (SDL.SDL_Init(SDL.SDL_INIT_VIDEO | SDL.SDL_INIT_AUDIO | SDL.SDL_INIT_GAMECONTROLLER) != 0)
+        {
+            throw new GameException(SDL.SDL_GetError());
+        }
+        Settings = new GameSettings(Path.Combine(GameEnvironment.DataDirectory, GameEnvironment.PrimaryFileName));
+        IniSettings = new IniSettings(Path.Combine(GameEnvironment.DataDirectory, GameEnvironment.SecondaryFileName));
+        Localization.Load();
+
+        RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
+        Index2 size = Settings.GetResolution();
+        Window = jbx(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
+        SetLocalMode(Settings.Fullscreen.Value());
+        InputHelper.SetContext(Window);
+
+        AudioEngine.OpenAudio();
+        Music = new SoundController();
+        Steam.RegisterCallbacks();
+
+        ComponentHub.Primary.LoadTextures();
+        ComponentHub.Primary.RefreshAll();
+        ComponentHub.Tertiary.LoadSounds(progress => { });
+        ComponentHub.Quaternary.BuildTables();
+        ComponentHub.Septenary.BuildRegions();
+        ComponentHub.Octonary.Initialize();
+        var intro = new TitleIntro();
+        intro.Start(Time.Now());
+        int total = RenderState.NewTextureLoadingTasks.Sum(task => task.Frames.Length);
+        int loaded = 0;
+        ulong lastDraw = 0;
+        TextureLoader.ProcessQueue(() =>
+        {
+            // The queue calls back many times per texture; the intro is drawn at most 60 times a second.
+            if (SDL.SDL_GetPerformanceCounter() - lastDraw >= GameEnvironment.PerformanceFrequency / 60)
+            {
+                lastDraw = SDL.SDL_GetPerformanceCounter();
+                DrawIntro(intro, total == 0 ? 1f : (float)loaded / total);
+            }
+        }, texture => loaded++);
+
+        Transitions.Initialize();
+        StyleTable.Initialize();
+        Missions.RegisterAllMissions();
+        CampaignData.Initialize();
+        PuzzleCatalog.Initialize();
+        PuzzleParts.InitializeParts();
+
+        Analytics = new AnalyticsUploader();
+        Analytics.LogStartup();
+        lastFrameCounter = SDL.SDL_GetPerformanceCounter();
+        ScreenStack.PushScreen(new TitleScreen());
+    }
+
+    /// <summary>
+    /// One frame: events, Steam, texture loading, the screens, present, audio and housekeeping.
+    /// </summary>
+    public void jbs()
+    {
+        ulong now = SDL.SDL_GetPerformanceCounter();
+        float dt = (float)(now - lastFrameCounter) / GameEnvironment.PerformanceFrequency;
+        lastFrameCounter = now;
+
+        PollEvents();
+        Steam.RunCallbacks();
+        foreach (GameLobbyJoinRequested_t request in Steam.EnumerateAll<GameLobbyJoinRequested_t>())
+        {
+            ScreenStack.PushScreen(new SkirmishConnectScreen(MaybeHelper.Some((NetID)request.m_steamIDLobby)));
+        }
+        ScreenStack.GetTopmost<SkirmishScreen>().IfPresent(skirmish => skirmish.ProcessLobbyEvents());
+        TextureLoader.ProcessQueue(() => { }, texture => { });
+        if (MapChanged)
+        {
+            MapChanged = false;
+            Index2 size = Settings.GetResolution();
+            SDL.SDL_SetWindowSize(Window.WindowHandle, size.X, size.Y);
+        }
+
+        BeginDraw();
+        using (SpriteBatch.SaveState())
+        {
+            SpriteBatch.SetTarget(ScreenCanvas.RenderWithClear(Color.Black));
+            ScreenStack.Update(dt);
+        }
+        PresentCanvas(ScreenCanvas.TakeTarget(false).Texture);
+
+        foreach (Action callback in callbacks.ToArray())
+        {
+            callbacks.Remove(callback);
+            callback();
+        }
+        Audio.ResetPlayback();
+        using (SoundQueue mixer = AudioEngine.LockMixer())
+        {
+            if (mixer != null)
+            {
+                mixer.SetListenerPosition(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
+            }
+        }
+        Music.AdvanceFadeTimer(dt);
+        CachedCanvas.ReleaseStale();
+        Analytics.FlushIfDue();
+    }
+
+    /// <summary>
+    /// Runs the action once, after the screens of this frame are done.
+    /// </summary>
+    public static void JustCallback(Action action)
+    {
+        Instance.callbacks.Add(action);
+    }
+
+    /// <summary>
+    /// True when render targets are made at full size; false halves them.
+    /// </summary>
+    public static bool jca()
+    {
+        return Instance.Settings.ShowHints.Value() && Instance.SupportsEnhanced();
+    }
+
+    /// <summary>
+    /// Which image archive variant textures come from: the full-size one, or the zoomed-out one
+    /// that matches half-size render targets.
+    /// </summary>
+    public static CameraMode GetCameraMode()
+    {
+        return jca() ? CameraMode.Default : CameraMode.ZoomedOut;
+    }
+
+    public DebugConsole GetLogBuffer()
+    {
+        return logBuffer;
+    }
+
+    public bool CanChangeLocalMode()
+    {
+        return Window != null;
+    }
+
+    /// <summary>
+    /// Switches between fullscreen and a window, and keeps the choice.
+    /// </summary>
+    public void SetLocalMode(bool fullscreen)
+    {
+        Settings.Fullscreen.SetAndSave(fullscreen);
+        GameEnvironment.IsFullscreen = fullscreen;
+        Window.SetFullscreen(fullscreen);
+    }
+
+    /// <summary>
+    /// Full-size render targets only pay off on a display taller than half the logical screen.
+    /// </summary>
+    public bool SupportsEnhanced()
+    {
+        return GameWindow.GetDisplayResolution(Settings.ResolutionIndex.Value()).Y > InputHelper.ScreenSize.Y / 2;
+    }
+
+    public void SetEnhanced(bool enhanced)
+    {
+        Settings.ShowHints.SetAndSave(enhanced);
+    }
+
+    /// <summary>
+    /// Adds the running solitaire deal's score to the board of its day.
+    /// </summary>
+    public void jcr(bool submitScore)
+    {
+        if (submitScore && Solitaire.HasValue())
+        {
+            ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(Solitaire.GetValue().Seed), Solitaire.GetValue().Step);
+        }
+    }
+
+    /// <summary>
+    /// Writes a store file at the path; the ranking choice is told by which of two paths exists.
+    /// </summary>
+    public void Save(string path, bool autoSave)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        new IniFile(path, autoSave).Save();
+    }
+
+    /// <summary>
+    /// Creates an OpenGL window with the given title, size and extra SDL window flags.
+    /// </summary>
+    public GameWindow jbx(string title, int width, int height, uint flags)
+    {
+        IntPtr handle = SDL.SDL_CreateWindow(title, SDL.SDL_WINDOWPOS_CENTERED, SDL.SDL_WINDOWPOS_CENTERED, width, height, SDL.SDL_WindowFlags.SDL_WINDOW_OPENGL | SDL.SDL_WindowFlags.SDL_WINDOW_ALLOW_HIGHDPI | (SDL.SDL_WindowFlags)flags);
+        if (handle == IntPtr.Zero)
+        {
+            throw new GameException(SDL.SDL_GetError());
+        }
+        var created = new GameWindow(handle, RenderBridge.QueryNativeHandle(handle, width, height));
+        created.SetPosition(new Vector2(width, height));
+        return created;
+    }
+
+    /// <summary>
+    /// Quits: logs the end of the session, closes SDL and ends the process with the code.
+    /// </summary>
+    public void jbz(ExceptionCode code)
+    {
+        Analytics.LogShutdown();
+        SDL.SDL_Quit();
+        Environment.Exit((int)code);
+    }
+
+    /// <summary>
+    /// The loading intro, drawn while the texture queue is worked off.
+    /// </summary>
+    private void DrawIntro(TitleIntro intro, float progress)
+    {
+        BeginDraw();
+        using (SpriteBatch.SaveState())
+        {
+            SpriteBatch.SetTarget(ScreenCanvas.RenderWithClear(Color.Black));
+            intro.Draw(progress);
+        }
+        PresentCanvas(ScreenCanvas.TakeTarget(false).Texture);
+    }
+
+    private void BeginDraw()
+    {
+        SpriteBatch.BeginFrame(GameAccessors.GetSlotTable().DefaultShader);
+        for (int slot = 0; slot < RenderBridge.TextureSlotCount; slot++)
+        {
+            SpriteBatch.SetTextureSlot(slot, GameAccessors.GetStateManager().WhiteTexture);
+        }
+    }
+
+    /// <summary>
+    /// Scales the logical screen into the window, keeping its shape: at least the 2160 content rows
+    /// show, and up to the full 2400 where the window is tall enough.
+    /// </summary>
+    private void PresentCanvas(Texture canvas)
+    {
+        Vector2 windowSize = Window.GetPosition();
+        float scale = Math.Min(windowSize.X / InputHelper.ScreenWidth, windowSize.Y / InputHelper.ScreenHeight);
+        float visibleHeight = Math.Min(InputHelper.FullScreenHeight, windowSize.Y / scale);
+        float hidden = (InputHelper.FullScreenHeight - visibleHeight) / (2f * InputHelper.FullScreenHeight);
+        Vector2 drawSize = new Vector2(InputHelper.ScreenWidth * scale, visibleHeight * scale);
+        Vector2 drawPosition = (windowSize - drawSize) * 0.5f;
+
+        SpriteBatch.SetTarget(Window);
+        SpriteBatch.ClearTarget(Color.Black);
+        SpriteBatch.DrawTextureSubRect(canvas, Color.White, drawPosition, drawSize, Bounds2.WithCorners(new Vector2(0f, hidden), new Vector2(1f, 1f - hidden)));
+        SpriteBatch.Flush();
+        RenderBridge.DrawBatch(Window, Settings.VSync.Value() ? 1 : 0);
+
+        Window.MousePosition = new Vector2(InputHelper.ScreenWidth, visibleHeight);
+        Window.LastClickPosition = ToLogical(windowSize, scale, visibleHeight, GetMousePosition());
+    }
+
+    private static Vector2 GetMousePosition()
+    {
+        int x, y;
+        SDL.SDL_GetMouseState(out x, out y);
+        return new Vector2(x, y);
+    }
+
+    /// <summary>
+    /// Window pixels (y down) to logical screen coordinates (y up).
+    /// </summary>
+    private static Vector2 ToLogical(Vector2 windowSize, float scale, float visibleHeight, Vector2 pixel)
+    {
+        Vector2 drawSize = new Vector2(InputHelper.ScreenWidth * scale, visibleHeight * scale);
+        Vector2 offset = (windowSize - drawSize) * 0.5f;
+        float x = (pixel.X - offset.X) / scale;
+        float y = (windowSize.Y - pixel.Y - offset.Y) / scale + (InputHelper.FullScreenHeight - visibleHeight) * 0.5f;
+        return new Vector2(x, y);
+    }
+
+    /// <summary>
+    /// Moves this frame's SDL events into the window's input sets and the controller profiles.
+    /// </summary>
+    private void PollEvents()
+    {
+        Window.HeldKeys = new HashSet<Key>(Window.PressedKeys);
+        Window.HeldButtons = new HashSet<MouseButton>(Window.PressedButtons);
+        Window.ReleasedKeys.Clear();
+        Window.TypedCharacters.Clear();
+        Window.ScrollDelta = 0;
+        Window.PreviousMousePosition = Vector2.Zero;
+        foreach (ProfileData profile in Profiles.Values)
+        {
+            Array.Copy(profile.UnlockedItems, profile.CompletedMissions, profile.UnlockedItems.Length);
+        }
+
+        SDL.SDL_Event e;
+        while (SDL.SDL_PollEvent(out e) != 0)
+        {
+            switch (e.type)
+            {
+                case SDL.SDL_EventType.SDL_QUIT:
+                    jbz(ExceptionCode.None);
+                    break;
+                case SDL.SDL_EventType.SDL_WINDOWEVENT:
+                    if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED && e.window.windowID == SDL.SDL_GetWindowID(Window.WindowHandle))
+                    {
+                        Window.SetPosition(new Vector2(e.window.data1, e.window.data2));
+                        RenderBridge.DrawSpriteRange(Window, e.window.data1, e.window.data2);
+                    }
+                    else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
+                    {
+                        Window.IsTextInput = true;
+                    }
+                    break;
+                case SDL.SDL_EventType.SDL_KEYDOWN:
+                    Window.PressedKeys.Add((Key)e.key.keysym.sym);
+                    Window.ReleasedKeys.Add((Key)e.key.keysym.sym);
+                    break;
+                case SDL.SDL_EventType.SDL_KEYUP:
+                    Window.PressedKeys.Remove((Key)e.key.keysym.sym);
+                    break;
+                case SDL.SDL_EventType.SDL_TEXTINPUT:
+                    unsafe
+                    {
+                        Window.TypedCharacters.AddRange(Marshal.PtrToStringUTF8((IntPtr)e.text.text));
+                    }
+                    break;
+                case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
+                    Window.PressedButtons.Add((MouseButton)e.button.button);
+                    Window.IsDragging = true;
+                    break;
+                case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
+                    Window.PressedButtons.Remove((MouseButton)e.button.button);
+                    Window.IsDragging = Window.PressedButtons.Count > 0;
+                    break;
+                case SDL.SDL_EventType.SDL_MOUSEMOTION:
+                    Window.PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel);
+                    break;
+                case SDL.SDL_EventType.SDL_MOUSEWHEEL:
+                    Window.ScrollDelta += e.wheel.y;
+                    break;
+                case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
+                    IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
+                    int instance = SDL.SDL_JoystickInstanceID(SDL.SDL_GameControllerGetJoystick(controller));
+                    Profiles[instance] = new ProfileData { Rank = instance, NativeHandle = controller };
+                    break;
+                case SDL.SDL_EventType.SDL_CONTROLLERDEVICEREMOVED:
+                    ProfileData removed;
+                    if (Profiles.TryGetValue(e.cdevice.which, out removed))
+                    {
+                        SDL.SDL_GameControllerClose(removed.NativeHandle);
+                        Profiles.Remove(e.cdevice.which);
+                    }
+                    break;
+                case SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN:
+                case SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP:
+                    ProfileData pad;
+                    if (Profiles.TryGetValue(e.cbutton.which, out pad) && e.cbutton.button < pad.UnlockedItems.Length)
+                    {
+                        pad.UnlockedItems[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
+                    }
+                    break;
+                case SDL.SDL_EventType.SDL_CONTROLLERAXISMOTION:
+                    ProfileData stick;
+                    if (Profiles.TryGetValue(e.caxis.which, out stick) && e.caxis.axis < stick.ItemLevels.Length)
+                    {
+                        stick.ItemLevels[e.caxis.axis] = e.caxis.axisValue;
+                    }
+                    break;
+            }
+        }
+    }
+}

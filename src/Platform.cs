@@ -1,0 +1,6 @@
+public enum Platform
+{
+    Unknown = 0,
+    Windows = 1,
+    Mac = 2
+}

@@ -1,0 +1,7 @@
+public enum QuarterRotations
+{
+    None = 0,
+    Rotate90 = 1,
+    Rotate180 = 2,
+    Rotate270 = 3,
+}

@@ -1,0 +1,6 @@
+public enum RadioPuzzleUnlockEventType
+{
+    Visible = 0,
+    Unlocked = 1,
+    Solved = 2,
+}

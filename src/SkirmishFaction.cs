@@ -1,0 +1,10 @@
+/// <summary>
+/// Saved as its number with the skirmish settings and sent as one byte in skirmish messages. The
+/// option lists show the values in this order.
+/// </summary>
+public enum SkirmishFaction
+{
+    UnitedStates = 0,
+    SovietUnion = 1,
+    ParallelEarth = 2,
+}

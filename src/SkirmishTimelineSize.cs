@@ -1,0 +1,10 @@
+/// <summary>
+/// Saved as its number with the skirmish settings and sent as one byte in skirmish messages. The
+/// option lists show the values in this order.
+/// </summary>
+public enum SkirmishTimelineSize
+{
+    Small = 0,
+    Medium = 1,
+    Large = 2,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The volume category of a sound, taken from its file path by SoundLoader. The mixer uses
+/// 0, 1 and 2 to pick SoundQueue.ListenerX, ListenerY or ListenerZ as the category volume; no
+/// other value is valid.
+/// </summary>
+public enum SoundOptions
+{
+}

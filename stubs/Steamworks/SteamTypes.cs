@@ -1,0 +1,49 @@
+// Stand-in for the Steam client API (Steamworks.NET names). It answers as Steam does when its
+// client is not running and nobody is logged on.
+
+namespace Steamworks
+{
+    public struct CSteamID
+    {
+        public ulong m_SteamID;
+
+        public CSteamID(ulong id)
+        {
+            m_SteamID = id;
+        }
+
+        /// <summary>
+        /// The account number sits in the low 32 bits of the 64-bit id.
+        /// </summary>
+        public uint GetAccountID()
+        {
+            return (uint)(m_SteamID & 0xFFFFFFFFUL);
+        }
+    }
+
+    public struct AppId_t
+    {
+        public uint m_AppId;
+
+        public AppId_t(uint value)
+        {
+            m_AppId = value;
+        }
+    }
+
+    /// <summary>
+    /// Handle of an asynchronous Steam call. Zero is the invalid handle that a call returns when it
+    /// cannot be made.
+    /// </summary>
+    public struct SteamAPICall_t
+    {
+        public static readonly SteamAPICall_t Invalid = new SteamAPICall_t(0UL);
+
+        public ulong m_SteamAPICall;
+
+        public SteamAPICall_t(ulong value)
+        {
+            m_SteamAPICall = value;
+        }
+    }
+}
