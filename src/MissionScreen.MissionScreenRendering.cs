@@ -885,7 +885,7 @@ public sealed partial class MissionScreen
 				offsetY = offsetY + (useHighHeight ? highHeight : lowHeight);
 			}
 
-			if (definition.Movement == InfantryDeathAnimation.Spin)
+			if (definition.Movement == MovementRules.Infantry)
 			{
 				offsetY = offsetY + 2;
 			}

@@ -162,7 +162,7 @@ public sealed partial class MissionScreen : IScreen
             {
                 // A hex qualifies only when it and its +1,0, 0,+1 and +1,+1 neighbours all have no
                 // terrain, so each spawn hex anchors a free 2x2 block.
-                if (session.CurrentMission().Grid().TerrainAt(hex) == TerrainType.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 0)) == TerrainType.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(0, 1)) == TerrainType.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 1)) == TerrainType.None)
+                if (session.CurrentMission().Grid().TerrainAt(hex) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 0)) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(0, 1)) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 1)) == Terrain.None)
                     SpawnHexes.Add(hex);
             }
 

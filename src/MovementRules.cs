@@ -13,6 +13,5 @@ public enum MovementRules
     MyriadQueen,
     ImportantPeople,
     Immobile,
-    TrackedVehicle = TrackedVehicleFast,
-    Spin = Infantry
+    TrackedVehicle = TrackedVehicleFast
 }
