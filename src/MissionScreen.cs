@@ -150,8 +150,8 @@ public sealed partial class MissionScreen : IScreen
 
         session = new Session(missionID, context.CarryOverUnits, isDefender, randomSeed, isSkirmishDefensive, Context.IsHumanOpponent());
 
-        TeamStates[Team.Red] = new AntagonistState { Antagonist = new SmartAntagonist() };
-        TeamStates[Team.Blue] = new AntagonistState { Antagonist = session.CurrentMission().AIProducer() };
+        TeamStates[Team.Red] = new AntagonistState { Antagonist = session.CurrentMission().AIProducer() };
+        TeamStates[Team.Blue] = new AntagonistState { Antagonist = new SmartAntagonist() };
 
         SetTierBackground(session.CurrentMission().FogOfWar, session.CurrentMission().LastSeenFogOfWar);
         Trees = CreateTreePlacements(session.CurrentMission().Grid());
