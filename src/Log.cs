@@ -56,7 +56,7 @@ public static class Log
       return;
     }
 
-    string quotedValue = value.Replace('\\', '\\').Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t").Replace("\"", "\\\"");
+    string quotedValue = value.Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t").Replace("\"", "\\\"");
     quotedValue = "\"" + quotedValue + "\"";
 
     WriteValue(name, quotedValue);

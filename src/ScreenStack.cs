@@ -94,8 +94,8 @@ public static class ScreenStack
     }
 
     /// <summary>
-    /// Pops every screen above the topmost T, which becomes the top. Nothing happens when no T is on
-    /// the stack or the T is already on top.
+    /// Pops every screen above the topmost T, which becomes the top, and has it reload what it
+    /// keeps. Nothing happens when no T is on the stack; a T already on top only reloads.
     /// </summary>
     public static void PopToInstanceAndClearCache<T>(Maybe<AnimatedEffect> outro = default(Maybe<AnimatedEffect>), Maybe<AnimatedEffect> intro = default(Maybe<AnimatedEffect>)) where T : IScreen
     {
@@ -104,6 +104,7 @@ public static class ScreenStack
         if (index >= 0)
         {
             PopTo(index + 1, outro, intro);
+            host.Screens.items[index].OnReload();
         }
     }
 
