@@ -67,18 +67,13 @@ public class AudioTests : IDisposable
     }
 
     /// <summary>
-    /// Calls the mixer's per-sound entry, Renderer.DrawBatch, on a pinned buffer.
+    /// Calls the mixer's per-sound entry, Renderer.DrawBatch, on the buffer.
     /// </summary>
-    private static short[] Mix(Renderer source, short[] buffer, float volume, bool loop = false, bool swap = false)
+    private static unsafe short[] Mix(Renderer source, short[] buffer, float volume, bool loop = false, bool swap = false)
     {
-        GCHandle pin = GCHandle.Alloc(buffer, GCHandleType.Pinned);
-        try
+        fixed (short* samples = buffer)
         {
-            typeof(Renderer).GetMethod("DrawBatch").Invoke(source, new object[] { pin.AddrOfPinnedObject(), buffer.Length, volume, loop, swap });
-        }
-        finally
-        {
-            pin.Free();
+            source.DrawBatch(samples, buffer.Length, volume, loop, swap);
         }
         return buffer;
     }
