@@ -433,7 +433,9 @@ public sealed class GameLogic
                     Window.IsDragging = Window.PressedButtons.Count > 0;
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEMOTION:
-                    Window.PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel);
+                    // In logical units, like the cursor position ToLogical gives.
+                    float scale = Math.Min(Window.GetPosition().X / InputHelper.ScreenWidth, Window.GetPosition().Y / InputHelper.ScreenHeight);
+                    Window.PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel) / scale;
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEWHEEL:
                     Window.ScrollDelta += e.wheel.y;
