@@ -19,7 +19,8 @@ public static unsafe class FontRenderer
 
     /// <summary>
     /// Opens a TrueType file for rasterising at the given pixel height. Returns IntPtr.Zero when
-    /// the file is missing or is not a font. The metrics come back in pixels.
+    /// the file is missing or is not a font. The metrics come back in pixels; the third is the
+    /// distance from one baseline to the next, which the text drawing steps each line by.
     /// </summary>
     public static IntPtr CreateFontRenderer(string file, float size, out float ascent, out float descent, out float lineGap)
     {
@@ -47,7 +48,7 @@ public static unsafe class FontRenderer
         StbTrueType.stbtt_GetFontVMetrics(renderer.Info, &fontAscent, &fontDescent, &fontLineGap);
         ascent = fontAscent * renderer.Scale;
         descent = fontDescent * renderer.Scale;
-        lineGap = fontLineGap * renderer.Scale;
+        lineGap = (fontAscent - fontDescent + fontLineGap) * renderer.Scale;
         return GCHandle.ToIntPtr(GCHandle.Alloc(renderer));
     }
 
