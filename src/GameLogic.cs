@@ -62,6 +62,7 @@ public sealed class GameLogic
 
     private readonly DebugConsole logBuffer = new DebugConsole();
     private readonly List<Action> callbacks = new List<Action>();
+    private readonly List<GameWindow> windows = new List<GameWindow>();
     private ulong lastFrameCounter;
 
     public GameLogic()
@@ -298,6 +299,7 @@ public sealed class GameLogic
         }
         var created = new GameWindow(handle, RenderBridge.QueryNativeHandle(handle, width, height));
         created.SetPosition(new Vector2(width, height));
+        windows.Add(created);
         return created;
     }
 
@@ -335,14 +337,22 @@ public sealed class GameLogic
     }
 
     /// <summary>
-    /// Scales the logical screen into the window, keeping its shape: at least the 2160 content rows
-    /// show, and up to the full 2400 where the window is tall enough.
+    /// How much of the logical screen a window of this size shows, keeping its shape: at least the
+    /// 2160 content rows, and up to the full 2400 where the window is tall enough. Returns the scale
+    /// from logical units to window pixels.
     /// </summary>
+    private static float GetScale(Vector2 windowSize, out float visibleHeight)
+    {
+        float scale = Math.Min(windowSize.X / InputHelper.ScreenWidth, windowSize.Y / InputHelper.ScreenHeight);
+        visibleHeight = Math.Min(InputHelper.FullScreenHeight, windowSize.Y / scale);
+        return scale;
+    }
+
     private void PresentCanvas(Texture canvas)
     {
         Vector2 windowSize = Window.GetPosition();
-        float scale = Math.Min(windowSize.X / InputHelper.ScreenWidth, windowSize.Y / InputHelper.ScreenHeight);
-        float visibleHeight = Math.Min(InputHelper.FullScreenHeight, windowSize.Y / scale);
+        float visibleHeight;
+        float scale = GetScale(windowSize, out visibleHeight);
         float hidden = (InputHelper.FullScreenHeight - visibleHeight) / (2f * InputHelper.FullScreenHeight);
         Vector2 drawSize = new Vector2(InputHelper.ScreenWidth * scale, visibleHeight * scale);
         Vector2 drawPosition = (windowSize - drawSize) * 0.5f;
@@ -352,9 +362,6 @@ public sealed class GameLogic
         SpriteBatch.DrawTextureSubRect(canvas, Color.White, drawPosition, drawSize, Bounds2.WithCorners(new Vector2(0f, hidden), new Vector2(1f, 1f - hidden)));
         SpriteBatch.Flush();
         RenderBridge.DrawBatch(Window, Settings.VSync.Value() ? 1 : 0);
-
-        Window.MousePosition = new Vector2(InputHelper.ScreenWidth, visibleHeight);
-        Window.LastClickPosition = ToLogical(windowSize, scale, visibleHeight, GetMousePosition());
     }
 
     private static Vector2 GetMousePosition()
@@ -377,16 +384,28 @@ public sealed class GameLogic
     }
 
     /// <summary>
+    /// The window an event belongs to; the main window for events of no known window.
+    /// </summary>
+    private GameWindow FindWindow(uint windowId)
+    {
+        return windows.Find(w => SDL.SDL_GetWindowID(w.WindowHandle) == windowId) ?? Window;
+    }
+
+    /// <summary>
     /// Moves this frame's SDL events into the window's input sets and the controller profiles.
     /// </summary>
-    private void PollEvents()
+    internal void PollEvents()
     {
-        Window.HeldKeys = new HashSet<Key>(Window.PressedKeys);
-        Window.HeldButtons = new HashSet<MouseButton>(Window.PressedButtons);
-        Window.ReleasedKeys.Clear();
-        Window.TypedCharacters.Clear();
-        Window.ScrollDelta = 0;
-        Window.PreviousMousePosition = Vector2.Zero;
+        foreach (GameWindow w in windows.Append(Window).Distinct())
+        {
+            w.HeldKeys = new HashSet<Key>(w.PressedKeys);
+            w.HeldButtons = new HashSet<MouseButton>(w.PressedButtons);
+            w.ReleasedKeys.Clear();
+            w.TypedCharacters.Clear();
+            w.ScrollDelta = 0;
+            w.PreviousMousePosition = Vector2.Zero;
+            w.IsDragging = false;
+        }
         foreach (ProfileData profile in Profiles.Values)
         {
             Array.Copy(profile.UnlockedItems, profile.CompletedMissions, profile.UnlockedItems.Length);
@@ -401,44 +420,50 @@ public sealed class GameLogic
                     jbz(ExceptionCode.None);
                     break;
                 case SDL.SDL_EventType.SDL_WINDOWEVENT:
-                    if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED && e.window.windowID == SDL.SDL_GetWindowID(Window.WindowHandle))
+                    GameWindow target = FindWindow(e.window.windowID);
+                    if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED)
                     {
-                        Window.SetPosition(new Vector2(e.window.data1, e.window.data2));
-                        RenderBridge.DrawSpriteRange(Window, e.window.data1, e.window.data2);
+                        target.SetPosition(new Vector2(e.window.data1, e.window.data2));
+                        RenderBridge.DrawSpriteRange(target, e.window.data1, e.window.data2);
                     }
                     else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
                     {
-                        Window.IsTextInput = true;
+                        // Closing the main window quits; another window (the log) is told to hide.
+                        if (target == Window)
+                        {
+                            jbz(ExceptionCode.None);
+                        }
+                        target.IsTextInput = true;
                     }
                     break;
                 case SDL.SDL_EventType.SDL_KEYDOWN:
-                    Window.PressedKeys.Add((Key)e.key.keysym.sym);
-                    Window.ReleasedKeys.Add((Key)e.key.keysym.sym);
+                    FindWindow(e.key.windowID).PressedKeys.Add((Key)e.key.keysym.sym);
+                    FindWindow(e.key.windowID).ReleasedKeys.Add((Key)e.key.keysym.sym);
                     break;
                 case SDL.SDL_EventType.SDL_KEYUP:
-                    Window.PressedKeys.Remove((Key)e.key.keysym.sym);
+                    FindWindow(e.key.windowID).PressedKeys.Remove((Key)e.key.keysym.sym);
                     break;
                 case SDL.SDL_EventType.SDL_TEXTINPUT:
                     unsafe
                     {
-                        Window.TypedCharacters.AddRange(Marshal.PtrToStringUTF8((IntPtr)e.text.text));
+                        FindWindow(e.text.windowID).TypedCharacters.AddRange(Marshal.PtrToStringUTF8((IntPtr)e.text.text));
                     }
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
-                    Window.PressedButtons.Add((MouseButton)e.button.button);
-                    Window.IsDragging = true;
+                    FindWindow(e.button.windowID).PressedButtons.Add((MouseButton)e.button.button);
+                    // A second click in a row counts as the double click the screens ask for.
+                    FindWindow(e.button.windowID).IsDragging = e.button.clicks >= 2;
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
-                    Window.PressedButtons.Remove((MouseButton)e.button.button);
-                    Window.IsDragging = Window.PressedButtons.Count > 0;
+                    FindWindow(e.button.windowID).PressedButtons.Remove((MouseButton)e.button.button);
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEMOTION:
-                    // In logical units, like the cursor position ToLogical gives.
-                    float scale = Math.Min(Window.GetPosition().X / InputHelper.ScreenWidth, Window.GetPosition().Y / InputHelper.ScreenHeight);
-                    Window.PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel) / scale;
+                    // In logical units, like the cursor position.
+                    float unused;
+                    FindWindow(e.motion.windowID).PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel) / GetScale(FindWindow(e.motion.windowID).GetPosition(), out unused);
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEWHEEL:
-                    Window.ScrollDelta += e.wheel.y;
+                    FindWindow(e.wheel.windowID).ScrollDelta += e.wheel.y;
                     break;
                 case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
                     IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
@@ -470,5 +495,10 @@ public sealed class GameLogic
                     break;
             }
         }
+
+        float visibleHeight;
+        float scale = GetScale(Window.GetPosition(), out visibleHeight);
+        Window.MousePosition = new Vector2(InputHelper.ScreenWidth, visibleHeight);
+        Window.LastClickPosition = ToLogical(Window.GetPosition(), scale, visibleHeight, GetMousePosition());
     }
 }

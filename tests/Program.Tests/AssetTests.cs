@@ -1,15 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using Xunit;
 
-// Registration goes through GameLogic.Instance, so this class runs apart from the others.
-[CollectionDefinition("AssetTests GameLogic", DisableParallelization = true)]
-public class AssetTestsCollection { }
-
-[Collection("AssetTests GameLogic")]
 public class AssetTests : IDisposable
 {
     readonly string tempDir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "asset-tests-" + Guid.NewGuid().ToString("N"))).FullName;
@@ -50,20 +44,17 @@ public class AssetTests : IDisposable
         Assert.Equal(data, unpacked);
     }
 
-    // ImageArchive.Compress's calls, with its arguments: bound, compress into the pinned arrays,
-    // trim. The test project has no unsafe code, so fpw's pointers go in through reflection.
-    static byte[] Compress(byte[] data)
+    // ImageArchive.Compress's calls, with its arguments: bound, compress into the pinned arrays, trim.
+    static unsafe byte[] Compress(byte[] data)
     {
         byte[] buffer = new byte[NativeCodec.fpy(data.Length)];
-        GCHandle source = GCHandle.Alloc(data, GCHandleType.Pinned), destination = GCHandle.Alloc(buffer, GCHandleType.Pinned);
-        try
+        int written;
+        fixed (byte* source = data, destination = buffer)
         {
-            object[] args = { source.AddrOfPinnedObject(), destination.AddrOfPinnedObject(), data.Length, buffer.Length };
-            int written = (int)typeof(NativeCodec).GetMethod("fpw").Invoke(null, args);
-            Assert.NotEqual(0, written);
-            Array.Resize(ref buffer, written);
+            written = NativeCodec.fpw(source, destination, data.Length, buffer.Length);
         }
-        finally { source.Free(); destination.Free(); }
+        Assert.NotEqual(0, written);
+        Array.Resize(ref buffer, written);
         return buffer;
     }
 

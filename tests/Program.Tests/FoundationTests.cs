@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
+// Several test classes share GameLogic.Instance and the screen stack, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class FoundationTests
 {
     [Fact]

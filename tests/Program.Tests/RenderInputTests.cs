@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using SDL2;
 using Xunit;
 
-[Collection("GameLogic.Instance")]
 public class RenderInputTests
 {
     // A fresh GameLogic whose input context is a window, as jbj sets it up.
@@ -66,7 +64,6 @@ public class RenderInputTests
         game.Window = window;
         window.SetPosition(new Vector2(1920, 1200)); // half the logical width
         game.Profiles[5] = new ProfileData { Rank = 5 };
-        var poll = typeof(GameLogic).GetMethod("PollEvents", BindingFlags.NonPublic | BindingFlags.Instance);
         Assert.Equal(0, SDL.SDL_InitSubSystem(SDL.SDL_INIT_EVENTS));
         try
         {
@@ -76,7 +73,7 @@ public class RenderInputTests
             {
                 Push(t);
             }
-            poll.Invoke(game, null);
+            game.PollEvents();
             var pad = new GameController(5);
             Assert.True(InputHelper.IsKeyDown(Key.a));
             Assert.True(InputHelper.IsMouseButtonPressed(MouseButton.Left));
@@ -88,7 +85,7 @@ public class RenderInputTests
             Push(SDL.SDL_EventType.SDL_KEYUP);
             Push(SDL.SDL_EventType.SDL_MOUSEBUTTONUP);
             Push(SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP);
-            poll.Invoke(game, null);
+            game.PollEvents();
             Assert.False(InputHelper.IsKeyDown(Key.a));
             Assert.True(InputHelper.IsMouseButtonReleased(MouseButton.Left));
             Assert.Equal(Vector2.Zero, InputHelper.GetMouseDelta());
