@@ -152,9 +152,14 @@ public sealed class GameLogic
         CampaignData.Initialize();
         PuzzleCatalog.Initialize();
         PuzzleParts.InitializeParts();
+        Script.Initialize();
 
         Analytics = new AnalyticsUploader();
         Analytics.LogStartup();
+        if (DebugFlags.Enabled)
+        {
+            logBuffer.Show();
+        }
         lastFrameCounter = SDL.SDL_GetPerformanceCounter();
         ScreenStack.PushScreen(new TitleScreen());
     }
@@ -190,6 +195,7 @@ public sealed class GameLogic
             ScreenStack.Update(dt);
         }
         PresentCanvas(ScreenCanvas.TakeTarget(false).Texture);
+        logBuffer.Draw2();
 
         foreach (Action callback in callbacks.ToArray())
         {

@@ -83,8 +83,10 @@ public static class Steam
 
     public static void RunCallbacks()
     {
-        // Registered handlers run here on the calling thread and append to the event list.
-        // Enumerating while this runs throws InvalidOperationException.
+        // Registered handlers run here on the calling thread and append to the event list, which
+        // then holds this frame's events only. Enumerating while this runs throws
+        // InvalidOperationException.
+        _missionUpdates.Clear();
         SteamAPI.RunCallbacks();
     }
 
