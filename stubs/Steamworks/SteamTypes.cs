@@ -29,6 +29,11 @@ namespace Steamworks
         {
             m_AppId = value;
         }
+
+        public override string ToString()
+        {
+            return m_AppId.ToString();
+        }
     }
 
     /// <summary>
