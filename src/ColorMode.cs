@@ -7,7 +7,6 @@ using System;
 [Flags]
 public enum ColorMode
 {
-    None = 0,
     /// <summary>
     /// The unit is treated as grounded.
     /// </summary>

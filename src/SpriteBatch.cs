@@ -57,7 +57,7 @@ public static class SpriteBatch
 				// shader passed to BeginFrame.
 				if (DebugFlags.Enabled && shader.Handle == IntPtr.Zero) { shader = rendering().Clip; }
 
-				// When fpk() is false, 0 is passed; otherwise slot 0 must hold a texture, since
+				// When ShowSubtitles is off, 0 is passed; otherwise slot 0 must hold a texture, since
 				// its AnimationSpeed is read.
 				int depthTexture = GameLogic.Instance.Settings.ShowSubtitles.Value() ? drawing_operation.Config.Textures[0].AnimationSpeed : 0;
 				drawing_operation.Config.Target.Activate();
