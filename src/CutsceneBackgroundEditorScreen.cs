@@ -1,5 +1,3 @@
-using System;
-
 /// <summary>
 /// Debug tool for the cut-scene backgrounds. It shows one Location at a time with its layers
 /// animating and its speaker markers; a marker can be dragged to a new position. The changes stay
@@ -15,10 +13,6 @@ public sealed class CutsceneBackgroundEditorScreen : IScreen
     /// The index in the shown background's Indicators of the marker being dragged.
     /// </summary>
     private Maybe<int> dragged = MaybeHelper.None;
-
-    public CutsceneBackgroundEditorScreen()
-    {
-    }
 
     public void OnActivate(bool pushed)
     {

@@ -180,7 +180,7 @@ public sealed class GameLogic
             ScreenStack.PushScreen(new SkirmishConnectScreen(MaybeHelper.Some((NetID)request.m_steamIDLobby)));
         }
         ScreenStack.GetTopmost<SkirmishScreen>().IfPresent(skirmish => skirmish.ProcessLobbyEvents());
-        TextureLoader.ProcessQueue(() => { }, texture => { });
+        TextureLoader.ProcessPending();
         if (MapChanged)
         {
             MapChanged = false;
@@ -205,10 +205,7 @@ public sealed class GameLogic
         Audio.ResetPlayback();
         using (SoundQueue mixer = AudioEngine.LockMixer())
         {
-            if (mixer != null)
-            {
-                mixer.SetListenerPosition(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
-            }
+            mixer.SetListenerPosition(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
         }
         Music.AdvanceFadeTimer(dt);
         CachedCanvas.ReleaseStale();
@@ -289,7 +286,6 @@ public sealed class GameLogic
     /// </summary>
     public void Save(string path, bool autoSave)
     {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
         new IniFile(path, autoSave).Save();
     }
 
@@ -367,7 +363,7 @@ public sealed class GameLogic
         SpriteBatch.ClearTarget(Color.Black);
         SpriteBatch.DrawTextureSubRect(canvas, Color.White, drawPosition, drawSize, Bounds2.WithCorners(new Vector2(0f, hidden), new Vector2(1f, 1f - hidden)));
         SpriteBatch.Flush();
-        RenderBridge.DrawBatch(Window, Settings.VSync.Value() ? 1 : 0);
+        RenderBridge.DrawBatch(Window, 1);
     }
 
     private static Vector2 GetMousePosition()

@@ -57,10 +57,6 @@ public sealed class StoryScreen : IScreen
     /// </summary>
     public StoryScreen(string sceneName, Maybe<MissionScreen> nextMission, bool continuesToSolitaire, bool skippable)
     {
-        if (Script.Instance() == null)
-        {
-            Script.Initialize();
-        }
         this.location = Location.FindLocation(sceneName);
         this.events = SelectScene(Script.Instance().Events, sceneName);
         this.nextMission = nextMission;

@@ -46,12 +46,12 @@ namespace Steamworks
     {
         public static SteamAPICall_t CreateLobby(ELobbyType eLobbyType, int cMaxMembers)
         {
-            return SteamAPICall_t.Invalid;
+            return default(SteamAPICall_t);
         }
 
         public static SteamAPICall_t JoinLobby(CSteamID steamIDLobby)
         {
-            return SteamAPICall_t.Invalid;
+            return default(SteamAPICall_t);
         }
 
         public static void LeaveLobby(CSteamID steamIDLobby)

@@ -1,5 +1,5 @@
 // Stand-in for the Steam client API (Steamworks.NET names). It answers as Steam does when its
-// client is not running and nobody is logged on: handlers are held but never called.
+// client is not running and nobody is logged on: handlers are never called.
 
 namespace Steamworks
 {
@@ -10,16 +10,9 @@ namespace Steamworks
     {
         public delegate void DispatchDelegate(T param);
 
-        private readonly DispatchDelegate func;
-
-        private Callback(DispatchDelegate func)
-        {
-            this.func = func;
-        }
-
         public static Callback<T> Create(DispatchDelegate func)
         {
-            return new Callback<T>(func);
+            return new Callback<T>();
         }
     }
 
@@ -30,29 +23,13 @@ namespace Steamworks
     {
         public delegate void APIDispatchDelegate(T param, bool bIOFailure);
 
-        private APIDispatchDelegate func;
-        private SteamAPICall_t call;
-
-        private CallResult(APIDispatchDelegate func)
-        {
-            this.func = func;
-        }
-
         public static CallResult<T> Create(APIDispatchDelegate func)
         {
-            return new CallResult<T>(func);
+            return new CallResult<T>();
         }
 
-        /// <summary>
-        /// Waits for the given call. A null handler keeps the one given before.
-        /// </summary>
         public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func)
         {
-            if (func != null)
-            {
-                this.func = func;
-            }
-            call = hAPICall;
         }
     }
 }

@@ -37,18 +37,10 @@ namespace Steamworks
     }
 
     /// <summary>
-    /// Handle of an asynchronous Steam call. Zero is the invalid handle that a call returns when it
-    /// cannot be made.
+    /// Handle of an asynchronous Steam call. No call is ever made, so every handle is the empty,
+    /// invalid one.
     /// </summary>
     public struct SteamAPICall_t
     {
-        public static readonly SteamAPICall_t Invalid = new SteamAPICall_t(0UL);
-
-        public ulong m_SteamAPICall;
-
-        public SteamAPICall_t(ulong value)
-        {
-            m_SteamAPICall = value;
-        }
     }
 }
