@@ -111,8 +111,8 @@ public sealed class GameLogic
         {
             throw new GameException(SDL.SDL_GetError());
         }
-        Settings = new GameSettings(Path.Combine(GameEnvironment.DataDirectory, GameEnvironment.PrimaryFileName));
-        IniSettings = new IniSettings(Path.Combine(GameEnvironment.DataDirectory, GameEnvironment.SecondaryFileName));
+        Settings = new GameSettings(Path.Combine(GameEnvironment.DataDirectory, "settings.cfg"));
+        IniSettings = new IniSettings(GameEnvironment.GetDataFilePath());
         Localization.Load();
 
         RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
