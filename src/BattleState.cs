@@ -37,7 +37,7 @@ public interface BattleState
     Maybe<int> FindVisionBlocker(Hex a, Hex b);
 
     /// <summary>
-    /// Marks the line from a to b as blocked at a, until UnblockEdge.
+    /// Marks the line between a and b, either way, as blocked at its start, until UnblockEdge.
     /// </summary>
     void BlockEdge(Hex a, Hex b);
 

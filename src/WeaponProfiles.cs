@@ -97,7 +97,7 @@ public sealed class WeaponProfiles
         9
       }
     };
-    // Base primary spec with Kind 0 on Layer 1; the other primary variants are cloned from it.
+    // Base Low spec with Kind 0 on Layer 1; the other Low specs are cloned from it.
     this.BackgroundLowEasy = new EffectSpec()
     {
       Kind = (DetailLevel) 0,
@@ -119,11 +119,11 @@ public sealed class WeaponProfiles
       AltSprite = GameAccessors.GetModManager().hpn,
       ShellTexture = GameAccessors.GetStateManager().cam.dfq
     };
-    // The trail is an unchanged copy of the shot. Clone is shallow, so Frames and the sprite
+    // Normal is an unchanged copy of Easy. Clone is shallow, so Frames and the sprite
     // frames are shared objects.
     this.BackgroundLowNormal = this.BackgroundLowEasy.Clone();
-    // The impact starts as a copy of the shot. Fields not overridden below, such as Frames, Trail,
-    // Spark and Dust, keep the shot values.
+    // Hard starts as a copy of Easy. Fields not overridden below, such as Frames, Trail, Spark and
+    // Dust, keep the Easy values.
     this.BackgroundLowHard = this.BackgroundLowEasy.Clone();
     this.BackgroundLowHard.BodyTexture = GameAccessors.GetStateManager().cam.dgf.dgr;
     this.BackgroundLowHard.ShadowTexture = GameAccessors.GetStateManager().cam.dgf.dgp;
@@ -137,16 +137,16 @@ public sealed class WeaponProfiles
     this.BackgroundLowHard.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
     // The tint is applied at 40% alpha.
     this.BackgroundLowHard.TintColor = (Maybe<Color>) Color.FromHex(1252891U /*0x13434B*/).WithAlpha(0.4f);
-    // Cloned after the impact overrides on purpose, so the blast inherits the impact textures,
+    // Cloned after the Hard overrides on purpose, so Expert inherits the Hard textures,
     // fade, tint and start effect. Moving this line earlier would lose them.
     this.BackgroundLowExpert = this.BackgroundLowHard.Clone();
     this.BackgroundLowExpert.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
     this.BackgroundLowExpert.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgw;
-    // The primary blast plays at half volume, while the primary impact keeps the default of 1.
+    // Low Expert plays at half volume, while Low Hard keeps the default of 1.
     this.BackgroundLowExpert.Volume = 0.5f;
     this.BackgroundLowExpert.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyl;
     this.BackgroundLowExpert.IsBlast = true;
-    // Base secondary spec with Kind 1 on Layer 3. It reuses the primary spark, dust, debris and
+    // Base High spec with Kind 1 on Layer 3. It reuses the Low spark, dust, debris and
     // shell textures.
     this.BackgroundHighEasy = new EffectSpec()
     {
@@ -178,7 +178,7 @@ public sealed class WeaponProfiles
     this.BackgroundHighHard.SmokeTexture = GameAccessors.GetStateManager().can.dlg.dlq;
     this.BackgroundHighHard.DebrisTexture = GameAccessors.GetStateManager().can.dlg.dln;
     this.BackgroundHighHard.MainSprite = GameAccessors.GetModManager().hpp;
-    // The secondary impact borrows the shell texture and start effect from the primary impact set.
+    // High Hard borrows the shell texture and start effect from Low Hard.
     this.BackgroundHighHard.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
     this.BackgroundHighHard.FadeRate = 0.15f;
     this.BackgroundHighHard.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
@@ -187,8 +187,8 @@ public sealed class WeaponProfiles
     this.BackgroundHighHard.SoundClip = (Maybe<Sound>) GameAccessors.GetAudioManager().fva.fvj.fyv;
     this.BackgroundHighHard.TintColor = (Maybe<Color>) Color.FromHex(3420696U /*0x344F58*/).WithAlpha(0.4f);
     this.BackgroundHighHard.IsFlashing = true;
-    // The blast inherits IsFlashing, the tint, the fade and the end effect from the secondary
-    // impact; only volume, sound and start effect change.
+    // High Expert inherits IsFlashing, the tint, the fade and the end effect from High Hard; only
+    // volume, sound and start effect change.
     this.BackgroundHighExpert = this.BackgroundHighHard.Clone();
     this.BackgroundHighExpert.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgx;
     this.BackgroundHighExpert.EndEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().can.dlg.dlr;
