@@ -1,6 +1,6 @@
 /// <summary>
 /// What an ability is aimed at. Attacks are resolved against the target's class (Targeted), as are
-/// support abilities aimed at allies (Instant); the other modes are not.
+/// support abilities aimed at allies (Support); the other modes are not.
 /// </summary>
 public enum AbilityKind
 {
@@ -25,13 +25,13 @@ public enum AbilityKind
     Targeted = 4,
     Attack = Targeted,
     TargetFiring = Targeted,
+    Instant = Targeted,
 
     /// <summary>
     /// Aimed at a friendly unit.
     /// </summary>
-    Instant = 5,
-    Support = Instant,
-    Assist = Instant,
+    Support = 5,
+    Assist = Support,
 
     /// <summary>
     /// Aimed at the final mission's bunker.

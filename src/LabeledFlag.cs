@@ -5,8 +5,6 @@ public sealed class LabeledFlag {
     public readonly bool Enabled;
     public readonly string Label;
 
-    public bool Succeeded => Enabled;
-
     public bool IsValid => Enabled;
 
     public bool hsu => Enabled;

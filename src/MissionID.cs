@@ -1,12 +1,10 @@
 /// <summary>
 /// Identifies a registered mission. The numeric value is the slot in Missions.MissionsById (so it
-/// must stay below 256), the key of the saved mission status and the id written into saves, and
-/// None (0) is never a valid mission.
+/// must stay below 256), the key of the saved mission status and the id written into saves. 0, the
+/// default, is never a valid mission.
 /// </summary>
 public enum MissionID
 {
-    None = 0,
-
     C101 = 1,
     C102 = 2,
     C111 = 3,

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Keeps the scores of every board (a radio puzzle, or the solitaire deal of a day) and hands out
-/// their distribution for the history charts. Scores are kept locally.
+/// their distribution for the history charts. Scores are kept in memory for the running game only.
 /// </summary>
 public sealed class ScoreManager
 {

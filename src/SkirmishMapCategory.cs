@@ -1,6 +1,5 @@
 /// <summary>
-/// Saved as its number with the skirmish settings and sent as one byte in skirmish messages. The
-/// option lists show the values in this order.
+/// Saved as its number with the skirmish settings. The option lists show the values in this order.
 /// </summary>
 public enum SkirmishMapCategory
 {

@@ -306,7 +306,7 @@ public sealed class UnitAbility : Cloneable<UnitAbility>
             return Outcome2.CreateSpecial();
         }
 
-        if (TargetMode != AbilityKind.Instant && TargetMode != AbilityKind.Targeted)
+        if (TargetMode != AbilityKind.Instant && TargetMode != AbilityKind.Support)
         {
             throw new GameException(ResourceStrings.DecodeString(605416366));
         }

@@ -216,7 +216,7 @@ public class RulesTests
         Assert.Throws<GameException>(() => PuzzlePartID.Invalid.GetPart());
         Assert.Throws<GameException>(() => PuzzleID.None.GetPuzzle());
         Assert.Throws<GameException>(() => new PuzzleSignal(1, 2, 1));
-        Assert.Throws<GameException>(() => MissionID.None.GetMission());
+        Assert.Throws<GameException>(() => default(MissionID).GetMission());
     }
 
     [Fact]
