@@ -4,7 +4,7 @@ using System;
 /// Colour with float channels, normally 0 to 1, in R, G, B, A order. Not premultiplied unless
 /// WithPremultipliedAlpha was applied.
 /// </summary>
-public struct Color : IEquatable<Color>
+public struct Color
 {
     public float R;
     public float G;
@@ -94,10 +94,6 @@ public struct Color : IEquatable<Color>
     public static bool operator ==(Color a, Color b) => a.R == b.R && a.G == b.G && a.B == b.B && a.A == b.A;
 
     public static bool operator !=(Color a, Color b) => !(a == b);
-
-    public bool Equals(Color other) => this == other;
-
-    public override bool Equals(object obj) => obj is Color other && this == other;
 
     public override int GetHashCode() => HashCode.Combine(R, G, B, A);
 }

@@ -25,7 +25,5 @@ public struct Index2 : IEquatable<Index2>
 
     public bool Equals(Index2 other) => this == other;
 
-    public override bool Equals(object obj) => obj is Index2 other && this == other;
-
     public override int GetHashCode() => HashCode.Combine(X, Y);
 }

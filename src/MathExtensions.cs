@@ -1,4 +1,6 @@
+using System;
+
 public static class MathExtensions
 {
-    public static float Max(float a, float b) => a > b ? a : b;
+    public static float Max(float a, float b) => Math.Max(a, b);
 }

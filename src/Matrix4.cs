@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 /// translation sits in M14, M24 and M34, and in A * B the matrix B is applied first.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
-public struct Matrix4 : IEquatable<Matrix4>
+public struct Matrix4
 {
     public float M11, M12, M13, M14;
     public float M21, M22, M23, M24;
@@ -113,18 +113,4 @@ public struct Matrix4 : IEquatable<Matrix4>
         a.M41 == b.M41 && a.M42 == b.M42 && a.M43 == b.M43 && a.M44 == b.M44;
 
     public static bool operator !=(Matrix4 a, Matrix4 b) => !(a == b);
-
-    public bool Equals(Matrix4 other) => this == other;
-
-    public override bool Equals(object obj) => obj is Matrix4 other && this == other;
-
-    public override int GetHashCode()
-    {
-        var hash = new HashCode();
-        hash.Add(M11); hash.Add(M12); hash.Add(M13); hash.Add(M14);
-        hash.Add(M21); hash.Add(M22); hash.Add(M23); hash.Add(M24);
-        hash.Add(M31); hash.Add(M32); hash.Add(M33); hash.Add(M34);
-        hash.Add(M41); hash.Add(M42); hash.Add(M43); hash.Add(M44);
-        return hash.ToHashCode();
-    }
 }

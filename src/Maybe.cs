@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// An optional value. The default instance is None, and so is a null reference converted from T.
 /// </summary>
-public struct Maybe<T> : IEquatable<Maybe<T>>, IEnumerable<T>
+public struct Maybe<T> : IEnumerable<T>
 {
     private readonly T value;
     private readonly bool hasValue;
@@ -19,7 +19,7 @@ public struct Maybe<T> : IEquatable<Maybe<T>>, IEnumerable<T>
 
     public bool HasValue() => hasValue;
 
-    public bool joz() => hasValue;
+    public bool joz() => HasValue();
 
     /// <summary>
     /// Throws InvalidOperationException when there is no value.
@@ -94,8 +94,4 @@ public struct Maybe<T> : IEquatable<Maybe<T>>, IEnumerable<T>
         }
         return !hasValue || EqualityComparer<T>.Default.Equals(value, other.value);
     }
-
-    public override bool Equals(object obj) => obj is Maybe<T> other && Equals(other);
-
-    public override int GetHashCode() => hasValue ? EqualityComparer<T>.Default.GetHashCode(value) + 1 : 0;
 }

@@ -1,19 +1,9 @@
-using System;
-
 /// <summary>
-/// A rotation in the plane, in radians.
+/// A rotation in the plane, counted in quarter turns.
 /// </summary>
 public struct Rotation2
 {
-    private readonly float radians;
+    private readonly float turns;
 
-    public Rotation2(float radians)
-    {
-        this.radians = radians;
-    }
-
-    /// <summary>
-    /// The rotation as a count of quarter turns, rounded to the nearest.
-    /// </summary>
-    public float GetNumberOfTurns() => (float)Math.Round(radians / (Math.PI / 2));
+    public float GetNumberOfTurns() => turns;
 }

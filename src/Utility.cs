@@ -249,9 +249,6 @@ public static class Utility
 
     public static Maybe<T> opl<T>(IEnumerable<T> source) => FirstOrNone(source);
 
-    // A Maybe holds at most one value, so its first value is the Maybe itself.
-    public static Maybe<T> opl<T>(Maybe<T> source) => source;
-
     public static Maybe<T> LastOrNone<T>(IEnumerable<T> source)
     {
         Maybe<T> last = (Maybe<T>)MaybeHelper.None;

@@ -53,7 +53,7 @@ public struct Vector2
     /// <summary>
     /// Rounds each component to the nearest even whole number.
     /// </summary>
-    public Vector2 RoundedToEven() => new Vector2(2f * (float)Math.Round(X / 2f), 2f * (float)Math.Round(Y / 2f));
+    public Vector2 RoundedToEven() => new Vector2(Utility.oqp(X), Utility.oqp(Y));
 
     public Vector2 Floored() => new Vector2((float)Math.Floor(X), (float)Math.Floor(Y));
 
