@@ -1,11 +1,7 @@
 /// <summary>
-/// Section divider type from a PSD layer's "lsct" block: a normal layer, an open or closed group,
-/// or the hidden divider that closes a group.
+/// Section divider type from a PSD layer's "lsct" block: 0 a normal layer, 1 or 2 an open or
+/// closed group, 3 the hidden divider that closes a group.
 /// </summary>
 public enum LayerType
 {
-    Layer = 0,
-    OpenFolder = 1,
-    ClosedFolder = 2,
-    SectionDivider = 3
 }

@@ -89,11 +89,11 @@ public class AssetTests : IDisposable
         byte[] name = Encoding.BigEndianUnicode.GetBytes("Tôp");
         byte[] extra = new Psd().Str("8BIMluni").U32(12).U32(3).Raw(name).U16(0)
             .Str("8BIMxxxx").U32(8).Raw(new byte[8])
-            .Str("8BIMlsct").U32(12).U32((uint)LayerType.OpenFolder).Str("8BIMpass").ToArray();
+            .Str("8BIMlsct").U32(12).U32(1).Str("8BIMpass").ToArray();
         var layer = new PsdLayer { Bottom = 1, Right = 1, Name = "Top", Extra = extra, A = Fill(1, 1), R = Fill(1, 2), G = Fill(1, 3), B = Fill(1, 4) };
 
         ResourceEntry read = Assert.Single(PsdImage.ReadDocument(Write(Psd.Build(1, 1, new[] { layer }, new byte[0]))).Layers);
-        Assert.Equal(("Tôp", LayerType.OpenFolder, "pass"), (read.Name, read.Info, read.Path));
+        Assert.Equal(("Tôp", (LayerType)1, "pass"), (read.Name, read.Info, read.Path));
         Assert.Equal(new byte[] { 4 }, read.Level2.Data);
     }
 
