@@ -429,9 +429,10 @@ public sealed partial class PsdImage
 	}
 
 	/// <summary>
-	/// Draws the layers onto a transparent canvas the size of the document and writes it as a
-	/// PNG. The array is in Layers order, top first, so it is drawn from the last entry back.
-	/// Each layer sits at its own rectangle, and pixels outside the canvas are dropped.
+	/// Writes the layers as one PNG the size of the document, each at its own rectangle, on a
+	/// transparent background; pixels outside the document are dropped. The array is in Layers
+	/// order, top first, so it is drawn from the last entry back, and each pixel that is not fully
+	/// transparent replaces the one under it.
 	/// </summary>
 	public void SaveLayers(ResourceEntry[] layers, string fileName)
 	{
@@ -448,20 +449,13 @@ public sealed partial class PsdImage
 				for (int x = 0; x < layerWidth; x++)
 				{
 					int canvasX = layer.Kind.Left + x;
-					if (canvasX < 0 || canvasX >= Width) continue;
 					int src = y * layerWidth + x;
+					if (canvasX < 0 || canvasX >= Width || layer.Level3.Data[src] == 0) continue;
 					int dst = (canvasY * Width + canvasX) * 4;
-					// Source over destination, with straight (not premultiplied) alpha.
-					float srcA = layer.Level3.Data[src] / 255f;
-					float dstA = rgba[dst + 3] / 255f;
-					float outA = srcA + dstA * (1f - srcA);
-					byte[] channels = { layer.Level0.Data[src], layer.Level1.Data[src], layer.Level2.Data[src] };
-					for (int c = 0; c < 3; c++)
-					{
-						float value = outA > 0f ? (channels[c] * srcA + rgba[dst + c] * dstA * (1f - srcA)) / outA : 0f;
-						rgba[dst + c] = (byte)Math.Round(value);
-					}
-					rgba[dst + 3] = (byte)Math.Round(outA * 255f);
+					rgba[dst] = layer.Level0.Data[src];
+					rgba[dst + 1] = layer.Level1.Data[src];
+					rgba[dst + 2] = layer.Level2.Data[src];
+					rgba[dst + 3] = layer.Level3.Data[src];
 				}
 			}
 		}
