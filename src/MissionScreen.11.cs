@@ -82,7 +82,7 @@ public sealed partial class MissionScreen : IScreen
 
 		internal bool IsUnitTypeFlagged(Unit unit)
 		{
-			return UnitTypes.GetDefinition(unit.Type).IsFlagged;
+			return UnitTypes.GetDefinition(unit.Type).IsCapturable;
 		}
 
 		/// <summary>

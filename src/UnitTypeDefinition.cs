@@ -60,7 +60,6 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
     public Maybe<Texture> DecoyAppearAnimation = MaybeHelper.None;
     public bool IsSupplyCarrier;
     public bool IsAvailable = true;
-    public bool IsFlagged;
     public bool IsFixed;
 
     public UnitAnimationSet[] animations => Animations;
@@ -132,7 +131,6 @@ public sealed class UnitTypeDefinition : Cloneable<UnitTypeDefinition>
             DecoyAppearAnimation = DecoyAppearAnimation,
             IsSupplyCarrier = IsSupplyCarrier,
             IsAvailable = IsAvailable,
-            IsFlagged = IsFlagged,
             IsFixed = IsFixed,
         };
     }
