@@ -698,7 +698,7 @@ public sealed partial class MissionScreen : IScreen
         if (this.session.CurrentMission().Objective.IsControlPoints())
         {
 
-            if (team == Team.Orange && !this.session.CurrentMission().Objective.AsControlPoints().Contested)
+            if (team == Team.Orange && !this.session.CurrentMission().Objective.AsControlPoints().Captured)
             {
                 return;
             }
