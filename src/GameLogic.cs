@@ -114,6 +114,7 @@ public sealed class GameLogic
         Settings = new GameSettings(Path.Combine(GameEnvironment.DataDirectory, "settings.cfg"));
         IniSettings = new IniSettings(GameEnvironment.GetDataFilePath());
         Localization.Load();
+        Localization.CurrentLanguage = Settings.CurrentLanguage.Value();
 
         RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
         Index2 size = Settings.GetResolution();
