@@ -15,6 +15,12 @@ public static class ScreenStack
     /// </summary>
     private static readonly ScreenHost host = new ScreenHost();
 
+    /// <summary>
+    /// Set by PopToInstanceAndClearCache: the pop, now or after its outro, reloads the screen it
+    /// leaves on top after activating it.
+    /// </summary>
+    private static bool reloadAfterPop;
+
     public static Maybe<IScreen> GetTopScreen()
     {
         if (host.Screens.GetCount() == 0)
@@ -101,11 +107,17 @@ public static class ScreenStack
     {
         FinishPendingBefore(outro, intro);
         int index = FindTopmostIndex<T>();
-        if (index >= 0)
+        if (index < 0)
         {
-            PopTo(index + 1, outro, intro);
-            host.Screens.items[index].OnReload();
+            return;
         }
+        if (index == host.Screens.GetCount() - 1)
+        {
+            host.Screens.items[index].OnReload();
+            return;
+        }
+        reloadAfterPop = true;
+        PopTo(index + 1, outro, intro);
     }
 
     /// <summary>
@@ -292,7 +304,12 @@ public static class ScreenStack
         if (popped != null && host.Screens.GetCount() > 0)
         {
             Activate(ScreenTransition.Pop(popped));
+            if (reloadAfterPop)
+            {
+                host.Screens.Peek().OnReload();
+            }
         }
+        reloadAfterPop = false;
     }
 
     private static void Activate(ScreenTransition transition)

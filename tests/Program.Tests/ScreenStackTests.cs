@@ -78,6 +78,20 @@ public class ScreenStackTests
     }
 
     [Fact]
+    public void PopToInstanceReloadsTheScreenItUncoversAfterActivatingItWithOrWithoutAnOutro()
+    {
+        ScreenStack.PushScreen(Screen("A"));
+        ScreenStack.PushScreen(new CutsceneBackgroundEditorScreen());
+        log.Clear();
+        ScreenStack.PopToInstanceAndClearCache<Probe>();
+        ScreenStack.PushScreen(new CutsceneBackgroundEditorScreen());
+        ScreenStack.PopToInstanceAndClearCache<Probe>(Effect(1f, new List<float>()));
+        Assert.Equal(new[] { "A uncovered", "A reloaded" }, log);
+        ScreenStack.Update(1f);
+        Assert.Equal(new[] { "A uncovered", "A reloaded", "A uncovered", "A reloaded", "A input" }, log);
+    }
+
+    [Fact]
     public void TryPopTakesOutABuriedScreenSilentlyAndActivatesTheScreenUnderATopOne()
     {
         Probe a = Screen("A"), b = Screen("B");
@@ -181,9 +195,7 @@ public class ScreenStackTests
 
         public void OnActivate(bool pushed) => log.Add(name + (pushed ? " pushed" : " uncovered"));
 
-        public void OnReload()
-        {
-        }
+        public void OnReload() => log.Add(name + " reloaded");
 
         public void Update(float dt) => log.Add(name + (GameLogic.Instance.InputDisabled ? " drawn" : " input"));
     }
