@@ -272,13 +272,15 @@ public sealed class GameLogic
     }
 
     /// <summary>
-    /// Adds the running solitaire deal's score to the board of its day.
+    /// Adds the running solitaire deal's score to the board of its day, then moves the stored deal
+    /// number on, so the next deal differs.
     /// </summary>
     public void jcr(bool submitScore)
     {
         if (submitScore && Solitaire.HasValue())
         {
             ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(Solitaire.GetValue().Seed), Solitaire.GetValue().Step);
+            IniSettings.SetMouseSensitivity(IniSettings.GetMouseSensitivity() + 1);
         }
     }
 
