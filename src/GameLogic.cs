@@ -335,6 +335,7 @@ public sealed class GameLogic
     private void BeginDraw()
     {
         SpriteBatch.BeginFrame(GameAccessors.GetSlotTable().DefaultShader);
+        SpriteBatch.SetShader(GameAccessors.GetSlotTable().DefaultShader);
         for (int slot = 0; slot < RenderBridge.TextureSlotCount; slot++)
         {
             SpriteBatch.SetTextureSlot(slot, GameAccessors.GetStateManager().WhiteTexture);
