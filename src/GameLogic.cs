@@ -61,6 +61,7 @@ public sealed class GameLogic
     public GameWindow Window;
 
     private readonly DebugConsole logBuffer = new DebugConsole();
+    private Maybe<GifWriter> recording;
     private readonly List<Action> callbacks = new List<Action>();
     private readonly List<GameWindow> windows = new List<GameWindow>();
     private ulong lastFrameCounter;
@@ -195,8 +196,13 @@ public sealed class GameLogic
             SpriteBatch.SetTarget(ScreenCanvas.RenderWithClear(Color.Black));
             ScreenStack.Update(dt);
         }
-        PresentCanvas(ScreenCanvas.TakeTarget(false).Texture);
+        Texture screen = ScreenCanvas.TakeTarget(false).Texture;
+        PresentCanvas(screen);
         logBuffer.Draw2();
+        if (DebugFlags.Enabled)
+        {
+            RunDeveloperExports(screen, dt);
+        }
 
         foreach (Action callback in callbacks.ToArray())
         {
@@ -352,6 +358,41 @@ public sealed class GameLogic
         float scale = Math.Min(windowSize.X / InputHelper.ScreenWidth, windowSize.Y / InputHelper.ScreenHeight);
         visibleHeight = Math.Min(InputHelper.FullScreenHeight, windowSize.Y / scale);
         return scale;
+    }
+
+    /// <summary>
+    /// Debug keys, read as the title screen reads its own: Control+E exports the unit animations,
+    /// Control+G starts or stops recording the presented screen into a GIF in the data folder.
+    /// </summary>
+    private void RunDeveloperExports(Texture screen, float dt)
+    {
+        if (InputHelper.IsKeyPressedWith(InputSource.Control, Key.e))
+        {
+            AnimationExporter.Export();
+        }
+        if (InputHelper.IsKeyPressedWith(InputSource.Control, Key.g))
+        {
+            if (recording.HasValue())
+            {
+                recording.GetValue().Finish();
+                recording = MaybeHelper.None;
+            }
+            else
+            {
+                recording = new GifWriter(Path.Combine(GameEnvironment.DataDirectory, DateTime.Now.ToString("yyyyMMdd-HHmmss") + ".gif"));
+            }
+        }
+        recording.IfPresent(writer =>
+        {
+            PixelImage image = RenderBridge.ReadTexturePixels(screen);
+            // As in AnimationExporter, this backend reads the pixels bottom-up.
+            if (RenderBridge.UsesAltBackend())
+            {
+                image.FlipVertical();
+            }
+            writer.SetDelay((int)(dt * 1000f));
+            writer.WriteFrame(image);
+        });
     }
 
     private void PresentCanvas(Texture canvas)
