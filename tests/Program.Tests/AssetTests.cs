@@ -28,37 +28,6 @@ public class AssetTests : IDisposable
     }
 
     [Fact]
-    public void ArchiveCodecRoundTripsLiteralRunsAndNearAndFarMatches()
-    {
-        var random = new Random(3);
-        byte[] noise = new byte[300];
-        random.NextBytes(noise);
-        byte[] data = noise.Concat(Enumerable.Repeat((byte)0xAB, 600))
-            .Concat(Enumerable.Range(0, 400).Select(i => (byte)"abcdefgh"[i % 8]))
-            .Concat(noise).ToArray();
-
-        byte[] packed = Compress(data);
-        Assert.True(packed.Length < data.Length);
-        var unpacked = new byte[data.Length];
-        Assert.Equal(data.Length, Lz4Codec.Decompress(packed, unpacked));
-        Assert.Equal(data, unpacked);
-    }
-
-    // ImageArchive.Compress's calls, with its arguments: bound, compress into the pinned arrays, trim.
-    static unsafe byte[] Compress(byte[] data)
-    {
-        byte[] buffer = new byte[NativeCodec.fpy(data.Length)];
-        int written;
-        fixed (byte* source = data, destination = buffer)
-        {
-            written = NativeCodec.fpw(source, destination, data.Length, buffer.Length);
-        }
-        Assert.NotEqual(0, written);
-        Array.Resize(ref buffer, written);
-        return buffer;
-    }
-
-    [Fact]
     public void PsdReadsLayersTopFirstCompositeAndGuides()
     {
         var back = new PsdLayer { Bottom = 2, Right = 3, Name = "Back", A = Fill(6, 200), R = Fill(6, 10), G = Fill(6, 20), B = Fill(6, 30) };

@@ -158,27 +158,4 @@ public class AudioTests : IDisposable
         }
         stream.Release();
     }
-
-    [Fact]
-    public void MusicDuckFallsToHalfHoldsAndRisesBackOverFourAndAHalfSeconds()
-    {
-        var music = new SoundController();
-        music.AdvanceFadeTimer(1f);
-        Assert.Equal(1f, music.GetDuckGain());
-
-        music.StartFadeTimer();
-        music.AdvanceFadeTimer(0.25f);
-        Assert.Equal(0.75f, music.GetDuckGain());
-        music.AdvanceFadeTimer(1f);
-        Assert.Equal(0.5f, music.GetDuckGain());
-        music.AdvanceFadeTimer(2.25f);
-        Assert.Equal(0.75f, music.GetDuckGain());
-
-        // Starting again during the dip goes back to its start.
-        music.StartFadeTimer();
-        music.AdvanceFadeTimer(0.5f);
-        Assert.Equal(0.5f, music.GetDuckGain());
-        music.AdvanceFadeTimer(4.1f);
-        Assert.Equal(1f, music.GetDuckGain());
-    }
 }

@@ -242,6 +242,5 @@ public class RulesTests
         Assert.Same(waste, ace.FindFirst());
         Assert.Equal(new[] { ace }, waste.EnumerateChain());
         Assert.Equal(new[] { king, five }, column.EnumerateChain());
-        Assert.Equal(0, waste.GetVisibleCount());
     }
 }

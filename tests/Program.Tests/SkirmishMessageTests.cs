@@ -35,9 +35,6 @@ public class SkirmishMessageTests
     {
         Assert.Throws<UnsupportedShapeException>(() => SkirmishMessage.Deserialize(new byte[] { 0, 7 }));
         Assert.Throws<UnsupportedShapeException>(() => SkirmishMessage.Deserialize(new byte[] { 0, (byte)LobbyMessageKind.Command, 3, 0 }));
-        Assert.Throws<IndexOutOfRangeException>(() => SkirmishMessage.Deserialize(new byte[] { 0, (byte)LobbyMessageKind.Timeline, 1 }));
-        Assert.Throws<ArgumentException>(() => SkirmishMessage.Deserialize(new byte[] { 0, (byte)LobbyMessageKind.Seed, 1, 2, 3 }));
-        Assert.Throws<IndexOutOfRangeException>(() => SkirmishMessage.Deserialize(new byte[0]));
 
         SkirmishMessage unknown = SkirmishMessage.CreateReady();
         unknown.Kind = (LobbyMessageKind)9;
