@@ -283,16 +283,16 @@ public sealed partial class SpriteSheets {
             /// filled independently.
             /// </summary>
             public Texture[] Sprites;
-            public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures Points = new SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures(); public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures cip => Points;
+            public SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures Points = new SpriteSheets.HeroTextures.MountTextures.MountSaddleTextures();
             public SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures Label = new SpriteSheets.HeroTextures.MountTextures.MountHarnessTextures();
-            public SpriteSheets.HeroTextures.MountTextures.MountTrapTextures Trap = new SpriteSheets.HeroTextures.MountTextures.MountTrapTextures();
+            public SpriteSheets.HeroTextures.MountTextures.MountTrapTextures Trap = new SpriteSheets.HeroTextures.MountTextures.MountTrapTextures(); public SpriteSheets.HeroTextures.MountTextures.MountTrapTextures cip => Trap;
             public sealed class MountTrapTextures {
-                public Texture Frame01;
-                public Texture Frame02;
+                public Texture Frame01; public Texture cir => Frame01;
+                public Texture Frame02; public Texture cis => Frame02;
             }
             public sealed class MountSaddleTextures {
-                public Texture NeutralSelected; public Texture cir => NeutralSelected;
-                public Texture Shadow; public Texture cis => Shadow;
+                public Texture NeutralSelected;
+                public Texture Shadow;
                 public Texture EnemyCapturable;
                 public Texture Enemy;
                 public Texture FriendlyCapturable;

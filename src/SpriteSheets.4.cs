@@ -733,11 +733,11 @@ public sealed partial class SpriteSheets {
     /// the tile parts and ResourceSprites.
     /// </summary>
     public sealed class BuildingSprites {
-        public Texture ButtonClose;
-        public Texture ButtonClosePressed;
-        public Texture HeaderBar; public Texture feu => HeaderBar;
-        public Texture UncheckedMarkGrey; public Texture fev => UncheckedMarkGrey;
-        public Texture UncheckedMarkRed; public Texture few => UncheckedMarkRed;
+        public Texture ButtonClose; public Texture feu => ButtonClose;
+        public Texture ButtonClosePressed; public Texture fev => ButtonClosePressed;
+        public Texture HeaderBar; public Texture few => HeaderBar;
+        public Texture UncheckedMarkGrey;
+        public Texture UncheckedMarkRed;
         public Texture CheckMarkRed;
         public Texture CheckMarkGrey;
         public Texture DesktopDualFrameHovered; public Texture Highlighted => DesktopDualFrameHovered;
@@ -747,9 +747,9 @@ public sealed partial class SpriteSheets {
     /// Sixteen slots numbered with two digits, 01 to 16.
     /// </summary>
     public sealed class ResourceSprites {
-        public Texture Background;
+        public Texture Background; public Texture ffd => Background;
         public Texture ListBoxDisabled;
-        public Texture SliderKnobHover; public Texture ffd => SliderKnobHover;
+        public Texture SliderKnobHover;
         public Texture Checkmark;
         public Texture FieldBox;
         public Texture HeaderDivider;
