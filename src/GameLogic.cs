@@ -384,14 +384,8 @@ public sealed class GameLogic
         }
         recording.IfPresent(writer =>
         {
-            PixelImage image = RenderBridge.ReadTexturePixels(screen);
-            // As in AnimationExporter, this backend reads the pixels bottom-up.
-            if (RenderBridge.UsesAltBackend())
-            {
-                image.FlipVertical();
-            }
             writer.SetDelay((int)(dt * 1000f));
-            writer.WriteFrame(image);
+            writer.WriteFrame(RenderBridge.ReadTexturePixels(screen));
         });
     }
 

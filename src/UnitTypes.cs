@@ -196,12 +196,13 @@ public static class UnitTypes
         else if (type == UnitType.Myriad_Swarm)
         {
             definition.Movement = MovementRules.MyriadSwarm;
+            definition.IsRecon = true;
         }
         else if (type == UnitType.Myriad_Hive || type == UnitType.Myriad_Hive_Destroyed)
         {
             definition.Movement = MovementRules.Immobile;
+            definition.IsRecon = true;
         }
-        definition.IsRecon = type == UnitType.Myriad_Hive || type == UnitType.Myriad_Hive_Destroyed || type == UnitType.Myriad_Swarm;
         definition.IsCapturable = type == UnitType.Enemy_Infantry_SignalsTeam || type == UnitType.Enemy_Truck_M220_Signals;
 
         var abilities = new List<UnitAbility>();
