@@ -15,6 +15,16 @@ public sealed class BiMap<TLeft, TRight> : IEnumerable<KeyValuePair<TLeft, TRigh
 	/// </summary>
 	public void Add(TLeft left, TRight right)
 	{
+		TRight oldRight;
+		if (this.leftToRight.TryGetValue(left, out oldRight))
+		{
+			this.rightToLeft.Remove(oldRight);
+		}
+		TLeft oldLeft;
+		if (this.rightToLeft.TryGetValue(right, out oldLeft))
+		{
+			this.leftToRight.Remove(oldLeft);
+		}
 		this.leftToRight[left] = right;
 		this.rightToLeft[right] = left;
 	}
