@@ -181,6 +181,9 @@ public static class BitMaskAssigner {
                     bestMask = candidate;
                 }
             }
+            if (bestMask == mask) {
+                return mask;
+            }
             mask = bestMask;
         }
     }
