@@ -918,8 +918,10 @@ public static partial class GlLoader {
         public delegate void EndTransformFeedback();
         public delegate void CompressedTexImage3D(TextureTarget p0, int p1, GlEnum p2, int p3, int p4, int p5, int p6, int p7, nint p8);
         public delegate void Uniform3fv(int p0, int p1, float[] p2);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsTexture(uint p0);
         public delegate void QueryCounter(uint p0, GlEnum p1);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsShader(uint p0);
         /// <summary>
         /// Only one name fits in the out slot, so p0 must be 1, or the driver writes more names
@@ -959,6 +961,7 @@ public static partial class GlLoader {
         public delegate void VertexAttribP1ui(uint p0, GlEnum p1, bool p2, uint p3);
         public delegate void VertexAttrib4Niv(uint p0, int[] p1);
         public delegate void VertexAttribI4sv(uint p0, short[] p1);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsQuery(uint p0);
         public delegate void VertexAttrib4bv(uint p0, sbyte[] p1);
         /// <summary>
@@ -1048,6 +1051,7 @@ public static partial class GlLoader {
         public delegate nint MapBufferRange(GlEnum p0, nint p1, nint p2, GlEnum p3);
         public delegate void TexSubImage1D(TextureTarget p0, int p1, int p2, int p3, PixelFormat p4, PixelType p5, nint p6);
         public delegate void Uniform3ui(int p0, uint p1, uint p2, uint p3);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsSync(nint p0);
         /// <summary>
         /// p1 must be zero and p2 GL_TIMEOUT_IGNORED. The call returns at once on the CPU side, and
@@ -1109,6 +1113,7 @@ public static partial class GlLoader {
         /// </summary>
         public delegate void ReadPixels(int p0, int p1, int p2, int p3, PixelFormat p4, PixelType p5, nint p6);
         public delegate void Hint(HintTarget p0, HintMode p1);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsBuffer(uint p0);
         /// <summary>
         /// p1 of 0 advances the attribute per vertex, 1 per instance and 2 every second instance.
@@ -1225,6 +1230,7 @@ public static partial class GlLoader {
         /// 0 unbinds. A core-profile context needs a vertex array bound for draws.
         /// </summary>
         public delegate void BindVertexArray(uint p0);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsRenderbuffer(uint p0);
         public delegate void Uniform1ui(int p0, uint p1);
         public delegate void VertexAttribI4i(uint p0, int p1, int p2, int p3, int p4);
@@ -1251,6 +1257,7 @@ public static partial class GlLoader {
         /// A false result means the mapped contents became undefined while mapped, and the data has
         /// to be uploaded again.
         /// </summary>
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool UnmapBuffer(GlEnum p0);
         public delegate void GetVertexAttribPointerv(uint p0, GlEnum p1, nint p2);
         /// <summary>
@@ -1284,6 +1291,7 @@ public static partial class GlLoader {
         /// stencil blits require GL_NEAREST.
         /// </summary>
         public delegate void BlitFramebuffer(int p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, GlEnum p8, GlEnum p9);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsEnabledi(GlEnum p0, uint p1);
         /// <summary>
         /// p3 must point to at least p2 bytes, and p1 + p2 must stay inside the buffer.
@@ -1302,6 +1310,7 @@ public static partial class GlLoader {
         /// and p2 must not exceed p6.Capacity.
         /// </summary>
         public delegate void GetActiveAttrib(uint p0, uint p1, int p2, out int p3, out int p4, nint p5, StringBuilder p6);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsFramebuffer(uint p0);
         /// <summary>
         /// Takes effect only at the next LinkProgram of p0, and p1 counts the strings in p2.
@@ -1329,6 +1338,7 @@ public static partial class GlLoader {
         public delegate void TexSubImage3D(TextureTarget p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7, PixelFormat p8, PixelType p9, nint p10);
         public delegate void TexCoordP3ui(GlEnum p0, uint p1);
         public delegate void Uniform2f(int p0, float p1, float p2);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsSampler(uint p0);
         public delegate void CopyTexSubImage2D(TextureTarget p0, int p1, int p2, int p3, int p4, int p5, int p6, int p7);
         public delegate void TexParameterIiv(TextureTarget p0, TextureParameter p1, int[] p2);
@@ -1464,6 +1474,7 @@ public static partial class GlLoader {
         /// Returns 0 when the shader cannot be created.
         /// </summary>
         public delegate uint CreateShader(ShaderType p0);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsProgram(uint p0);
         public delegate void GetVertexAttribfv(uint p0, GlEnum p1, out float p2);
         /// <summary>
@@ -1486,6 +1497,7 @@ public static partial class GlLoader {
         public delegate void MultiTexCoordP2ui(GlEnum p0, GlEnum p1, uint p2);
         public delegate void BindSampler(uint p0, uint p1);
         public delegate void UniformMatrix3fv(int p0, int p1, bool p2, float[] p3);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsVertexArray(uint p0);
         public delegate void TexCoordP4ui(GlEnum p0, uint p1);
         public delegate void VertexAttrib4uiv(uint p0, uint[] p1);
@@ -1591,6 +1603,7 @@ public static partial class GlLoader {
         /// follow the same count rule.
         /// </summary>
         public delegate void Uniform4fv(int p0, int p1, float[] p2);
+        [return: MarshalAs(UnmanagedType.I1)]
         public delegate bool IsEnabled(Capability p0);
         public delegate void VertexAttribI1i(uint p0, int p1);
         public delegate void VertexAttribP2uiv(uint p0, GlEnum p1, bool p2, uint[] p3);
