@@ -638,8 +638,8 @@ public sealed class GlRenderer : IRenderer
 		IntPtr a_handle)
 	{
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, (uint)(int)a_handle);
-		// Depth is cleared to 0, not GL's default of 1.
-		GlLoader.ClearDepth(0d);
+		// Depth is cleared to GL's default of 1.
+		GlLoader.ClearDepth(1d);
 		GlLoader.Clear(GlLoader.GlEnum.GL_DEPTH_BUFFER_BIT);
 		GlLoader.BindFramebuffer(GlLoader.GlEnum.GL_FRAMEBUFFER, currentFramebuffer);
 	}
