@@ -72,11 +72,11 @@ public static class Log
       return "null";
     }
 
-    // A Key property, public or not, wins over enumeration and ToString; its value is cast to
-    // string, so a non-string Key throws.
+    // A Key property, public or not, wins over enumeration and ToString; its value is itself
+    // converted to a string in the same way.
     var getKeyMethod = value.GetType().GetProperty("Key", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
     if (getKeyMethod != null) {
-      return (string)getKeyMethod.GetValue(value);
+      return ValueAsString(getKeyMethod.GetValue(value));
     }
 
     var enu = value as IEnumerable;
