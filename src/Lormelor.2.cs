@@ -1115,7 +1115,7 @@ public static class Localization {
                 foreach(var c in line) {
                         if(c == '"') {
                                 isInsideQuote = !isInsideQuote;
-                                if(wasLastCharacterQuote) {
+                                if(wasLastCharacterQuote && isInsideQuote) {
                                         sb.Append('"');
                                         wasLastCharacterQuote = false;
                                 } else {

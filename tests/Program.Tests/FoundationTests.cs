@@ -44,6 +44,14 @@ public class FoundationTests
     }
 
     [Fact]
+    public void CsvLineSplitsOnUnquotedCommasAndReadsDoubledAndEmptyQuotes()
+    {
+        Assert.Equal(new[] { "x", "a\"b, c", "y" }, Localization.SplitCsvLine("x,\"a\"\"b, c\" ,y"));
+        // An empty quoted cell stays empty, so the loader fills it as it fills a blank one.
+        Assert.Equal(new[] { "x", "", "\"" }, Localization.SplitCsvLine("x,\"\",\"\"\"\""));
+    }
+
+    [Fact]
     public void LzwEncoderCodesDecodeBackToThePixels()
     {
         byte[] pixels = Enumerable.Range(0, 40 * 30).Select(i => (byte)((i / 7 + i % 5) % 16)).ToArray();
