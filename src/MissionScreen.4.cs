@@ -373,7 +373,7 @@ public sealed partial class MissionScreen : IScreen
                     {
                         overlayIndex = Utility.oof(firstPassenger.GetEntrenchLevel() - 2, 0, 2);
                     }
-                    if (overlayIndex < definition.Components.Length)
+                    if (overlayIndex < definition.Overlays.Length)
                     {
                         Maybe<Texture> underlay = definition.Overlays[overlayIndex].Item2;
                         if (underlay.HasValue())
