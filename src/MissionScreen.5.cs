@@ -68,7 +68,7 @@ public sealed partial class MissionScreen : IScreen {
 			}
 		} else if (ability.IsAura) {
 			// Takes the first ranged ability's name up to its first space.
-			var rangedWeaponName = Utility.FirstOrNone<string>(definition.Abilities.Where(other => other.IsRanged).Select(other => other.DisplayName.Substring(0, other.DisplayName.IndexOf(' '))));
+			var rangedWeaponName = Utility.FirstOrNone<string>(definition.Abilities.Where(other => other.IsRanged).Select(other => other.DisplayName.Split(' ')[0]));
 			if (drawFor.HasCommandAura) {
 				disabledReason = ResourceStrings.DecodeString(604508189);
 			} else if (rangedWeaponName.HasValue()) {
