@@ -544,7 +544,7 @@ public sealed partial class MissionScreen : IScreen
                     {
                         SpriteBatch.DisableEvenCoordinateRounding();
                     }
-                    SpriteBatch.DrawTextureFromSource(gfx.Image, Color.White, gfx.BasePosition + new Vector2(-512f, -512f) + gfx.Source.GetValue().Origin, gfx.Source.GetValue().Size, gfx.Source.GetValue().Position);
+                    SpriteBatch.DrawTextureFromSource(gfx.Image, color, gfx.BasePosition + new Vector2(-512f, -512f) + gfx.Source.GetValue().Origin, gfx.Source.GetValue().Size, gfx.Source.GetValue().Position);
                 }
                 else if (gfx.IsVisible)
                 {
