@@ -55,6 +55,7 @@ public sealed class NativeRendererBridge : IRenderer
             {
                 // The old native shader is released before its replacement is built.
                 NativeRenderer.DestroyShader(shader.Handle);
+                shader.Handle = IntPtr.Zero;
             }
             string directory = Path.GetDirectoryName(shader.Name);
             string vertexShaderPath = Path.Combine(directory, shader.Path + ResourceStrings.DecodeString(604507945));
@@ -285,8 +286,9 @@ public sealed class NativeRendererBridge : IRenderer
         startInfo.CreateNoWindow = true;
         var process = Process.Start(startInfo);
         var output = new StringBuilder();
-        // Stdout and stderr are read a line at a time in turn until both reach end of stream. The
-        // log holds both in one text.
+        // Stdout is read a line at a time until end of stream while stderr is read in the
+        // background. The log holds both in one text.
+        var errorText = process.StandardError.ReadToEndAsync();
         do
         {
             if (!process.StandardOutput.EndOfStream)
@@ -294,12 +296,8 @@ public sealed class NativeRendererBridge : IRenderer
                 output.Append(process.StandardOutput.ReadLine());
                 output.Append('\n');
             }
-            if (!process.StandardError.EndOfStream)
-            {
-                output.Append(process.StandardError.ReadLine());
-                output.Append('\n');
-            }
-        } while (!process.StandardOutput.EndOfStream || !process.StandardError.EndOfStream);
+        } while (!process.StandardOutput.EndOfStream);
+        output.Append(errorText.Result);
         // Runs after both streams are drained, so ExitCode can be read below.
         process.WaitForExit();
         // The collected compiler output is written even when compilation fails.
