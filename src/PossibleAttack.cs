@@ -46,7 +46,8 @@ public sealed class PossibleAttack:System.IEquatable<PossibleAttack>
 	/// never matches.
 	/// </summary>
 	public bool Equals(PossibleAttack a)
-	=> Attacker                                != a.Attacker         ? false 
+	=> a is null                                                     ? false
+	 : Attacker                                != a.Attacker         ? false 
 	 : AttackerPosition                        != a.AttackerPosition ? false 
 	 : !ReferenceEquals(Ability, a.Ability)                          ? false 
 	 : Defender                                != a.Defender         ? false 
@@ -56,8 +57,8 @@ public sealed class PossibleAttack:System.IEquatable<PossibleAttack>
 	                                                                 : true;
 	
 	/// <summary>
-	/// Both operators call Equals on the left operand.
+	/// Both operators call Equals on the left operand when it is not null.
 	/// </summary>
-	public static bool operator ==(PossibleAttack a, PossibleAttack b) => a.Equals(b);
-	public static bool operator !=(PossibleAttack a, PossibleAttack b) => !a.Equals(b);
+	public static bool operator ==(PossibleAttack a, PossibleAttack b) => a is null ? b is null : a.Equals(b);
+	public static bool operator !=(PossibleAttack a, PossibleAttack b) => a is null ? !(b is null) : !a.Equals(b);
 }
