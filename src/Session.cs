@@ -1764,7 +1764,7 @@ public sealed class Session
 									bool needsPreparation = (ability.IsRanged && !attacker.HasCommandAura) || (ability.IsFree && attacker.IsCommander);
 									if (!needsPreparation || !best.HasValue () || best.GetValue ().IsQueued)
 									{
-										if (best.HasValue () && best.GetValue ().IsQueued == ability.IsRanged)
+										if (best.HasValue () && best.GetValue ().IsQueued == needsPreparation)
 										{
 											var bestDamage = GetAttackOutcome (attacker, best.GetValue ().Ability, target).GetDamage ();
 											if (damage.Amount + damage.Modifier <= bestDamage.Amount + bestDamage.Modifier)
