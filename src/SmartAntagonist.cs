@@ -173,7 +173,7 @@ public sealed class SmartAntagonist : IAntagonist
             } while (added);
             if (available.Count > 0)
             {
-                _zone.PlannedGroups[GameConstants.DefaultTeamIndex].UnitTypes = available.ToArray();
+                _zone.PlannedGroups[GameConstants.DefaultTeamIndex].UnitTypes = _zone.PlannedGroups[GameConstants.DefaultTeamIndex].UnitTypes.Concat(available).ToArray();
             }
         }
         Predicate<PlannedUnitGroup> _holdsPreparedVehicle = group =>
