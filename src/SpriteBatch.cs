@@ -564,7 +564,7 @@ public static class SpriteBatch
 		DrawRectangle(a, b, c + e - g, d, g);
 		// The side bars span only between the top and bottom bars, so no pixel is covered twice:
 		// with 100 by 50 and thickness 2, the sides are 2 by 46 starting 2 below the top.
-		DrawRectangle(a, b + g, c + g, g, e - 2 * g);
+		DrawRectangle(a, b, c + g, g, e - 2 * g);
 		DrawRectangle(a, b + d - g, c + g, g, e - 2 * g);
 	}
 
@@ -812,6 +812,7 @@ public static class SpriteBatch
 			bool save_core_hint_loop_redo = true; // Skip the breaking character unless the line was broken inside a word.
 			FontStyle recoveryState = CurrentStyle;
 			bool recoveryDrawLine = Underlined;
+			bool recoveryAlternateColored = AlternateColored;
 			Maybe<char> widthCalculationLast = (Maybe<char>) MaybeHelper.None;
 			Maybe<string> degradingWouldBeSubstring = (Maybe<string>) MaybeHelper.None;
 
@@ -857,13 +858,14 @@ public static class SpriteBatch
 
 					// Past the wrap width the line breaks at the last recorded whitespace. With
 					// none recorded past the line start, it breaks inside the word, before the
-					// current character, which then starts the next line instead of being skipped.
+					// current character, which then starts the next line instead of being skipped;
+					// a character at the line start itself stays on the line.
 					if (squeezingBuilder >= wrapWidth) {
 						if (interword_breakpoint != lineLoopHist) {
 							break;
 						}
 
-						interword_breakpoint = lineLoopHist1;
+						interword_breakpoint = lineLoopHist1 == lineLoopHist ? lineLoopHist1 + 1 : lineLoopHist1;
 						dontBreakSplittingBefore = squeezingBuilder;
 						save_core_hint_loop_redo = false;
 						break;
@@ -905,6 +907,7 @@ public static class SpriteBatch
 
 			SetStyle(recoveryState);
 			Underlined = recoveryDrawLine;
+			AlternateColored = recoveryAlternateColored;
 			widthCalculationLast = (Maybe<char>) MaybeHelper.None;
 			// Even-coordinate rounding is off while glyphs are pushed, so kerning and glyph
 			// offsets keep their fractional positions; the scope keeps the change to this line.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using SDL2;
 using Xunit;
 
@@ -253,7 +254,7 @@ public class RenderInputTests
     }
 
     [Fact]
-    public void MeasureWrapsLinesAndAlignsEachLine()
+    public async Task MeasureWrapsLinesAndAlignsEachLine()
     {
         NewFrame();
         // "ab cd" breaks at the space; lines step down by the ascent, each centred on its own width.
@@ -262,6 +263,10 @@ public class RenderInputTests
         Assert.Equal(456, Measure("abcde", 25).Min.Y);
         // An empty line steps by 0.6 of the ascent.
         Assert.Equal(464, Measure("a\n\nb").Min.Y);
+        // A glyph wider than the wrap keeps its own line instead of breaking before itself forever.
+        var narrow = Task.Run(() => Measure("ab", 5));
+        Assert.Same(narrow, await Task.WhenAny(narrow, Task.Delay(5000)));
+        Assert.Equal(Bounds2.WithCorners(100, 476, 110, 516), await narrow);
     }
 
     [Fact]
@@ -274,5 +279,10 @@ public class RenderInputTests
         Assert.Equal(new Vector3(99, 511, 0), v[0].Position); // padding kept unrounded
         Assert.Equal(new Vector3(119, 499, 0), v[7].Position);
         Assert.Equal(new Vector2(96 / 256f, 0 - 1 / 256f), v[3].TexCoord0);
+        // The measuring pass leaves the alternate-colour toggle as it found it.
+        var options = SpriteBatch.CreateTextOptionsAt("\u07F7a", new Vector2(100, 500), Font(), Color.White);
+        options.AlternateColor = Color.Red;
+        options.Draw();
+        Assert.Equal(Color.Red.Packed(), v[8].Color);
     }
 }
