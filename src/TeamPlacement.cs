@@ -372,7 +372,7 @@ public sealed class SpriteInfo {
 
     private string Describe()
     {
-        return string.Format("{0}:({1},{2})-({3},{4})", this.Sprite, this.Position, this.Size, this.Origin);
+        return string.Format("{0}:({1})-({2})-({3})", this.Sprite, this.Position, this.Size, this.Origin);
     }
 
     public override string ToString()
