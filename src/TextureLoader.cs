@@ -136,7 +136,7 @@ public static class TextureLoader
                     } else if (line.Contains("ignore-alpha")) {
                         alphaMaskClear = false;
                     } else if (line.StartsWith("origin ")) {
-                        var values = line.Substring(12).Split(',');
+                        var values = line.Substring(7).Split(',');
                         Vector2 resultOrigin = default(Vector2);
                         if (values.Length == 2 && float.TryParse(values[0], out resultOrigin.X) && float.TryParse(values[1], out resultOrigin.Y)) {
                             drawingOrigin = resultOrigin;
@@ -259,11 +259,14 @@ public static class TextureLoader
     /// </summary>
     static void CpuWorker(CameraMode mode, List<SpriteAnimation> newTextureLoadingTasks, BlockingCollection<WorkItem> gpuQueue)
     {
-        foreach (var src in newTextureLoadingTasks) {
-            var sourceData = ImageArchive.Load(src.Name, mode);
-            gpuQueue.Add(new WorkItem { Source = src, Data = sourceData });
+        try {
+            foreach (var src in newTextureLoadingTasks) {
+                var sourceData = ImageArchive.Load(src.Name, mode);
+                gpuQueue.Add(new WorkItem { Source = src, Data = sourceData });
+            }
+        } finally {
+            gpuQueue.Add(null);
         }
-        gpuQueue.Add(null);
     }
 
     public static bool ProcessQueue(Action update, Action<Texture> onTextureLoaded)
@@ -284,7 +287,7 @@ public static class TextureLoader
         }
 
         using (var queue = new BlockingCollection<WorkItem>()) {
-            Task.Run(() => CpuWorker(cameraMode, newTextureLoadingTasks, queue));
+            var worker = Task.Run(() => CpuWorker(cameraMode, newTextureLoadingTasks, queue));
 
             // Collect new textures from CPU workers.
             while (true) {
@@ -326,6 +329,7 @@ public static class TextureLoader
                     }
                 }
             }
+            worker.GetAwaiter().GetResult();
         }
 
         // Every pending task is dropped, including those that needed no work.
