@@ -59,6 +59,7 @@ public sealed class UnitTypeAndGroupNumber : IEquatable<UnitTypeAndGroupNumber>
 
     public bool Equals(UnitTypeAndGroupNumber a)
     {
+        if (a is null) return false;
         if (Kind != a.Kind) return false;
         if (GroupNumber != a.GroupNumber) return false;
 
