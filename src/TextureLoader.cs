@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -136,9 +137,9 @@ public static class TextureLoader
                     } else if (line.Contains("ignore-alpha")) {
                         alphaMaskClear = false;
                     } else if (line.StartsWith("origin ")) {
-                        var values = line.Substring(12).Split(',');
+                        var values = line.Substring(7).Split(',');
                         Vector2 resultOrigin = default(Vector2);
-                        if (values.Length == 2 && float.TryParse(values[0], out resultOrigin.X) && float.TryParse(values[1], out resultOrigin.Y)) {
+                        if (values.Length == 2 && float.TryParse(values[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out resultOrigin.X) && float.TryParse(values[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out resultOrigin.Y)) {
                             drawingOrigin = resultOrigin;
                         }
                     } else if (line.StartsWith("animation-speed ")) {
@@ -259,11 +260,14 @@ public static class TextureLoader
     /// </summary>
     static void CpuWorker(CameraMode mode, List<SpriteAnimation> newTextureLoadingTasks, BlockingCollection<WorkItem> gpuQueue)
     {
-        foreach (var src in newTextureLoadingTasks) {
-            var sourceData = ImageArchive.Load(src.Name, mode);
-            gpuQueue.Add(new WorkItem { Source = src, Data = sourceData });
+        try {
+            foreach (var src in newTextureLoadingTasks) {
+                var sourceData = ImageArchive.Load(src.Name, mode);
+                gpuQueue.Add(new WorkItem { Source = src, Data = sourceData });
+            }
+        } finally {
+            gpuQueue.Add(null);
         }
-        gpuQueue.Add(null);
     }
 
     public static bool ProcessQueue(Action update, Action<Texture> onTextureLoaded)
@@ -284,7 +288,7 @@ public static class TextureLoader
         }
 
         using (var queue = new BlockingCollection<WorkItem>()) {
-            Task.Run(() => CpuWorker(cameraMode, newTextureLoadingTasks, queue));
+            var worker = Task.Run(() => CpuWorker(cameraMode, newTextureLoadingTasks, queue));
 
             // Collect new textures from CPU workers.
             while (true) {
@@ -326,6 +330,7 @@ public static class TextureLoader
                     }
                 }
             }
+            worker.GetAwaiter().GetResult();
         }
 
         // Every pending task is dropped, including those that needed no work.
