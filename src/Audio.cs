@@ -52,7 +52,7 @@ public static class Audio
 		sound.PlaySound(false, 0f, 0f, false, 1f);
 	}
 
-	public static uint PlaySound(this Sound sound, bool loop, float fadeInTime, float rotation, bool isLocked, float volume)
+	public static uint PlaySound(this Sound sound, bool loop, float fadeInTime, float delay, bool swapChannels, float volume)
 	{
 		float scaledVolume = Audio.GetVolume(sound, volume);
 		uint result;
@@ -62,16 +62,16 @@ public static class Audio
 			SpriteInstance instance;
 			if (queue.FindSound(handle).jpf(out instance))
 			{
-				// Fade-in and rotation are applied only when positive.
+				// Fade-in and delay are applied only when positive.
 				if (fadeInTime > 0f)
 				{
 					queue.FadeIn(instance, fadeInTime);
 				}
-				if (rotation > 0f)
+				if (delay > 0f)
 				{
-					instance.Rotation = rotation;
+					instance.Delay = delay;
 				}
-				instance.IsLocked = isLocked;
+				instance.SwapsChannels = swapChannels;
 			}
 			result = handle;
 		}
@@ -110,7 +110,7 @@ public static class Audio
 	{
 		internal void ApplyVolume(SpriteInstance instance)
 		{
-			instance.ScaleX = this.Volume;
+			instance.Volume = this.Volume;
 		}
 
 		public float Volume;

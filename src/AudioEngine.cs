@@ -54,46 +54,46 @@ public static class AudioEngine
     // Iterates over a snapshot because finished sounds are removed from the list inside the loop.
     foreach (SpriteInstance sound in queue.ActiveSounds.ToArray())
     {
-      // A positive Rotation is a delay in seconds. Each callback takes off 2048 / 48000 ≈ 0.043 s,
+      // A positive Delay is in seconds. Each callback takes off 2048 / 48000 ≈ 0.043 s,
       // and the sound plays once it reaches zero or below.
-      if ((double) sound.Rotation > 0.0)
+      if ((double) sound.Delay > 0.0)
       {
-        sound.Rotation -= (float) AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
+        sound.Delay -= (float) AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
       }
       else
       {
-        if ((double) sound.Alpha != 0.0)
+        if ((double) sound.FadeRate != 0.0)
         {
           // inSamples / 2 is the frame count, for example 4096 / 2 = 2048 frames, which gives
-          // 0.043 s. Alpha is a change per second applied to ScaleY.
+          // 0.043 s. FadeRate is a change per second applied to FadeGain.
           float elapsed = (float) (inSamples / 2) / (float) AudioEngine.SampleRate;
-          sound.ScaleY += sound.Alpha * elapsed;
-          sound.ScaleY = Utility.ooh(sound.ScaleY);
+          sound.FadeGain += sound.FadeRate * elapsed;
+          sound.FadeGain = Utility.ooh(sound.FadeGain);
         }
         float listenerVolume;
-        // Owner picks which listener volume applies. Any value other than 0, 1 or 2 throws on the
+        // Category picks which category volume applies. Any value other than 0, 1 or 2 throws on the
         // audio thread.
-        switch (sound.Owner)
+        switch (sound.Category)
         {
           case (SoundOptions) 0:
-            listenerVolume = queue.ListenerX;
+            listenerVolume = queue.MusicVolume;
             break;
           case (SoundOptions) 1:
-            listenerVolume = queue.ListenerY;
+            listenerVolume = queue.EffectsVolume;
             break;
           case (SoundOptions) 2:
-            listenerVolume = queue.ListenerZ;
+            listenerVolume = queue.VoiceVolume;
             break;
           default:
             throw new UnsupportedShapeException();
         }
-        // The final gain is the product of the listener volume, ScaleX and ScaleY.
-        sound.Renderer.DrawBatch(samples, inSamples, listenerVolume * sound.ScaleX * sound.ScaleY, sound.IsVisible, sound.IsLocked);
-        // A sound the queue no longer reports as active has its renderer released and leaves the
+        // The final gain is the product of the category volume, Volume and FadeGain.
+        sound.Source.MixInto(samples, inSamples, listenerVolume * sound.Volume * sound.FadeGain, sound.IsLooping, sound.SwapsChannels);
+        // A sound the queue no longer reports as active has its source released and leaves the
         // list.
         if (!queue.IsActive(sound))
         {
-          sound.Renderer.Release();
+          sound.Source.Release();
           queue.ActiveSounds.Remove(sound);
         }
       }

@@ -67,7 +67,7 @@ public sealed class SoundController
     Maybe<uint> mutedMusicSource = MaybeHelper.None;
 
     const float MusicFadeTime = 2;
-    const float MusicVolume = 1;
+    const float MusicFadeInTime = 1;
     const float CrossfadeTime = 2;
     const float DuckInTime = 0.5f;
     const float DuckHoldTime = 2;
@@ -90,12 +90,12 @@ public sealed class SoundController
         if (activeMusic.HasValue())
         {
             FadeOut();
-            fadeInDelay = CrossfadeTime - MusicVolume;
+            fadeInDelay = CrossfadeTime - MusicFadeInTime;
         }
 
         activeMusic = new SoundCount(
             music,
-            Audio.PlaySound(music, true, MusicVolume, fadeInDelay, false, 1));
+            Audio.PlaySound(music, true, MusicFadeInTime, fadeInDelay, false, 1));
     }
 
     public void FadeOut()
@@ -200,7 +200,7 @@ public sealed class SoundController
         // Only one loop is tracked, so the previous one is faded out before its handle is
         // replaced.
         StopLoop();
-        currentMusicSource = Audio.PlaySound(alarm, true, MusicVolume, 0, false, 1);
+        currentMusicSource = Audio.PlaySound(alarm, true, MusicFadeInTime, 0, false, 1);
     }
 
     public void StopLoop()
@@ -228,7 +228,7 @@ public sealed class SoundController
                 SpriteInstance alarm;
                 if (lck.FindSound(currentMusicSource.GetValue()).TryGetValue(out alarm))
                 {
-                    return (float)alarm.Renderer.GetPlaybackPosition();
+                    return (float)alarm.Source.GetPlaybackPosition();
                 }
             }
         }

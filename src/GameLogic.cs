@@ -212,7 +212,7 @@ public sealed class GameLogic
         Audio.ResetPlayback();
         using (SoundQueue mixer = AudioEngine.LockMixer())
         {
-            mixer.SetListenerPosition(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
+            mixer.SetCategoryVolumes(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
         }
         Music.AdvanceFadeTimer(dt);
         CachedCanvas.ReleaseStale();

@@ -10,7 +10,7 @@ public sealed class LoopingSampleReader: Renderer {
 		/// Adds the sample data, scaled by volume, onto the existing buffer and clamps each sum to
 		/// the 16-bit range.
 		/// </summary>
-		public override unsafe void DrawBatch(short* samples, int count, float volume, bool looping, bool panning) {
+		public override unsafe void MixInto(short* samples, int count, float volume, bool looping, bool panning) {
 				for (int i = 0; i < count; i++) {
 						int n = samples[i];
 

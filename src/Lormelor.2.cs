@@ -610,7 +610,7 @@ public sealed class TextureSprite : IRenderable {
 public sealed class NullAudioSink : Renderer{
     public NullAudioSink(){
     }
-    public override unsafe void DrawBatch(short* samples, int count, float volume, bool loop, bool stereo){
+    public override unsafe void MixInto(short* samples, int count, float volume, bool loop, bool stereo){
     }
     public override bool IsReady(){
         return false;

@@ -3,7 +3,7 @@ public abstract class Renderer
     /// <summary>
     /// The buffer is a raw pointer, so implementations need an unsafe context.
     /// </summary>
-    public abstract unsafe void DrawBatch(short* buffer, int count, float volume, bool first, bool last);
+    public abstract unsafe void MixInto(short* buffer, int count, float volume, bool first, bool last);
 
     public abstract bool IsReady();
 

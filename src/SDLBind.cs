@@ -159,7 +159,7 @@ public sealed class AudioStream : Renderer
 	/// needed counts output shorts of interleaved stereo. Decoded samples are added to what
 	/// bufferSoft already holds, scaled by masterVolume.
 	/// </summary>
-	public override unsafe void DrawBatch(short* bufferSoft, int needed, float masterVolume, bool loop, bool swapChannels)
+	public override unsafe void MixInto(short* bufferSoft, int needed, float masterVolume, bool loop, bool swapChannels)
 	{
 		if (Channels == 1)
 		{

@@ -1,7 +1,7 @@
 /// <summary>
 /// The volume category of a sound, taken from its file path by SoundLoader. The mixer uses
-/// 0, 1 and 2 to pick SoundQueue.ListenerX, ListenerY or ListenerZ as the category volume; no
-/// other value is valid.
+/// 0, 1 and 2 to pick SoundQueue.MusicVolume, EffectsVolume or VoiceVolume as the category
+/// volume; no other value is valid.
 /// </summary>
 public enum SoundOptions
 {

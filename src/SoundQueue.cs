@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using SDL2;
 
 /// <summary>
-/// SpriteInstance fields carry sound state: Seed is the id, ScaleX the volume and IsVisible the
-/// loop flag.
+/// Each playing sound is a SpriteInstance in ActiveSounds, found by its Id.
 /// </summary>
 public sealed class SoundQueue : IDisposable
 {
@@ -13,9 +12,9 @@ public sealed class SoundQueue : IDisposable
 
 	private uint nextSoundId = 1000;
 
-	public float ListenerX;
-	public float ListenerY;
-	public float ListenerZ;
+	public float MusicVolume;
+	public float EffectsVolume;
+	public float VoiceVolume;
 
 
 	/// <summary>
@@ -27,75 +26,75 @@ public sealed class SoundQueue : IDisposable
 		SDL.SDL_UnlockAudioDevice(AudioEngine.DeviceId);
 	}
 
-	public void SetListenerPosition(float x, float y, float z)
+	public void SetCategoryVolumes(float music, float effects, float voice)
 	{
-		ListenerX = x;
-		ListenerY = y;
-		ListenerZ = z;
+		MusicVolume = music;
+		EffectsVolume = effects;
+		VoiceVolume = voice;
 	}
 
 	public uint PlaySound(BaseFactory factory, float volume, SoundOptions options, bool loop)
 	{
 		var voice     = new SpriteInstance();
-		voice.Seed  = nextSoundId++;
-		voice.ScaleX   = volume;
-		voice.Owner     = options;
-		voice.IsVisible = loop;
+		voice.Id  = nextSoundId++;
+		voice.Volume   = volume;
+		voice.Category     = options;
+		voice.IsLooping = loop;
 
 		// With no device the voice gets a silent source and is not listed, so FindSound never
 		// finds its id.
 		if(AudioEngine.DeviceId > 0)
 		{
-			voice.Renderer = factory.Create();
+			voice.Source = factory.Create();
 			ActiveSounds.Add(voice);
 		}
 		else
 		{
-			voice.Renderer = AudioEngine.SilentSource.Create();
+			voice.Source = AudioEngine.SilentSource.Create();
 		}
 
-		return voice.Seed;
+		return voice.Id;
 	}
 
 	public Maybe<SpriteInstance> FindSound(uint id)
 	{
-		return Utility.Find<SpriteInstance>(ActiveSounds, v => v.Seed == id);
+		return Utility.Find<SpriteInstance>(ActiveSounds, v => v.Id == id);
 	}
 
 	public void SetSource(SpriteInstance sound, Renderer source)
 	{
-		sound.Renderer.Release();
-		sound.Renderer = source;
+		sound.Source.Release();
+		sound.Source = source;
 	}
 
-	public void SetVolume(SpriteInstance sound, double value)
+	public void Seek(SpriteInstance sound, double value)
 	{
-		sound.Renderer.SetElapsed(value);
+		sound.Source.SetElapsed(value);
 	}
 
 	public bool IsActive(SpriteInstance sound)
 	{
-		var one  = !sound.IsVisible && sound.Renderer.IsReady();
-		var two  = sound.Alpha < 0f && sound.ScaleY == 0f;
+		var one  = !sound.IsLooping && sound.Source.IsReady();
+		var two  = sound.FadeRate < 0f && sound.FadeGain == 0f;
 
 		return !one && !two;
 	}
 
 	public bool IsLooping(SpriteInstance sound)
 	{
-		return sound.IsVisible;
+		return sound.IsLooping;
 	}
 
 	public void FadeIn(SpriteInstance sound, float duration)
 	{
-		sound.ScaleY = 0f;
-		// Alpha is a rate: a duration of 0.5 gives 2.
-		sound.Alpha = 1f / duration;
+		sound.FadeGain = 0f;
+		// FadeRate is a rate: a duration of 0.5 gives 2.
+		sound.FadeRate = 1f / duration;
 	}
 
 	public void FadeOut(SpriteInstance sound, float duration)
 	{
-		sound.Alpha = -1f / duration;
+		sound.FadeRate = -1f / duration;
 	}
 
 	public void RemoveSound(SpriteInstance sound)

@@ -117,17 +117,17 @@ public sealed class TrackedHandles
 /// </summary>
 public sealed class SpriteInstance
 {
-    public uint Seed;
+    public uint Id;
 
-    public SoundOptions Owner;
+    public SoundOptions Category;
 
-    public Renderer Renderer = AudioEngine.SilentSource.Create();
-    public float ScaleX = 1f;
-    public bool IsVisible;
-    public float ScaleY = 1f;
-    public float Alpha;
-    public float Rotation;
-    public bool IsLocked;
+    public Renderer Source = AudioEngine.SilentSource.Create();
+    public float Volume = 1f;
+    public bool IsLooping;
+    public float FadeGain = 1f;
+    public float FadeRate;
+    public float Delay;
+    public bool SwapsChannels;
 
     public SpriteInstance()
     {

@@ -73,7 +73,7 @@ public class AudioTests : IDisposable
     {
         fixed (short* samples = buffer)
         {
-            source.DrawBatch(samples, buffer.Length, volume, loop, swap);
+            source.MixInto(samples, buffer.Length, volume, loop, swap);
         }
         return buffer;
     }
