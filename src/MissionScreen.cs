@@ -227,9 +227,9 @@ public sealed partial class MissionScreen : IScreen
 
         MissionContext context = MissionContext.Read(save, version);
 
-        // Launches the skirmish, but loading still continues to the version check below.
+        // Registers the skirmish's mission, so the version check below and the screen find it.
         if (context.MissionId == MissionID.Z101_SkirmishPlaceholder)
-            SkirmishScreen.LaunchMission(context);
+            SkirmishScreen.RegisterMission(context);
 
         if (version < Missions.GetMission(context.MissionId).EarliestSaveVersion)
             return MaybeHelper.None;

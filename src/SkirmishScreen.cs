@@ -139,7 +139,7 @@ public sealed class SkirmishScreen : IScreen
 
   public void OnReload()
   {
-    SkirmishScreen.LaunchMission(this.missionContext);
+    SkirmishScreen.RegisterMission(this.missionContext);
   }
 
   bool IScreen.IsFullscreen
@@ -378,7 +378,7 @@ public sealed class SkirmishScreen : IScreen
       ainpBounds1 = Drawing.CreateLabeled(ResourceStrings.DecodeString(604565612), center + new Vector2(25f, 24f), new Vector2(45f, 80f));
       if (ainpBounds1.UpdateAndCheckClick(true, true, new Key?(), true))
       {
-        SkirmishScreen.LaunchMission(this.missionContext);
+        SkirmishScreen.RegisterMission(this.missionContext);
         Mission metadata = Missions.GetMission(MissionID.Z101_SkirmishPlaceholder);
         metadata.Scenario = new MapHolder(SkirmishScreen.GetMapInfo(this.CurrentSkirmishInfo.MapCategory, this.CurrentSkirmishInfo.Seed).Description);
         ScreenStack.PushScreen((IScreen) MapEditorScreen.OpenFromMission(metadata));
@@ -484,7 +484,7 @@ public sealed class SkirmishScreen : IScreen
   {
     IniSettings state = GameLogic.Instance.IniSettings;
     state.SetMusicVolume(state.GetMusicVolume() + 1);
-    SkirmishScreen.LaunchMission(this.missionContext);
+    SkirmishScreen.RegisterMission(this.missionContext);
     ScreenStack.PushScreen((IScreen) new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
     GameLogic.Instance.Analytics.LogMissionStart(this.missionContext.ResolveMission(), 0, false);
     GameLogic.Instance.Analytics.LogMissionState(this.missionContext);
@@ -551,7 +551,7 @@ public sealed class SkirmishScreen : IScreen
     this.missionTrees = MissionScreen.CreateTreePlacements(this.missionMapData);
   }
 
-  public static void LaunchMission(MissionContext missionContext)
+  public static void RegisterMission(MissionContext missionContext)
   {
     MissionContext.SkirmishInfo skirmishInfo = missionContext.Skirmish.GetValue();
     Sound sound;

@@ -2,19 +2,20 @@
 public sealed class SpriteFrame
 {
   public readonly Texture Atlas;
-  public readonly Vector2 TopLeft;
-  public readonly Vector2 Anchor;
-  public readonly Vector2 Size;
-  public readonly Vector2 BottomRight;
+  public readonly Vector2 CellSize;
+  public readonly Vector2 Start;
+  public readonly Vector2 Spacing;
+  public readonly Vector2 Stride;
 
   public SpriteFrame(Texture a, Vector2 b, Vector2 c, Vector2 d)
   {
     this.Atlas = a;
-    this.TopLeft = b;
-    this.Anchor = c;
-    this.Size = d;
-    // Derived corner, for example TopLeft (10,20) with Size (32,16) gives (42,36).
-    this.BottomRight = b + d;
+    this.CellSize = b;
+    this.Start = c;
+    this.Spacing = d;
+    // The step from one cell to the next, for example CellSize (174,196) with Spacing (4,4) gives
+    // (178,200).
+    this.Stride = b + d;
   }
 
   public SpriteFrame(Texture a, int b, int c, int d, int e, int f, int g)
@@ -23,9 +24,9 @@ public sealed class SpriteFrame
   }
 
   /// <summary>
-  /// The position is Anchor + a × BottomRight component-wise, so a = (0,0) gives Anchor itself.
+  /// The position is Start + a × Stride component-wise, so a = (0,0) gives Start itself.
   /// </summary>
-  public SpriteInfo MakeSprite(Vector2 a) => new SpriteInfo(this.Atlas, this.Anchor + a * this.BottomRight, this.TopLeft, Vector2.Zero);
+  public SpriteInfo MakeSprite(Vector2 a) => new SpriteInfo(this.Atlas, this.Start + a * this.Stride, this.CellSize, Vector2.Zero);
 
   public SpriteInfo Get(int a, int b) => this.MakeSprite(new Vector2((float) a, (float) b));
 }
