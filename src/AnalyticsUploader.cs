@@ -145,7 +145,7 @@ public sealed class AnalyticsUploader
 
   public void FlushIfDue()
   {
-    if ((Time.Now() - this.lastUpload).ffx() < AnalyticsUploader.UploadInterval)
+    if ((Time.Now() - this.lastUpload).ToSeconds() < AnalyticsUploader.UploadInterval)
       return;
     // Set before uploading, so a failed upload still waits a full interval before the next try.
     this.lastUpload = Time.Now();
@@ -158,7 +158,7 @@ public sealed class AnalyticsUploader
       return;
     // The plain log is deleted only after its compressed copy is written. New events then start a
     // fresh log.
-    File.WriteAllBytes(Path.Combine(GameEnvironment.DataDirectory, ResourceStrings.DecodeString(604534935) + Utility.ooz(GameEnvironment.CurrentSession, 6) + ResourceStrings.DecodeString(604534920)), ZlibStream.CompressBuffer(File.ReadAllBytes(this.GetLogPath())));
+    File.WriteAllBytes(Path.Combine(GameEnvironment.DataDirectory, ResourceStrings.DecodeString(604534935) + Utility.RandomString(GameEnvironment.CurrentSession, 6) + ResourceStrings.DecodeString(604534920)), ZlibStream.CompressBuffer(File.ReadAllBytes(this.GetLogPath())));
     File.Delete(this.GetLogPath());
     // Also resends matching files left from earlier runs that were never confirmed.
     foreach (string file in Directory.GetFiles(GameEnvironment.DataDirectory, ResourceStrings.DecodeString(604535036)))
@@ -170,7 +170,7 @@ public sealed class AnalyticsUploader
       {
         this.pendingUploads.Add(callback.FilePath);
         byte[] array = File.ReadAllBytes(callback.FilePath);
-        GameLogic.Instance.HttpUploader.jha(this.GetUploadUrl(), array, new Action<byte[]>(callback.OnUploaded), new Action(callback.OnUploadFailed));
+        GameLogic.Instance.HttpUploader.Upload(this.GetUploadUrl(), array, new Action<byte[]>(callback.OnUploaded), new Action(callback.OnUploadFailed));
       }
     }
   }

@@ -22,7 +22,7 @@ public static class AnimationExporter
 		{
 			UnitTypeDefinition unitTypeDefinition = UnitTypes.GetDefinition(unitType);
 			UnitAnimationSet unitAnimationSet = unitTypeDefinition.Animations[0];
-			string displayNameUpper = unitTypeDefinition.ShortName.jpg(unitTypeDefinition.FallbackName);
+			string displayNameUpper = unitTypeDefinition.ShortName.GetValueOrDefault(unitTypeDefinition.FallbackName);
 			// Only sequences with more than one frame are taken. Deploy goes to HitWeak, Climb to
 			// DestroyedWeak, Sleep to DestroyedStrong; the category only names the output folder.
 			if (unitAnimationSet.Deploy.Length > 1)
@@ -84,8 +84,8 @@ public static class AnimationExporter
 						// 15 per row, 220 px apart, rows 225 px apart, shifted by (-380, -360).
 						// Index 16 lands at (-160, -135).
 						Vector2 position = new Vector2((float)(220 * (animationIndex % 15) - 380), (float)(225 * (animationIndex / 15) - 360));
-						SpriteBatch.DrawTextureAt(animation.Frames[frame], position + texture.nvp);
-						TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(Utility.opx(animation.UnitName), position + new Vector2(512f, 412f), GameAccessors.GetWindowManager().gds, Color.White);
+						SpriteBatch.DrawTextureAt(animation.Frames[frame], position + texture.DrawingOrigin);
+						TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(animation.UnitName), position + new Vector2(512f, 412f), GameAccessors.GetWindowManager().gds, Color.White);
 						textDrawingOptions = textDrawingOptions.AlignedCenter();
 						textDrawingOptions.Draw();
 						textDrawingOptions = SpriteBatch.CreateTextOptionsAt(animation.AbilityName, position + new Vector2(512f, 382f), GameAccessors.GetWindowManager().gdr, Color.White);

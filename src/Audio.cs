@@ -20,7 +20,7 @@ public static class Audio
 			select entry).ToArray<KeyValuePair<Sound, Audio.LoopingSound>>())
 			{
 				SpriteInstance instance;
-				if (queue.FindSound(keyValuePair.Value.VoiceHandle).jpf(out instance))
+				if (queue.FindSound(keyValuePair.Value.VoiceHandle).TryGetValue(out instance))
 				{
 					queue.RemoveSound(instance);
 				}
@@ -36,7 +36,7 @@ public static class Audio
 	private static float GetVolume(Sound sound, float volume)
 	{
 		// The requested volume is scaled by a per-asset value looked up by asset name.
-		return NamedFloats.Values.GetMaybe(sound.GetAssetName()).jpg(1f) * volume;
+		return NamedFloats.Values.GetMaybe(sound.GetAssetName()).GetValueOrDefault(1f) * volume;
 	}
 
 	/// <summary>
@@ -60,7 +60,7 @@ public static class Audio
 		{
 			uint handle = queue.PlaySound(sound.Asset, scaledVolume, sound.Config, loop);
 			SpriteInstance instance;
-			if (queue.FindSound(handle).jpf(out instance))
+			if (queue.FindSound(handle).TryGetValue(out instance))
 			{
 				// Fade-in and delay are applied only when positive.
 				if (fadeInTime > 0f)
@@ -89,7 +89,7 @@ public static class Audio
 			volumeSetter.Volume = Audio.GetVolume(sound, volume);
 			using (SoundQueue queue = AudioEngine.LockMixer())
 			{
-				queue.FindSound(loopingSound.VoiceHandle).jpk(new Action<SpriteInstance>(volumeSetter.ApplyVolume));
+				queue.FindSound(loopingSound.VoiceHandle).IfPresent(new Action<SpriteInstance>(volumeSetter.ApplyVolume));
 			}
 			return;
 		}

@@ -68,7 +68,7 @@ public static class AudioEngine
           // 0.043 s. FadeRate is a change per second applied to FadeGain.
           float elapsed = (float) (inSamples / 2) / (float) AudioEngine.SampleRate;
           sound.FadeGain += sound.FadeRate * elapsed;
-          sound.FadeGain = Utility.ooh(sound.FadeGain);
+          sound.FadeGain = Utility.Clamp01(sound.FadeGain);
         }
         float listenerVolume;
         // Category picks which category volume applies. Any value other than 0, 1 or 2 throws on the

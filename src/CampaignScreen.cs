@@ -899,7 +899,7 @@ public sealed class CampaignScreen : IScreen
 			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Documents ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.nvp);
+			SpriteBatch.DrawTexture(icon, color, icon.DrawingOrigin);
 			StyleFactory.PlayHoverSoundForArea(ConnectDialogueUnlockBounds);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
@@ -913,7 +913,7 @@ public sealed class CampaignScreen : IScreen
 			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Solitaire ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.nvp);
+			SpriteBatch.DrawTexture(icon, color, icon.DrawingOrigin);
 			StyleFactory.PlayHoverSoundForArea(SolitaireUnlockBounds);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
@@ -969,7 +969,7 @@ public sealed class CampaignScreen : IScreen
 			}
 			var color = selectedSpecialUnlock == SpecialUnlockType.Puzzle ? unlockStyleHighlightColor : Color.White;
 
-			SpriteBatch.DrawTexture(icon, color, icon.nvp);
+			SpriteBatch.DrawTexture(icon, color, icon.DrawingOrigin);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
 				ScreenStack.PushScreen(new RadioPuzzleScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);

@@ -7,6 +7,4 @@ public interface ChainedSet<T>
     bool Matches(T item);
 
     bool Contains(T item) => Matches(item);
-
-    bool __nd23570bf2d8966725b98851a(T item) => Matches(item);
 }

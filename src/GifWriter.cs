@@ -169,9 +169,9 @@ public sealed class GifWriter
 					// This check keeps writes inside the buffer near its end.
 					if (blueIndex + offset < this.FrameBuffer.Length)
 					{
-						this.FrameBuffer[redIndex + offset] = (byte)Utility.oof((int)this.FrameBuffer[redIndex + offset] + errorRed * weight / 16, 0, 255);
-						this.FrameBuffer[greenIndex + offset] = (byte)Utility.oof((int)this.FrameBuffer[greenIndex + offset] + errorGreen * weight / 16, 0, 255);
-						this.FrameBuffer[blueIndex + offset] = (byte)Utility.oof((int)this.FrameBuffer[blueIndex + offset] + errorBlue * weight / 16, 0, 255);
+						this.FrameBuffer[redIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[redIndex + offset] + errorRed * weight / 16, 0, 255);
+						this.FrameBuffer[greenIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[greenIndex + offset] + errorGreen * weight / 16, 0, 255);
+						this.FrameBuffer[blueIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[blueIndex + offset] + errorBlue * weight / 16, 0, 255);
 					}
 				}
 			}

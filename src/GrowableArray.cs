@@ -18,8 +18,6 @@ public sealed class GrowableArray<T0> where T0 : new()
 		return this.count;
 	}
 
-	public int inr() => this.Count();
-
 	private void SetCount(int value)
 	{
 		this.count = value;
@@ -30,7 +28,7 @@ public sealed class GrowableArray<T0> where T0 : new()
 		return this.items;
 	}
 
-	public void inv(T0 item)
+	public void Add(T0 item)
 	{
 		if (this.Count() >= this.items.Length)
 		{
@@ -40,7 +38,7 @@ public sealed class GrowableArray<T0> where T0 : new()
 		this.SetCount(this.Count() + 1);
 	}
 
-	public void inw()
+	public void Clear()
 	{
 		// Old items stay in the buffer; only the count resets.
 		this.SetCount(0);

@@ -4,14 +4,14 @@ using System.Collections.Generic;
 public static class HalfStepSortExtensions {
     public static List<T> OrderByHalfSteps<T>(this IEnumerable<T> source, Func<T, float> selector) {
         Func<T, float> c = selector;
-        return Utility.oqm<T>(source, delegate(T d) {
+        return Utility.SortedBy<T>(source, delegate(T d) {
             return ToHalfSteps(value: c.Invoke(arg: d));
         });
     }
 
     public static List<T> OrderByHalfStepsDescending<T>(this IEnumerable<T> source, Func<T, float> selector) {
         Func<T, float> c = selector;
-        return Utility.oqn<T>(source, delegate(T d) {
+        return Utility.SortedByDescending<T>(source, delegate(T d) {
             return ToHalfSteps(value: c.Invoke(arg: d));
         });
     }

@@ -15,7 +15,7 @@ public sealed class HttpUploader
     /// POSTs the bytes and returns at once. A successful reply passes its body to onOk; a failed
     /// request or a reply with an error status calls onFail.
     /// </summary>
-    public void jha(string url, byte[] data, Action<byte[]> onOk, Action onFail)
+    public void Upload(string url, byte[] data, Action<byte[]> onOk, Action onFail)
     {
         Task.Run(async () =>
         {

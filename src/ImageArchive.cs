@@ -71,7 +71,7 @@ public sealed class ImageArchive {
             byte[] inData = reader.ReadBytes(length);
             // The decompressed size comes from the header fields, so width, height and format must
             // agree with the Pixels length that Save compressed.
-            var tempData = new byte[width * height * Utility.opc(format)];
+            var tempData = new byte[width * height * Utility.GetBytesPerPixel(format)];
             ImageArchive.Decompress(inData, tempData);
 
             state.Target = new PixelImage(format, width, height, tempData);

@@ -7,8 +7,6 @@ public sealed class LabeledFlag {
 
     public bool IsValid => Enabled;
 
-    public bool hsu => Enabled;
-
     public LabeledFlag(bool enabled, string label) {
         Enabled = enabled;
         Label = label;

@@ -840,7 +840,7 @@ public sealed class Location
         // mixed-case entry, and the result does not depend on the current culture. A null name
         // throws NullReferenceException as soon as the predicate runs, because ToLowerInvariant is
         // called on it. The name is lowered again for every candidate compared.
-        Maybe<Location> match = Utility.opm<Location>(Locations, (Location candidate) => candidate.DisplayName.ToLowerInvariant() == name.ToLowerInvariant());
+        Maybe<Location> match = Utility.FindOrNone<Location>(Locations, (Location candidate) => candidate.DisplayName.ToLowerInvariant() == name.ToLowerInvariant());
         if (match.HasValue())
         {
             return match.GetValue();

@@ -27,7 +27,7 @@ public sealed class LoopingSampleReader: Renderer {
 						m = (int)(m * volume);
 
 						n += m;
-						samples[i] = (short)Utility.oof(n, short.MinValue, short.MaxValue);
+						samples[i] = (short)Utility.Clamp(n, short.MinValue, short.MaxValue);
 				}
 		}
 

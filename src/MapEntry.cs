@@ -1,17 +1,18 @@
 /// <summary>
-/// Where a mission sits in the campaign: one-based chapter (hlr) and mission (hls) numbers, both 0
-/// when no chapter lists it. The other names read the same two numbers.
+/// Where a mission sits in the campaign: one-based chapter (ChapterNumber) and mission
+/// (MissionNumber) numbers, both 0 when no chapter lists it. The other names read the same two
+/// numbers.
 /// </summary>
 public sealed class MapEntry
 {
-    public int hlr;
-    public int hls;
+    public int ChapterNumber;
+    public int MissionNumber;
 
-    public int Faction => this.hlr;
+    public int Faction => this.ChapterNumber;
 
-    public int Format => this.hls;
+    public int Format => this.MissionNumber;
 
-    public int PrimaryName => this.hlr;
+    public int PrimaryName => this.ChapterNumber;
 
-    public int SecondaryName => this.hls;
+    public int SecondaryName => this.MissionNumber;
 }

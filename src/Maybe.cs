@@ -19,8 +19,6 @@ public struct Maybe<T> : IEnumerable<T>
 
     public bool HasValue() => hasValue;
 
-    public bool joz() => HasValue();
-
     /// <summary>
     /// Throws InvalidOperationException when there is no value.
     /// </summary>
@@ -39,16 +37,12 @@ public struct Maybe<T> : IEnumerable<T>
         return hasValue;
     }
 
-    public bool jpf(out T result) => TryGetValue(out result);
-
     public T GetValueOrDefault(T fallback) => hasValue ? value : fallback;
 
     /// <summary>
     /// This when it has a value, otherwise the other Maybe.
     /// </summary>
     public Maybe<T> OrElse(Maybe<T> other) => hasValue ? this : other;
-
-    public T jpg(T fallback) => GetValueOrDefault(fallback);
 
     public void IfPresent(Action<T> action)
     {
@@ -57,8 +51,6 @@ public struct Maybe<T> : IEnumerable<T>
             action(value);
         }
     }
-
-    public void jpk(Action<T> action) => IfPresent(action);
 
     public Maybe<R> Map<R>(Func<T, R> selector) => hasValue ? Maybe<R>.Just(selector(value)) : default(Maybe<R>);
 

@@ -45,16 +45,16 @@ public sealed class MissionFadeScreen : IScreen
         ScreenStack.PopScreen();
       // Closing fades content out over 0–0.5, waits until 0.75, then fades the backdrop over
       // 0.75–1.25.
-      contentAlpha = Utility.oor(closingElapsed.GetValue(), 0.0f, ContentFadeDuration, 1f, 0.0f);
-      backdropAlpha = Utility.oor(closingElapsed.GetValue(), ContentFadeDuration + PauseDuration, ContentFadeDuration + PauseDuration + BackdropFadeDuration, 1f, 0.0f);
+      contentAlpha = Utility.Remap(closingElapsed.GetValue(), 0.0f, ContentFadeDuration, 1f, 0.0f);
+      backdropAlpha = Utility.Remap(closingElapsed.GetValue(), ContentFadeDuration + PauseDuration, ContentFadeDuration + PauseDuration + BackdropFadeDuration, 1f, 0.0f);
     }
     else
     {
       elapsed += dt;
       // Opening fades the backdrop over 0–0.5, waits until 0.75, then fades content over
       // 0.75–1.25.
-      backdropAlpha = Utility.oor(elapsed, 0.0f, BackdropFadeDuration, 0.0f, 1f);
-      contentAlpha = Utility.oor(elapsed, BackdropFadeDuration + PauseDuration, BackdropFadeDuration + PauseDuration + ContentFadeDuration, 0.0f, 1f);
+      backdropAlpha = Utility.Remap(elapsed, 0.0f, BackdropFadeDuration, 0.0f, 1f);
+      contentAlpha = Utility.Remap(elapsed, BackdropFadeDuration + PauseDuration, BackdropFadeDuration + PauseDuration + ContentFadeDuration, 0.0f, 1f);
     }
     Color color = Color.Black;
     // The backdrop never goes past 90% black.
@@ -88,7 +88,7 @@ public sealed class MissionFadeScreen : IScreen
     // The image keeps its native size, is centred on the full bounds, and is shifted by -80 on Y.
     Bounds2 imageBounds = Bounds2.WithSize(fullBounds.Center + new Vector2(0.0f, -80f) - texture.Size / 2, texture.Size);
     color = Color.Black;
-    SpriteBatch.DrawRectangleBounds(color.WithAlpha(Utility.oor(backdropAlpha, 0.9f, 1f, 0.0f, 1f)), imageBounds);
+    SpriteBatch.DrawRectangleBounds(color.WithAlpha(Utility.Remap(backdropAlpha, 0.9f, 1f, 0.0f, 1f)), imageBounds);
     Texture from = texture;
     color = Color.White;
     SpriteBatch.DrawTexture(from, color.WithAlpha(contentAlpha), imageBounds.Min);

@@ -219,7 +219,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal bool IsHexInHexSet(Hex hex)
     {
-      return HexSet.__nd23570bf2d8966725b98851a(hex);
+      return HexSet.Matches(hex);
     }
 
     internal void DrawDebugInfo(DebugVisualInfo info)
@@ -234,7 +234,7 @@ public sealed partial class MissionScreen : IScreen
         Screen.ActionCount = Screen.ActionCount + 1;
       }
       // The bounds are 0 and Entries.Count - 1, so for an empty list the upper bound is -1.
-      Screen.ActionCount = Utility.oof(Screen.ActionCount, 0, info.Entries.Count - 1);
+      Screen.ActionCount = Utility.Clamp(Screen.ActionCount, 0, info.Entries.Count - 1);
 
       float lineHeight = 48f;
       float top = InputHelper.GetBottomBounds().Top - 60f;
@@ -338,7 +338,7 @@ public sealed partial class MissionScreen : IScreen
         InputHelper.GetBottomBounds().Bottom - 4f, textures.cmd.GetWidth(), height);
       SpriteBatch.DrawTextureInBounds(textures.cmd, Color.White, panel);
 
-      SpriteBatch.CreateTextOptionsAt(Utility.opx(title.ToUpper()),
+      SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(title.ToUpper()),
         panel.TopLeft + new Vector2(86f, -120f), fonts.gdn,
         GameConstants.HighlightColor).Draw();
       SpriteBatch.DrawTextureAt(textures.clw, panel.TopLeft + new Vector2(86f, -56f));
@@ -455,7 +455,7 @@ public sealed partial class MissionScreen : IScreen
       SpriteBatch.DrawTextureAt(textures.clw, cursor + new Vector2(-2f, 0f));
       cursor.Y -= 66f;
       SpriteBatch.CreateTextOptionsAt(
-        Utility.opx(definition.ShortName.GetValueOrDefault(definition.FallbackName)
+        Utility.Uppercase(definition.ShortName.GetValueOrDefault(definition.FallbackName)
           .ToUpper()),
         cursor, fonts.gdn, GameConstants.HighlightColor).Draw();
       if (definition.ShortName.HasValue())
@@ -472,7 +472,7 @@ public sealed partial class MissionScreen : IScreen
         foreach (TexturePair command in commands)
         {
           SpriteBatch.DrawTextureAt(command.Secondary, cursor);
-          SpriteBatch.CreateTextOptionsAt(Utility.opx(command.PrimaryName.ToUpper()),
+          SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(command.PrimaryName.ToUpper()),
             cursor + new Vector2(43f, 9f), fonts.gdp,
             GameConstants.HighlightColor).Draw();
           Bounds2 size = SpriteBatch.CreateTextOptionsAt(command.SecondaryName,
@@ -701,7 +701,7 @@ public sealed partial class MissionScreen : IScreen
 
       var mission = Handlers.Session.CurrentMission().jqz();
       bool isInside = mission.__n2c1bd888d4cd583fe02c32c5()
-        .__nd23570bf2d8966725b98851a(selection.Tile);
+        .Matches(selection.Tile);
       bool isBunker = mission.__nb0a3c2e0054a6882d335cf89(selection.Tile) ==
         Terrain.FinalMissionBunker;
       bool isSpecial = mission.__n62d3b79157ad65a242039a86().Contains(selection.Tile);
@@ -780,7 +780,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal bool IsHexInSet(Hex hex)
     {
-      return HexSet.__nd23570bf2d8966725b98851a(hex);
+      return HexSet.Matches(hex);
     }
   }
 
@@ -1044,7 +1044,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal void PrintLine(string text)
     {
-      SpriteBatch.CreateTextOptionsAt(Utility.oqc(text), Position, Font, Color.White).Draw();
+      SpriteBatch.CreateTextOptionsAt(Utility.EscapeMarkup(text), Position, Font, Color.White).Draw();
       // Each line steps down 48, the same line height the debug list uses.
       Position.Y -= 48f;
     }

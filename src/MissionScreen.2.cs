@@ -842,7 +842,7 @@ public sealed partial class MissionScreen : IScreen
 
         if (session.CurrentMission().MissionId == MissionID.C351)
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Intro.Title, GameAccessors.GetStateManager().Intro.Title.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Intro.Title, GameAccessors.GetStateManager().Intro.Title.DrawingOrigin);
         }
 
         // Advance the marked hex animations
@@ -882,7 +882,7 @@ public sealed partial class MissionScreen : IScreen
                 // A hex with no weight defaults to 100 and so shows the last pulse frame. Hexes
                 // added because a unit has an Occupant are in this case.
                 int animationFrame = Utility.Clamp((int)(markWeight.GetValueOrDefault(100f) * GameConstants.MinViewHeight), 0, animationFrames.Length - 1);
-                SpriteBatch.DrawTextureAt(animationFrames[animationFrame], HexToScreen(marked) + new Vector2(-512f, -512f) + animationFrames[animationFrame].nvp);
+                SpriteBatch.DrawTextureAt(animationFrames[animationFrame], HexToScreen(marked) + new Vector2(-512f, -512f) + animationFrames[animationFrame].DrawingOrigin);
             }
         }
 

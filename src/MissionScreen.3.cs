@@ -173,7 +173,7 @@ public sealed partial class MissionScreen : IScreen {
 		hud.screen = this;
 		
 		Bounds2 title_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531474), new Vector2(404f, 2168f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[0], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[0].nvp, title_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[0], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[0].DrawingOrigin, title_bounds);
 		
 		// The alternate layout applies only to Puzzle missions that have a flagged unit or are
 		// recorded.
@@ -186,7 +186,7 @@ public sealed partial class MissionScreen : IScreen {
 		if (session.CurrentMission().jqw) {
 			hud.headerText = ResourceStrings.DecodeString(604531579);
 			hud.detailText = ResourceStrings.DecodeString(604531550);
-			// Shows InitialCredits + 1 out of the length of jqi.
+			// Shows InitialCredits + 1 out of the length of Prerequisites.
 			hud.currentValue = InitialCredits + 1;
 			hud.targetValue = Missions.GetMission(Context.MissionId).jqi.Length;
 		} else {
@@ -230,7 +230,7 @@ public sealed partial class MissionScreen : IScreen {
 		}
 		
 		Bounds2 units_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531858), new Vector2(403f, 1732f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[1], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[1].nvp, units_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[1], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[1].DrawingOrigin, units_bounds);
 		
 		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.cjs, Color.White, new Vector2(90f, 1728f),
 			Bounds2.WithCorners(InputHelper.GetBottomBounds().Left, InputHelper.GetBottomBounds().Bottom, units_bounds.Left - 18f, InputHelper.GetBottomBounds().Top));
@@ -238,7 +238,7 @@ public sealed partial class MissionScreen : IScreen {
 			Bounds2.WithCorners(units_bounds.Right + 14f, InputHelper.GetBottomBounds().Bottom, InputHelper.GetBottomBounds().Right, InputHelper.GetBottomBounds().Top));
 		
 		Bounds2 reserve_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531956), new Vector2(404f, 1182f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[2], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[2].nvp, reserve_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[2], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[2].DrawingOrigin, reserve_bounds);
 		
 		Button reserve_button = StyleFactory.MakeButtonInBounds(GameAccessors.GetStateManager().cap.ccx.cjk, GameAccessors.GetStateManager().cap.ccx.cjj, null, new Vector2(178f, 1274f), Bounds2.WithSize(40f, 46f, 370f, 102f));
 		
@@ -328,7 +328,7 @@ public sealed partial class MissionScreen : IScreen {
 				StyleFactory.DrawText(ResourceStrings.DecodeString(604531734), row_status_pos, TextAlignment.Center, inactive_style, TextAlign.Center, true, true, false);
 			} else {
 				// Uses the singular format only when turns_left is exactly 1.
-				var turns_left = GameConstants.ReinforcementDelay - Utility.ooj(team_slot, GameConstants.ReinforcementDelay);
+				var turns_left = GameConstants.ReinforcementDelay - Utility.Modulo(team_slot, GameConstants.ReinforcementDelay);
 				
 				var prefix_text = ResourceStrings.DecodeString(604531832);
 				var countdown_text = string.Format(turns_left == 1 ? ResourceStrings.DecodeString(604531796) : ResourceStrings.DecodeString(604531812), turns_left);
@@ -349,7 +349,7 @@ public sealed partial class MissionScreen : IScreen {
 		}
 		
 		Bounds2 turn_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531787), new Vector2(404f, 710f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[3], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[3].nvp, turn_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.ckh[3], Color.White, GameAccessors.GetStateManager().cap.ccx.ckh[3].DrawingOrigin, turn_bounds);
 		
 		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cap.ccx.cjr, Color.White, new Vector2(90f, 706f),
 			Bounds2.WithCorners(InputHelper.GetBottomBounds().Left, InputHelper.GetBottomBounds().Bottom, turn_bounds.Left - 14f, InputHelper.GetBottomBounds().Top));
@@ -385,8 +385,8 @@ public sealed partial class MissionScreen : IScreen {
 			
 			StyleFactory.DrawText(hint_text, new Vector2(318f, 605f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Top, false, true, false);
 		} else {
-			// jra makes Blue the first team. In jrb missions the arrow stays on the first team
-			// only if that team is Blue, whoever is active.
+			// IsMissionWon makes Blue the first team. In HidesEnemyTurns missions the arrow stays on the
+			// first team only if that team is Blue, whoever is active.
 			var first_team = session.CurrentMission().jra() ? Team.Blue : Team.Red;
 			var second_team = TeamExtensions.GetOpposite(first_team);
 			var first_team_active = session.CurrentMission().jrb() ? first_team == Team.Blue : first_team == session.GetActiveTeam();
@@ -418,7 +418,7 @@ public sealed partial class MissionScreen : IScreen {
 		}
 		
 		// While a fade runs, the end-turn button is neither drawn nor processed. A fade starts
-		// only after ending a turn in a jrb mission.
+		// only after ending a turn in a HidesEnemyTurns mission.
 		if (PendingFade.HasValue()) {
 			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.ccx.cjn, new Vector2(218f, 122f));
 			
@@ -429,9 +429,9 @@ public sealed partial class MissionScreen : IScreen {
 		} else {
 			var end_turn_command = SessionCommand.CreateEndTurn(PlayerTeam);
 			
-			// can_end_turn depends on hsu from executing the end-turn command with
+			// can_end_turn depends on Enabled from executing the end-turn command with
 			// CommandFlags.None, and is forced false while the hint shows.
-			var can_end_turn = session.ExecuteCommand(end_turn_command, CommandFlags.None).hsu && !show_hint;
+			var can_end_turn = session.ExecuteCommand(end_turn_command, CommandFlags.None).Enabled && !show_hint;
 			
 			var clickable = !SelectedTeam.HasValue();
 			
@@ -441,8 +441,8 @@ public sealed partial class MissionScreen : IScreen {
 			
 			Texture nextTurnButtonTexture;
 			
-			// Greyed out when the turn cannot end (except in jrb missions) or whenever the hint is
-			// shown.
+			// Greyed out when the turn cannot end (except in HidesEnemyTurns missions) or whenever the hint
+			// is shown.
 			if ((!can_end_turn && !session.CurrentMission().jrb()) | show_hint) {
 				nextTurnButtonTexture = GameAccessors.GetStateManager().cap.ccx.cjm;
 			} else if (cursor_is_on_end_turn_button) {
@@ -453,7 +453,7 @@ public sealed partial class MissionScreen : IScreen {
 			
 			using (SpriteBatch.SaveState()) {
 				SpriteBatch.SetShader(GameAccessors.GetSlotTable().brj);
-				SpriteBatch.SetTexCoord(new Vector2(Utility.ooh(SlideAmount), 0f));
+				SpriteBatch.SetTexCoord(new Vector2(Utility.Clamp01(SlideAmount), 0f));
 				SpriteBatch.SetTextureSlot(1, GameAccessors.GetStateManager().cap.ccx.cjl);
 				SpriteBatch.DrawTextureAt(nextTurnButtonTexture, new Vector2(218f, 122f));
 			}
@@ -491,15 +491,15 @@ public sealed partial class MissionScreen : IScreen {
 			}
 		}
 		
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cap.ccx.cjq, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().cap.ccx.cjq.nvp);
+		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cap.ccx.cjq, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().cap.ccx.cjq.DrawingOrigin);
 	}
 
 	private int GetTeamSlot(Team team) {
 		int team_offset = team == Team.Blue ? 0 : 1;
 		
 		if (!session.CurrentMission().jra()) {
-			// Zero-based index of this team's own turn, or -1 before its first. Without jra, Blue
-			// gives -1, 0, 0, 1 for turns 0 to 3 and Red gives 0, 0, 1, 1. With jra, Blue gives 0,
+			// Zero-based index of this team's own turn, or -1 before its first. Without IsMissionWon, Blue
+			// gives -1, 0, 0, 1 for turns 0 to 3 and Red gives 0, 0, 1, 1. With IsMissionWon, Blue gives 0,
 			// 0, 1, 1 and Red gives -1, 0, 0, 1.
 			return (session.GetTurnNumber() + team_offset + 1) / 2 - 1;
 		}
@@ -571,7 +571,7 @@ public sealed partial class MissionScreen : IScreen {
 		if (GetView().GetUnitType().HasValue()) {
 			var selected_command = SessionCommand.CreateDeploy(PlayerTeam, GetView().GetUnitType().GetValue(), new Hex(0, 0));
 			
-			if (!session.ExecuteCommand(selected_command, CommandFlags.IgnoreTarget).hsu) {
+			if (!session.ExecuteCommand(selected_command, CommandFlags.IgnoreTarget).Enabled) {
 				ApplyCameraFocus(CameraFocus.CreateForUnitType((Maybe<UnitType>)MaybeHelper.None));
 			}
 		}
@@ -609,7 +609,7 @@ public sealed partial class MissionScreen : IScreen {
 			// Only items that pass that test can appear Selected.
 			if (DebugFlags.gsl) {
 				availability = AbilityState.Visible;
-			} else if (!session.ExecuteCommand(command, CommandFlags.IgnoreTarget).hsu) {
+			} else if (!session.ExecuteCommand(command, CommandFlags.IgnoreTarget).Enabled) {
 				availability = AbilityState.Disabled;
 			} else if ((Maybe<UnitType>)inventory_item.Unit == GetView().GetUnitType()) {
 				availability = AbilityState.Selected;
@@ -657,7 +657,7 @@ public sealed partial class MissionScreen : IScreen {
 			PendingSlide = (Maybe<float>)0.25f;
 		}
 		
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cct.cds, GameAccessors.GetStateManager().cap.cct.cds.nvp);
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cap.cct.cdr, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().cap.cct.cdr.nvp);
+		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cct.cds, GameAccessors.GetStateManager().cap.cct.cds.DrawingOrigin);
+		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cap.cct.cdr, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().cap.cct.cdr.DrawingOrigin);
 	}
 }

@@ -32,7 +32,7 @@ public sealed partial class MissionScreen : IScreen
         {
             StyleFactory.DrawFittedText(definition.FallbackName.ToUpper(), new Vector2(100f, 2161f), TextAlignment.Left, false, int.MaxValue);
         }
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cde.cop, GameAccessors.GetStateManager().cap.cde.cop.nvp);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cde.cop, GameAccessors.GetStateManager().cap.cde.cop.DrawingOrigin);
 
         // Untargetable units get no health bar.
         if (definition.GetTargetClass() != TargetClass.Untargetable)
@@ -159,11 +159,11 @@ public sealed partial class MissionScreen : IScreen
                 {
                     Maybe<int> abilityIndex = (Maybe<int>)MaybeHelper.None;
                     // Picks the first ability flagged IsBlocked whose use command returns a result
-                    // with hsu set. The camera then focuses with that ability index, or with none
-                    // if no ability qualifies.
+                    // with Enabled set. The camera then focuses with that ability index, or with
+                    // none if no ability qualifies.
                     for (int index = 0; index < passengerDefinition.Abilities.Length; index++)
                     {
-                        if (passengerDefinition.Abilities[index].IsBlocked && session.ExecuteCommand(SessionCommand.CreateUseAbility(passenger.Owner, passenger.Id, index, Hex.Zero), CommandFlags.IssueFromUi).hsu)
+                        if (passengerDefinition.Abilities[index].IsBlocked && session.ExecuteCommand(SessionCommand.CreateUseAbility(passenger.Owner, passenger.Id, index, Hex.Zero), CommandFlags.IssueFromUi).Enabled)
                         {
                             abilityIndex = (Maybe<int>)index;
                             break;
@@ -296,7 +296,7 @@ public sealed partial class MissionScreen : IScreen
                 // that already drew a highlight.
                 if (onHive && (facing == Mirror.None || !highlight.HasValue()) && unit.Type != UnitType.Myriad_Hive)
                 {
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cde.cpg.csz, GameAccessors.GetStateManager().cap.cde.cpg.csz.nvp);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.cde.cpg.csz, GameAccessors.GetStateManager().cap.cde.cpg.csz.DrawingOrigin);
                 }
                 if (GetRules().ftq.HasValue())
                 {
@@ -318,9 +318,9 @@ public sealed partial class MissionScreen : IScreen
                 };
                 Action<Texture, Color, Vector2, QuarterRotations, Mirror> drawMirrored = new Action<Texture, Color, Vector2, QuarterRotations, Mirror>(DelegateCache.Instance.DrawWithHighlight);
                 // Maps the looping counter to a frame index. The counter is scaled by count and
-                // passed through Utility.oof with bounds 0 and count - 1. The loop period is count
-                // / MinViewHeight seconds.
-                Func<int, int> loopingFrame = count => Utility.oof((int)(Time.GetLoopingCounter(SimTime.FromSeconds(count / GameConstants.MinViewHeight)) * count), 0, count - 1);
+                // passed through Utility.Clamp with bounds 0 and count - 1. The loop period is
+                // count / MinViewHeight seconds.
+                Func<int, int> loopingFrame = count => Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(count / GameConstants.MinViewHeight)) * count), 0, count - 1);
 
                 if (definition.IsHelicopter() && unit.IsFlipped)
                 {
@@ -335,14 +335,14 @@ public sealed partial class MissionScreen : IScreen
                         {
                             dustPosition.X = 269f;
                         }
-                        drawWithFlash(dustFrame, dustPosition + new Vector2(-512f, -512f) + dustFrame.nvp);
+                        drawWithFlash(dustFrame, dustPosition + new Vector2(-512f, -512f) + dustFrame.DrawingOrigin);
                     }
                 }
                 if (unit.IsOnCooldown())
                 {
                     Texture[] cooldownFrames = GameAccessors.GetStateManager().cap.cde.cph.ctm.cwd;
                     Texture cooldownFrame = cooldownFrames[loopingFrame(cooldownFrames.Length)];
-                    drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.nvp);
+                    drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.DrawingOrigin);
                 }
 
                 Vector2 spacing = IsUnitAnimating(unit) || definition.IsHelicopter() && unit.IsFlipped ? definition.Target.GetValueOrDefault(definition.Spacing) : definition.Spacing;
@@ -351,16 +351,17 @@ public sealed partial class MissionScreen : IScreen
                 {
                     spacing.X *= -1f;
                 }
-                // Mirrored sprites are placed from +512, subtracting nvp.X and GetWidth(). This keeps a
-                // flipped sprite in the same place as its unflipped form.
+                // Mirrored sprites are placed from +512, subtracting DrawingOrigin.X and
+                // GetWidth(). This keeps a flipped sprite in the same place as its unflipped form.
                 Func<Texture, Vector2> getSpriteOffset = sprite => facing == Mirror.X
-                    ? new Vector2(512f, -512f) + new Vector2(-sprite.nvp.X - sprite.GetWidth(), sprite.nvp.Y) + spacing
-                    : new Vector2(-512f, -512f) + sprite.nvp + spacing;
+                    ? new Vector2(512f, -512f) + new Vector2(-sprite.DrawingOrigin.X - sprite.GetWidth(), sprite.DrawingOrigin.Y) + spacing
+                    : new Vector2(-512f, -512f) + sprite.DrawingOrigin + spacing;
 
                 Maybe<Texture> topOverlay = (Maybe<Texture>)MaybeHelper.None;
                 // The first passenger picks the overlay pair. Assault and paratrooper teams use
-                // index 3; other passengers use entrench level minus 2, passed through Utility.oof
-                // with bounds 0 and 2. Item2 is drawn under the body and Item1 over it.
+                // index 3; other passengers use entrench level minus 2, passed through
+                // Utility.Clamp with bounds 0 and 2. Item2 is drawn under the body and Item1 over
+                // it.
                 if (definition.Price > 0 && !definition.IsArmored && unit.ChildUnits.Count > 0)
                 {
                     UnitTypeDefinition firstPassenger = UnitTypes.GetDefinition(unit.ChildUnits[0].Type);
@@ -371,7 +372,7 @@ public sealed partial class MissionScreen : IScreen
                     }
                     else
                     {
-                        overlayIndex = Utility.oof(firstPassenger.GetEntrenchLevel() - 2, 0, 2);
+                        overlayIndex = Utility.Clamp(firstPassenger.GetEntrenchLevel() - 2, 0, 2);
                     }
                     if (overlayIndex < definition.Overlays.Length)
                     {
@@ -436,13 +437,13 @@ public sealed partial class MissionScreen : IScreen
                 {
                     Texture[] disabledFrames = GameAccessors.GetStateManager().cap.cde.cph.ctm.cwc;
                     Texture disabledFrame = disabledFrames[loopingFrame(disabledFrames.Length)];
-                    drawWithFlash(disabledFrame, new Vector2(324f, 288f) + new Vector2(-512f, -512f) + disabledFrame.nvp);
+                    drawWithFlash(disabledFrame, new Vector2(324f, 288f) + new Vector2(-512f, -512f) + disabledFrame.DrawingOrigin);
                 }
                 if (unit.IsOnCooldown())
                 {
                     Texture[] cooldownFrames = GameAccessors.GetStateManager().cap.cde.cph.ctm.cwe;
                     Texture cooldownFrame = cooldownFrames[loopingFrame(cooldownFrames.Length)];
-                    drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.nvp);
+                    drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.DrawingOrigin);
                 }
                 if (GetRules().ftl.HasValue())
                 {
@@ -462,13 +463,13 @@ public sealed partial class MissionScreen : IScreen
                         Texture canopy = terrain == Terrain.Forest
                             ? (highDetail ? GameAccessors.GetStateManager().cap.cde.cpg.css : GameAccessors.GetStateManager().cap.cde.cpg.cst)
                             : (highDetail ? GameAccessors.GetStateManager().cap.cde.cpg.cte : GameAccessors.GetStateManager().cap.cde.cpg.ctf);
-                        SpriteBatch.DrawTextureAt(canopy, canopy.nvp);
+                        SpriteBatch.DrawTextureAt(canopy, canopy.DrawingOrigin);
                         if (GetRules().ftq.HasValue())
                         {
                             using (SpriteBatch.SaveState())
                             {
                                 SpriteBatch.SetShader(GameAccessors.GetSlotTable().bre);
-                                SpriteBatch.DrawTexture(canopy, GetRules().ftq.GetValue(), canopy.nvp);
+                                SpriteBatch.DrawTexture(canopy, GetRules().ftq.GetValue(), canopy.DrawingOrigin);
                             }
                         }
                     }
@@ -500,7 +501,7 @@ public sealed partial class MissionScreen : IScreen
                             ? (unit.Owner == PlayerTeam ? GameAccessors.GetStateManager().cap.cde.cpb : GameAccessors.GetStateManager().cap.cde.cpd)
                             : (unit.Owner == PlayerTeam ? GameAccessors.GetStateManager().cap.cde.cpa : GameAccessors.GetStateManager().cap.cde.cpc);
                         SpriteBatch.DrawRotatedTexture(tooltipBackground, Color.White, tooltipPosition, QuarterRotations.None, above ? Mirror.Y : Mirror.None);
-                        textOptions = SpriteBatch.CreateTextOptionsAt(Utility.opx(command.PrimaryName.ToUpper()), tooltipPosition + new Vector2(28f, 90f), GameAccessors.GetWindowManager().gdp, Color.Black.WithAlpha(0.7f));
+                        textOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(command.PrimaryName.ToUpper()), tooltipPosition + new Vector2(28f, 90f), GameAccessors.GetWindowManager().gdp, Color.Black.WithAlpha(0.7f));
                         textOptions = textOptions.WithAdditionalCharacterSpacing(1f, true);
                         textOptions.Draw();
                         textOptions = SpriteBatch.CreateTextOptionsAt(command.SecondaryName, tooltipPosition + new Vector2(28f, 56f), GameAccessors.GetWindowManager().gds, Color.Black.WithAlpha(0.7f));
@@ -552,8 +553,8 @@ public sealed partial class MissionScreen : IScreen
         {
             SessionCommand useCommand = SessionCommand.CreateUseAbility(PlayerTeam, unit.Id, ability.SessionIndex, Hex.Zero);
             // Usable only when the unit still exists in the session, its owner is both the active
-            // team and PlayerTeam, no SelectedTeam is set, and the command result has hsu set.
-            bool canUse = liveUnit.HasValue() && session.GetActiveTeam() == unit.Owner && !SelectedTeam.HasValue() && PlayerTeam == unit.Owner && session.ExecuteCommand(useCommand, CommandFlags.IssueFromUi).hsu;
+            // team and PlayerTeam, no SelectedTeam is set, and the command result has Enabled set.
+            bool canUse = liveUnit.HasValue() && session.GetActiveTeam() == unit.Owner && !SelectedTeam.HasValue() && PlayerTeam == unit.Owner && session.ExecuteCommand(useCommand, CommandFlags.IssueFromUi).Enabled;
             // If the view's current ability index is this ability and it can no longer be used,
             // the camera focus drops the ability index.
             if ((Maybe<int>)ability.SessionIndex == GetView().GetCount() && !canUse)
@@ -598,7 +599,7 @@ public sealed partial class MissionScreen : IScreen
                     // it takes 0.8 s.
                     float holdDuration = result == AbilityResult.HeldFast ? 0.45f : 0.8f;
                     SelectedUnit = (Maybe<UnitID>)liveUnit.GetValue().Id;
-                    HoverTime = Utility.ooh(HoverTime + deltaTime / holdDuration);
+                    HoverTime = Utility.Clamp01(HoverTime + deltaTime / holdDuration);
                     HoverCount = ability.SessionIndex;
                     clearHover = false;
                 }
@@ -631,7 +632,7 @@ public sealed partial class MissionScreen : IScreen
         }
         Texture frameTexture = isLarge ? GameAccessors.GetStateManager().cap.cde.coo : GameAccessors.GetStateManager().cap.cde.con;
         // The frame is drawn last so it sits over the whole panel.
-        SpriteBatch.DrawTexture(frameTexture, Color.White.WithAlpha(GameConstants.ShadeAlpha), frameTexture.nvp);
+        SpriteBatch.DrawTexture(frameTexture, Color.White.WithAlpha(GameConstants.ShadeAlpha), frameTexture.DrawingOrigin);
     }
 
     private IEnumerable<UnitAbility> GetUnitAbilities(Unit unit)

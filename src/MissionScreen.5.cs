@@ -342,10 +342,10 @@ public sealed partial class MissionScreen : IScreen {
 				using (SpriteBatch.SaveState()) {
 					SpriteBatch.SetShader(GameAccessors.GetSlotTable().MaskShader);
 					// The icon is drawn 512 px up and left, then moved by its own origin.
-					SpriteBatch.DrawTexture(ability.Icon, GameConstants.HighlightColor.WithAlpha(opacity), micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.nvp);
+					SpriteBatch.DrawTexture(ability.Icon, GameConstants.HighlightColor.WithAlpha(opacity), micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.DrawingOrigin);
 				}
 			} else {
-				SpriteBatch.DrawTexture(ability.Icon, background, micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.nvp);
+				SpriteBatch.DrawTexture(ability.Icon, background, micDrawPosition + new Vector2(-512f, -512f) + ability.Icon.DrawingOrigin);
 			}
 		}
 

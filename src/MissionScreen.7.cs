@@ -722,11 +722,11 @@ public sealed partial class MissionScreen : IScreen
     /// </summary>
     public static Vector2 GetFrameOffset(Texture txt, Mirror mirror)
     {
-        Vector2 alignPoint = new Vector2(-512, -512) + txt.nvp;
+        Vector2 alignPoint = new Vector2(-512, -512) + txt.DrawingOrigin;
 
         if (mirror == Mirror.X)
         {
-            alignPoint = new Vector2(512 - txt.nvp.X - txt.ImageSizeInPixels.X, -512 + txt.nvp.Y);
+            alignPoint = new Vector2(512 - txt.DrawingOrigin.X - txt.ImageSizeInPixels.X, -512 + txt.DrawingOrigin.Y);
         }
 
         return alignPoint;

@@ -557,7 +557,7 @@ public sealed partial class MissionScreen : IScreen
                         SpriteBatch.DisableEvenCoordinateRounding();
                     }
                     bool mirror = gfx.Flip == Mirror.X;
-                    Vector2 offsetOffset = new Vector2(512f, 512f) - gfx.Image.nvp;
+                    Vector2 offsetOffset = new Vector2(512f, 512f) - gfx.Image.DrawingOrigin;
                     if (mirror)
                     {
                         offsetOffset.X = gfx.Image.GetWidth() - offsetOffset.X;

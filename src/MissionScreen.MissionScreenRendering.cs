@@ -147,7 +147,7 @@ public sealed partial class MissionScreen
 
 				if (state.Slide.GetValue().oif >= loopLength)
 				{
-					state.Slide.GetValue().oif = Utility.ook(state.Slide.GetValue().oif, loopLength);
+					state.Slide.GetValue().oif = Utility.Repeat(state.Slide.GetValue().oif, loopLength);
 				}
 			}
 
@@ -220,7 +220,7 @@ public sealed partial class MissionScreen
 				// cooldown is over, the flash clip (Weight) takes over.
 				if (unit.IsOnCooldown())
 				{
-					state.Angle = Utility.ook(state.Angle.GetValue(), angleLength);
+					state.Angle = Utility.Repeat(state.Angle.GetValue(), angleLength);
 				}
 				else
 				{
@@ -240,7 +240,7 @@ public sealed partial class MissionScreen
 
 		if (state.Transition.HasValue() && state.Transition.GetValue().ohy >= 0)
 		{
-			int frame = Utility.oof((int)(state.Transition.GetValue().ohy * GameConstants.MinViewHeight), 0, state.Transition.GetValue().ohz.Length - 1);
+			int frame = Utility.Clamp((int)(state.Transition.GetValue().ohy * GameConstants.MinViewHeight), 0, state.Transition.GetValue().ohz.Length - 1);
 			sprite = state.Transition.GetValue().ohz[frame];
 
 			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().oic && !unit.IsFlipped)
@@ -264,7 +264,7 @@ public sealed partial class MissionScreen
 		}
 		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ohr || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
 		{
-			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when ohu
+			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when LeavesCorpse
 			// is set.
 			highlighted = state.Blink.HasValue() && state.Blink.GetValue().ohq >= 1.1f && state.Blink.GetValue().ohu;
 
@@ -292,9 +292,9 @@ public sealed partial class MissionScreen
 				shadowFrames = animationSet.Victory;
 			}
 
-			state.Progress = Utility.ook(state.Progress + deltaTime, frames.Length / GameConstants.MinViewHeight);
+			state.Progress = Utility.Repeat(state.Progress + deltaTime, frames.Length / GameConstants.MinViewHeight);
 
-			int index = Utility.oof((int)(state.Progress * GameConstants.MinViewHeight), 0, frames.Length - 1);
+			int index = Utility.Clamp((int)(state.Progress * GameConstants.MinViewHeight), 0, frames.Length - 1);
 			sprite = frames[index];
 
 			if (shadowFrames.Length != 0)
@@ -315,15 +315,15 @@ public sealed partial class MissionScreen
 		{
 			if (isLandedHelicopter)
 			{
-				shadow = Utility.opl(animationSet.Flee);
+				shadow = Utility.FirstOrNone(animationSet.Flee);
 			}
 			else if (IsUnitAnimating(unit))
 			{
-				shadow = Utility.opl(animationSet.Retreat);
+				shadow = Utility.FirstOrNone(animationSet.Retreat);
 			}
 			else
 			{
-				shadow = Utility.opl(animationSet.Victory);
+				shadow = Utility.FirstOrNone(animationSet.Victory);
 			}
 		}
 
@@ -335,7 +335,7 @@ public sealed partial class MissionScreen
 		foreach (AnimationBinding binding in GetUnitIcon(unit, MaybeHelper.None))
 		{
 			iconTexture = binding.Animations.Idle[0];
-			iconOverlay = Utility.opl(binding.Override.Map<Texture>(DelegateCache.Instance.GetFirstTexture));
+			iconOverlay = Utility.FirstOrNone(binding.Override.Map<Texture>(DelegateCache.Instance.GetFirstTexture));
 			iconOffset = binding.Offset;
 		}
 
@@ -345,16 +345,16 @@ public sealed partial class MissionScreen
 			Texture[] explosion = GameAccessors.GetStateManager().caq.drv.ech;
 			Texture[] backdrop = GameAccessors.GetStateManager().caq.drv.ecg;
 
-			int explosionFrame = Utility.oof((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
+			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
 			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
 			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
-			// use cac instead.
+			// use EmptyTexture instead.
 			int backdropFrame = explosionFrame - explosion.Length + backdrop.Length;
 			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().cac, explosion[explosionFrame] };
 		}
 		else if (state.Weight.HasValue())
 		{
-			int flashFrame = Utility.oof((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecj.Length - 1);
+			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecj.Length - 1);
 			deathEffect = new Texture[]
 			{
 				GameAccessors.GetStateManager().caq.drv.eci[flashFrame],
@@ -363,7 +363,7 @@ public sealed partial class MissionScreen
 		}
 		else if (state.Angle.HasValue())
 		{
-			int dirtFrame = Utility.oof((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecd.Length - 1);
+			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecd.Length - 1);
 			deathEffect = new Texture[]
 			{
 				GameAccessors.GetStateManager().caq.drv.ecc[dirtFrame],
@@ -376,7 +376,7 @@ public sealed partial class MissionScreen
 
 		if (state.Blink.HasValue())
 		{
-			effectAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 2, 1, 0);
+			effectAlpha = Utility.Remap(state.Blink.GetValue().ohq, 1.1f, 2, 1, 0);
 
 			if (state.Blink.GetValue().ohr)
 			{
@@ -385,7 +385,7 @@ public sealed partial class MissionScreen
 		}
 		else if (state.Hold.HasValue())
 		{
-			effectAlpha = Utility.oor(state.Hold.GetValue(), 0, 0.75f, 0, 1);
+			effectAlpha = Utility.Remap(state.Hold.GetValue(), 0, 0.75f, 0, 1);
 			spriteAlpha = effectAlpha;
 		}
 
@@ -404,15 +404,15 @@ public sealed partial class MissionScreen
 		// position.
 		if (state.TryGetFrameBlend(out fromFrame, out toFrame, out blend))
 		{
-			position = Utility.ooo(fromFrame.Position, toFrame.Position, blend);
+			position = Utility.Lerp(fromFrame.Position, toFrame.Position, blend);
 			mirror = toFrame.Flip;
 			sprite = fromFrame.Sprite.GetValueOrDefault(sprite.GetValue());
 			shadow = fromFrame.Overlay.OrElse(shadow);
 
-			rotation = Utility.oom(fromFrame.Rotation, toFrame.Rotation, blend);
-			verticalOffset = Utility.oom(fromFrame.Opacity, toFrame.Opacity, blend);
+			rotation = Utility.Lerp(fromFrame.Rotation, toFrame.Rotation, blend);
+			verticalOffset = Utility.Lerp(fromFrame.Opacity, toFrame.Opacity, blend);
 
-			float frameAlpha = Utility.oom(fromFrame.Duration, toFrame.Duration, blend);
+			float frameAlpha = Utility.Lerp(fromFrame.Duration, toFrame.Duration, blend);
 			spriteAlpha = spriteAlpha * frameAlpha;
 			effectAlpha = effectAlpha * frameAlpha;
 
@@ -452,7 +452,7 @@ public sealed partial class MissionScreen
 
 		bool showDetected = unit.Owner == session.GetActiveTeam() && state.IsIdle() && (!unit.IsAvailable() || !unit.IsActive && unit.IsVisible && !requireDetection || unit.IsDetected);
 		// Moves at a rate of 1 per 0.3 s: up while showDetected, down otherwise.
-		state.Elapsed = Utility.ooh(state.Elapsed + (showDetected ? 1 : -1) * deltaTime / 0.3f);
+		state.Elapsed = Utility.Clamp01(state.Elapsed + (showDetected ? 1 : -1) * deltaTime / 0.3f);
 
 		// The destroyed hive ignores the caller's opacity.
 		if (unit.Type != UnitType.Myriad_Hive_Destroyed)
@@ -478,7 +478,7 @@ public sealed partial class MissionScreen
 		{
 			// The air shadow strength rises at 1 per second while flipped and falls twice as fast
 			// otherwise.
-			state.Duration = Utility.ooh(state.Duration + (unit.IsFlipped ? deltaTime : -2f * deltaTime));
+			state.Duration = Utility.Clamp01(state.Duration + (unit.IsFlipped ? deltaTime : -2f * deltaTime));
 
 			Vector2 origin = definition.Origin;
 
@@ -505,7 +505,7 @@ public sealed partial class MissionScreen
 			{
 				// This clip always plays at 30 frames per second, not at MinViewHeight. Example:
 				// 60 frames loop every 2 s.
-				var indicatorFrame = Utility.oof((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
+				var indicatorFrame = Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
 				draw(SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, airIndicator.GetValue()[indicatorFrame],
 					position + anchor + origin, mirror, effectAlpha * state.Duration, true, 0));
 			}
@@ -581,20 +581,20 @@ public sealed partial class MissionScreen
 		if (unit.Transport.HasValue() && !state.Transition.HasValue())
 		{
 			Texture[] transportFrames = IsUnitAnimating(unit) ? (animationSet.Burning) : animationSet.Alert;
-			int transportFrame = Utility.oof((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.MinViewHeight))), 0, transportFrames.Length - 1);
+			int transportFrame = Utility.Clamp((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.MinViewHeight))), 0, transportFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, transportFrames[transportFrame], position + anchor, mirror, spriteAlpha, true, 0));
 		}
 
 		if (unit.Type == UnitType.Myriad_Hive)
 		{
 			Texture[] lowerFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehw;
-			int lowerFrame = Utility.oof((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
+			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
 
-			state.Clock = Utility.ook(state.Clock + deltaTime, GameConstants.ScrollMargin);
+			state.Clock = Utility.Repeat(state.Clock + deltaTime, GameConstants.ScrollMargin);
 
 			Texture[] shaftFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehx;
-			int shaftFrame = Utility.oof((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
+			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 		}
 
@@ -621,7 +621,7 @@ public sealed partial class MissionScreen
 		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().oik >= 0)
 		{
 			Texture[] cycleFrames = state.FrameCycle.GetValue().oij;
-			int cycleFrame = Utility.oof((int)(state.FrameCycle.GetValue().oik * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
+			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().oik * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Above, cycleFrames[cycleFrame], position + anchor, mirror, effectAlpha, true, 0));
 		}
 
@@ -630,20 +630,20 @@ public sealed partial class MissionScreen
 			if (state.Slide.GetValue().oih)
 			{
 				Texture[] introFrames = GameAccessors.GetStateManager().caq.drv.ebu;
-				int introFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
+				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 			else if (state.Slide.GetValue().oig < 2f / GameConstants.MinViewHeight)
 			{
 				Texture[] loopFrames = GameAccessors.GetStateManager().caq.drv.ebt;
-				int loopFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
+				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 
 			if (state.Slide.GetValue().oii && state.Slide.GetValue().oig >= 0)
 			{
 				Texture[] hitFrames = GameAccessors.GetStateManager().caq.drv.ebs;
-				int hitFrame = Utility.oof((int)(state.Slide.GetValue().oig * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
+				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().oig * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 		}
@@ -689,7 +689,7 @@ public sealed partial class MissionScreen
 				}
 				else if (state.Blink.GetValue().oht)
 				{
-					barAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 1.55f, 1, 0);
+					barAlpha = Utility.Remap(state.Blink.GetValue().ohq, 1.1f, 1.55f, 1, 0);
 				}
 			}
 
@@ -739,14 +739,14 @@ public sealed partial class MissionScreen
 				// The progress fade applies only when opacity is exactly 1.
 				if (opacity == 1)
 				{
-					overlayAlpha = overlayAlpha * Utility.oor(state.GetNormalizedProgress(), 0, 1, 1, HighlightAlpha);
+					overlayAlpha = overlayAlpha * Utility.Remap(state.GetNormalizedProgress(), 0, 1, 1, HighlightAlpha);
 				}
 
 				List<SortableSprite> barSprites = new List<SortableSprite>();
 
 				if (state.Transition.HasValue() && state.Transition.GetValue().oic)
 				{
-					float transitionProgress = Utility.ooh(state.Transition.GetValue().ohy * GameConstants.MinViewHeight / state.Transition.GetValue().ohz.Length);
+					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().ohy * GameConstants.MinViewHeight / state.Transition.GetValue().ohz.Length);
 					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, ColorMode.Width50, transitionProgress);
 				}
 				else
@@ -807,7 +807,7 @@ public sealed partial class MissionScreen
 
 		if (completeScreen.HasValue())
 		{
-			alpha = Utility.oor(completeScreen.GetValue().ElapsedTime, 0, 0.5f, 1, 0);
+			alpha = Utility.Remap(completeScreen.GetValue().ElapsedTime, 0, 0.5f, 1, 0);
 			minRow = 9;
 			maxRow = 13;
 		}
@@ -819,8 +819,8 @@ public sealed partial class MissionScreen
 			// Before 1.333 s the 0–0.333 s window applies. After that, the 1.933–2.333 s window
 			// applies, or 3.933–4.333 s when IsHighlighted.
 			float fade = time < 1.3333334f
-				? Utility.oor(time, 0, 0.33333334f, 0, 1)
-				: IsHighlighted ? Utility.oor(time, 3.9333334f, 4.3333335f, 1, 0) : Utility.oor(time, 1.9333333f, 2.3333333f, 1, 0);
+				? Utility.Remap(time, 0, 0.33333334f, 0, 1)
+				: IsHighlighted ? Utility.Remap(time, 3.9333334f, 4.3333335f, 1, 0) : Utility.Remap(time, 1.9333333f, 2.3333333f, 1, 0);
 
 			alpha = 1 - fade;
 
@@ -875,10 +875,10 @@ public sealed partial class MissionScreen
 				{
 					// For the Mi24 transport when not at high height, the height change waits
 					// until progress passes 0.35.
-					progress = Utility.oor(progress, 0.35f, 1.0f, 0.0f, 1.0f);
+					progress = Utility.Remap(progress, 0.35f, 1.0f, 0.0f, 1.0f);
 				}
 
-				offsetY = offsetY + (useHighHeight ? Utility.oom(lowHeight, highHeight, Utility.oow(Utility.ooh(progress * 1.4f))) : Utility.oom(highHeight, lowHeight, Utility.oow(progress)));
+				offsetY = offsetY + (useHighHeight ? Utility.Lerp(lowHeight, highHeight, Utility.EaseInOut(Utility.Clamp01(progress * 1.4f))) : Utility.Lerp(highHeight, lowHeight, Utility.EaseInOut(progress)));
 			}
 			else
 			{

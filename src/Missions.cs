@@ -38,7 +38,7 @@ public static class Missions
             // replaces Items. This runs for both teams' layouts at registration time only. Items
             // assigned later, such as the enemy decks built at the end of RegisterAllMissions, do
             // not go through it.
-            layout.Items = Utility.opk<DeckItem, UnitType>(layout.Items, d => d.Unit, GameConstants.PlayableUnits).ToArray();
+            layout.Items = Utility.Refine<DeckItem, UnitType>(layout.Items, d => d.Unit, GameConstants.PlayableUnits).ToArray();
         }
 
         // The mission is stored only after both checks and the Items step have passed, so a throw
@@ -1784,7 +1784,7 @@ public static class Missions
 
         // Blue wins once a unit of the given type exists that meets three conditions. It is owned
         // by default(Team). No unit lists it in ChildUnits, so a unit carried inside another unit
-        // does not count. Its Location is contained in the map's __n62d3b79157ad65a242039a86()
+        // does not count. Its Location is contained in the map's GetCapturablePoints()
         // result. Until then the objective returns None. The nested GetUnits scan runs for every
         // candidate unit, so each check costs units × units.
         Func<UnitType, Func<MissionScreen, Session, Maybe<Team>>> destroyTargetOfType = unitType => (screen, session) =>

@@ -23,7 +23,7 @@ public sealed class MovementResult
   /// <summary>
   /// Returns Major only. A hex that was never reached gives Unreachable.
   /// </summary>
-  public int GetCost(Hex hex) => cells.TryGetValue(hex, out HexCell _) ? cells[hex].fnq.Major : UnitPathing.Unreachable;
+  public int GetCost(Hex hex) => cells.TryGetValue(hex, out HexCell _) ? cells[hex].Cost.Major : UnitPathing.Unreachable;
 
   /// <summary>
   /// Walks predecessors back to a start hex, which points to itself, then reverses the list. None
@@ -38,7 +38,7 @@ public sealed class MovementResult
     while (true)
     {
       hexList.Add(current);
-      Hex previous = cells[current].fnr;
+      Hex previous = cells[current].Previous;
       if (current == previous)
         break;
       current = previous;

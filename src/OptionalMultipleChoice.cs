@@ -459,7 +459,7 @@ public static class StyleFactory
                                 Texture texture;
 
                                 // When data.old has a value it is the texture. Otherwise the first
-                                // frame of the first animation is used, from oem or oel depending
+                                // frame of the first animation is used, from Walk or Idle depending
                                 // on IsScouting.
                                 if (data.old.HasValue())
                                 {
@@ -2036,7 +2036,7 @@ public sealed class DebugConsole
     static Bounds2 DrawLabel(string content, Color backgroundColor, Vector2 position)
     {
         var options = SpriteBatch.CreateTextOptionsAt(
-            Utility.oqc(content),
+            Utility.EscapeMarkup(content),
             position,
             GameAccessors.GetWindowManager()
                 .Font1,

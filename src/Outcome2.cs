@@ -49,13 +49,13 @@ public sealed partial class Outcome2
 	/// Each Get method throws GameException when the kind does not match, so check with an Is
 	/// method first or use Visit or Map.
 	/// </summary>
-	public Outcome2.azi GetNever()
+	public Outcome2.NeverData GetNever()
 	{
 		if (this.kind != Outcome2.OutcomeKind.Never)
 		{
 			throw new GameException(ResourceStrings.DecodeString(604557396));
 		}
-		return default(Outcome2.azi);
+		return default(Outcome2.NeverData);
 	}
 
 	public Outcome2.DamageData GetDamage()
@@ -67,23 +67,23 @@ public sealed partial class Outcome2
 		return new Outcome2.DamageData(this.amount, this.modifier);
 	}
 
-	public Outcome2.azk GetSpecial()
+	public Outcome2.SpecialData GetSpecial()
 	{
 		if (this.kind != Outcome2.OutcomeKind.Special)
 		{
 			throw new GameException(ResourceStrings.DecodeString(604557396));
 		}
-		return default(Outcome2.azk);
+		return default(Outcome2.SpecialData);
 	}
 
 	/// <summary>
 	/// Each If method calls the action only for its own kind and does nothing otherwise.
 	/// </summary>
-	public void IfNever(Action<Outcome2.azi> action)
+	public void IfNever(Action<Outcome2.NeverData> action)
 	{
 		if (this.kind == Outcome2.OutcomeKind.Never)
 		{
-			action(default(Outcome2.azi));
+			action(default(Outcome2.NeverData));
 		}
 	}
 
@@ -95,18 +95,18 @@ public sealed partial class Outcome2
 		}
 	}
 
-	public void IfSpecial(Action<Outcome2.azk> action)
+	public void IfSpecial(Action<Outcome2.SpecialData> action)
 	{
 		if (this.kind == Outcome2.OutcomeKind.Special)
 		{
-			action(default(Outcome2.azk));
+			action(default(Outcome2.SpecialData));
 		}
 	}
 
 	/// <summary>
 	/// Exactly one callback runs, chosen by kind.
 	/// </summary>
-	public void Visit(Action<Outcome2.azi> onNever, Action<Outcome2.DamageData> onDamage, Action<Outcome2.azk> onSpecial)
+	public void Visit(Action<Outcome2.NeverData> onNever, Action<Outcome2.DamageData> onDamage, Action<Outcome2.SpecialData> onSpecial)
 	{
 		switch (this.kind)
 		{
@@ -122,7 +122,7 @@ public sealed partial class Outcome2
 		}
 	}
 
-	public T Map<T>(Func<Outcome2.azi, T> onNever, Func<Outcome2.DamageData, T> onDamage, Func<Outcome2.azk, T> onSpecial)
+	public T Map<T>(Func<Outcome2.NeverData, T> onNever, Func<Outcome2.DamageData, T> onDamage, Func<Outcome2.SpecialData, T> onSpecial)
 	{
 		switch (this.kind)
 		{
@@ -185,14 +185,14 @@ public sealed partial class Outcome2
 	/// <summary>
 	/// The empty payload of a Never outcome.
 	/// </summary>
-	public struct azi
+	public struct NeverData
 	{
 	}
 
 	/// <summary>
 	/// The empty payload of a Special outcome.
 	/// </summary>
-	public struct azk
+	public struct SpecialData
 	{
 	}
 

@@ -47,9 +47,9 @@ public sealed class RadioPuzzleScreen : IScreen
         SpriteBatch.ClearTarget(Color.White);
         SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.BACKGROUND, Vector2.Zero);
         if (_showMap)
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.TAB_ON, GameAccessors.GetStateManager().SEMap.TAB_ON.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.TAB_ON, GameAccessors.GetStateManager().SEMap.TAB_ON.DrawingOrigin);
         Texture mapTexture = _showMap ? GameAccessors.GetStateManager().SEMap.MAP_TRANSITION_LEFT : GameAccessors.GetStateManager().SEMap.MAP_TRANSITION;
-        SpriteBatch.DrawTextureAt(mapTexture, mapTexture.nvp);
+        SpriteBatch.DrawTextureAt(mapTexture, mapTexture.DrawingOrigin);
 
         Bounds2 mapTabBounds = Bounds2.WithSize(3025, 2166, 225, 68);
         if (mapTabBounds.Contains(InputHelper.GetCursorPosition()) && InputHelper.IsMouseButtonPressed(MouseButton.Left))
@@ -68,7 +68,7 @@ public sealed class RadioPuzzleScreen : IScreen
         Bounds2 backButtonBounds = Bounds2.WithSize(3303, 1888, 200, 175);
         bool backButtonHovered = backButtonBounds.Contains(InputHelper.GetCursorPosition());
         Texture backButtonTexture = _tutorialTimer.HasValue() ? (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_FILLED : GameAccessors.GetStateManager().SEMap.BACKTOMAP) : (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_HOVERED : GameAccessors.GetStateManager().SEMap.BACKTOMAP_OPAQUE);
-        SpriteBatch.DrawTextureAt(backButtonTexture, backButtonTexture.nvp);
+        SpriteBatch.DrawTextureAt(backButtonTexture, backButtonTexture.DrawingOrigin);
 
         StyleFactory.PlayHoverSound(backButtonBounds);
         bool leaveScreen = backButtonHovered && InputHelper.IsMouseButtonPressed(MouseButton.Left);
@@ -145,7 +145,7 @@ public sealed class RadioPuzzleScreen : IScreen
             SpriteBatch.SetShader(GameAccessors.GetSlotTable().TEXRECT_CRT);
             SpriteBatch.DrawTextureRect(_canvas.TakeTarget(true).Texture, Color.White, layoutOffset, _canvas.GetSize().ToVector2() * gameZoomFactor);
         }
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetStateManager().SEMap.SEMAPBASE.nvp);
+        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetStateManager().SEMap.SEMAPBASE.DrawingOrigin);
     }
 
     Bounds2 PuzzleCellBounds(Index2 cell)

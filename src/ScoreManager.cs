@@ -47,7 +47,7 @@ public sealed class ScoreManager
     /// Makes sure the board of the day with this seed exists, so its (possibly empty) history can
     /// be shown.
     /// </summary>
-    public void lbn(int daySeed)
+    public void EnsureDailyBoard(int daySeed)
     {
         GetScores(GeneratorPuzzleKey(daySeed));
     }

@@ -68,7 +68,7 @@ public sealed class Script
                 // Speaker names are matched case-insensitively through ToUpper. This check runs
                 // before any command check, so a unit style whose upper-cased name equals a
                 // command name is read as dialogue, not as that command.
-                characterInfo = Utility.opl<UnitTypeInfo>(StyleTable.AllStyles.Where((UnitTypeInfo characterInfo2) => characterInfo2.Name.ToUpper() == characterName));
+                characterInfo = Utility.FirstOrNone<UnitTypeInfo>(StyleTable.AllStyles.Where((UnitTypeInfo characterInfo2) => characterInfo2.Name.ToUpper() == characterName));
             }
 
             for (var i2 = 2; i2 < tokens.Count; i2++)

@@ -25,8 +25,6 @@ public struct SimTime : IComparable<SimTime> {
         return (float)Ticks / (float)GameEnvironment.PerformanceFrequency;
     }
 
-    public float ffx() => ToSeconds();
-
     public float ToMilliseconds() {
         return ToSeconds() * 1000f;
     }

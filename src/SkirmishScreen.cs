@@ -293,7 +293,7 @@ public sealed class SkirmishScreen : IScreen
       int y2 = num6;
       StyleFactory.DrawFittedText(string.Format(ResourceStrings.DecodeString(604529688), (object) SkirmishScreen.FactionHeaders[this.CurrentSkirmishInfo.Factions.Get(seat)], (object) SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][this.CurrentSkirmishInfo.StartingResources.Get(seat)]).ToUpper(), new Vector2(seat == Team.Blue ? 420f : 3426f, 2154f), TextAlignment.TopCenter, false, int.MaxValue);
       Texture texture = seat == Team.Blue ? GameAccessors.GetStateManager().Textures.Menu.DeckQuestionMark : GameAccessors.GetStateManager().Textures.Menu.DeckExclamationMark;
-      SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.nvp);
+      SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.DrawingOrigin);
       bool parallelEarthUnlocked = seat == this.hostTeam ? this.IsParallelEarthUnlocked() : true;
       this.DrawSubheading(ResourceStrings.DecodeString(604515470), new Vector2((float) columnX, (float) y2), enabled);
       this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, ((IEnumerable<SkirmishFaction>) Enum.GetValues(typeof (SkirmishFaction))).OfType<SkirmishFaction>().Where<SkirmishFaction>((Func<SkirmishFaction, bool>) (_faction => _faction != SkirmishFaction.ParallelEarth || parallelEarthUnlocked)).Select<SkirmishFaction, OptionsListItem>((Func<SkirmishFaction, OptionsListItem>) (let => new OptionsListItem(SkirmishScreen.FactionLabels[let], this.CurrentSkirmishInfo.Factions.Get(seat) == let, (Action) (() =>

@@ -50,7 +50,7 @@ public sealed class SolitaireScreen : IScreen
     // ------------------------------------------------------------------------
     void EnsureCorrectRandomSeedForToday()
     {
-        GameLogic.Instance.ScoreManager.lbn(GetRandomSeedForToday());
+        GameLogic.Instance.ScoreManager.EnsureDailyBoard(GetRandomSeedForToday());
     }
 
     // ------------------------------------------------------------------------
@@ -91,7 +91,7 @@ public sealed class SolitaireScreen : IScreen
 
                 SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbo, new Vector2(44, 588) + DeltaEdicion);
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
@@ -101,7 +101,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
@@ -112,7 +112,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
@@ -133,7 +133,7 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion1 = new Vector2(7, 5);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
@@ -185,7 +185,7 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion2 = new Vector2(1, -34);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
@@ -215,28 +215,28 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
@@ -249,7 +249,7 @@ public sealed class SolitaireScreen : IScreen
         // ------
         if (helpText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbr, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbr.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbr, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbr.DrawingOrigin);
 
             o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetWindowManager().gee, TextColor);
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
@@ -258,7 +258,7 @@ public sealed class SolitaireScreen : IScreen
             var mouseUi1 = Bounds2.WithSize(8, 448, 263, 115);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
             Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().cak.cbt : GameAccessors.GetStateManager().cak.cbs;
-            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.nvp);
+            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
@@ -272,7 +272,7 @@ public sealed class SolitaireScreen : IScreen
         }
         if (prevText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbh, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbh.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbh, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbh.DrawingOrigin);
 
             o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetWindowManager().gee, TextColor);
             o = o.AlignedRight();
@@ -282,7 +282,7 @@ public sealed class SolitaireScreen : IScreen
             var mouseUi1 = Bounds2.WithSize(397, 442, 281, 113);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
             Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().cak.cbm : GameAccessors.GetStateManager().cak.cbl;
-            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.nvp);
+            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
@@ -371,13 +371,13 @@ public sealed class SolitaireScreen : IScreen
                 // nothing follows the stock any more, that was the last card, and play begins.
                 SetTempSolitaireItem(pngNewTopCard, pnwNewBottomCard);
 
-                if (GameEnvironment.CurrentSession.ipu(0.2f))
+                if (GameEnvironment.CurrentSession.NextChance(0.2f))
                 {
                     // Rare variant, replaced when the column already holds the same one
-                    int variant = GameEnvironment.CurrentSession.ipr(4, 6);
+                    int variant = GameEnvironment.CurrentSession.NextInt(4, 6);
                     if (pnwNewBottomCard.FindFirst().EnumerateChain().Any(card => card.Index == variant))
                     {
-                        variant = GameEnvironment.CurrentSession.ipr(0, 4);
+                        variant = GameEnvironment.CurrentSession.NextInt(0, 4);
                     }
                     // Index later selects the face texture through cbz[item.Index], so every
                     // variant drawn here must stay inside that array.
@@ -385,7 +385,7 @@ public sealed class SolitaireScreen : IScreen
                 }
                 else
                 {
-                    pngNewTopCard.Index = GameEnvironment.CurrentSession.ipr(0, 4);
+                    pngNewTopCard.Index = GameEnvironment.CurrentSession.NextInt(0, 4);
                 }
 
                 var mayLastShuffleDeckCard = State.Stock.GetNext();
@@ -450,7 +450,7 @@ public sealed class SolitaireScreen : IScreen
                     // in Push). Items passing any test move toward white at dt/0.05 per frame. The
                     // others move toward the tint at dt/0.15. At dt 0.016 that is 0.32 and about
                     // 0.107 per frame.
-                    item.Spacing = Utility.ooh(item.Spacing + dt / (isAnimated ? -0.05f : 0.150f));
+                    item.Spacing = Utility.Clamp01(item.Spacing + dt / (isAnimated ? -0.05f : 0.150f));
                 }
             }
         }
@@ -577,17 +577,17 @@ public sealed class SolitaireScreen : IScreen
                     // neighbouring track positions, and blend moves the marker between them inside
                     // each point.
                     float progress = State.Deadline.GetValue() / 0.25f;
-                    float frame = Utility.ook(progress, 1.0f);
+                    float frame = Utility.Repeat(progress, 1.0f);
                     int frameEnd = GameAccessors.GetStateManager().cak.ccd.Length;
-                    float blend = Utility.oox(frame, 1.0f / (frameEnd - 1), 6.0f / (frameEnd - 1), 0.0f, 1.0f);
+                    float blend = Utility.Remap(frame, 1.0f / (frameEnd - 1), 6.0f / (frameEnd - 1), 0.0f, 1.0f);
 
                     Vector2 fromLocation = GetUnitCenter(State.Level + (int)Math.Floor(progress));
                     Vector2 toLocation = GetUnitCenter(State.Level + (int)Math.Ceiling(progress));
-                    Vector2 location = Utility.ooo(fromLocation, toLocation, blend);
+                    Vector2 location = Utility.Lerp(fromLocation, toLocation, blend);
 
-                    int index = Utility.oof(1 + (int)(frame * frameEnd), 0, frameEnd - 1);
+                    int index = Utility.Clamp(1 + (int)(frame * frameEnd), 0, frameEnd - 1);
                     var frameTexture = GameAccessors.GetStateManager().cak.ccd[index];
-                    SpriteBatch.DrawTextureAt(frameTexture, location + frameTexture.nvp);
+                    SpriteBatch.DrawTextureAt(frameTexture, location + frameTexture.DrawingOrigin);
 
                     State.Deadline = State.Deadline.GetValue() + dt;
                     // This ticks once per point, 0.06 of a point (0.015 s) early. The ticks fall
@@ -600,7 +600,7 @@ public sealed class SolitaireScreen : IScreen
                 else
                 {
                     // Draw whatever the latest card is for how only modified icon stays
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetStateManager().cak.ccd[0].nvp);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetStateManager().cak.ccd[0].DrawingOrigin);
                 }
             }
 
@@ -737,7 +737,7 @@ public sealed class SolitaireScreen : IScreen
                 }
 
                 item.Duration += dt;
-                Push(item.From, true, 0, Utility.ooo(item.Offset, dst, Utility.ooh(item.Duration / MoveDuration)));
+                Push(item.From, true, 0, Utility.Lerp(item.Offset, dst, Utility.Clamp01(item.Duration / MoveDuration)));
             }
 
             // The copy is needed because finished animations are removed from State.Animations
@@ -1173,12 +1173,12 @@ public sealed class SolitaireScreen : IScreen
             // The marker falls into one of 28 buckets: (Step - 1) * 28 / 100, clamped to 0..27.
             // Step 50 gives 13 and pos 506 * 13.5 / 28 = 243. Step 0 gives 0, because integer
             // division truncates toward zero.
-            int count = Utility.oof((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
+            int count = Utility.Clamp((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
             int pos = (int)(chartWidth * (count + 0.5f) / markerSteps);
 
             SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cak.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().cak.ccc.ccf.GetWidth() / 2.0f + 1, 0));
 
-            var text = SpriteBatch.CreateTextOptionsAt(Utility.opx(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().gee, TextColor);
+            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().gee, TextColor);
             text = text.AlignedCenter();
             text.Draw();
         }

@@ -36,8 +36,8 @@ public static class SpriteBatch
 		// own operation.
 		CommitPendingDraw(); // Finalize last Draw operation.
 		RenderBridge.UpdateMesh(rendering().Material, rendering().Vertices, rendering().Indices);
-		rendering().Vertices.inw();
-		rendering().Indices.inw();
+		rendering().Vertices.Clear();
+		rendering().Indices.Clear();
 		rendering().VertexCount = 0;
 		rendering().IndexCount = 0;
 		// Operations run in the order they were queued, so a clear lands between the draws queued
@@ -85,8 +85,8 @@ public static class SpriteBatch
 
 	private static void CommitPendingDraw()
 	{
-		// Depth counts the indices added since the last commit: Indices.inr() minus IndexCount.
-		int vertices_since_last_op = rendering().Indices.inr() - rendering().IndexCount;
+		// Depth counts the indices added since the last commit: Indices.Count() minus IndexCount.
+		int vertices_since_last_op = rendering().Indices.Count() - rendering().IndexCount;
 		// While drawing is disabled, the queued geometry gets no operation, yet the counters below
 		// still move past it, so it stays in the buffers until Flush but is never drawn.
 		if (rendering().Config.EnableDrawing && vertices_since_last_op > 0) {
@@ -101,8 +101,8 @@ public static class SpriteBatch
 
 		// The operation start moves to the current end even when nothing was added, so the next
 		// operation begins where this one left off.
-		rendering().VertexCount = rendering().Vertices.inr();
-		rendering().IndexCount = rendering().Indices.inr();
+		rendering().VertexCount = rendering().Vertices.Count();
+		rendering().IndexCount = rendering().Indices.Count();
 	}
 
 	public static DrawScope SaveState() => new DrawScope(rendering().Config.Copy());
@@ -208,9 +208,9 @@ public static class SpriteBatch
 	private static void CheckCapacity(int a, int b) {
 		if (a > 131072 || b > 196608) {
 			throw new GameException(ResourceStrings.DecodeString(604552147));
-		} else if (rendering().Vertices.inr() + a > 131072 || rendering().Indices.inr() + b > 196608) {
+		} else if (rendering().Vertices.Count() + a > 131072 || rendering().Indices.Count() + b > 196608) {
 			throw new GameException(ResourceStrings.DecodeString(604551967));
-		} else if (rendering().Vertices.inr() - rendering().VertexCount + a > 64000) {
+		} else if (rendering().Vertices.Count() - rendering().VertexCount + a > 64000) {
 			// Indices are written relative to VertexCount and cast to ushort in PushQuad, so one
 			// operation must stay below 65536 vertices; this tier caps it at 64000, short of the
 			// wrap.
@@ -240,17 +240,17 @@ public static class SpriteBatch
 		// stored indices are relative to; the operation's start vertex goes to DrawMesh as Layer.
 		// The six indices form triangles (b, c, d) and (b, d, e), so the four vertices must be
 		// given in order around the quad.
-		int n = rendering().Vertices.inr() - rendering().VertexCount;
-		rendering().Vertices.inv(b);
-		rendering().Vertices.inv(c);
-		rendering().Vertices.inv(d);
-		rendering().Vertices.inv(e);
-		rendering().Indices.inv((ushort) n);
-		rendering().Indices.inv((ushort) (n + 1));
-		rendering().Indices.inv((ushort) (n + 2));
-		rendering().Indices.inv((ushort) n);
-		rendering().Indices.inv((ushort) (n + 2));
-		rendering().Indices.inv((ushort) (n + 3));
+		int n = rendering().Vertices.Count() - rendering().VertexCount;
+		rendering().Vertices.Add(b);
+		rendering().Vertices.Add(c);
+		rendering().Vertices.Add(d);
+		rendering().Vertices.Add(e);
+		rendering().Indices.Add((ushort) n);
+		rendering().Indices.Add((ushort) (n + 1));
+		rendering().Indices.Add((ushort) (n + 2));
+		rendering().Indices.Add((ushort) n);
+		rendering().Indices.Add((ushort) (n + 2));
+		rendering().Indices.Add((ushort) (n + 3));
 	}
 
 	/// <summary>
@@ -260,7 +260,7 @@ public static class SpriteBatch
 		PixelColor color = a.WithPremultipliedAlpha().Packed();
 
 		// UV coordinates do not matter here, we draw a solid color. Drawing them all the same helps batching a bit.
-		PushQuad(ao.brq().caa, new MeshVertex(b.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(c.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(d.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(e.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color));
+		PushQuad(GameAccessors.GetStateManager().caa, new MeshVertex(b.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(c.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(d.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(e.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color));
 	}
 
 	public static void DrawTexture(Texture a, Color b, Vector2 c) => DrawTextureRect(a, b, c, a.Size);
@@ -381,10 +381,10 @@ public static class SpriteBatch
 			vec3.Y = 1 - vec3.Y;
 		}
 
-		vec = Utility.oop(e.Min, e.Max, vec);
-		vec1 = Utility.oop(e.Min, e.Max, vec1);
-		vec2 = Utility.oop(e.Min, e.Max, vec2);
-		vec3 = Utility.oop(e.Min, e.Max, vec3);
+		vec = Utility.Lerp(e.Min, e.Max, vec);
+		vec1 = Utility.Lerp(e.Min, e.Max, vec1);
+		vec2 = Utility.Lerp(e.Min, e.Max, vec2);
+		vec3 = Utility.Lerp(e.Min, e.Max, vec3);
 		PushQuad(a, new MeshVertex(new Vector3(x_left, y_close, 0), normal, vec, depthTexture, packed), new MeshVertex(new Vector3(x_right, y_close, 0), normal, vec1, depthTexture, packed), new MeshVertex(new Vector3(x_right, y_far, 0), normal, vec2, depthTexture, packed), new MeshVertex(new Vector3(x_left, y_far, 0), normal, vec3, depthTexture, packed));
 	}
 
@@ -484,10 +484,10 @@ public static class SpriteBatch
 		float textureHeight = a.GetHeight();
 
 		if (rendering().Config.EnableEvenCoordinateRounding) {
-			xInnerStart = Utility.oqp(xInnerStart);
-			xInnerEnd = Utility.oqp(xInnerEnd);
-			yInnerStart = Utility.oqp(yInnerStart);
-			yInnerEnd = Utility.oqp(yInnerEnd);
+			xInnerStart = Utility.RoundToEven(xInnerStart);
+			xInnerEnd = Utility.RoundToEven(xInnerEnd);
+			yInnerStart = Utility.RoundToEven(yInnerStart);
+			yInnerEnd = Utility.RoundToEven(yInnerEnd);
 		}
 
 		// Top left corner
@@ -541,7 +541,7 @@ public static class SpriteBatch
 		PixelColor color = a.WithPremultipliedAlpha().Packed();
 
 		Texture texture = rendering().Config.Textures[0];
-		if (texture.nonResidentWindow) { texture = ao.brq().caa; }
+		if (texture.nonResidentWindow) { texture = GameAccessors.GetStateManager().caa; }
 
 		PushQuad(texture, new MeshVertex(new Vector3(x_left, y_close, 0), normal, new Vector2(0, 1), tex, color), new MeshVertex(new Vector3(x_right, y_close, 0), normal, new Vector2(1, 1), tex, color), new MeshVertex(new Vector3(x_right, y_far, 0), normal, new Vector2(1, 0), tex, color), new MeshVertex(new Vector3(x_left, y_far, 0), normal, new Vector2(0, 0), tex, color));
 	}
@@ -583,7 +583,7 @@ public static class SpriteBatch
 	/// <summary>
 	///     Draws a texture on a parallelogram line between the two points. The texture is repeated multiple times if necessary.
 	/// </summary>
-	public static void DrawLine(Vector2 a, Vector2 b, float c, Color d) => DrawLineWithTexture(a, b, c, d, ao.brq().caa);
+	public static void DrawLine(Vector2 a, Vector2 b, float c, Color d) => DrawLineWithTexture(a, b, c, d, GameAccessors.GetStateManager().caa);
 
 	public static void DrawLineWithTexture(Vector2 start, Vector2 end, float w, Color col, Texture texture) {
 		Vector3 tri_dir = new Vector3(0, 0, 1);
@@ -1102,12 +1102,12 @@ public static class SpriteBatch
 	}
 
 	public static QuarterRotations ToQuarterRotations(this Rotation2 t) {
-		switch (Utility.ooj((int) t.GetNumberOfTurns(), 4)) {
+		switch (Utility.Modulo((int) t.GetNumberOfTurns(), 4)) {
 			case 0: return QuarterRotations.None;
 			case 1: return QuarterRotations.Rotate90;
 			case 2: return QuarterRotations.Rotate180;
 			case 3: return QuarterRotations.Rotate270;
-			// Reached only if Utility.ooj returns a value outside 0 to 3.
+			// Reached only if Utility.Modulo returns a value outside 0 to 3.
 			default: throw new ArgumentOutOfRangeException();
 		}
 	}

@@ -41,7 +41,7 @@ internal sealed class TeamRotation : Cloneable<TeamRotation>
             // never dealt twice in a row.
             do
             {
-                Utility.opf<int>(random, list);
+                Utility.Shuffle<int>(random, list);
                 hasAdjacentRepeat = false;
                 if (this.doubleInner)
                 {

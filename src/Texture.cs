@@ -15,7 +15,7 @@ public sealed class Texture
     /// <summary>
     /// Where the image is drawn from, relative to the 1024 by 1024 frame its art was cut from.
     /// </summary>
-    public Vector2 nvp;
+    public Vector2 DrawingOrigin;
     public Vector2 CollisionCenterPixels;
     /// <summary>
     /// The inner rectangle, in texture pixels, that nine-patch drawing stretches.

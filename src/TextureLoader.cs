@@ -315,7 +315,7 @@ public static class TextureLoader
                         texture.BackendTextureObject = RenderBridge.GetNativeApi().CreateTexture(texture.ImageType, frameSourceData.Target.Pixels, (uint)frameSourceData.Target.GetWidth(), (uint)frameSourceData.Target.GetHeight());
                         texture.CullingInPixels = frameSourceData.Bounds;
                         texture.CollisionCenterPixels = frameSourceData.StartPosition;
-                        texture.nvp = frameSourceData.EndPosition;
+                        texture.DrawingOrigin = frameSourceData.EndPosition;
                         texture.AnimationSpeed = frameSourceData.Index;
 
                         update();

@@ -67,16 +67,16 @@ public sealed class TitleScreen : IScreen
 
         timer += delta;
 
-        Color color = Color.Gray((int)Utility.oor(timer, 1f, 4f, 0f, 255f));
+        Color color = Color.Gray((int)Utility.Remap(timer, 1f, 4f, 0f, 255f));
         
         SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cao.ffd, color, Vector2.Zero);
         
         TitleScreen.DrawLogo(1f);
         
         // The bar is always drawn full (progress 1). Only its alpha follows the timer.
-        TitleScreen.DrawProgressBar(1f, Utility.oor(timer, 0f, 1f, 1f, 0f));
+        TitleScreen.DrawProgressBar(1f, Utility.Remap(timer, 0f, 1f, 1f, 0f));
         
-        float menuAlpha = Utility.oor(timer, 3f, 4f, 0f, 1f);
+        float menuAlpha = Utility.Remap(timer, 3f, 4f, 0f, 1f);
         
         // The menu is drawn and clickable only while menuAlpha is above zero. Clicks are accepted
         // from the first frame of the fade-in, even while the text is still faint.

@@ -64,13 +64,13 @@ public static class Transitions
         // slideUp and pulse are identical apart from duration (0.75 against 1.25). Neither moves
         // the screen.
         slideUp.Transform = new Func<float, Matrix4>((float progress) => Matrix4.Identity());
-        slideUp.OnUpdate = new System.Action<float>(progress => { SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(Utility.ooh(progress * 2f)), InputHelper.GetBottomBounds()); });
+        slideUp.OnUpdate = new System.Action<float>(progress => { SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(Utility.Clamp01(progress * 2f)), InputHelper.GetBottomBounds()); });
         SlideUpTransition = slideUp;
         
         AnimatedEffect pulse = new AnimatedEffect();
         pulse.Duration = 1.25f;
         pulse.Transform = new Func<float, Matrix4>((float progress) => Matrix4.Identity());
-        pulse.OnUpdate = new System.Action<float>(progress => { SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(Utility.ooh(progress * 2f)), InputHelper.GetBottomBounds()); });
+        pulse.OnUpdate = new System.Action<float>(progress => { SpriteBatch.DrawRectangleBounds(Color.Black.WithAlpha(Utility.Clamp01(progress * 2f)), InputHelper.GetBottomBounds()); });
         PulseTransition = pulse;
     }
 }

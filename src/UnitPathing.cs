@@ -54,8 +54,8 @@ public static class UnitPathing
     // The Left deployment side uses the second direction order.
     Hex[] hexArray = Session.GetDeploymentSide(session.CurrentMission(), team) == DeploymentSide.Left ? UnitPathing.GreenSideDirections : UnitPathing.DefaultDirections;
     Queue<Hex> frontier = new Queue<Hex>();
-    // Holds the best cost so far (fnq) and the hex it was reached from (fnr). Each start points to
-    // itself, and that is where path walking stops.
+    // Holds the best cost so far (Cost) and the hex it was reached from (Previous). Each start
+    // points to itself, and that is where path walking stops.
     Dictionary<Hex, HexCell> visited = new Dictionary<Hex, HexCell>();
     foreach (Hex start in positions)
     {
@@ -63,8 +63,8 @@ public static class UnitPathing
       // Dictionary.Add throws on a repeated start hex, so positions must be distinct.
       visited.Add(start, new HexCell()
       {
-        fnq = new Version(0, 0, 0),
-        fnr = start
+        Cost = new Version(0, 0, 0),
+        Previous = start
       });
     }
     // A hex is queued again whenever its cost improves. The loop ends when no cost improves.
@@ -80,7 +80,7 @@ public static class UnitPathing
           // Major is the terrain cost and Minor is 1 when the step passes a unit. The third part
           // is 1 for any direction with nonzero R.
           Version step = new Version(stepCost.Major, stepCost.Minor, Math.Abs(direction.R));
-          Version total = visited[hex].fnq + step;
+          Version total = visited[hex].Cost + step;
           // Only Major is held to the range: with range 6, two steps of 3 fit but a third does
           // not.
           if (total.Major <= range)
@@ -88,12 +88,12 @@ public static class UnitPathing
             HexCell existing;
             // Only a strictly lower ToInt replaces an entry, so on ties the first route found
             // stays.
-            if (!visited.TryGetValue(position, out existing) || total.ToInt() < existing.fnq.ToInt())
+            if (!visited.TryGetValue(position, out existing) || total.ToInt() < existing.Cost.ToInt())
             {
               visited[position] = new HexCell()
               {
-                fnq = total,
-                fnr = hex
+                Cost = total,
+                Previous = hex
               };
               frontier.Enqueue(position);
             }

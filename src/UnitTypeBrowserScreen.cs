@@ -66,7 +66,7 @@ public sealed class UnitTypeBrowserScreen : IScreen {
         }
         // Keys are read after drawing, so a page change shows on the next Update.
         if (InputHelper.IsKeyPressed(Key.TAB)) {
-            page = Utility.ooj(page + 1, 3);
+            page = Utility.Modulo(page + 1, 3);
         }
         if (InputHelper.IsKeyPressed(Key.ESCAPE)) {
             ScreenStack.PopScreen();

@@ -26,15 +26,9 @@ public static class Utility
         return value;
     }
 
-    public static int oof(int value, int min, int max) => Clamp(value, min, max);
-
-    public static float oog(float value, float min, float max) => Clamp(value, min, max);
-
     public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 
     public static float Saturate(float value) => Clamp01(value);
-
-    public static float ooh(float value) => Clamp01(value);
 
     public static float Lerp(float from, float to, float amount)
     {
@@ -46,14 +40,10 @@ public static class Utility
         return new Vector2(Lerp(from.X, to.X, amount), Lerp(from.Y, to.Y, amount));
     }
 
-    public static float oom(float from, float to, float amount) => Lerp(from, to, amount);
-
-    public static Vector2 ooo(Vector2 from, Vector2 to, float amount) => Lerp(from, to, amount);
-
     /// <summary>
     /// Maps a point given in 0..1 on each axis into the rectangle from min to max.
     /// </summary>
-    public static Vector2 oop(Vector2 min, Vector2 max, Vector2 amount)
+    public static Vector2 Lerp(Vector2 min, Vector2 max, Vector2 amount)
     {
         return new Vector2(Lerp(min.X, max.X, amount.X), Lerp(min.Y, max.Y, amount.Y));
     }
@@ -78,12 +68,6 @@ public static class Utility
 
     public static float OutputIn(float value, float inMin, float inMax, float outMin, float outMax) => Remap(value, inMin, inMax, outMin, outMax);
 
-    public static float oor(float value, float inMin, float inMax, float outMin, float outMax) => Remap(value, inMin, inMax, outMin, outMax);
-
-    public static float oox(float value, float inMin, float inMax, float outMin, float outMax) => Remap(value, inMin, inMax, outMin, outMax);
-
-    public static float ooq(float value, float inMin, float inMax, float outMin, float outMax) => Remap(value, inMin, inMax, outMin, outMax);
-
     /// <summary>
     /// Smoothstep: 3t² - 2t³, flat at 0 and 1.
     /// </summary>
@@ -92,8 +76,6 @@ public static class Utility
         return t * t * (3f - 2f * t);
     }
 
-    public static float oow(float t) => EaseInOut(t);
-
     /// <summary>
     /// Wraps value into 0 up to (not including) length; negative values wrap too.
     /// </summary>
@@ -101,8 +83,6 @@ public static class Utility
     {
         return value - (float)Math.Floor(value / length) * length;
     }
-
-    public static float ook(float value, float length) => Repeat(value, length);
 
     /// <summary>
     /// Remainder in 0 to divisor - 1, also for a negative value.
@@ -114,12 +94,10 @@ public static class Utility
 
     public static int PositiveModulo(int value, int divisor) => Modulo(value, divisor);
 
-    public static int ooj(int value, int divisor) => Modulo(value, divisor);
-
     /// <summary>
     /// Rounds to the nearest even whole number: 3.2 gives 4, 2.9 gives 2.
     /// </summary>
-    public static float oqp(float value)
+    public static float RoundToEven(float value)
     {
         return (float)Math.Round(value / 2f) * 2f;
     }
@@ -160,8 +138,6 @@ public static class Utility
         return value ^ (value >> 31);
     }
 
-    public static ulong ooi(ulong value) => Scramble(value);
-
     public static int GetBytesPerPixel(PixelFormat format)
     {
         switch (format)
@@ -174,8 +150,6 @@ public static class Utility
                 throw new UnsupportedShapeException();
         }
     }
-
-    public static int opc(PixelFormat format) => GetBytesPerPixel(format);
 
     // ---- Sequences ----
 
@@ -228,8 +202,6 @@ public static class Utility
 
     public static Maybe<T> GetIf<T>(IEnumerable<T> source, Func<T, bool> predicate) => FindOrNone(source, predicate);
 
-    public static Maybe<T> opm<T>(IEnumerable<T> source, Func<T, bool> predicate) => FindOrNone(source, predicate);
-
     public static Maybe<T> FirstMaybe<T>(IEnumerable<T> source, Predicate<T> predicate) => FindOrNone(source, item => predicate(item));
 
     public static Maybe<T> FirstOrNone<T>(this IEnumerable<T> source)
@@ -247,8 +219,6 @@ public static class Utility
 
     public static Maybe<T> Just<T>(IEnumerable<T> source) => FirstOrNone(source);
 
-    public static Maybe<T> opl<T>(IEnumerable<T> source) => FirstOrNone(source);
-
     public static Maybe<T> LastOrNone<T>(IEnumerable<T> source)
     {
         Maybe<T> last = (Maybe<T>)MaybeHelper.None;
@@ -264,7 +234,7 @@ public static class Utility
     /// <summary>
     /// Stable: equal keys keep their source order.
     /// </summary>
-    public static List<T> oqm<T>(IEnumerable<T> source, Func<T, int> selector)
+    public static List<T> SortedBy<T>(IEnumerable<T> source, Func<T, int> selector)
     {
         return source.OrderBy(selector).ToList();
     }
@@ -272,7 +242,7 @@ public static class Utility
     /// <summary>
     /// Stable: equal keys keep their source order.
     /// </summary>
-    public static List<T> oqn<T>(IEnumerable<T> source, Func<T, int> selector)
+    public static List<T> SortedByDescending<T>(IEnumerable<T> source, Func<T, int> selector)
     {
         return source.OrderByDescending(selector).ToList();
     }
@@ -286,8 +256,6 @@ public static class Utility
         ILookup<K, T> itemsByKey = items.ToLookup(keySelector);
         return order.SelectMany(key => itemsByKey[key]);
     }
-
-    public static IEnumerable<T> opk<T, K>(IEnumerable<T> items, Func<T, K> keySelector, IEnumerable<K> order) => Refine(items, keySelector, order);
 
     /// <summary>
     /// None when the list is empty.
@@ -315,8 +283,6 @@ public static class Utility
         }
     }
 
-    public static void opf<T>(Xorshift128Plus random, IList<T> list) => Shuffle(random, list);
-
     /// <summary>
     /// A shuffled copy; the source is left as it is.
     /// </summary>
@@ -341,16 +307,12 @@ public static class Utility
         return builder.ToString();
     }
 
-    public static string ooz(Xorshift128Plus random, int length) => RandomString(random, length);
-
     public static string Uppercase(string text) => text.ToUpperCulture();
-
-    public static string opx(string text) => Uppercase(text);
 
     /// <summary>
     /// Every word starts with a capital; words written all in capitals stay as they are.
     /// </summary>
-    public static string opy(string text)
+    public static string TitleCase(string text)
     {
         return Localization.GetCulture().TextInfo.ToTitleCase(text);
     }
@@ -389,8 +351,6 @@ public static class Utility
         }
         return builder.ToString();
     }
-
-    public static string oqc(string text) => EscapeMarkup(text);
 
     /// <summary>
     /// Drops the markup characters, so the text draws without style changes.

@@ -53,7 +53,7 @@ public struct Vector2
     /// <summary>
     /// Rounds each component to the nearest even whole number.
     /// </summary>
-    public Vector2 RoundedToEven() => new Vector2(Utility.oqp(X), Utility.oqp(Y));
+    public Vector2 RoundedToEven() => new Vector2(Utility.RoundToEven(X), Utility.RoundToEven(Y));
 
     public Vector2 Floored() => new Vector2((float)Math.Floor(X), (float)Math.Floor(Y));
 

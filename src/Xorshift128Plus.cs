@@ -24,8 +24,8 @@ public sealed class Xorshift128Plus
 		{
 			throw new Exception(ResourceStrings.DecodeString(604507639));
 		}
-		this.state0 = Utility.ooi(seed);
-		this.state1 = Utility.ooi(this.state0);
+		this.state0 = Utility.Scramble(seed);
+		this.state1 = Utility.Scramble(this.state0);
 	}
 
 	public ulong NextRaw()
@@ -56,7 +56,6 @@ public sealed class Xorshift128Plus
 	}
 
 	public int GetInt(int min, int max) => this.NextInt(min, max);
-	public int ipr(int min, int max) => this.NextInt(min, max);
 
 	public unsafe double GetDouble()
 	{
@@ -81,7 +80,6 @@ public sealed class Xorshift128Plus
 
 	public bool GetBool(float probability) => this.NextChance(probability);
 	public bool RollChance(float probability) => this.NextChance(probability);
-	public bool ipu(float probability) => this.NextChance(probability);
 
 	public T PickRandom<T>(IList<T> items)
 	{

@@ -11,12 +11,12 @@ public sealed class PixelImage
     public PixelImage(PixelFormat format, Index2 size, byte[] pixels)
     {
         if (size.X <= 0 || size.Y <= 0) { throw new GameException(ResourceStrings.DecodeString(604532925)); }
-        int expectedLength = size.X * size.Y * Utility.opc(format);
+        int expectedLength = size.X * size.Y * Utility.GetBytesPerPixel(format);
         if (pixels.Length != expectedLength) { throw new GameException(ResourceStrings.DecodeString(604532886)); }
         Format = format;
         Size = size;
         // Rows are tightly packed, with no padding beyond width times bytes per pixel.
-        Stride = Size.X * Utility.opc(Format);
+        Stride = Size.X * Utility.GetBytesPerPixel(Format);
         Pixels = pixels;
     }
 
@@ -111,7 +111,7 @@ public sealed class PixelImage
     {
         int newWidth = TrueHalve(GetWidth());
         int newHeight = TrueHalve(GetHeight());
-        byte[] data = new byte[newWidth * newHeight * Utility.opc(Format)];
+        byte[] data = new byte[newWidth * newHeight * Utility.GetBytesPerPixel(Format)];
         for (int y = 0; y < newHeight; y++)
         {
             for (int x = 0; x < newWidth; x++)
@@ -122,7 +122,7 @@ public sealed class PixelImage
                 PixelColor topRight = GetPixel(2 * x + 1, 2 * y);
                 PixelColor bottomLeft = GetPixel(2 * x, 2 * y + 1);
                 PixelColor bottomRight = GetPixel(2 * x + 1, 2 * y + 1);
-                int index = (y * newWidth + x) * Utility.opc(Format);
+                int index = (y * newWidth + x) * Utility.GetBytesPerPixel(Format);
                 // Integer division truncates, e.g. 255 + 255 + 255 + 0 = 765 / 4 = 191. In R
                 // format only this byte exists per pixel.
                 data[index] = (byte)((topLeft.R + topRight.R + bottomLeft.R + bottomRight.R) / 4);
@@ -157,7 +157,7 @@ public sealed class PixelImage
         }
         else if (Format == PixelFormat.RGBA)
         {
-            int offset = (y * GetWidth() + x) * Utility.opc(Format);
+            int offset = (y * GetWidth() + x) * Utility.GetBytesPerPixel(Format);
             r = Pixels[offset];
             g = Pixels[offset + 1];
             b = Pixels[offset + 2];
@@ -198,9 +198,9 @@ public class LocalizedString
 
     public override string ToString() => GetCurrentText();
 
-    public string GetUpperText() => Utility.opx(GetCurrentText());
+    public string GetUpperText() => Utility.Uppercase(GetCurrentText());
 
-    public string GetTitleText() => Utility.opy(GetCurrentText());
+    public string GetTitleText() => Utility.TitleCase(GetCurrentText());
 
     public string GetFormattedText() => StringCaseExtensions.ToUpperCulture(GetCurrentText());
 
@@ -497,7 +497,7 @@ public sealed class ScrollPanel
 
     private void ClampScroll()
     {
-        Scroll = Utility.oog(Scroll, 0f, GetMaxScroll());
+        Scroll = Utility.Clamp(Scroll, 0f, GetMaxScroll());
         // Scroll is kept to whole units after clamping.
         Scroll = (float)Math.Round((double)Scroll);
     }
@@ -529,7 +529,7 @@ public sealed class ScrollPanel
         // canvas fills the whole track.
         float handleLength = trackLength * (float)canvas.GetHeight() / Math.Max(GetContentLength(), (float)canvas.GetHeight()) - 8f + lengthAdjust;
         float barLength = Math.Max(handleLength, handleTexture.GetHeight());
-        Vector2 barPosition = position + new Vector2(canvas.GetWidth() + barOffsetX, Utility.oor(Scroll, 0f, GetMaxScroll() + 1f, trackLength - barLength + lengthAdjust, 8f) + topMargin);
+        Vector2 barPosition = position + new Vector2(canvas.GetWidth() + barOffsetX, Utility.Remap(Scroll, 0f, GetMaxScroll() + 1f, trackLength - barLength + lengthAdjust, 8f) + topMargin);
         var barSize = new Vector2((float)barTexture.GetWidth(), barLength + 28f);
         Bounds2 barBounds = Bounds2.WithSize(barPosition.Floored(), barSize.Rounded());
         bool hovered = barBounds.Contains(InputHelper.GetCursorPosition());
@@ -587,8 +587,8 @@ public sealed class ScrollPanel
         if (SnapTimer.HasValue())
         {
             SnapTimer = (Maybe<float>)(SnapTimer.GetValue() + scope.Delta);
-            float progress = IsInstant ? 1f : Utility.ooh(SnapTimer.GetValue() / SnapDuration);
-            Scroll = Utility.oom(SnapStart, GetMaxScroll(), Utility.oow(progress));
+            float progress = IsInstant ? 1f : Utility.Clamp01(SnapTimer.GetValue() / SnapDuration);
+            Scroll = Utility.Lerp(SnapStart, GetMaxScroll(), Utility.EaseInOut(progress));
             if (progress >= 1f)
             {
                 SnapTimer = MaybeHelper.None;

@@ -45,8 +45,9 @@ public sealed class CountdownTimer
 
     public float GetProgress() //GetProgress
     {
-        // Elapsed time since startTime, divided by Duration, and then passed through Utility.ooh.
-        if (IsRunning()) return Utility.ooh((Time.Now() - startTime).ffx() / Duration);
+        // Elapsed time since startTime, divided by Duration, and then passed through
+        // Utility.Clamp01.
+        if (IsRunning()) return Utility.Clamp01((Time.Now() - startTime).ToSeconds() / Duration);
         return 0f;
     }
 
@@ -90,8 +91,8 @@ public sealed class TrackedHandles
         Label = label;
         if (DebugFlags.gsj)
         {
-            FirstHandle = bt.byd();
-            SecondHandle = bt.byd();
+            FirstHandle = UnmanagedSlots.Allocate();
+            SecondHandle = UnmanagedSlots.Allocate();
         }
     }
 
@@ -99,7 +100,7 @@ public sealed class TrackedHandles
     {
         if (DebugFlags.gsj)
         {
-            bt.byf(FirstHandle);
+            UnmanagedSlots.Free(FirstHandle);
         }
     }
 
@@ -107,7 +108,7 @@ public sealed class TrackedHandles
     {
         if (DebugFlags.gsj)
         {
-            bt.byf(SecondHandle);
+            UnmanagedSlots.Free(SecondHandle);
         }
     }
 }
@@ -280,9 +281,9 @@ public sealed class Campaign
             {
                 if (mission == CampaignData.Campaign.Chapters[chapter].iub[index])
                 {
-                    // Stored one-based: the third mission of the first chapter gives hlr = 1, hls
-                    // = 3.
-                    return new MapEntry{hlr = chapter + 1, hls = index + 1};
+                    // Stored one-based: the third mission of the first chapter gives ChapterNumber
+                    // = 1, MissionNumber = 3.
+                    return new MapEntry{ChapterNumber = chapter + 1, MissionNumber = index + 1};
                 }
             }
         }

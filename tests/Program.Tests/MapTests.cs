@@ -124,10 +124,10 @@ public class MapTests
         Hex start = new Hex(3, 3), road = new Hex(4, 3), occupied = new Hex(5, 3), end = new Hex(5, 4);
         var cells = new Dictionary<Hex, HexCell>
         {
-            [start] = new HexCell { fnq = new Version(0, 0, 0), fnr = start },
-            [road] = new HexCell { fnq = new Version(2, 0, 0), fnr = start },
-            [occupied] = new HexCell { fnq = new Version(5, 1, 0), fnr = road },
-            [end] = new HexCell { fnq = new Version(8, 1, 1), fnr = occupied },
+            [start] = new HexCell { Cost = new Version(0, 0, 0), Previous = start },
+            [road] = new HexCell { Cost = new Version(2, 0, 0), Previous = start },
+            [occupied] = new HexCell { Cost = new Version(5, 1, 0), Previous = road },
+            [end] = new HexCell { Cost = new Version(8, 1, 1), Previous = occupied },
         };
         var result = new MovementResult(cells, new HexSet(new[] { start, road, end }));
 

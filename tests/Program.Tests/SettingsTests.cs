@@ -120,13 +120,13 @@ public class SettingsTests : IDisposable
         byte[] file = { 1, 2, 3, 250 };
         var accepted = new TaskCompletionSource<string>();
         Task<byte[]> received = Serve(200, "thanks");
-        uploader.jha(url, file, reply => accepted.SetResult(Encoding.UTF8.GetString(reply)), () => accepted.SetResult("failed"));
+        uploader.Upload(url, file, reply => accepted.SetResult(Encoding.UTF8.GetString(reply)), () => accepted.SetResult("failed"));
         Assert.Equal("thanks", await accepted.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         Assert.Equal(file, await received);
 
         var refused = new TaskCompletionSource<string>();
         Task<byte[]> second = Serve(500, "error");
-        uploader.jha(url, file, reply => refused.SetResult("ok"), () => refused.SetResult("failed"));
+        uploader.Upload(url, file, reply => refused.SetResult("ok"), () => refused.SetResult("failed"));
         Assert.Equal("failed", await refused.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         await second;
     }
