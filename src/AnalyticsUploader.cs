@@ -26,7 +26,7 @@ public sealed class AnalyticsUploader
 
   private string GetLogPath() => Path.Combine(GameEnvironment.DataDirectory, ResourceStrings.DecodeString(604534351));
 
-  private string GetUploadUrl() => string.Format(ResourceStrings.DecodeString(604534717), DebugFlags.grk);
+  private string GetUploadUrl() => string.Format(ResourceStrings.DecodeString(604534717), DebugFlags.SteamAppId);
 
   public void LogDragAction(bool enabled, Index2 boardSize, Index2 boardCells) => this.WriteEntry(new string[6]
   {

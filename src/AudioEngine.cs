@@ -98,9 +98,9 @@ public static class AudioEngine
         }
       }
     }
-    // Only with DebugFlags.gsi is a copy of the final mix appended to SampleBuffer, once per
-    // callback.
-    if (!DebugFlags.gsi)
+    // Only with DebugFlags.RecordAudioOutput is a copy of the final mix appended to SampleBuffer,
+    // once per callback.
+    if (!DebugFlags.RecordAudioOutput)
       return;
     for (int index = 0; index < inSamples; ++index)
       queue.SampleBuffer.Add(samples[index]);

@@ -16,7 +16,7 @@ public interface BattleState
     /// <summary>
     /// The play area as a hex filter.
     /// </summary>
-    ChainedSet<Hex> __n2c1bd888d4cd583fe02c32c5();
+    ChainedSet<Hex> GetBoundsFilter();
 
     /// <summary>
     /// The map's marked points (control points, exits and targets, as the objective reads them).
@@ -53,13 +53,9 @@ public interface BattleState
 
     Terrain Get(Hex hex) => GetTerrain(hex);
 
-    Terrain __nb0a3c2e0054a6882d335cf89(Hex hex) => GetTerrain(hex);
-
     bool IsOnMap(Hex hex) => IsWithinBounds(hex);
 
     bool IsInBounds(Hex hex) => IsWithinBounds(hex);
-
-    bool __nbfc7d780a6b36f666b94a01d(Hex hex) => IsWithinBounds(hex);
 
     BoundsShape AllHexes() => GetAllHexes();
 
@@ -71,15 +67,11 @@ public interface BattleState
 
     IEnumerable<Hex> GetTargetHexes() => GetCapturablePoints();
 
-    IEnumerable<Hex> __n62d3b79157ad65a242039a86() => GetCapturablePoints();
-
     HexUnitTypeMap GetDeployment(Team team) => GetUnitsForTeam(team);
 
     HexUnitTypeMap GetStartingSetup(Team team) => GetUnitsForTeam(team);
 
     Maybe<int> GetClearDistance(Hex a, Hex b) => FindLineOfSightBlocker(a, b);
-
-    Maybe<int> __n1724247bfbc5e5e6544ac5a6(Hex a, Hex b) => FindLineOfSightBlocker(a, b);
 
     /// <summary>
     /// The play area's hexes whose terrain is water.

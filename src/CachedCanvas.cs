@@ -108,8 +108,8 @@ public sealed class CachedCanvas
   {
     if (this.AlwaysFullSize)
       return this.GetSize();
-    // When GameLogic.jca() is false, the target is half the logical size.
-    if (!GameLogic.jca())
+    // When GameLogic.UseFullSizeRenderTargets() is false, the target is half the logical size.
+    if (!GameLogic.UseFullSizeRenderTargets())
       return this.GetSize() / 2;
     return this.GetSize();
   }

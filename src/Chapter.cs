@@ -20,6 +20,4 @@ public sealed class Chapter
     public string[] Descriptions = new string[0];
 
     public List<MissionID> Missions = new List<MissionID>();
-
-    public List<MissionID> iub => Missions;
 }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The settings file. It is read once when constructed; each ConfigValue made through it registers
-/// here, reads its stored text with iuh, and asks for a save with iui, which writes every
-/// registered value (and any other key read from the file) back to disk.
+/// here, reads its stored text with GetStoredText, and asks for a save with Save, which writes
+/// every registered value (and any other key read from the file) back to disk.
 /// </summary>
 public sealed class ConfigFile
 {
@@ -18,7 +18,7 @@ public sealed class ConfigFile
     /// <summary>
     /// Registers an entry, so that every later save writes it.
     /// </summary>
-    public void iug(ConfigEntryBase entry)
+    public void Register(ConfigEntryBase entry)
     {
         entries.Add(entry);
     }
@@ -26,7 +26,7 @@ public sealed class ConfigFile
     /// <summary>
     /// The text stored for a key when the file was read, or None.
     /// </summary>
-    public Maybe<string> iuh(string key)
+    public Maybe<string> GetStoredText(string key)
     {
         return file.GetString(key);
     }
@@ -35,7 +35,7 @@ public sealed class ConfigFile
     /// Saves the current value of every registered entry. Keys of the file that no entry has
     /// claimed yet keep their stored text, so saving during construction loses nothing.
     /// </summary>
-    public void iui()
+    public void Save()
     {
         foreach (ConfigEntryBase entry in entries)
         {
@@ -44,12 +44,12 @@ public sealed class ConfigFile
         file.Save();
     }
 
-    public ConfigValue<bool> ium(string key, bool defaultValue, LoadMode mode)
+    public ConfigValue<bool> CreateBool(string key, bool defaultValue, LoadMode mode)
     {
         return new ConfigValue<bool>(this, key, defaultValue, SettingConverters.ParseBool, SettingConverters.FormatBool, mode);
     }
 
-    public ConfigValue<int> iun(string key, int defaultValue)
+    public ConfigValue<int> CreateInt(string key, int defaultValue)
     {
         return new ConfigValue<int>(this, key, defaultValue, SettingConverters.ParseInt, SettingConverters.FormatInt);
     }
@@ -57,12 +57,12 @@ public sealed class ConfigFile
     /// <summary>
     /// A volume or other fraction from 0 to 1, stored as a whole percent.
     /// </summary>
-    public ConfigValue<float> iuo(string key, float defaultValue)
+    public ConfigValue<float> CreatePercent(string key, float defaultValue)
     {
         return new ConfigValue<float>(this, key, defaultValue, SettingConverters.ParsePercent, SettingConverters.FormatPercent);
     }
 
-    public ConfigValue<Language> iup(string key, Language defaultValue)
+    public ConfigValue<Language> CreateLanguage(string key, Language defaultValue)
     {
         return new ConfigValue<Language>(this, key, defaultValue, SettingConverters.ParseLanguage, SettingConverters.FormatLanguage);
     }
@@ -70,7 +70,7 @@ public sealed class ConfigFile
     /// <summary>
     /// A key binding, stored as the key's number.
     /// </summary>
-    public ConfigValue<Key> iuq(string key, Key defaultValue)
+    public ConfigValue<Key> CreateKeyBinding(string key, Key defaultValue)
     {
         return new ConfigValue<Key>(this, key, defaultValue, SettingConverters.ParseKey, SettingConverters.FormatKey);
     }

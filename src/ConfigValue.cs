@@ -22,18 +22,18 @@ public sealed class ConfigValue<T0> : ConfigEntryBase
     this.config = a;
     this.SetKey(b);
     this.formatter = e;
-    this.config.iug((ConfigEntryBase) this);
+    this.config.Register((ConfigEntryBase) this);
     // The stored string is used only when f is 0 or DebugFlags.Enabled. A string that does not
     // parse falls back to the default c silently.
-    if ((f == 0 || DebugFlags.Enabled) && this.config.iuh(b).TryGetValue(out string stored))
+    if ((f == 0 || DebugFlags.Enabled) && this.config.GetStoredText(b).TryGetValue(out string stored))
     {
       this.StoreValue(d(stored).GetValueOrDefault(c));
       return;
     }
-    // When no stored value is used, the default is kept and iui is called on the file, as
+    // When no stored value is used, the default is kept and Save is called on the file, as
     // SetAndSave does after each change.
     this.StoreValue(c);
-    this.config.iui();
+    this.config.Save();
   }
 
   public override string Key() => this.key;
@@ -49,7 +49,7 @@ public sealed class ConfigValue<T0> : ConfigEntryBase
   public void SetAndSave(T0 a)
   {
     this.StoreValue(a);
-    this.config.iui();
+    this.config.Save();
   }
 
   public override string FormatValue() => this.formatter(this.ReadValue());

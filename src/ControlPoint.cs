@@ -16,8 +16,6 @@ public sealed class ControlPoint : Cloneable<ControlPoint>
 
     public Hex Position => Hex;
 
-    public Hex iuu => Hex;
-
     public Maybe<Team> currentTeam => Owner;
 
     public ControlPoint Clone()

@@ -66,7 +66,7 @@ public sealed class CutsceneBackgroundEditorScreen : IScreen
             }
             SpriteBatch.DrawRectangleBounds(hovered ? Color.LightGray : Color.White, marker);
             SpriteBatch.DrawRectangleOutlineBounds(Color.Black, marker, 4f);
-            SpriteBatch.CreateTextOptionsAt(string.Format("{0} ({1}, {2})", indicator.Name, indicator.Position.X, indicator.Position.Y), indicator.Position + new Vector2(0f, 30f), GameAccessors.GetWindowManager().gdf, Color.White).AlignedCenter().Draw();
+            SpriteBatch.CreateTextOptionsAt(string.Format("{0} ({1}, {2})", indicator.Name, indicator.Position.X, indicator.Position.Y), indicator.Position + new Vector2(0f, 30f), GameAccessors.GetWindowManager().Font1, Color.White).AlignedCenter().Draw();
         }
 
         // The panel runs along the top: the background's number and name, then the buttons.

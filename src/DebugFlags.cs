@@ -16,7 +16,7 @@ public static class DebugFlags {
     /// This is readonly rather than const, so code built against this class reads the value at run
     /// time instead of copying it in.
     /// </summary>
-    public static readonly AppId_t grk = new AppId_t(0u);
+    public static readonly AppId_t SteamAppId = new AppId_t(0u);
     public static readonly bool ignoreRealTime = false;
     public static readonly bool Enabled = false;
     public static readonly bool Threaded = true;
@@ -24,11 +24,11 @@ public static class DebugFlags {
     public static readonly bool GenerateFonts = true;
     public static readonly bool GlDebugOutput = false;
     public static readonly bool ShaderLog = false;
-    public static readonly bool grt = true;
+    public static readonly bool DefaultFullscreen = true;
     public static readonly Index2 DefaultResolution = new Index2(1920, 1080);
     public static readonly bool CompileShaders = false;
     public static readonly bool LogFontTiming = false;
-    public static readonly bool grx = true;
+    public static readonly bool SingleInstanceOnly = true;
     public static readonly bool ScreenshotMode = false;
     public static readonly bool StartAtFirstChapter = false;
     public static readonly bool FastTransitions = false;
@@ -38,12 +38,12 @@ public static class DebugFlags {
     public static readonly bool Flag17 = false;
     public static readonly bool Flag18 = false;
     public static readonly bool Flag19 = false;
-    public static readonly bool gsi = false;
+    public static readonly bool RecordAudioOutput = false;
     public static readonly bool gsj = false;
     public static readonly bool Flag22 = false;
-    public static readonly bool gsl = false;
+    public static readonly bool ShowAllDeploysAvailable = false;
     public static readonly bool gsm = false;
-    public static readonly bool gsn = false;
+    public static readonly bool DebugConsoleAtLeftEdge = false;
     public static readonly bool Flag26 = false;
     public static readonly bool Flag27 = true;
     public static readonly bool Flag28 = false;

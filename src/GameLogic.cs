@@ -8,9 +8,9 @@ using SDL2;
 using Steamworks;
 
 /// <summary>
-/// The game's root object. Launcher creates it, calls jbj once at start and jbs once for every
-/// frame. Everything the screens share (content, settings, progress, music, input, render state)
-/// hangs on the one instance.
+/// The game's root object. Launcher creates it, calls Initialize once at start and RunFrame once
+/// for every frame. Everything the screens share (content, settings, progress, music, input, render
+/// state) hangs on the one instance.
 /// </summary>
 public sealed class GameLogic
 {
@@ -100,7 +100,7 @@ public sealed class GameLogic
     /// Start-up: environment, crash handler, SDL, settings and progress, window and renderer,
     /// input, audio, Steam, content, game data and analytics; then the title screen as the root.
     /// </summary>
-    public void jbj()
+    public void Initialize()
     {
         GameEnvironment.DataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "." + DebugFlags.ProductName);
         Directory.CreateDirectory(GameEnvironment.DataDirectory);
@@ -119,7 +119,7 @@ public sealed class GameLogic
 
         RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
         Index2 size = Settings.GetResolution();
-        Window = jbx(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
+        Window = CreateWindow(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
         SetLocalMode(Settings.Fullscreen.Value());
         InputHelper.SetContext(Window);
 
@@ -169,7 +169,7 @@ public sealed class GameLogic
     /// <summary>
     /// One frame: events, Steam, texture loading, the screens, present, audio and housekeeping.
     /// </summary>
-    public void jbs()
+    public void RunFrame()
     {
         ulong now = SDL.SDL_GetPerformanceCounter();
         float dt = (float)(now - lastFrameCounter) / GameEnvironment.PerformanceFrequency;
@@ -230,7 +230,7 @@ public sealed class GameLogic
     /// <summary>
     /// True when render targets are made at full size; false halves them.
     /// </summary>
-    public static bool jca()
+    public static bool UseFullSizeRenderTargets()
     {
         return Instance.Settings.ShowHints.Value() && Instance.SupportsEnhanced();
     }
@@ -241,7 +241,7 @@ public sealed class GameLogic
     /// </summary>
     public static CameraMode GetCameraMode()
     {
-        return jca() ? CameraMode.Default : CameraMode.ZoomedOut;
+        return UseFullSizeRenderTargets() ? CameraMode.Default : CameraMode.ZoomedOut;
     }
 
     public DebugConsole GetLogBuffer()
@@ -281,7 +281,7 @@ public sealed class GameLogic
     /// Adds the running solitaire deal's score to the board of its day, then moves the stored deal
     /// number on, so the next deal differs.
     /// </summary>
-    public void jcr(bool submitScore)
+    public void FinishSolitaireDeal(bool submitScore)
     {
         if (submitScore && Solitaire.HasValue())
         {
@@ -301,7 +301,7 @@ public sealed class GameLogic
     /// <summary>
     /// Creates an OpenGL window with the given title, size and extra SDL window flags.
     /// </summary>
-    public GameWindow jbx(string title, int width, int height, uint flags)
+    public GameWindow CreateWindow(string title, int width, int height, uint flags)
     {
         IntPtr handle = SDL.SDL_CreateWindow(title, SDL.SDL_WINDOWPOS_CENTERED, SDL.SDL_WINDOWPOS_CENTERED, width, height, SDL.SDL_WindowFlags.SDL_WINDOW_OPENGL | SDL.SDL_WindowFlags.SDL_WINDOW_ALLOW_HIGHDPI | (SDL.SDL_WindowFlags)flags);
         if (handle == IntPtr.Zero)
@@ -317,7 +317,7 @@ public sealed class GameLogic
     /// <summary>
     /// Quits: logs the end of the session, closes SDL and ends the process with the code.
     /// </summary>
-    public void jbz(ExceptionCode code)
+    public void Quit(ExceptionCode code)
     {
         Analytics.LogShutdown();
         SDL.SDL_Quit();
@@ -458,7 +458,7 @@ public sealed class GameLogic
             switch (e.type)
             {
                 case SDL.SDL_EventType.SDL_QUIT:
-                    jbz(ExceptionCode.None);
+                    Quit(ExceptionCode.None);
                     break;
                 case SDL.SDL_EventType.SDL_WINDOWEVENT:
                     GameWindow target = FindWindow(e.window.windowID);
@@ -472,7 +472,7 @@ public sealed class GameLogic
                         // Closing the main window quits; another window (the log) is told to hide.
                         if (target == Window)
                         {
-                            jbz(ExceptionCode.None);
+                            Quit(ExceptionCode.None);
                         }
                         target.IsTextInput = true;
                     }

@@ -16,15 +16,15 @@ public sealed class Launcher
     // This argument makes startup throw at once.
     if (((IEnumerable<string>) a).Contains<string>(ResourceStrings.DecodeString(604512037)))
       throw new GameException(ResourceStrings.DecodeString(604512025));
-    // The check runs only with DebugFlags.grx. WaitOne(0) does not block, so a second instance
-    // exits immediately.
-    if (DebugFlags.grx && !Launcher.SingleInstance.WaitOne(0, true))
+    // The check runs only with DebugFlags.SingleInstanceOnly. WaitOne(0) does not block, so a
+    // second instance exits immediately.
+    if (DebugFlags.SingleInstanceOnly && !Launcher.SingleInstance.WaitOne(0, true))
       return;
     GameLogic gameLogic = new GameLogic();
-    gameLogic.jbj();
+    gameLogic.Initialize();
     // This loop has no exit, so Main ends only through an exception or the process ending inside
-    // jbs.
+    // RunFrame.
     while (true)
-      gameLogic.jbs();
+      gameLogic.RunFrame();
   }
 }

@@ -62,7 +62,7 @@ public sealed class MapData : BattleState
     return BoundsShape();
   }
 
-  ChainedSet<Hex> BattleState.__n2c1bd888d4cd583fe02c32c5()
+  ChainedSet<Hex> BattleState.GetBoundsFilter()
   {
     return GameConstants.BoundsByType[Bounds];
   }

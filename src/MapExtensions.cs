@@ -6,6 +6,6 @@ public static class MapExtensions {
 		/// Passable exactly when the board's check between a and b gives false.
 		/// </summary>
 		public static bool IsPassable(this BattleState board, Hex a, Hex b) {
-			return !board.__n1724247bfbc5e5e6544ac5a6(a, b).HasValue();
+			return !board.FindLineOfSightBlocker(a, b).HasValue();
 		}
 }

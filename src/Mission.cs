@@ -128,8 +128,6 @@ public sealed class Mission
 
     public BattleState Grid() => GetMap();
 
-    public BattleState jqz() => GetMap();
-
     /// <summary>
     /// The reinforcement budget of each wave. With skipHidden, Orange's budget counts only the
     /// units that are not hidden, as the plan then leaves the hidden ones out.
@@ -145,27 +143,19 @@ public sealed class Mission
         return UnitsByTeam.Get(team).Quantities;
     }
 
-    public int[] jrc(Team team, bool skipHidden) => GetUnitCounts(team, skipHidden);
-
     /// <summary>
     /// Whether Blue opens the mission; tutorials start on the player's turn.
     /// </summary>
     public bool IsMissionWon() => IsTutorial;
-
-    public bool jra() => IsMissionWon();
 
     /// <summary>
     /// Tutorials play the enemy's turns without a banner.
     /// </summary>
     public bool HidesEnemyTurns() => IsTutorial;
 
-    public bool jrb() => HidesEnemyTurns();
-
     public bool IsTutorialMission() => IsTutorial;
 
     public bool IsScripted => IsTutorial;
-
-    public bool jqw => IsTutorial;
 
     /// <summary>
     /// Whether the team's support units can call its airstrike.
@@ -195,21 +185,5 @@ public sealed class Mission
 
     public DetailLevel FogOfWar => Victory;
 
-    public DetailLevel jqu => Victory;
-
     public Difficulty LastSeenFogOfWar => Reinforcements;
-
-    public MissionID jpr => MissionId;
-
-    public TeamValues<Layout> jpw => UnitsByTeam;
-
-    public MissionObjective jpx => Objective;
-
-    public MissionID[] jqi => Prerequisites;
-
-    public string jqk => Description;
-
-    public SpecialUnlockType jqn => UnlockType;
-
-    public Maybe<int> jqv => MaxTurns;
 }

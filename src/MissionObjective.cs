@@ -7,8 +7,6 @@ public sealed partial class MissionObjective
 		public readonly bool Captured;
 		public readonly bool Contested;
 
-		public bool juk => Contested;
-
 		public ControlPointsData(bool captured, bool contested)
 		{
 			this.Captured = captured;

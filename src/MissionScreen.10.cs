@@ -57,17 +57,17 @@ public sealed partial class MissionScreen : IScreen
 
     internal bool IsSpireFieldHex(Hex hex)
     {
-      return Map.__nb0a3c2e0054a6882d335cf89(hex) == Terrain.SpireField;
+      return Map.GetTerrain(hex) == Terrain.SpireField;
     }
 
     internal bool IsForestHex(Hex hex)
     {
-      return Map.__nb0a3c2e0054a6882d335cf89(hex) == Terrain.Forest;
+      return Map.GetTerrain(hex) == Terrain.Forest;
     }
 
     internal bool IsLightForestHex(Hex hex)
     {
-      return Map.__nb0a3c2e0054a6882d335cf89(hex) == Terrain.LightForest;
+      return Map.GetTerrain(hex) == Terrain.LightForest;
     }
   }
 
@@ -77,7 +77,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal bool IsControlPointAt(ControlPoint controlPoint)
     {
-      return controlPoint.iuu == Hex;
+      return controlPoint.Hex == Hex;
     }
   }
 
@@ -224,7 +224,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal void DrawDebugInfo(DebugVisualInfo info)
     {
-      FontBounds font = GameAccessors.GetWindowManager().gel;
+      FontBounds font = GameAccessors.GetWindowManager().DebugInfoFont;
       if (InputHelper.IsKeyTyped(Key.PAGEUP))
       {
         Screen.ActionCount = Screen.ActionCount - 1;
@@ -273,8 +273,8 @@ public sealed partial class MissionScreen : IScreen
       string title = string.Empty;
       List<string> lines = new List<string>();
 
-      Terrain terrain = Session.CurrentMission().jqz()
-        .__nb0a3c2e0054a6882d335cf89(filter.Hex);
+      Terrain terrain = Session.CurrentMission().GetMap()
+        .GetTerrain(filter.Hex);
       if (terrain == Terrain.FinalMissionBunker)
       {
         title = ResourceStrings.DecodeString(604530039);
@@ -285,11 +285,11 @@ public sealed partial class MissionScreen : IScreen
       // match, the title is empty and no lines are drawn.
       if (Screen.session.controlPoints.Any(filter.IsControlPointAt))
       {
-        var objective = Screen.session.CurrentMission().jpx;
+        var objective = Screen.session.CurrentMission().Objective;
         if (objective.IsControlPoints())
         {
           title = ResourceStrings.DecodeString(604530336);
-          if (objective.AsControlPoints().juk)
+          if (objective.AsControlPoints().Contested)
           {
             lines.Add(ResourceStrings.DecodeString(604530316));
             lines.Add(ResourceStrings.DecodeString(604530205));
@@ -319,7 +319,7 @@ public sealed partial class MissionScreen : IScreen
       List<TextDrawingOptions> options = new List<TextDrawingOptions>();
       foreach (string line in lines)
       {
-        options.Add(SpriteBatch.CreateTextOptionsAt(line, Vector2.Zero, fonts.gds,
+        options.Add(SpriteBatch.CreateTextOptionsAt(line, Vector2.Zero, fonts.Font14,
             GameConstants.HighlightColor)
           .WithWrapWidth(570f)
           .WithLineSpacing(1.15f));
@@ -339,7 +339,7 @@ public sealed partial class MissionScreen : IScreen
       SpriteBatch.DrawTextureInBounds(textures.cmd, Color.White, panel);
 
       SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(title.ToUpper()),
-        panel.TopLeft + new Vector2(86f, -120f), fonts.gdn,
+        panel.TopLeft + new Vector2(86f, -120f), fonts.Font9,
         GameConstants.HighlightColor).Draw();
       SpriteBatch.DrawTextureAt(textures.clw, panel.TopLeft + new Vector2(86f, -56f));
       SpriteBatch.DrawTextureAt(textures.clw, panel.TopLeft + new Vector2(86f, -162f));
@@ -381,7 +381,7 @@ public sealed partial class MissionScreen : IScreen
         foreach (TexturePair command in commands)
         {
           Bounds2 size = SpriteBatch.CreateTextOptionsAt(command.SecondaryName,
-              Vector2.Zero, fonts.gds, GameConstants.HighlightColor)
+              Vector2.Zero, fonts.Font14, GameConstants.HighlightColor)
             .WithLineSpacing(1.2f)
             .WithWrapWidth(560f)
             .Measure();
@@ -457,11 +457,11 @@ public sealed partial class MissionScreen : IScreen
       SpriteBatch.CreateTextOptionsAt(
         Utility.Uppercase(definition.ShortName.GetValueOrDefault(definition.FallbackName)
           .ToUpper()),
-        cursor, fonts.gdn, GameConstants.HighlightColor).Draw();
+        cursor, fonts.Font9, GameConstants.HighlightColor).Draw();
       if (definition.ShortName.HasValue())
       {
         cursor.Y -= 34f;
-        SpriteBatch.CreateTextOptionsAt(definition.FallbackName, cursor, fonts.gds,
+        SpriteBatch.CreateTextOptionsAt(definition.FallbackName, cursor, fonts.Font14,
           GameConstants.HighlightColor).Draw();
       }
       cursor.Y -= 42f;
@@ -476,7 +476,7 @@ public sealed partial class MissionScreen : IScreen
             cursor + new Vector2(43f, 9f), fonts.gdp,
             GameConstants.HighlightColor).Draw();
           Bounds2 size = SpriteBatch.CreateTextOptionsAt(command.SecondaryName,
-              cursor + new Vector2(43f, -21f), fonts.gds,
+              cursor + new Vector2(43f, -21f), fonts.Font14,
               GameConstants.HighlightColor)
             .WithLineSpacing(1.2f)
             .WithWrapWidth(560f)
@@ -570,7 +570,7 @@ public sealed partial class MissionScreen : IScreen
         {
           SpriteBatch.DrawTextureAt(textures.cmi, cursor + new Vector2(8f, -118f));
           SpriteBatch.CreateTextOptionsAt(MissionScreen.SaveHeaderKey,
-              cursor + new Vector2(62f, -110f), fonts.gds,
+              cursor + new Vector2(62f, -110f), fonts.Font14,
               GameConstants.HighlightColor)
             .WithLineSpacing(1.2f)
             .Draw();
@@ -699,12 +699,12 @@ public sealed partial class MissionScreen : IScreen
       bool isRightSide = MissionScreen.HexToScreen(selection.Tile).X > 2300f;
       PendingCapture = new HexSelection { Cell = selection.Tile, IsSelected = isRightSide };
 
-      var mission = Handlers.Session.CurrentMission().jqz();
-      bool isInside = mission.__n2c1bd888d4cd583fe02c32c5()
+      var mission = Handlers.Session.CurrentMission().GetMap();
+      bool isInside = mission.GetBoundsFilter()
         .Matches(selection.Tile);
-      bool isBunker = mission.__nb0a3c2e0054a6882d335cf89(selection.Tile) ==
+      bool isBunker = mission.GetTerrain(selection.Tile) ==
         Terrain.FinalMissionBunker;
-      bool isSpecial = mission.__n62d3b79157ad65a242039a86().Contains(selection.Tile);
+      bool isSpecial = mission.GetCapturablePoints().Contains(selection.Tile);
 
       MissionScreen screen = Handlers.Screen;
       if (isInside && (isBunker || isSpecial))
@@ -817,7 +817,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal bool IsOnControlPoint(Unit unit)
     {
-      return unit.Location == ControlPoint.iuu;
+      return unit.Location == ControlPoint.Hex;
     }
   }
 

@@ -22,7 +22,7 @@ public sealed partial class MissionScreen : IScreen {
 				var sprites = new List<SortableSprite>();
 				var overlay_sprites = new List<SortableSprite>();
 				
-				DrawUnit(0f, new SpriteSource(SortableSprite.Display), sprites, overlay_sprites, unit, animation_state, 1f, true, MaybeHelper.Some<ChainedSet<Hex>>(session.CurrentMission().jqz().__n2c1bd888d4cd583fe02c32c5()), false);
+				DrawUnit(0f, new SpriteSource(SortableSprite.Display), sprites, overlay_sprites, unit, animation_state, 1f, true, MaybeHelper.Some<ChainedSet<Hex>>(session.CurrentMission().GetMap().GetBoundsFilter()), false);
 			}
 		}
 	}
@@ -161,7 +161,7 @@ public sealed partial class MissionScreen : IScreen {
 	}
 
 	private void SubmitCommand(string command_name) {
-		GameLogic.Instance.Analytics.LogMissionData(session.CurrentMission().jpr, command_name, session.GetTurnNumber(), StateWriter.ToArray(), Context.CarryOverUnits);
+		GameLogic.Instance.Analytics.LogMissionData(session.CurrentMission().MissionId, command_name, session.GetTurnNumber(), StateWriter.ToArray(), Context.CarryOverUnits);
 	}
 
 	private void DrawHud(float delta) {
@@ -177,21 +177,21 @@ public sealed partial class MissionScreen : IScreen {
 		
 		// The alternate layout applies only to Puzzle missions that have a flagged unit or are
 		// recorded.
-		hud.useAlternateLayout = session.CurrentMission().jqn == SpecialUnlockType.Puzzle && (session.GetUnits().Any(DelegateCache.Instance.IsUnitTypeFlagged) || IsRecorded);
+		hud.useAlternateLayout = session.CurrentMission().UnlockType == SpecialUnlockType.Puzzle && (session.GetUnits().Any(DelegateCache.Instance.IsUnitTypeFlagged) || IsRecorded);
 		hud.headerText = string.Empty;
 		hud.detailText = string.Empty;
 		hud.currentValue = 0;
 		hud.targetValue = 0;
 		
-		if (session.CurrentMission().jqw) {
+		if (session.CurrentMission().IsTutorial) {
 			hud.headerText = ResourceStrings.DecodeString(604531579);
 			hud.detailText = ResourceStrings.DecodeString(604531550);
 			// Shows InitialCredits + 1 out of the length of Prerequisites.
 			hud.currentValue = InitialCredits + 1;
-			hud.targetValue = Missions.GetMission(Context.MissionId).jqi.Length;
+			hud.targetValue = Missions.GetMission(Context.MissionId).Prerequisites.Length;
 		} else {
 			// Tutorial objectives leave the empty texts and zero counts set above.
-			session.CurrentMission().jpx.Dispatch(
+			session.CurrentMission().Objective.Dispatch(
 				new Action<MissionObjective.ControlPointsData>(hud.DrawObjectiveHeader),
 				new Action<MissionObjective.DestroySpecificEnemiesData>(hud.ShowKillObjective),
 				new Action<MissionObjective.DeliverUnitsData>(hud.ShowUnitCountObjective),
@@ -202,7 +202,7 @@ public sealed partial class MissionScreen : IScreen {
 		var header_offset_y = 0;
 		var icon_offset_y = 0;
 		
-		if (session.CurrentMission().jqw || !session.CurrentMission().jpx.IsControlPoints()) {
+		if (session.CurrentMission().IsTutorial || !session.CurrentMission().Objective.IsControlPoints()) {
 			if (hud.useAlternateLayout) {
 				header_offset_y = -2;
 				icon_offset_y = 6;
@@ -246,7 +246,7 @@ public sealed partial class MissionScreen : IScreen {
 		// credit counter to the current amount.
 		if (reserve_button.UpdateAndCheckClick(true, !SelectedTeam.HasValue(), default(Key?), true)) {
 			ApplyCameraFocus(CameraFocus.CreateForUnitType((Maybe<UnitType>)MaybeHelper.None));
-			CreditCount = session.teamStates.hny(PlayerTeam).Amount;
+			CreditCount = session.teamStates.Get(PlayerTeam).Amount;
 			CreditRate = CountInterval;
 		}
 		
@@ -258,7 +258,7 @@ public sealed partial class MissionScreen : IScreen {
 			var team = side == 0 ? PlayerTeam : TeamExtensions.GetOpposite(PlayerTeam);
 			UnitCounts team_state = session.GetTeamState(team);
 			var team_slot = GetTeamSlot(team);
-			int[] required_per_row = session.CurrentMission().jrc(team, session.GetIsSecondPlayer());
+			int[] required_per_row = session.CurrentMission().GetUnitCounts(team, session.GetIsSecondPlayer());
 			
 			ColorPair active_style = side == 0 ? (alt_style ? StyleFactory.HeaderStyle : StyleFactory.BorderStyle) : StyleFactory.WarningStyle;
 			ColorPair inactive_style = side == 0 ? (alt_style ? StyleFactory.FooterStyle : StyleFactory.SelectedStyle) : StyleFactory.DangerStyle;
@@ -274,7 +274,7 @@ public sealed partial class MissionScreen : IScreen {
 				int row_amount;
 				bool player_can_deploy;
 				
-				if (session.CurrentMission().jqw) {
+				if (session.CurrentMission().IsTutorial) {
 					player_can_deploy = false;
 					row_amount = 0;
 				} else if (team_slot < GameConstants.ReinforcementDelay * row) {
@@ -320,7 +320,7 @@ public sealed partial class MissionScreen : IScreen {
 			
 			var row_status_pos = resource_pos + new Vector2(292f, 5f);
 			
-			if (session.CurrentMission().jqw) {
+			if (session.CurrentMission().IsTutorial) {
 				StyleFactory.DrawText(ResourceStrings.DecodeString(604531917), row_status_pos, TextAlignment.Center, inactive_style, TextAlign.Center, true, true, false);
 			} else if (row_is_deploying) {
 				StyleFactory.DrawText(ResourceStrings.DecodeString(604531761), row_status_pos, TextAlignment.Center, active_style, TextAlign.Center, true, true, false);
@@ -358,19 +358,19 @@ public sealed partial class MissionScreen : IScreen {
 		
 		// The hint shows on the player's turn while credits remain and the hrs setting is off.
 		// Showing it blocks ending the turn.
-		show_hint = session.GetActiveTeam() == PlayerTeam && session.teamStates.hny(PlayerTeam).Amount > 0 && !GameLogic.Instance.Settings.ShowGrid.Value();
+		show_hint = session.GetActiveTeam() == PlayerTeam && session.teamStates.Get(PlayerTeam).Amount > 0 && !GameLogic.Instance.Settings.ShowGrid.Value();
 		objective_pending = false;
 		
 		// On Blue's turn at slot ReinforcementDelay, undelivered objective units force the hint. A
 		// forced hint also disables ending the turn below.
-		if (session.CurrentMission().jpx.IsDeliverUnits() && session.GetActiveTeam() == Team.Blue && GetTeamSlot(Team.Blue) == GameConstants.ReinforcementDelay) {
+		if (session.CurrentMission().Objective.IsDeliverUnits() && session.GetActiveTeam() == Team.Blue && GetTeamSlot(Team.Blue) == GameConstants.ReinforcementDelay) {
 			var deck_filter = new DeckUnitTypeFilter();
-			deck_filter.UnitType = session.CurrentMission().jpx.AsDeliverUnits().Type;
+			deck_filter.UnitType = session.CurrentMission().Objective.AsDeliverUnits().Type;
 			
-			var delivered_count = MaybeExtensions.GetMaybe<UnitType, int>(session.teamStates.hny(Team.Blue).Counts, deck_filter.UnitType).GetValueOrDefault(0);
+			var delivered_count = MaybeExtensions.GetMaybe<UnitType, int>(session.teamStates.Get(Team.Blue).Counts, deck_filter.UnitType).GetValueOrDefault(0);
 			// First throws InvalidOperationException if the Blue deck lists no item of the
 			// objective's unit type. A null Quantity counts as 0.
-			var required_count = session.CurrentMission().jpw.hny(Team.Blue).Items.Where(deck_filter.IsDeckItemOfUnitType).Select(item => item.Quantity.GetValueOrDefault(0)).First();
+			var required_count = session.CurrentMission().UnitsByTeam.Get(Team.Blue).Items.Where(deck_filter.IsDeckItemOfUnitType).Select(item => item.Quantity.GetValueOrDefault(0)).First();
 			
 			if (delivered_count < required_count) {
 				objective_pending = true;
@@ -387,9 +387,9 @@ public sealed partial class MissionScreen : IScreen {
 		} else {
 			// IsMissionWon makes Blue the first team. In HidesEnemyTurns missions the arrow stays on the
 			// first team only if that team is Blue, whoever is active.
-			var first_team = session.CurrentMission().jra() ? Team.Blue : Team.Red;
+			var first_team = session.CurrentMission().IsMissionWon() ? Team.Blue : Team.Red;
 			var second_team = TeamExtensions.GetOpposite(first_team);
-			var first_team_active = session.CurrentMission().jrb() ? first_team == Team.Blue : first_team == session.GetActiveTeam();
+			var first_team_active = session.CurrentMission().HidesEnemyTurns() ? first_team == Team.Blue : first_team == session.GetActiveTeam();
 			
 			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.ccx.ckd, new Vector2(207f, 514f));
 			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cap.ccx.cke, new Vector2(641f, first_team_active ? 600 : 532));
@@ -443,7 +443,7 @@ public sealed partial class MissionScreen : IScreen {
 			
 			// Greyed out when the turn cannot end (except in HidesEnemyTurns missions) or whenever the hint
 			// is shown.
-			if ((!can_end_turn && !session.CurrentMission().jrb()) | show_hint) {
+			if ((!can_end_turn && !session.CurrentMission().HidesEnemyTurns()) | show_hint) {
 				nextTurnButtonTexture = GameAccessors.GetStateManager().cap.ccx.cjm;
 			} else if (cursor_is_on_end_turn_button) {
 				nextTurnButtonTexture = GameAccessors.GetStateManager().cap.ccx.cjo;
@@ -483,7 +483,7 @@ public sealed partial class MissionScreen : IScreen {
 			if (button_press | button_clicked) {
 				ApplyCommand(end_turn_command, true);
 				
-				if (session.CurrentMission().jrb()) {
+				if (session.CurrentMission().HidesEnemyTurns()) {
 					PendingFade = (Maybe<float>)0.1f;
 				}
 				
@@ -497,7 +497,7 @@ public sealed partial class MissionScreen : IScreen {
 	private int GetTeamSlot(Team team) {
 		int team_offset = team == Team.Blue ? 0 : 1;
 		
-		if (!session.CurrentMission().jra()) {
+		if (!session.CurrentMission().IsMissionWon()) {
 			// Zero-based index of this team's own turn, or -1 before its first. Without IsMissionWon, Blue
 			// gives -1, 0, 0, 1 for turns 0 to 3 and Red gives 0, 0, 1, 1. With IsMissionWon, Blue gives 0,
 			// 0, 1, 1 and Red gives -1, 0, 0, 1.
@@ -564,7 +564,7 @@ public sealed partial class MissionScreen : IScreen {
 
 	private void DrawDeckPanel(float delta) {
 		UnitCounts team_state = session.GetTeamState(PlayerTeam);
-		Layout deck = session.CurrentMission().jpw.hny(PlayerTeam);
+		Layout deck = session.CurrentMission().UnitsByTeam.Get(PlayerTeam);
 		
 		// A selected type whose deploy is rejected is cleared, so the panel never keeps an
 		// undeployable selection.
@@ -576,7 +576,7 @@ public sealed partial class MissionScreen : IScreen {
 			}
 		}
 		
-		var target_credits = session.teamStates.hny(PlayerTeam).Amount;
+		var target_credits = session.teamStates.Get(PlayerTeam).Amount;
 		
 		// Counts one credit toward the target per CountInterval elapsed, taking several steps when
 		// delta is large and carrying the remainder over. With an interval of 0.05 and a delta of
@@ -607,7 +607,7 @@ public sealed partial class MissionScreen : IScreen {
 			
 			// The debug flag shows every item as available and is checked before the deploy test.
 			// Only items that pass that test can appear Selected.
-			if (DebugFlags.gsl) {
+			if (DebugFlags.ShowAllDeploysAvailable) {
 				availability = AbilityState.Visible;
 			} else if (!session.ExecuteCommand(command, CommandFlags.IgnoreTarget).Enabled) {
 				availability = AbilityState.Disabled;

@@ -214,8 +214,8 @@ public sealed partial class MissionScreen : IScreen
             {
                 SpriteBatch.SetTarget(OverlayGrid.RenderWithClear(Color.Transparent));
                 renderState.Transform = Matrix4.Translation(-viewOrigin);
-                Terrain terrain = session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(unit.Location);
-                bool highDetail = session.CurrentMission().jqu == DetailLevel.High;
+                Terrain terrain = session.CurrentMission().GetMap().GetTerrain(unit.Location);
+                bool highDetail = session.CurrentMission().Victory == DetailLevel.High;
                 bool isAirborne = definition.IsHelicopter() && !unit.IsFlipped;
                 UnitAnimationState animationState = GetOrCreateAnimationState(unit);
                 Mirror facing = animationState.Facing;
@@ -225,7 +225,7 @@ public sealed partial class MissionScreen : IScreen
                     facing = Mirror.None;
                 }
                 // True when any hive hex is adjacent to the unit.
-                bool onHive = Enumerable.Any<Hex>(CollectHiveHexes(session.CurrentMission().jqz()), new Func<Hex, bool>(filter.IsAdjacentToUnit));
+                bool onHive = Enumerable.Any<Hex>(CollectHiveHexes(session.CurrentMission().GetMap()), new Func<Hex, bool>(filter.IsAdjacentToUnit));
 
                 Texture groundTexture;
                 // Ground priority: a hive-adjacent hex wins over airborne, and airborne wins over
@@ -504,7 +504,7 @@ public sealed partial class MissionScreen : IScreen
                         textOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(command.PrimaryName.ToUpper()), tooltipPosition + new Vector2(28f, 90f), GameAccessors.GetWindowManager().gdp, Color.Black.WithAlpha(0.7f));
                         textOptions = textOptions.WithAdditionalCharacterSpacing(1f, true);
                         textOptions.Draw();
-                        textOptions = SpriteBatch.CreateTextOptionsAt(command.SecondaryName, tooltipPosition + new Vector2(28f, 56f), GameAccessors.GetWindowManager().gds, Color.Black.WithAlpha(0.7f));
+                        textOptions = SpriteBatch.CreateTextOptionsAt(command.SecondaryName, tooltipPosition + new Vector2(28f, 56f), GameAccessors.GetWindowManager().Font14, Color.Black.WithAlpha(0.7f));
                         textOptions = textOptions.WithWrapWidth(480f);
                         textOptions = textOptions.WithLineSpacing(1.1f);
                         textOptions.Draw();
@@ -652,7 +652,7 @@ public sealed partial class MissionScreen : IScreen
         {
             if (useAlias)
             {
-                string name = session.CurrentMission().jqk;
+                string name = session.CurrentMission().Description;
                 if (name == ResourceStrings.DecodeString(604554751))
                 {
                     return ResourceStrings.DecodeString(604532067);
@@ -665,9 +665,9 @@ public sealed partial class MissionScreen : IScreen
                 {
                     return ResourceStrings.DecodeString(604532411);
                 }
-                return session.CurrentMission().jqk;
+                return session.CurrentMission().Description;
             }
-            return session.CurrentMission().jqk;
+            return session.CurrentMission().Description;
         }
         return ResourceStrings.DecodeString(604532390);
     }

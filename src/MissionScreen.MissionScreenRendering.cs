@@ -490,7 +490,7 @@ public sealed partial class MissionScreen
 			// Air shadow effect
 
 			Maybe<Texture[]> airIndicator = MaybeHelper.None;
-			Terrain terrain = session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(unit.Location);
+			Terrain terrain = session.CurrentMission().GetMap().GetTerrain(unit.Location);
 
 			if (terrain == Terrain.Sea)
 			{
@@ -813,7 +813,7 @@ public sealed partial class MissionScreen
 		}
 		else if (PendingAlpha.HasValue())
 		{
-			bool extended = session.CurrentMission().jqw;
+			bool extended = session.CurrentMission().IsTutorial;
 			float time = PendingAlpha.GetValue();
 
 			// Before 1.333 s the 0–0.333 s window applies. After that, the 1.933–2.333 s window

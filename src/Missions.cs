@@ -1791,7 +1791,7 @@ public static class Missions
             session.GetUnits().Any(unit => unit.Owner == default(Team)
                                            && unit.Type == unitType
                                            && !session.GetUnits().Any(other => other.ChildUnits.Contains(unit))
-                                           && session.CurrentMission().GetMap().__n62d3b79157ad65a242039a86().Contains(unit.Location))
+                                           && session.CurrentMission().GetMap().GetCapturablePoints().Contains(unit.Location))
                 ? (Maybe<Team>)Team.Blue
                 : (Maybe<Team>)MaybeHelper.None;
 

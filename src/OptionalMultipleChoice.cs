@@ -1808,7 +1808,7 @@ public sealed class DebugConsole
         // Created on the first Show and reused afterwards.
         if (window == null)
         {
-            window = GameLogic.Instance.jbx(
+            window = GameLogic.Instance.CreateWindow(
                 ResourceStrings.DecodeString(
                     604533981),
                 1200,
@@ -1816,7 +1816,7 @@ public sealed class DebugConsole
                 0);
         }
 
-        if (DebugFlags.gsn)
+        if (DebugFlags.DebugConsoleAtLeftEdge)
         {
             // These hold the window position despite their names. Only X is reset to 0; Y is kept.
             int width, height;

@@ -43,7 +43,7 @@ public sealed class SmartPlanner
 	Dictionary<UnitType, int> movesLeftMap;
 	MapGraph mapGraph;
 	Team plannedTeam;
-	PlanningState ai;
+	PlanningState plan;
 	ChainedSet<Hex> hostileGroundForces;
 	ChainedSet<Hex> friendlyControlledAreas;
 	Unit[] unitsLeftWithAnyMoves;
@@ -98,7 +98,7 @@ public sealed class SmartPlanner
 		unitsLeftWithFullMoves = session.GetUnits ().Where (a => !IsOwnUnit (a)).ToArray ();
 		// Recon types of all teams act as the swarm units below.
 		airTransports = session.GetUnits ().Where (a => UnitTypeExtensions.IsRecon (a.Type)).ToArray ();
-		ai = SmartAntagonist.CreatePlan (session.CurrentMission (), plannedTeam, session.GetIsSecondPlayer ());
+		plan = SmartAntagonist.CreatePlan (session.CurrentMission (), plannedTeam, session.GetIsSecondPlayer ());
 		unitsNearControlPointOrAttack = new HexSet ();
 		unitsThatCanAttack = new HashSet<Unit> ();
 
@@ -478,8 +478,8 @@ public sealed class SmartPlanner
 		}
 		Log.WriteList (ResourceStrings.DecodeString (604624025), session.unitGroups);
 
-		for (var i = 0; i < ai.PlannedGroups.Count; i++) {
-			var plannedGroup = ai.PlannedGroups [i];
+		for (var i = 0; i < plan.PlannedGroups.Count; i++) {
+			var plannedGroup = plan.PlannedGroups [i];
 			var cage = new UnitGroup ();
 			unitGroupsByPriority [i] = cage;
 			cage.Owner = plannedGroup.Role;
@@ -491,7 +491,7 @@ public sealed class SmartPlanner
 			var groupIndex = GameConstants.DefaultTeamIndex;
 			// Health is read as the index into PlannedGroups. Values outside that range fall back
 			// to DefaultTeamIndex, which must be one of the keys created above.
-			if (unit.Health >= 0 && unit.Health < ai.PlannedGroups.Count) {
+			if (unit.Health >= 0 && unit.Health < plan.PlannedGroups.Count) {
 				groupIndex = unit.Health;
 			}
 			unitGroupsByPriority [groupIndex].Members.Add (unit);
@@ -543,7 +543,7 @@ public sealed class SmartPlanner
 			// Orange deploys every queued prepared vehicle whose planned group repeats, on its
 			// first placement hex, all in one batch.
 			foreach (UnitTypeAndGroupNumber entry in session.unitGroups.Where (a => GetUnitCategory (a.Kind) == ProductionKey.PreparedVehicle)) {
-				var plannedGroup = ai.PlannedGroups [entry.GroupNumber];
+				var plannedGroup = plan.PlannedGroups [entry.GroupNumber];
 				if (plannedGroup.Repeat) {
 					deployCommands.Add (SessionCommand.CreateDeployWithValue (plannedTeam, entry.Kind, Enumerable.First<Hex> (plannedGroup.Placement), entry.GroupNumber));
 				}
@@ -697,7 +697,7 @@ public sealed class SmartPlanner
 			return firstActionSet.Actions.Select (a => a.ToCommand ()).ToArray ();
 		}
 
-		var plannedGroupHexes = HexEnumerableExtensions.ToHexSet (ai.PlannedGroups.SelectMany<PlannedUnitGroup, Hex> (a => a.Placement));
+		var plannedGroupHexes = HexEnumerableExtensions.ToHexSet (plan.PlannedGroups.SelectMany<PlannedUnitGroup, Hex> (a => a.Placement));
 		DebugVisualInfo.AddHexLabels (ResourceStrings.DecodeString (604624259), plannedGroupHexes, ResourceStrings.DecodeString (604623600));
 		var deploymentSide = Session.GetDeploymentSide (session.CurrentMission (), plannedTeam);
 		BattleState battle = Battle ();
@@ -707,7 +707,7 @@ public sealed class SmartPlanner
 				UnitType unitType = entry.Kind;
 				UnitTypeDefinition definition = UnitTypes.GetDefinition (unitType);
 				UnitRole role = GetUnitRole (unitType);
-				PlannedUnitGroup plannedGroup = ai.PlannedGroups [entry.GroupNumber];
+				PlannedUnitGroup plannedGroup = plan.PlannedGroups [entry.GroupNumber];
 				Dictionary<Hex, List<DamageInfo>> damageMap = attackDamageScoresIfIDidNotHaveToMove [definition.GetTargetClass ()];
 				// Distances grow from the deployment edge. Hexes outside the group's placement
 				// cost HighCost to cross unless the type moves as infantry. Hex.Zero only matters
@@ -923,18 +923,18 @@ public sealed class SmartPlanner
 		bool holdsObjective = hasDefensivePriorities | isMissileTruck && !UnitTypeExtensions.IsInfantry (unit.Type) && unit.ChildUnits.Count == 0;
 
 		var reachableTargets = new List<Unit> ();
-		// Targets are objective-relevant non-own units that reach ai.Overflow in no more turns
+		// Targets are objective-relevant non-own units that reach plan.Overflow in no more turns
 		// than this unit.
-		int ownTurns = TurnsToReach (unit.Type, unit.Location, ai.Overflow);
+		int ownTurns = TurnsToReach (unit.Type, unit.Location, plan.Overflow);
 		foreach (Unit enemy in unitsLeftWithFullMoves) {
-			if (IsObjectiveRelevant (enemy) && TurnsToReach (enemy.Type, enemy.Location, ai.Overflow) <= ownTurns) {
+			if (IsObjectiveRelevant (enemy) && TurnsToReach (enemy.Type, enemy.Location, plan.Overflow) <= ownTurns) {
 				reachableTargets.Add (enemy);
 			}
 		}
 		if ((Maybe<Unit>)unit == temporaryUnit) {
 			var turns = new Dictionary<Hex, int> ();
 			foreach (Unit other in session.GetUnits ().Where (a => IsObjectiveRelevant (a))) {
-				turns [other.Location] = TurnsToReach (other.Type, other.Location, ai.Overflow);
+				turns [other.Location] = TurnsToReach (other.Type, other.Location, plan.Overflow);
 			}
 			DebugVisualInfo.AddIntMap (ResourceStrings.DecodeString (604624861), turns);
 			DebugVisualInfo.AddHexLabels (ResourceStrings.DecodeString (604624696), reachableTargets.Select (a => a.Location), ResourceStrings.DecodeString (604624333));

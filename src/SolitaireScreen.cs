@@ -73,7 +73,7 @@ public sealed class SolitaireScreen : IScreen
         Maybe<string> prevText = MaybeHelper.None;
 
         TextDrawingOptions o;
-        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetWindowManager().geg, TextColor);
+        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
         o = o.AlignedCenter();
         o = o.WithTransform(Matrix4.RotationZ(-0.02f));
         o.Draw();
@@ -91,34 +91,34 @@ public sealed class SolitaireScreen : IScreen
 
                 SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbo, new Vector2(44, 588) + DeltaEdicion);
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 // The number shown is the seed plus one, so seed 0 displays as 1.
-                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 int StatLuckyDraw = GameLogic.Instance.IniSettings.GetGameSpeed();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 int StatHighestScore = GameLogic.Instance.IniSettings.GetSfxVolume();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
@@ -133,44 +133,44 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion1 = new Vector2(7, 5);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbp, new Vector2(62, 602) + DeltaEdicion1);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
@@ -185,58 +185,58 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion2 = new Vector2(1, -34);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbq, new Vector2(57, 668) + DeltaEdicion2);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
-                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
-                o = o.WithLineSpacing(0.77f);
-                o.Draw();
-
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
+                o = o.WithLineSpacing(0.77f);
+                o.Draw();
+
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
@@ -251,7 +251,7 @@ public sealed class SolitaireScreen : IScreen
         {
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbr, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbr.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetWindowManager().gee, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
 
@@ -274,7 +274,7 @@ public sealed class SolitaireScreen : IScreen
         {
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbh, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbh.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetWindowManager().gee, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
             o = o.AlignedRight();
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
@@ -511,7 +511,7 @@ public sealed class SolitaireScreen : IScreen
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, -206));
 
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbe, start + new Vector2(420, 189) - GameAccessors.GetStateManager().cak.cbe.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetWindowManager().geb,
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetWindowManager().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text = text.WithLineSpacing(1.2f);
@@ -526,7 +526,7 @@ public sealed class SolitaireScreen : IScreen
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, 267));
 
             SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbd, start + new Vector2(420, 138) - GameAccessors.GetStateManager().cak.cbd.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetWindowManager().geb,
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetWindowManager().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -542,7 +542,7 @@ public sealed class SolitaireScreen : IScreen
             {
                 // This restart sequence matches the debug restart below. Keep the order of the
                 // steps the same in both places.
-                GameLogic.Instance.jcr(true);
+                GameLogic.Instance.FinishSolitaireDeal(true);
 
                 EnsureCorrectRandomSeedForToday();
                 GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
@@ -551,7 +551,7 @@ public sealed class SolitaireScreen : IScreen
                 Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
             }
 
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetWindowManager().ged,
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetWindowManager().SolitaireButtonFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -666,7 +666,7 @@ public sealed class SolitaireScreen : IScreen
                 SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cak.cba, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Min.Y, helperBounds.Width, halfHeight));
 
                 int total = State.ComputeTotal(false);
-                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetWindowManager().gec, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetWindowManager().SolitaireTotalFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -683,7 +683,7 @@ public sealed class SolitaireScreen : IScreen
 
             if (end.HasValue())
             {
-                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetWindowManager().geb, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetWindowManager().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -719,7 +719,7 @@ public sealed class SolitaireScreen : IScreen
                     SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetStateManager().cak.cbv : GameAccessors.GetStateManager().cak.cbu, Color.White, rowPosition, rowSize);
                 }
 
-                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetWindowManager().geb, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetWindowManager().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -846,7 +846,7 @@ public sealed class SolitaireScreen : IScreen
             // ------
             if (DebugFlags.Enabled && InputHelper.IsKeyPressedWith(InputSource.Control, Key.n) && State.Phase != Phase.Dealing)
             {
-                GameLogic.Instance.jcr(true);
+                GameLogic.Instance.FinishSolitaireDeal(true);
 
                 EnsureCorrectRandomSeedForToday();
                 GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
@@ -1060,7 +1060,7 @@ public sealed class SolitaireScreen : IScreen
                             SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetStateManager().cak.cbi : GameAccessors.GetStateManager().cak.cbj, pngButtonUseEmptyCell.Min);
 
                             TextDrawingOptions o;
-                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetWindowManager().ged, Color.Black);
+                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetWindowManager().SolitaireButtonFont, Color.Black);
                             o = o.AlignedCenter();
                             o.Draw();
 
@@ -1178,7 +1178,7 @@ public sealed class SolitaireScreen : IScreen
 
             SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cak.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().cak.ccc.ccf.GetWidth() / 2.0f + 1, 0));
 
-            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().gee, TextColor);
+            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
             text = text.AlignedCenter();
             text.Draw();
         }

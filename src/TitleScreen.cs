@@ -26,10 +26,10 @@ public sealed class TitleScreen : IScreen
             // In debug builds, the Orange planner runs once for every mission of every chapter
             // while the screen is built. The plans are discarded, so only side effects and any
             // exception it throws have an effect.
-            foreach (Chapter chapter in CampaignData.Campaign.hnm)
+            foreach (Chapter chapter in CampaignData.Campaign.Chapters)
             {
                 foreach (Mission mission in (
-                    from id in chapter.iub
+                    from id in chapter.Missions
                     select Missions.GetMission(id))
                     )
                 {
@@ -92,13 +92,13 @@ public sealed class TitleScreen : IScreen
             buttons[0] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415143),
                 new Vector2(1052f, top),
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetWindowManager().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[3] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415124),
                 new Vector2(2780f, top),
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetWindowManager().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
             
             // Entries 1 and 2 start at the origin because their x depends on measured widths. They
@@ -106,13 +106,13 @@ public sealed class TitleScreen : IScreen
             buttons[1] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415108),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetWindowManager().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[2] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(604511200),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetWindowManager().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
 
             float leftWidth = buttons[0].Measure().Width;
@@ -297,7 +297,7 @@ public sealed class TitleScreen : IScreen
                     }
                     else if (index == 3)
                     {
-                        GameLogic.Instance.jbz(
+                        GameLogic.Instance.Quit(
                             ExceptionCode.None);
                     }
                 }
@@ -345,7 +345,7 @@ public sealed class TitleScreen : IScreen
         SpriteBatch.CreateTextOptionsAt(
             ResourceStrings.DecodeString(605414966),
             new Vector2(1930f, 608f),
-            GameAccessors.GetWindowManager().geo,
+            GameAccessors.GetWindowManager().TitleScreenFont,
             Color.FromHex(7108475).WithAlpha(alpha)).WithAdditionalCharacterSpacing(
             3f,
             true).AlignedCenter().Draw();
@@ -597,14 +597,14 @@ public sealed class TitleScreen : IScreen
 
                                                 foreach (
                                                     Chapter chapter in
-                                                    CampaignData.Campaign.hnm
+                                                    CampaignData.Campaign.Chapters
                                                     )
                                                 {
                                                     int missionNumber = 1;
 
                                                     foreach (
                                                         Mission mission in 
-                                                        chapter.iub.Select(id => Missions.GetMission(id))
+                                                        chapter.Missions.Select(id => Missions.GetMission(id))
                                                         )
                                                     {
                                                         // Each mission gets a fresh Orange plan from the
@@ -754,10 +754,10 @@ public sealed class TitleScreen : IScreen
         MissionScreen.IsDebugOverlay = true;
         
         foreach (Chapter chapter in
-            CampaignData.Campaign.hnm)
+            CampaignData.Campaign.Chapters)
         {
             foreach (MissionID missionId in
-                chapter.iub)
+                chapter.Missions)
             {
                 MissionScreen missionScreen = new MissionScreen(
                     MissionContext.ForMission(missionId, false),

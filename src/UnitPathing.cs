@@ -111,14 +111,14 @@ public static class UnitPathing
       // hex only to swarm, merge, load or transform.
       bool noMovedUnit = !moved.HasValue();
       Maybe<Unit> occupant = session.FindUnitAt(candidate);
-      if (!session.CurrentMission().jqz().__nbfc7d780a6b36f666b94a01d(candidate))
+      if (!session.CurrentMission().GetMap().IsWithinBounds(candidate))
         valid = false;
       else if (noMovedUnit && occupant.HasValue())
         valid = false;
       else if (!noMovedUnit && positions.Contains<Hex>(candidate))
         valid = true;
       else if (unitTypeDefinition.Movement == MovementRules.Helicopter)
-        valid = !TerrainExtensions.IsForest(session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(candidate)) && !session.HasUnitAt(candidate);
+        valid = !TerrainExtensions.IsForest(session.CurrentMission().GetMap().GetTerrain(candidate)) && !session.HasUnitAt(candidate);
       else if (occupant.HasValue())
       {
         Unit other = occupant.GetValue();
@@ -151,9 +151,9 @@ public static class UnitPathing
   /// </summary>
   private static Version GetStepCost(Session session, UnitType type, Team team, Hex hex)
   {
-    BattleState battle = session.CurrentMission().jqz();
+    BattleState battle = session.CurrentMission().GetMap();
     UnitTypeDefinition unitTypeDefinition = UnitTypes.GetDefinition(type);
-    if (!battle.__nbfc7d780a6b36f666b94a01d(hex))
+    if (!battle.IsWithinBounds(hex))
       return new Version(UnitPathing.Unreachable, 0, 0);
     // Green tracked units never enter marked hexes. Orange tracked units are kept out only when
     // the marked hex is occupied.
@@ -178,7 +178,7 @@ public static class UnitPathing
         num = 1;
       }
     }
-    Terrain terrain = battle.__nb0a3c2e0054a6882d335cf89(hex);
+    Terrain terrain = battle.GetTerrain(hex);
     return new Version(UnitPathing.GetMovementCost(unitTypeDefinition.Movement, terrain), num, 0);
   }
 

@@ -103,10 +103,10 @@ public sealed class WeaponProfiles
       Kind = (DetailLevel) 0,
       BodyTexture = GameAccessors.GetStateManager().cam.dft,
       ShadowTexture = GameAccessors.GetStateManager().cam.dfl,
-      Frames = GameAccessors.GetModManager().hps.hqj,
-      EndFrame = GameAccessors.GetModManager().hps.hqk[2],
-      StartFrame = GameAccessors.GetModManager().hps.hqk[0],
-      MidFrame = GameAccessors.GetModManager().hps.hqk[1],
+      Frames = GameAccessors.GetModManager().LowForests.ForestSprites,
+      EndFrame = GameAccessors.GetModManager().LowForests.LightForestSprites[2],
+      StartFrame = GameAccessors.GetModManager().LowForests.LightForestSprites[0],
+      MidFrame = GameAccessors.GetModManager().LowForests.LightForestSprites[1],
       GlowTexture = GameAccessors.GetStateManager().cam.dfv,
       FlashTexture = GameAccessors.GetStateManager().cam.dfw,
       SmokeTexture = GameAccessors.GetStateManager().cac,
@@ -115,8 +115,8 @@ public sealed class WeaponProfiles
       DustTexture = GameAccessors.GetStateManager().cam.dgc,
       DebrisTexture = GameAccessors.GetStateManager().cam.dfu,
       Layer = 1,
-      MainSprite = GameAccessors.GetModManager().hpl,
-      AltSprite = GameAccessors.GetModManager().hpn,
+      MainSprite = GameAccessors.GetModManager().LowRoads,
+      AltSprite = GameAccessors.GetModManager().LowRoadShadows,
       ShellTexture = GameAccessors.GetStateManager().cam.dfq
     };
     // Normal is an unchanged copy of Easy. Clone is shallow, so Frames and the sprite
@@ -130,7 +130,7 @@ public sealed class WeaponProfiles
     this.BackgroundLowHard.GlowTexture = GameAccessors.GetStateManager().cam.dgf.dgt;
     this.BackgroundLowHard.FlashTexture = GameAccessors.GetStateManager().cam.dgf.dgu;
     this.BackgroundLowHard.DebrisTexture = GameAccessors.GetStateManager().cam.dgf.dgs;
-    this.BackgroundLowHard.MainSprite = GameAccessors.GetModManager().hpm;
+    this.BackgroundLowHard.MainSprite = GameAccessors.GetModManager().LowHardRoads;
     this.BackgroundLowHard.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
     this.BackgroundLowHard.FadeRate = 0.15f;
     this.BackgroundLowHard.StartEffect = (Maybe<FlashExportFile>) GameAccessors.GetStateManager().cam.dgf.dgy;
@@ -153,10 +153,10 @@ public sealed class WeaponProfiles
       Kind = (DetailLevel) 1,
       BodyTexture = GameAccessors.GetStateManager().can.dkz,
       ShadowTexture = GameAccessors.GetStateManager().can.dkw,
-      Frames = GameAccessors.GetModManager().hpu.hpw,
-      EndFrame = GameAccessors.GetModManager().hpu.hpx[2],
-      StartFrame = GameAccessors.GetModManager().hpu.hpx[0],
-      MidFrame = GameAccessors.GetModManager().hpu.hpx[1],
+      Frames = GameAccessors.GetModManager().HighForests.ForestSprites,
+      EndFrame = GameAccessors.GetModManager().HighForests.LightForestSprites[2],
+      StartFrame = GameAccessors.GetModManager().HighForests.LightForestSprites[0],
+      MidFrame = GameAccessors.GetModManager().HighForests.LightForestSprites[1],
       GlowTexture = GameAccessors.GetStateManager().can.dlb,
       FlashTexture = GameAccessors.GetStateManager().can.dla,
       SmokeTexture = GameAccessors.GetStateManager().can.dlf,
@@ -165,8 +165,8 @@ public sealed class WeaponProfiles
       DustTexture = GameAccessors.GetStateManager().cam.dgc,
       DebrisTexture = GameAccessors.GetStateManager().cam.dfu,
       Layer = 3,
-      MainSprite = GameAccessors.GetModManager().hpo,
-      AltSprite = GameAccessors.GetModManager().hpq,
+      MainSprite = GameAccessors.GetModManager().HighRoads,
+      AltSprite = GameAccessors.GetModManager().HighRoadShadows,
       ShellTexture = GameAccessors.GetStateManager().cam.dfq
     };
     this.BackgroundHighNormal = this.BackgroundHighEasy.Clone();
@@ -177,7 +177,7 @@ public sealed class WeaponProfiles
     this.BackgroundHighHard.FlashTexture = GameAccessors.GetStateManager().can.dlg.dlo;
     this.BackgroundHighHard.SmokeTexture = GameAccessors.GetStateManager().can.dlg.dlq;
     this.BackgroundHighHard.DebrisTexture = GameAccessors.GetStateManager().can.dlg.dln;
-    this.BackgroundHighHard.MainSprite = GameAccessors.GetModManager().hpp;
+    this.BackgroundHighHard.MainSprite = GameAccessors.GetModManager().HighHardRoads;
     // High Hard borrows the shell texture and start effect from Low Hard.
     this.BackgroundHighHard.ShellTexture = GameAccessors.GetStateManager().cam.dgf.dgq;
     this.BackgroundHighHard.FadeRate = 0.15f;

@@ -265,8 +265,6 @@ public sealed class Campaign
     {
     }
 
-    public List<Chapter> hnm => Chapters;
-
     public MapEntry GetEntry(MissionID mission) => FindMission(mission);
 
     /// <summary>
@@ -277,9 +275,9 @@ public sealed class Campaign
     {
         for (int chapter = 0; chapter < Chapters.Count; chapter++)
         {
-            for (int index = 0; index < Chapters[chapter].iub.Count; index++)
+            for (int index = 0; index < Chapters[chapter].Missions.Count; index++)
             {
-                if (mission == CampaignData.Campaign.Chapters[chapter].iub[index])
+                if (mission == CampaignData.Campaign.Chapters[chapter].Missions[index])
                 {
                     // Stored one-based: the third mission of the first chapter gives ChapterNumber
                     // = 1, MissionNumber = 3.
@@ -361,7 +359,6 @@ public sealed class TeamValues<T0> : IEnumerable<KeyValuePair<Team, T0>> where T
     public T0 GetForTeam(Team team) => Get(team);
     public T0 ForTeam(Team team) => Get(team);
     public T0 For(Team team) => Get(team);
-    public T0 hny(Team team) => Get(team);
     public T0 GetValue(Team team) => Get(team);
 
     public void Set(Team team, T0 value)
@@ -656,16 +653,16 @@ public abstract class BaseFactory
 
 public sealed class SpriteAtlasLayout
 {
-    public SpriteFrame hpl;
-    public SpriteFrame hpm;
-    public SpriteFrame hpn;
-    public SpriteFrame hpo;
-    public SpriteFrame hpp;
-    public SpriteFrame hpq;
+    public SpriteFrame LowRoads;
+    public SpriteFrame LowHardRoads;
+    public SpriteFrame LowRoadShadows;
+    public SpriteFrame HighRoads;
+    public SpriteFrame HighHardRoads;
+    public SpriteFrame HighRoadShadows;
     public TileSet AlternateTrees = new TileSet();
-    public PortraitSet hps = new PortraitSet();
+    public PortraitSet LowForests = new PortraitSet();
     public ItemSet Trees = new ItemSet();
-    public CursorSet hpu = new CursorSet();
+    public CursorSet HighForests = new CursorSet();
 
     public SpriteAtlasLayout()
     {
@@ -678,12 +675,12 @@ public sealed class SpriteAtlasLayout
     public void BuildRegions()
     {
         // All six sheets share the same trailing arguments 174, 196, 0, 0, 4, 4.
-        hpl = new SpriteFrame(GameAccessors.GetStateManager().cam.dfy, 174, 196, 0, 0, 4, 4);
-        hpm = new SpriteFrame(GameAccessors.GetStateManager().cam.dgf.dgv, 174, 196, 0, 0, 4, 4);
-        hpn = new SpriteFrame(GameAccessors.GetStateManager().cam.dfz, 174, 196, 0, 0, 4, 4);
-        hpo = new SpriteFrame(GameAccessors.GetStateManager().can.dku, 174, 196, 0, 0, 4, 4);
-        hpp = new SpriteFrame(GameAccessors.GetStateManager().can.dlg.dlk, 174, 196, 0, 0, 4, 4);
-        hpq = new SpriteFrame(GameAccessors.GetStateManager().can.dkv, 174, 196, 0, 0, 4, 4);
+        LowRoads = new SpriteFrame(GameAccessors.GetStateManager().cam.dfy, 174, 196, 0, 0, 4, 4);
+        LowHardRoads = new SpriteFrame(GameAccessors.GetStateManager().cam.dgf.dgv, 174, 196, 0, 0, 4, 4);
+        LowRoadShadows = new SpriteFrame(GameAccessors.GetStateManager().cam.dfz, 174, 196, 0, 0, 4, 4);
+        HighRoads = new SpriteFrame(GameAccessors.GetStateManager().can.dku, 174, 196, 0, 0, 4, 4);
+        HighHardRoads = new SpriteFrame(GameAccessors.GetStateManager().can.dlg.dlk, 174, 196, 0, 0, 4, 4);
+        HighRoadShadows = new SpriteFrame(GameAccessors.GetStateManager().can.dkv, 174, 196, 0, 0, 4, 4);
         // Regions sit in a single row at y = 4, each starting a few pixels past the previous right
         // edge. For example, 4 + 74 ends at 78, and the next starts at 84.
         AlternateTrees.Primary = new SpriteInfo[]{
@@ -725,12 +722,12 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(2436f, 4f), new Vector2(94f, 100f), new Vector2(468f, 491f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dga, new Vector2(2536f, 4f), new Vector2(66f, 82f), new Vector2(478f, 496f))
         };
-        hps.hqj = new SpriteInfo[]{
+        LowForests.ForestSprites = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(4f, 4f), new Vector2(158f, 176f), new Vector2(432f, 427f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(168f, 4f), new Vector2(186f, 164f), new Vector2(436f, 427f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(360f, 4f), new Vector2(154f, 164f), new Vector2(434f, 427f))
         };
-        hps.hqk = new SpriteInfo[]{
+        LowForests.LightForestSprites = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(520f, 4f), new Vector2(208f, 252f), new Vector2(408f, 387f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(732f, 4f), new Vector2(208f, 252f), new Vector2(408f, 387f)),
             new SpriteInfo(GameAccessors.GetStateManager().cam.dfp, new Vector2(944f, 4f), new Vector2(294f, 162f), new Vector2(378f, 429f))
@@ -815,13 +812,13 @@ public sealed class SpriteAtlasLayout
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3956f, 4f), new Vector2(34f, 100f), new Vector2(496f, 465f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dld, new Vector2(3996f, 4f), new Vector2(44f, 134f), new Vector2(492f, 445f))
         };
-        // Sizes here are close to hqj, but not identical.
-        hpu.hpw = new SpriteInfo[]{
+        // Sizes here are close to ForestSprites, but not identical.
+        HighForests.ForestSprites = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(4f, 4f), new Vector2(186f, 164f), new Vector2(436f, 429f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(196f, 4f), new Vector2(158f, 174f), new Vector2(432f, 429f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(360f, 4f), new Vector2(154f, 162f), new Vector2(436f, 429f))
         };
-        hpu.hpx = new SpriteInfo[]{
+        HighForests.LightForestSprites = new SpriteInfo[]{
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(520f, 4f), new Vector2(206f, 252f), new Vector2(408f, 389f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(732f, 4f), new Vector2(206f, 252f), new Vector2(408f, 385f)),
             new SpriteInfo(GameAccessors.GetStateManager().can.dkx, new Vector2(944f, 4f), new Vector2(292f, 162f), new Vector2(378f, 429f))
@@ -830,8 +827,8 @@ public sealed class SpriteAtlasLayout
 
     public sealed class CursorSet
     {
-        public SpriteInfo[] hpw;
-        public SpriteInfo[] hpx;
+        public SpriteInfo[] ForestSprites;
+        public SpriteInfo[] LightForestSprites;
 
         public CursorSet()
         {
@@ -859,8 +856,8 @@ public sealed class SpriteAtlasLayout
 
     public sealed class PortraitSet
     {
-        public SpriteInfo[] hqj;
-        public SpriteInfo[] hqk;
+        public SpriteInfo[] ForestSprites;
+        public SpriteInfo[] LightForestSprites;
 
         public PortraitSet()
         {
@@ -936,51 +933,51 @@ public sealed class GameSettings
     public GameSettings(string path)
     {
         SetConfig(new ConfigFile(path));
-        CurrentLanguage = GetConfig().iup(ResourceStrings.DecodeString(605396919), Language.English);
+        CurrentLanguage = GetConfig().CreateLanguage(ResourceStrings.DecodeString(605396919), Language.English);
 
-        ResolutionIndex = GetConfig().iun(ResourceStrings.DecodeString(605396900), 0);
-        // The fullscreen default comes from DebugFlags.grt rather than a fixed value.
-        Fullscreen = GetConfig().ium(ResourceStrings.DecodeString(605396881), DebugFlags.grt, LoadMode.Immediate);
+        ResolutionIndex = GetConfig().CreateInt(ResourceStrings.DecodeString(605396900), 0);
+        // The fullscreen default comes from DebugFlags.DefaultFullscreen rather than a fixed value.
+        Fullscreen = GetConfig().CreateBool(ResourceStrings.DecodeString(605396881), DebugFlags.DefaultFullscreen, LoadMode.Immediate);
 
-        MasterVolume = GetConfig().iuo(ResourceStrings.DecodeString(605396864), 0.5f);
-        MusicVolume = GetConfig().iuo(ResourceStrings.DecodeString(605396978), 1f);
-        SfxVolume = GetConfig().iuo(ResourceStrings.DecodeString(605396958), 1f);
-        VoiceVolume = GetConfig().iuo(ResourceStrings.DecodeString(605396939), 1f);
+        MasterVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396864), 0.5f);
+        MusicVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396978), 1f);
+        SfxVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396958), 1f);
+        VoiceVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396939), 1f);
 
-        ShowHints = GetConfig().ium(ResourceStrings.DecodeString(605396788), false, LoadMode.Immediate);
-        ShowFps = GetConfig().ium(ResourceStrings.DecodeString(605396761), false, LoadMode.Immediate);
-        VSync = GetConfig().ium(ResourceStrings.DecodeString(605396737), true, LoadMode.Immediate);
-        ShowSubtitles = GetConfig().ium(ResourceStrings.DecodeString(605396846), false, LoadMode.Immediate);
-        ShowTooltips = GetConfig().ium(ResourceStrings.DecodeString(605396819), false, LoadMode.Immediate);
+        ShowHints = GetConfig().CreateBool(ResourceStrings.DecodeString(605396788), false, LoadMode.Immediate);
+        ShowFps = GetConfig().CreateBool(ResourceStrings.DecodeString(605396761), false, LoadMode.Immediate);
+        VSync = GetConfig().CreateBool(ResourceStrings.DecodeString(605396737), true, LoadMode.Immediate);
+        ShowSubtitles = GetConfig().CreateBool(ResourceStrings.DecodeString(605396846), false, LoadMode.Immediate);
+        ShowTooltips = GetConfig().CreateBool(ResourceStrings.DecodeString(605396819), false, LoadMode.Immediate);
 
-        MoveUpKey = GetConfig().iuq(ResourceStrings.DecodeString(605388977), Key.w);
-        InteractKey = GetConfig().iuq(ResourceStrings.DecodeString(605388963), Key.e);
-        ReloadKey = GetConfig().iuq(ResourceStrings.DecodeString(605388940), Key.r);
+        MoveUpKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388977), Key.w);
+        InteractKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388963), Key.e);
+        ReloadKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388940), Key.r);
 
-        MoveLeftKey = GetConfig().iuq(ResourceStrings.DecodeString(605389049), Key.a);
-        MoveDownKey = GetConfig().iuq(ResourceStrings.DecodeString(605389031), Key.s);
-        MoveRightKey = GetConfig().iuq(ResourceStrings.DecodeString(605389005), Key.d);
-        JumpKey = GetConfig().iuq(ResourceStrings.DecodeString(605388859), Key.SPACE);
+        MoveLeftKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605389049), Key.a);
+        MoveDownKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605389031), Key.s);
+        MoveRightKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605389005), Key.d);
+        JumpKey = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388859), Key.SPACE);
 
-        Slot1Key = GetConfig().iuq(ResourceStrings.DecodeString(605388838), Key.NR_1);
-        Slot2Key = GetConfig().iuq(ResourceStrings.DecodeString(605388814), Key.NR_2);
-        Slot3Key = GetConfig().iuq(ResourceStrings.DecodeString(605388918), Key.NR_3);
+        Slot1Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388838), Key.NR_1);
+        Slot2Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388814), Key.NR_2);
+        Slot3Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388918), Key.NR_3);
 
-        Slot4Key = GetConfig().iuq(ResourceStrings.DecodeString(605388894), Key.NR_4);
-        Slot5Key = GetConfig().iuq(ResourceStrings.DecodeString(605388870), Key.NR_5);
-        Slot6Key = GetConfig().iuq(ResourceStrings.DecodeString(605389230), Key.NR_6);
+        Slot4Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388894), Key.NR_4);
+        Slot5Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605388870), Key.NR_5);
+        Slot6Key = GetConfig().CreateKeyBinding(ResourceStrings.DecodeString(605389230), Key.NR_6);
 
-        ShowGrid = GetConfig().ium(ResourceStrings.DecodeString(605389206), false, LoadMode.Deferred);
-        ShowMinimap = GetConfig().ium(ResourceStrings.DecodeString(605389299), false, LoadMode.Deferred);
-        ShowDamage = GetConfig().ium(ResourceStrings.DecodeString(605389262), false, LoadMode.Deferred);
-        ShowNames = GetConfig().ium(ResourceStrings.DecodeString(605389104), true, LoadMode.Deferred);
-        ShowChat = GetConfig().ium(ResourceStrings.DecodeString(605389084), false, LoadMode.Deferred);
+        ShowGrid = GetConfig().CreateBool(ResourceStrings.DecodeString(605389206), false, LoadMode.Deferred);
+        ShowMinimap = GetConfig().CreateBool(ResourceStrings.DecodeString(605389299), false, LoadMode.Deferred);
+        ShowDamage = GetConfig().CreateBool(ResourceStrings.DecodeString(605389262), false, LoadMode.Deferred);
+        ShowNames = GetConfig().CreateBool(ResourceStrings.DecodeString(605389104), true, LoadMode.Deferred);
+        ShowChat = GetConfig().CreateBool(ResourceStrings.DecodeString(605389084), false, LoadMode.Deferred);
 
         // Needs ResolutionIndex loaded above: its value picks the display resolution that supplies
         // the width and height passed below.
         Index2 resolution = GameWindow.GetDisplayResolution(ResolutionIndex.Value());
-        ResolutionWidth = GetConfig().iun(ResourceStrings.DecodeString(605389057), resolution.X);
-        ResolutionHeight = GetConfig().iun(ResourceStrings.DecodeString(605389166), resolution.Y);
+        ResolutionWidth = GetConfig().CreateInt(ResourceStrings.DecodeString(605389057), resolution.X);
+        ResolutionHeight = GetConfig().CreateInt(ResourceStrings.DecodeString(605389166), resolution.Y);
     }
 
     public ConfigFile GetConfig() //Config

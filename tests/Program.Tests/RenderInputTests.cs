@@ -7,7 +7,7 @@ using Xunit;
 
 public class RenderInputTests
 {
-    // A fresh GameLogic whose input context is a window, as jbj sets it up.
+    // A fresh GameLogic whose input context is a window, as Initialize sets it up.
     static GameWindow NewInput()
     {
         new GameLogic();

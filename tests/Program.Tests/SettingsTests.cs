@@ -23,18 +23,18 @@ public class SettingsTests : IDisposable
     {
         string path = Path.Combine(folder, "settings.ini");
         var config = new ConfigFile(path);
-        config.iun("width", 800).SetAndSave(1920);
-        config.ium("vsync", false, LoadMode.Immediate).SetAndSave(true);
-        config.iuo("music", 1f).SetAndSave(0.25f);
-        config.iup("language", Language.English).SetAndSave(Language.Japanese);
-        config.iuq("jump", Key.SPACE).SetAndSave(Key.r);
+        config.CreateInt("width", 800).SetAndSave(1920);
+        config.CreateBool("vsync", false, LoadMode.Immediate).SetAndSave(true);
+        config.CreatePercent("music", 1f).SetAndSave(0.25f);
+        config.CreateLanguage("language", Language.English).SetAndSave(Language.Japanese);
+        config.CreateKeyBinding("jump", Key.SPACE).SetAndSave(Key.r);
 
         var reloaded = new ConfigFile(path);
-        Assert.Equal(1920, reloaded.iun("width", 800).Value());
-        Assert.True(reloaded.ium("vsync", false, LoadMode.Immediate).Value());
-        Assert.Equal(0.25f, reloaded.iuo("music", 1f).Value());
-        Assert.Equal(Language.Japanese, reloaded.iup("language", Language.English).Value());
-        Assert.Equal(Key.r, reloaded.iuq("jump", Key.SPACE).Value());
+        Assert.Equal(1920, reloaded.CreateInt("width", 800).Value());
+        Assert.True(reloaded.CreateBool("vsync", false, LoadMode.Immediate).Value());
+        Assert.Equal(0.25f, reloaded.CreatePercent("music", 1f).Value());
+        Assert.Equal(Language.Japanese, reloaded.CreateLanguage("language", Language.English).Value());
+        Assert.Equal(Key.r, reloaded.CreateKeyBinding("jump", Key.SPACE).Value());
     }
 
     [Fact]
@@ -62,8 +62,8 @@ public class SettingsTests : IDisposable
     {
         string path = Path.Combine(folder, "new", "settings.ini");
         var config = new ConfigFile(path);
-        Assert.Equal(0.5f, config.iuo("master", 0.5f).Value());
-        Assert.Equal(Key.w, config.iuq("up", Key.w).Value());
+        Assert.Equal(0.5f, config.CreatePercent("master", 0.5f).Value());
+        Assert.Equal(Key.w, config.CreateKeyBinding("up", Key.w).Value());
         Assert.False(new IniFile(Path.Combine(folder, "none.ini"), true).GetString("status 7").HasValue());
 
         var reloaded = new IniFile(path, false);
@@ -79,13 +79,13 @@ public class SettingsTests : IDisposable
         File.WriteAllText(path, "no separator here\nwidth=wide\nvsync=maybe\nlanguage=Klingon\nmusic=250\nother=kept=1\n");
 
         var config = new ConfigFile(path);
-        Assert.Equal(800, config.iun("width", 800).Value());
-        Assert.True(config.ium("vsync", true, LoadMode.Immediate).Value());
-        Assert.Equal(Language.German, config.iup("language", Language.German).Value());
-        Assert.Equal(1f, config.iuo("music", 0.5f).Value());
+        Assert.Equal(800, config.CreateInt("width", 800).Value());
+        Assert.True(config.CreateBool("vsync", true, LoadMode.Immediate).Value());
+        Assert.Equal(Language.German, config.CreateLanguage("language", Language.German).Value());
+        Assert.Equal(1f, config.CreatePercent("music", 0.5f).Value());
         Assert.False(new IniFile(path, false).TryGet<bool>(bool.TryParse, "vsync").HasValue());
 
-        config.iun("width", 800).SetAndSave(1024);
+        config.CreateInt("width", 800).SetAndSave(1024);
         var reloaded = new IniFile(path, false);
         Assert.Equal("1024", reloaded.GetString("width").GetValue());
         Assert.Equal("kept=1", reloaded.GetString("other").GetValue());
