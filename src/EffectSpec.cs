@@ -23,17 +23,17 @@ public sealed class EffectSpec : Cloneable<EffectSpec>
   public SpriteFrame MainSprite; public SpriteFrame Roads => MainSprite;
   public SpriteFrame AltSprite; public SpriteFrame RoadShadows => AltSprite;
   public Texture ShellTexture; public Texture RoadNoise => ShellTexture;
-  public float FadeRate; public float GlowStrength => FadeRate; public float ftk => FadeRate;
+  public float FadeRate; public float GlowStrength => FadeRate;
   /// <summary>
   /// Defaults mean no start or end effect, full volume, no sound, no tint, and neither blast nor
   /// flashing.
   /// </summary>
   public Maybe<FlashExportFile> StartEffect = (Maybe<FlashExportFile>) MaybeHelper.None; public Maybe<FlashExportFile> Highlight => StartEffect;
-  public Maybe<FlashExportFile> EndEffect = (Maybe<FlashExportFile>) MaybeHelper.None; public Maybe<FlashExportFile> Overlay => EndEffect; public Maybe<FlashExportFile> WeatherOverride => EndEffect; public Maybe<FlashExportFile> ftl => EndEffect;
+  public Maybe<FlashExportFile> EndEffect = (Maybe<FlashExportFile>) MaybeHelper.None; public Maybe<FlashExportFile> Overlay => EndEffect; public Maybe<FlashExportFile> WeatherOverride => EndEffect;
   public float Volume = 1f; public float HighlightAlpha => Volume;
   public Maybe<Sound> SoundClip = (Maybe<Sound>) MaybeHelper.None;
-  public bool IsBlast; public bool ftr => IsBlast;
-  public Maybe<Color> TintColor = (Maybe<Color>) MaybeHelper.None; public Maybe<Color> ftq => TintColor;
+  public bool IsBlast;
+  public Maybe<Color> TintColor = (Maybe<Color>) MaybeHelper.None;
   public bool IsFlashing; public bool BeatFlash => IsFlashing;
   public ShoreStyle ShoreStyle;
   public Maybe<string> StartHint = (Maybe<string>) MaybeHelper.None;

@@ -59,9 +59,9 @@ public sealed class MissionFadeScreen : IScreen
     Color color = Color.Black;
     // The backdrop never goes past 90% black.
     SpriteBatch.DrawRectangleBounds(color.WithAlpha(0.9f * backdropAlpha), InputHelper.GetBottomBounds());
-    Texture bar = GameAccessors.GetStateManager().cag.few;
+    Texture bar = GameAccessors.GetStateManager().Buttons.HeaderBar;
     color = Color.White;
-    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().cag.few.GetHeight()));
+    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().Buttons.HeaderBar.GetHeight()));
 
     string text1 = ResourceStrings.DecodeString(604557497);
     Vector2 position1 = new Vector2(InputHelper.ScreenWidth / 2, 2175f);
@@ -83,7 +83,7 @@ public sealed class MissionFadeScreen : IScreen
     options = options.WithAdditionalCharacterSpacing(1f, true);
     options.Draw();
 
-    Texture texture = GameAccessors.GetStateManager().cae.dhu[imageIndex];
+    Texture texture = GameAccessors.GetStateManager().World.dhu[imageIndex];
     Bounds2 fullBounds = InputHelper.GetFullBounds();
     // The image keeps its native size, is centred on the full bounds, and is shifted by -80 on Y.
     Bounds2 imageBounds = Bounds2.WithSize(fullBounds.Center + new Vector2(0.0f, -80f) - texture.Size / 2, texture.Size);
@@ -95,7 +95,7 @@ public sealed class MissionFadeScreen : IScreen
 
     Bounds2 closeBounds = Bounds2.WithSize(new Vector2(3770f, 2210f), new Vector2(70f, 70f));
     bool hovered = closeBounds.Contains(InputHelper.GetCursorPosition());
-    Texture closeTexture = hovered ? GameAccessors.GetStateManager().cag.fev : GameAccessors.GetStateManager().cag.feu;
+    Texture closeTexture = hovered ? GameAccessors.GetStateManager().Buttons.ButtonClosePressed : GameAccessors.GetStateManager().Buttons.ButtonClose;
     color = Color.White;
     SpriteBatch.DrawTexture(closeTexture, color.WithAlpha(contentAlpha), closeBounds.Min);
     StyleFactory.PlayHoverSound(closeBounds);
@@ -107,7 +107,7 @@ public sealed class MissionFadeScreen : IScreen
       if (!closingElapsed.HasValue())
       {
         closingElapsed = (Maybe<float>) 0.0f;
-        Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzi);
+        Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CloseSound);
       }
     }
   }

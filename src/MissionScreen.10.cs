@@ -44,7 +44,7 @@ public sealed partial class MissionScreen : IScreen
           Definition.Anchor.Y);
         Screen.CreateSingleHexEffect(Layer, SortingSubLayer.Below,
           shadowPosition, facing,
-          GameAccessors.GetStateManager().caq.drv.ebo, alpha);
+          GameAccessors.GetStateManager().Assets.drv.ebo, alpha);
       }
     }
   }
@@ -314,7 +314,7 @@ public sealed partial class MissionScreen : IScreen
       }
 
       var fonts = GameAccessors.GetWindowManager();
-      var textures = GameAccessors.GetStateManager().cap.cdc;
+      var textures = GameAccessors.GetStateManager().Interface.cdc;
 
       List<TextDrawingOptions> options = new List<TextDrawingOptions>();
       foreach (string line in lines)
@@ -361,7 +361,7 @@ public sealed partial class MissionScreen : IScreen
       Maybe<float> offset, bool showCargo)
     {
       var fonts = GameAccessors.GetWindowManager();
-      var textures = GameAccessors.GetStateManager().cap.cdc;
+      var textures = GameAccessors.GetStateManager().Interface.cdc;
 
       UnitTypeDefinition definition = UnitTypes.GetDefinition(unit.Type);
       // The height built up here must match, step for step, what the drawing pass below takes off
@@ -1064,8 +1064,8 @@ public sealed partial class MissionScreen : IScreen
       if (Screen.session.IsInForest(MissionScreen.ScreenToHex(position)))
       {
         Texture texture = Unit.Type == UnitType.Enemy_Other_M664 ?
-          GameAccessors.GetStateManager().cam.dfn :
-          GameAccessors.GetStateManager().cam.dfm;
+          GameAccessors.GetStateManager().Terrain.dfn :
+          GameAccessors.GetStateManager().Terrain.dfm;
         Sprites.Add(SortableSprite.CreateOverlay(texture, position,
           Color.Black.WithAlpha(alpha * Numerator / Denominator),
           SortingLayer.HealthbarsAndStatusIcons, Mirror.None, null));

@@ -15,11 +15,11 @@ public sealed partial class MissionScreen
 
 		if (state.Transition.HasValue())
 		{
-			state.Transition.GetValue().ohy = state.Transition.GetValue().ohy + deltaTime;
-			// Length / MinViewHeight is the clip length in seconds, matching the frame index ohy *
+			state.Transition.GetValue().Elapsed = state.Transition.GetValue().Elapsed + deltaTime;
+			// Length / MinViewHeight is the clip length in seconds, matching the frame index Elapsed *
 			// MinViewHeight used when drawing. The same conversion is used for the other clips
 			// here, with ViewAngle for FrameCycle.
-			if (state.Transition.GetValue().ohy >= state.Transition.GetValue().ohz.Length / GameConstants.MinViewHeight)
+			if (state.Transition.GetValue().Elapsed >= state.Transition.GetValue().Frames.Length / GameConstants.MinViewHeight)
 			{
 				state.Transition = MaybeHelper.None;
 			}
@@ -27,8 +27,8 @@ public sealed partial class MissionScreen
 
 		if (state.Fade.HasValue())
 		{
-			state.Fade.GetValue().ohk = state.Fade.GetValue().ohk + deltaTime;
-			if (state.Fade.GetValue().ohk >= state.Fade.GetValue().ohl)
+			state.Fade.GetValue().Elapsed = state.Fade.GetValue().Elapsed + deltaTime;
+			if (state.Fade.GetValue().Elapsed >= state.Fade.GetValue().Duration)
 			{
 				state.Fade = MaybeHelper.None;
 			}
@@ -36,8 +36,8 @@ public sealed partial class MissionScreen
 
 		if (state.Blink.HasValue())
 		{
-			state.Blink.GetValue().ohq = state.Blink.GetValue().ohq + deltaTime;
-			if (state.Blink.GetValue().ohq >= 2f)
+			state.Blink.GetValue().Elapsed = state.Blink.GetValue().Elapsed + deltaTime;
+			if (state.Blink.GetValue().Elapsed >= 2f)
 			{
 				state.Blink = MaybeHelper.None;
 			}
@@ -47,8 +47,8 @@ public sealed partial class MissionScreen
 		// once the transition clears.
 		if (state.Sequence.HasValue() && !state.Transition.HasValue())
 		{
-			state.Sequence.GetValue().oid = state.Sequence.GetValue().oid + deltaTime * UnitScale;
-			if (state.Sequence.GetValue().oid >= state.Sequence.GetValue().oie.Length / GameConstants.DefaultViewHeight)
+			state.Sequence.GetValue().Elapsed = state.Sequence.GetValue().Elapsed + deltaTime * UnitScale;
+			if (state.Sequence.GetValue().Elapsed >= state.Sequence.GetValue().Frames.Length / GameConstants.DefaultViewHeight)
 			{
 				state.Sequence = MaybeHelper.None;
 
@@ -62,8 +62,8 @@ public sealed partial class MissionScreen
 
 		if (state.Target.HasValue())
 		{
-			state.Target.GetValue().ohv = state.Target.GetValue().ohv + deltaTime;
-			if (state.Target.GetValue().ohv >= state.Target.GetValue().ohw)
+			state.Target.GetValue().Elapsed = state.Target.GetValue().Elapsed + deltaTime;
+			if (state.Target.GetValue().Elapsed >= state.Target.GetValue().Duration)
 			{
 				state.Target = MaybeHelper.None;
 			}
@@ -71,8 +71,8 @@ public sealed partial class MissionScreen
 
 		if (state.FrameCycle.HasValue())
 		{
-			state.FrameCycle.GetValue().oik = state.FrameCycle.GetValue().oik + deltaTime;
-			if (state.FrameCycle.GetValue().oik >= state.FrameCycle.GetValue().oij.Length / GameConstants.ViewAngle)
+			state.FrameCycle.GetValue().StartTime = state.FrameCycle.GetValue().StartTime + deltaTime;
+			if (state.FrameCycle.GetValue().StartTime >= state.FrameCycle.GetValue().Frames.Length / GameConstants.ViewAngle)
 			{
 				state.FrameCycle = MaybeHelper.None;
 			}
@@ -106,9 +106,9 @@ public sealed partial class MissionScreen
 				}
 				else
 				{
-					state.Shake.GetValue().ohn = state.Shake.GetValue().ohn + deltaTime;
+					state.Shake.GetValue().Elapsed = state.Shake.GetValue().Elapsed + deltaTime;
 
-					if (state.Shake.GetValue().ohn >= (SelectAlpha + (state.Shake.GetValue().oho - 1) * SmallAlpha))
+					if (state.Shake.GetValue().Elapsed >= (SelectAlpha + (state.Shake.GetValue().oho - 1) * SmallAlpha))
 					{
 						state.Shake = MaybeHelper.None;
 					}
@@ -123,27 +123,27 @@ public sealed partial class MissionScreen
 			state.Slide = new UnitAnimationState.SlideState()
 			{
 				oif = -ShadowAlpha,
-				oih = true,
-				oii = false
+				IsIntro = true,
+				IsEnding = false
 			};
 		}
 		else if (state.Slide.HasValue())
 		{
 			state.Slide.GetValue().oif = state.Slide.GetValue().oif + deltaTime;
 
-			if (state.Slide.GetValue().oih)
+			if (state.Slide.GetValue().IsIntro)
 			{
 				// The intro is 16 frames long. After it, oif restarts at 0 and counts through the
 				// looping clip.
 				if (state.Slide.GetValue().oif >= 16f / GameConstants.MinViewHeight)
 				{
 					state.Slide.GetValue().oif = 0;
-					state.Slide.GetValue().oih = false;
+					state.Slide.GetValue().IsIntro = false;
 				}
 			}
 			else
 			{
-				float loopLength = GameAccessors.GetStateManager().caq.drv.ebt.Length / GameConstants.MinViewHeight;
+				float loopLength = GameAccessors.GetStateManager().Assets.drv.ebt.Length / GameConstants.MinViewHeight;
 
 				if (state.Slide.GetValue().oif >= loopLength)
 				{
@@ -151,16 +151,16 @@ public sealed partial class MissionScreen
 				}
 			}
 
-			if (!state.Slide.GetValue().oii && !unit.IsDisabled)
+			if (!state.Slide.GetValue().IsEnding && !unit.IsDisabled)
 			{
 				state.StartSlide(0f);
 			}
-			else if (state.Slide.GetValue().oii)
+			else if (state.Slide.GetValue().IsEnding)
 			{
-				state.Slide.GetValue().oig = state.Slide.GetValue().oig + deltaTime;
-				// Once oii is set, the 9-frame hit clip runs on oig and then the whole slide state
+				state.Slide.GetValue().EndElapsed = state.Slide.GetValue().EndElapsed + deltaTime;
+				// Once IsEnding is set, the 9-frame hit clip runs on EndElapsed and then the whole slide state
 				// is dropped. The loop clip below stops drawing after its first 2 frames.
-				if (state.Slide.GetValue().oig >= 9f / GameConstants.MinViewHeight)
+				if (state.Slide.GetValue().EndElapsed >= 9f / GameConstants.MinViewHeight)
 				{
 					state.Slide = MaybeHelper.None;
 				}
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen
 		if (state.WaitTime.HasValue())
 		{
 			state.WaitTime = state.WaitTime.GetValue() + deltaTime;
-			if (state.WaitTime.GetValue() >= GameAccessors.GetStateManager().caq.drv.ech.Length / GameConstants.MinViewHeight)
+			if (state.WaitTime.GetValue() >= GameAccessors.GetStateManager().Assets.drv.ech.Length / GameConstants.MinViewHeight)
 			{
 				state.WaitTime = MaybeHelper.None;
 				// Same -deltaTime trick: the Angle block below adds deltaTime this frame, so the
@@ -203,7 +203,7 @@ public sealed partial class MissionScreen
 		if (state.Weight.HasValue())
 		{
 			state.Weight = state.Weight.GetValue() + deltaTime;
-			if (state.Weight.GetValue() >= GameAccessors.GetStateManager().caq.drv.ecj.Length / GameConstants.MinViewHeight)
+			if (state.Weight.GetValue() >= GameAccessors.GetStateManager().Assets.drv.ecj.Length / GameConstants.MinViewHeight)
 			{
 				state.Weight = MaybeHelper.None;
 			}
@@ -211,7 +211,7 @@ public sealed partial class MissionScreen
 
 		if (state.Angle.HasValue())
 		{
-			float angleLength = GameAccessors.GetStateManager().caq.drv.ecd.Length / GameConstants.MinViewHeight;
+			float angleLength = GameAccessors.GetStateManager().Assets.drv.ecd.Length / GameConstants.MinViewHeight;
 			state.Angle = state.Angle.GetValue() + deltaTime;
 
 			if (state.Angle.GetValue() >= angleLength)
@@ -238,12 +238,12 @@ public sealed partial class MissionScreen
 		Maybe<Texture> shadow = MaybeHelper.None;
 		bool highlighted = false;
 
-		if (state.Transition.HasValue() && state.Transition.GetValue().ohy >= 0)
+		if (state.Transition.HasValue() && state.Transition.GetValue().Elapsed >= 0)
 		{
-			int frame = Utility.Clamp((int)(state.Transition.GetValue().ohy * GameConstants.MinViewHeight), 0, state.Transition.GetValue().ohz.Length - 1);
-			sprite = state.Transition.GetValue().ohz[frame];
+			int frame = Utility.Clamp((int)(state.Transition.GetValue().Elapsed * GameConstants.MinViewHeight), 0, state.Transition.GetValue().Frames.Length - 1);
+			sprite = state.Transition.GetValue().Frames[frame];
 
-			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().oic && !unit.IsFlipped)
+			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().HoldLastFrame && !unit.IsFlipped)
 			{
 				// Only the shadow index is delayed by 16 frames, because the body sprite was
 				// already taken from the undelayed frame. Max keeps the index from going negative
@@ -253,20 +253,20 @@ public sealed partial class MissionScreen
 
 			// A shadow clip shorter than the body clip holds its last frame. An empty clip leaves
 			// shadow unset, and the fallback below fills it in.
-			if (frame < state.Transition.GetValue().oia.Length)
+			if (frame < state.Transition.GetValue().ShadowFrames.Length)
 			{
-				shadow = state.Transition.GetValue().oia[frame];
+				shadow = state.Transition.GetValue().ShadowFrames[frame];
 			}
-			else if (state.Transition.GetValue().oia.Length != 0)
+			else if (state.Transition.GetValue().ShadowFrames.Length != 0)
 			{
-				shadow = state.Transition.GetValue().oia.Last();
+				shadow = state.Transition.GetValue().ShadowFrames.Last();
 			}
 		}
-		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ohr || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
+		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ShowsWreck || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
 		{
 			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when LeavesCorpse
 			// is set.
-			highlighted = state.Blink.HasValue() && state.Blink.GetValue().ohq >= 1.1f && state.Blink.GetValue().ohu;
+			highlighted = state.Blink.HasValue() && state.Blink.GetValue().Elapsed >= 1.1f && state.Blink.GetValue().LeavesCorpse;
 
 			Texture[] frames;
 			Texture[] shadowFrames;
@@ -342,32 +342,32 @@ public sealed partial class MissionScreen
 		Maybe<Texture[]> deathEffect = MaybeHelper.None;
 		if (state.WaitTime.HasValue() && state.WaitTime.GetValue() >= 0)
 		{
-			Texture[] explosion = GameAccessors.GetStateManager().caq.drv.ech;
-			Texture[] backdrop = GameAccessors.GetStateManager().caq.drv.ecg;
+			Texture[] explosion = GameAccessors.GetStateManager().Assets.drv.ech;
+			Texture[] backdrop = GameAccessors.GetStateManager().Assets.drv.ecg;
 
 			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
 			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
 			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
 			// use EmptyTexture instead.
 			int backdropFrame = explosionFrame - explosion.Length + backdrop.Length;
-			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().cac, explosion[explosionFrame] };
+			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().EmptyTexture, explosion[explosionFrame] };
 		}
 		else if (state.Weight.HasValue())
 		{
-			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecj.Length - 1);
+			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.drv.ecj.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().caq.drv.eci[flashFrame],
-				GameAccessors.GetStateManager().caq.drv.ecj[flashFrame]
+				GameAccessors.GetStateManager().Assets.drv.eci[flashFrame],
+				GameAccessors.GetStateManager().Assets.drv.ecj[flashFrame]
 			};
 		}
 		else if (state.Angle.HasValue())
 		{
-			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecd.Length - 1);
+			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.drv.ecd.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().caq.drv.ecc[dirtFrame],
-				GameAccessors.GetStateManager().caq.drv.ecd[dirtFrame]
+				GameAccessors.GetStateManager().Assets.drv.ecc[dirtFrame],
+				GameAccessors.GetStateManager().Assets.drv.ecd[dirtFrame]
 			};
 		}
 
@@ -376,9 +376,9 @@ public sealed partial class MissionScreen
 
 		if (state.Blink.HasValue())
 		{
-			effectAlpha = Utility.Remap(state.Blink.GetValue().ohq, 1.1f, 2, 1, 0);
+			effectAlpha = Utility.Remap(state.Blink.GetValue().Elapsed, 1.1f, 2, 1, 0);
 
-			if (state.Blink.GetValue().ohr)
+			if (state.Blink.GetValue().ShowsWreck)
 			{
 				spriteAlpha = effectAlpha;
 			}
@@ -435,7 +435,7 @@ public sealed partial class MissionScreen
 		// Transition facing wins over sequence facing; Myriad units below are never mirrored.
 		if (state.Transition.HasValue())
 		{
-			mirror = state.Transition.GetValue().oib;
+			mirror = state.Transition.GetValue().Facing;
 		}
 
 		if (unit.Type == UnitType.Myriad_Swarm || unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
@@ -466,9 +466,9 @@ public sealed partial class MissionScreen
 			SortableSprite shadowSprite = SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, shadow.GetValue(), position + anchor, mirror, effectAlpha, false, 0);
 			shadowSprite.Scale = definition.Speed;
 
-			if (GetRules().ftr)
+			if (GetRules().IsBlast)
 			{
-				shadowSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bqx;
+				shadowSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().ActiveSlot;
 			}
 
 			draw(shadowSprite);
@@ -494,11 +494,11 @@ public sealed partial class MissionScreen
 
 			if (terrain == Terrain.Sea)
 			{
-				airIndicator = GameAccessors.GetStateManager().caq.drv.ebm;
+				airIndicator = GameAccessors.GetStateManager().Assets.drv.ebm;
 			}
 			else if (terrain == Terrain.Road)
 			{
-				airIndicator = GameAccessors.GetStateManager().caq.drv.ebn;
+				airIndicator = GameAccessors.GetStateManager().Assets.drv.ebn;
 			}
 
 			if (airIndicator.HasValue())
@@ -547,7 +547,7 @@ public sealed partial class MissionScreen
 			if (highlighted)
 			{
 				overlaySprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
-				overlaySprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+				overlaySprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().TintShader;
 			}
 
 			draw(overlaySprite);
@@ -555,11 +555,11 @@ public sealed partial class MissionScreen
 
 		if (unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
 		{
-			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().Assets.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
 
 			if (unit.Type == UnitType.Myriad_Hive)
 			{
-				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().Assets.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
 			}
 		}
 
@@ -587,13 +587,13 @@ public sealed partial class MissionScreen
 
 		if (unit.Type == UnitType.Myriad_Hive)
 		{
-			Texture[] lowerFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehw;
+			Texture[] lowerFrames = GameAccessors.GetStateManager().Assets.dtj.ehk.ehw;
 			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
 
 			state.Clock = Utility.Repeat(state.Clock + deltaTime, GameConstants.ScrollMargin);
 
-			Texture[] shaftFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehx;
+			Texture[] shaftFrames = GameAccessors.GetStateManager().Assets.dtj.ehk.ehx;
 			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 		}
@@ -612,38 +612,38 @@ public sealed partial class MissionScreen
 			if (highlighted)
 			{
 				iconSprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
-				iconSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+				iconSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().TintShader;
 			}
 
 			draw(iconSprite);
 		}
 
-		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().oik >= 0)
+		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().StartTime >= 0)
 		{
-			Texture[] cycleFrames = state.FrameCycle.GetValue().oij;
-			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().oik * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
+			Texture[] cycleFrames = state.FrameCycle.GetValue().Frames;
+			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().StartTime * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Above, cycleFrames[cycleFrame], position + anchor, mirror, effectAlpha, true, 0));
 		}
 
 		if (state.Slide.HasValue() && state.Slide.GetValue().oif >= 0)
 		{
-			if (state.Slide.GetValue().oih)
+			if (state.Slide.GetValue().IsIntro)
 			{
-				Texture[] introFrames = GameAccessors.GetStateManager().caq.drv.ebu;
+				Texture[] introFrames = GameAccessors.GetStateManager().Assets.drv.ebu;
 				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
-			else if (state.Slide.GetValue().oig < 2f / GameConstants.MinViewHeight)
+			else if (state.Slide.GetValue().EndElapsed < 2f / GameConstants.MinViewHeight)
 			{
-				Texture[] loopFrames = GameAccessors.GetStateManager().caq.drv.ebt;
+				Texture[] loopFrames = GameAccessors.GetStateManager().Assets.drv.ebt;
 				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 
-			if (state.Slide.GetValue().oii && state.Slide.GetValue().oig >= 0)
+			if (state.Slide.GetValue().IsEnding && state.Slide.GetValue().EndElapsed >= 0)
 			{
-				Texture[] hitFrames = GameAccessors.GetStateManager().caq.drv.ebs;
-				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().oig * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
+				Texture[] hitFrames = GameAccessors.GetStateManager().Assets.drv.ebs;
+				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().EndElapsed * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 		}
@@ -664,8 +664,8 @@ public sealed partial class MissionScreen
 
 		if (state.Sequence.HasValue())
 		{
-			Vector2 start = state.Sequence.GetValue().oie.First().Position;
-			Vector2 end = state.Sequence.GetValue().oie.Last().Position;
+			Vector2 start = state.Sequence.GetValue().Frames.First().Position;
+			Vector2 end = state.Sequence.GetValue().Frames.Last().Position;
 			// Fraction of the path covered. Example: halfway gives both markers a weight of 0.5.
 			float travelled = Vector2.Distance(start, position) / Vector2.Distance(start, end);
 
@@ -683,19 +683,19 @@ public sealed partial class MissionScreen
 
 			if (state.Blink.HasValue())
 			{
-				if (!state.Blink.GetValue().ohs && state.Blink.GetValue().ohq > 1.1f)
+				if (!state.Blink.GetValue().ShowsBody && state.Blink.GetValue().Elapsed > 1.1f)
 				{
 					barAlpha = 0;
 				}
-				else if (state.Blink.GetValue().oht)
+				else if (state.Blink.GetValue().IsEaten)
 				{
-					barAlpha = Utility.Remap(state.Blink.GetValue().ohq, 1.1f, 1.55f, 1, 0);
+					barAlpha = Utility.Remap(state.Blink.GetValue().Elapsed, 1.1f, 1.55f, 1, 0);
 				}
 			}
 
 			barAlpha = barAlpha * GetHexFadeFactor(unit.Location, 0);
 
-			Unit barUnit = state.Target.HasValue() ? state.Target.GetValue().ohx : unit;
+			Unit barUnit = state.Target.HasValue() ? state.Target.GetValue().TargetUnit : unit;
 			int previousHealth = 0;
 
 			// With no max health, the full cost is passed as previous health, so the bar receives
@@ -707,13 +707,13 @@ public sealed partial class MissionScreen
 			else if (state.Shake.HasValue() && state.Shake.GetValue().ohm >= 0)
 			{
 				previousHealth = state.Shake.GetValue().oho;
-				if (state.Shake.GetValue().ohn >= SelectAlpha)
+				if (state.Shake.GetValue().Elapsed >= SelectAlpha)
 				{
 					// One point is taken at SelectAlpha and one more every SmallAlpha after it.
 					// Example: oho = 3 shows 2 from SelectAlpha and 1 from SelectAlpha +
 					// SmallAlpha. At SelectAlpha + 2*SmallAlpha the shake timer above has already
 					// cleared the state, so the drop never counts past oho.
-					previousHealth = previousHealth - ((int)((state.Shake.GetValue().ohn - SelectAlpha) / SmallAlpha) + 1);
+					previousHealth = previousHealth - ((int)((state.Shake.GetValue().Elapsed - SelectAlpha) / SmallAlpha) + 1);
 				}
 			}
 
@@ -744,9 +744,9 @@ public sealed partial class MissionScreen
 
 				List<SortableSprite> barSprites = new List<SortableSprite>();
 
-				if (state.Transition.HasValue() && state.Transition.GetValue().oic)
+				if (state.Transition.HasValue() && state.Transition.GetValue().HoldLastFrame)
 				{
-					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().ohy * GameConstants.MinViewHeight / state.Transition.GetValue().ohz.Length);
+					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().Elapsed * GameConstants.MinViewHeight / state.Transition.GetValue().Frames.Length);
 					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, ColorMode.Width50, transitionProgress);
 				}
 				else
@@ -786,10 +786,10 @@ public sealed partial class MissionScreen
 	/// </summary>
 	private void PlayHexEffect(Hex hex)
 	{
-		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().caq.drv.ecb, 0);
+		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().Assets.drv.ecb, 0);
 		effect.IsVisible = true;
 
-		Audio.PlaySound(GameAccessors.GetAudioManager().fva.fvh.fvl, false, 0f, 0f, false, 1f);
+		Audio.PlaySound(GameAccessors.GetAudioManager().Groups.fvh.fvl, false, 0f, 0f, false, 1f);
 	}
 
 	/// <summary>
@@ -929,12 +929,12 @@ public sealed partial class MissionScreen
 		{
 			// Indexed by childCount - 1, so these arrays need at least childCount entries.
 			Texture separator = (unit.Owner == team ?
-				GameAccessors.GetStateManager().cap.ccz.cld
-				: GameAccessors.GetStateManager().cap.ccz.clf)[childCount - 1];
+				GameAccessors.GetStateManager().Interface.ccz.cld
+				: GameAccessors.GetStateManager().Interface.ccz.clf)[childCount - 1];
 
 			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.GetWidth(), 0),
 				tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccz.cle[childCount - 1]));
+				GameAccessors.GetStateManager().Interface.ccz.cle[childCount - 1]));
 		}
 
 		if (showSpotIcon)
@@ -943,17 +943,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				spotIcon = GameAccessors.GetStateManager().cap.ccy.cdh;
+				spotIcon = GameAccessors.GetStateManager().Interface.ccy.cdh;
 			}
 			else
 			{
 				spotIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().cap.ccy.cdf
-					: GameAccessors.GetStateManager().cap.ccy.cdi;
+					GameAccessors.GetStateManager().Interface.ccy.cdf
+					: GameAccessors.GetStateManager().Interface.ccy.cdi;
 			}
 
 			draw(SortableSprite.CreateOverlay(spotIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccy.cdg));
+				GameAccessors.GetStateManager().Interface.ccy.cdg));
 		}
 		else if (showSquadIcon)
 		{
@@ -961,17 +961,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				squadIcon = GameAccessors.GetStateManager().cap.ccy.cdl;
+				squadIcon = GameAccessors.GetStateManager().Interface.ccy.cdl;
 			}
 			else
 			{
 				squadIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().cap.ccy.cdj
-					: GameAccessors.GetStateManager().cap.ccy.cdm;
+					GameAccessors.GetStateManager().Interface.ccy.cdj
+					: GameAccessors.GetStateManager().Interface.ccy.cdm;
 			}
 
 			draw(SortableSprite.CreateOverlay(squadIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccy.cdk));
+				GameAccessors.GetStateManager().Interface.ccy.cdk));
 		}
 	}
 }

@@ -247,7 +247,7 @@ public static class StyleFactory
             {
                 Audio.PlayOnce(
                     GameAccessors.GetAudioManager()
-                                 .Groups.fvk.fzs);
+                                 .Groups.InterfaceSounds.HoverSound);
             }
         }
         else
@@ -285,25 +285,25 @@ public static class StyleFactory
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdv.cea
+                                .Interface.cct.cdv.cea
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdv.ced;
+                                .Interface.cct.cdv.ced;
                     }
                     else if (isBeingDragged)
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdt.cef
+                                .Interface.cct.cdt.cef
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdt.cei;
+                                .Interface.cct.cdt.cei;
                     }
                     else
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdu.cen
+                                .Interface.cct.cdu.cen
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdu.ceq;
+                                .Interface.cct.cdu.ceq;
                     }
 
                     // With sub-cards, the frame is stretched over the whole area grown by 6 on
@@ -323,25 +323,25 @@ public static class StyleFactory
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdv.cdz
+                                .Interface.cct.cdv.cdz
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdv.cec;
+                                .Interface.cct.cdv.cec;
                     }
                     else if (isBeingDragged)
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdt.cee
+                                .Interface.cct.cdt.cee
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdt.ceh;
+                                .Interface.cct.cdt.ceh;
                     }
                     else
                     {
                         texture = showRequiredInfo
                             ? GameAccessors.GetStateManager()
-                                .cap.cct.cdu.cem
+                                .Interface.cct.cdu.cem
                             : GameAccessors.GetStateManager()
-                                .cap.cct.cdu.cep;
+                                .Interface.cct.cdu.cep;
                     }
 
                     SpriteBatch.DrawTexture(
@@ -359,9 +359,9 @@ public static class StyleFactory
             {
                 var zoomBackground = isBeingDragged || isOriginBoundary
                     ? GameAccessors.GetStateManager()
-                        .cap.ccp
+                        .Interface.ccp
                     : GameAccessors.GetStateManager()
-                        .cap.cco;
+                        .Interface.cco;
 
                 // Only one digit is shown, so strength 12 displays as 2.
                 DrawCounterDigits(
@@ -468,12 +468,12 @@ public static class StyleFactory
                                 else if (data.IsScouting)
                                 {
                                     texture = data.Animations[0]
-                                                  .oem.First();
+                                                  .Walk.First();
                                 }
                                 else
                                 {
                                     texture = data.Animations[0]
-                                                  .oel.First();
+                                                  .Idle.First();
                                 }
                                 {
                                     // The sprite is moved by -Reach / 2, while the overlays below
@@ -524,7 +524,7 @@ public static class StyleFactory
 
                                                 SpriteBatch.DrawTextureAt(
                                                     GameAccessors.GetStateManager()
-                                                        .cap.cct.cdq,
+                                                        .Interface.cct.cdq,
                                                     trashCenter);
 
                                                 DrawText(
@@ -581,17 +581,17 @@ public static class StyleFactory
                                                     if (isOriginBoundary)
                                                     {
                                                         texture = GameAccessors.GetStateManager()
-                                                                    .cap.cct.cdv.ceb;
+                                                                    .Interface.cct.cdv.ceb;
                                                     }
                                                     else if (isChildIconBeingHovered)
                                                     {
                                                         texture = GameAccessors.GetStateManager()
-                                                                    .cap.cct.cdt.ceg;
+                                                                    .Interface.cct.cdt.ceg;
                                                     }
                                                     else
                                                     {
                                                         texture = GameAccessors.GetStateManager()
-                                                                    .cap.cct.cdu.ceo;
+                                                                    .Interface.cct.cdu.ceo;
                                                     }
 
                                                     SpriteBatch.DrawTexture(
@@ -619,17 +619,17 @@ public static class StyleFactory
                                                 {
                                                     texture = i == children.Count - 1
                                                         ? GameAccessors.GetStateManager()
-                                                            .cap.cct.cdv.cdy
+                                                            .Interface.cct.cdv.cdy
                                                         : GameAccessors.GetStateManager()
-                                                            .cap.cct.cdv.cdw;
+                                                            .Interface.cct.cdv.cdw;
                                                 }
                                                 else
                                                 {
                                                     texture = i == children.Count - 1
                                                         ? GameAccessors.GetStateManager()
-                                                            .cap.cct.cdu.cel
+                                                            .Interface.cct.cdu.cel
                                                         : GameAccessors.GetStateManager()
-                                                            .cap.cct.cdu.cej;
+                                                            .Interface.cct.cdu.cej;
                                                 }
 
                                                 SpriteBatch.DrawTexture(
@@ -646,9 +646,9 @@ public static class StyleFactory
                                                 {
                                                     texture = isOriginBoundary
                                                         ? GameAccessors.GetStateManager()
-                                                            .cap.cct.cdv.cdx
+                                                            .Interface.cct.cdv.cdx
                                                         : GameAccessors.GetStateManager()
-                                                            .cap.cct.cdu.cek;
+                                                            .Interface.cct.cdu.cek;
 
                                                     SpriteBatch.DrawTextureRect(
                                                         texture,
@@ -720,9 +720,9 @@ public static class StyleFactory
 
                                                 var childKeyframe = childData.IsScouting
                                                     ? childData.Animations[0]
-                                                               .oem.First()
+                                                               .Walk.First()
                                                     : childData.Animations[0]
-                                                               .oel.First();
+                                                               .Idle.First();
 
                                                 // Sub-card sprites shift by Radius, not by the half
                                                 // Reach used for the main card.
@@ -795,59 +795,59 @@ public static class StyleFactory
                 // share another. The passes only look different on the active turn.
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfw
+                        .Interface.ccv.cfh.cfw
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgd;
+                        .Interface.ccv.cfh.cgd;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfj
+                        .Interface.ccv.cfh.cfj
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfp;
+                        .Interface.ccv.cfh.cfp;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfz
+                        .Interface.ccv.cfh.cfz
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgd;
+                        .Interface.ccv.cfh.cgd;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfl
+                        .Interface.ccv.cfh.cfl
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfp;
+                        .Interface.ccv.cfh.cfp;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfh.cfs;
+                                .Interface.ccv.cfh.cfs;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgt
+                        .Interface.ccv.cfg.cgt
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgz;
+                        .Interface.ccv.cfg.cgz;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgh
+                        .Interface.ccv.cfg.cgh
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgn;
+                        .Interface.ccv.cfg.cgn;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgv
+                        .Interface.ccv.cfg.cgv
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgz;
+                        .Interface.ccv.cfg.cgz;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgj
+                        .Interface.ccv.cfg.cgj
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgn;
+                        .Interface.ccv.cfg.cgn;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfg.cgq;
+                                .Interface.ccv.cfg.cgq;
 
                 break;
             default:
@@ -861,59 +861,59 @@ public static class StyleFactory
             case RenderLayer.Player:
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgb
+                        .Interface.ccv.cfh.cgb
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgf;
+                        .Interface.ccv.cfh.cgf;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfn
+                        .Interface.ccv.cfh.cfn
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfq;
+                        .Interface.ccv.cfh.cfq;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cga
+                        .Interface.ccv.cfh.cga
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgf;
+                        .Interface.ccv.cfh.cgf;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfm
+                        .Interface.ccv.cfh.cfm
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfq;
+                        .Interface.ccv.cfh.cfq;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfh.cfu;
+                                .Interface.ccv.cfh.cfu;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgx
+                        .Interface.ccv.cfg.cgx
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cha;
+                        .Interface.ccv.cfg.cha;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgl
+                        .Interface.ccv.cfg.cgl
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgo;
+                        .Interface.ccv.cfg.cgo;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgw
+                        .Interface.ccv.cfg.cgw
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cha;
+                        .Interface.ccv.cfg.cha;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgk
+                        .Interface.ccv.cfg.cgk
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgo;
+                        .Interface.ccv.cfg.cgo;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfg.cgr;
+                                .Interface.ccv.cfg.cgr;
 
                 break;
             default:
@@ -927,59 +927,59 @@ public static class StyleFactory
             case RenderLayer.Player:
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfv
+                        .Interface.ccv.cfh.cfv
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgc;
+                        .Interface.ccv.cfh.cgc;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfi
+                        .Interface.ccv.cfh.cfi
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfo;
+                        .Interface.ccv.cfh.cfo;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfy
+                        .Interface.ccv.cfh.cfy
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cgc;
+                        .Interface.ccv.cfh.cgc;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfk
+                        .Interface.ccv.cfh.cfk
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cfo;
+                        .Interface.ccv.cfh.cfo;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfh.cfr;
+                                .Interface.ccv.cfh.cfr;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgs
+                        .Interface.ccv.cfg.cgs
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgy;
+                        .Interface.ccv.cfg.cgy;
 
                 greenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgg
+                        .Interface.ccv.cfg.cgg
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgm;
+                        .Interface.ccv.cfg.cgm;
 
                 hiddenBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgu
+                        .Interface.ccv.cfg.cgu
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgy;
+                        .Interface.ccv.cfg.cgy;
 
                 redBuff = isActiveTurn
                     ? GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgi
+                        .Interface.ccv.cfg.cgi
                     : GameAccessors.GetStateManager()
-                        .cap.ccv.cfg.cgm;
+                        .Interface.ccv.cfg.cgm;
 
                 draggableBg = GameAccessors.GetStateManager()
-                                .cap.ccv.cfg.cgp;
+                                .Interface.ccv.cfg.cgp;
 
                 break;
             default:
@@ -1055,7 +1055,7 @@ public static class StyleFactory
                         SortingLayer.HealthbarsAndStatusIcons,
                         Mirror.None,
                         GameAccessors.GetStateManager()
-                            .cap.ccv.cfh.cge));
+                            .Interface.ccv.cfh.cge));
 
                 worldPosition.X += blackBuff.GetWidth() + overlay;
             }
@@ -1096,7 +1096,7 @@ public static class StyleFactory
                     bounds,
                     Color.White.WithAlpha(opacity),
                     GameAccessors.GetStateManager()
-                        .cap.ccv.cfh.cft));
+                        .Interface.ccv.cfh.cft));
         }
 
         return bounds;
@@ -1448,7 +1448,7 @@ public static class StyleFactory
         {
             Audio.PlayOnce(
                 GameAccessors.GetAudioManager()
-                             .Groups.fvk.fzs);
+                             .Groups.InterfaceSounds.HoverSound);
         }
     }
 
@@ -1463,7 +1463,7 @@ public static class StyleFactory
         {
             Audio.PlayOnce(
                 GameAccessors.GetAudioManager()
-                             .Groups.fvk.fzs);
+                             .Groups.InterfaceSounds.HoverSound);
         }
     }
 

@@ -4,11 +4,11 @@
 /// </summary>
 public sealed class SlotTable
 {
-    public SaveFileInfo ActiveSlot; public SaveFileInfo bqx => ActiveSlot;
+    public SaveFileInfo ActiveSlot;
 
     public SaveFileInfo DefaultShader;
 
-    public SaveFileInfo bqz;
+    public SaveFileInfo CardShader;
 
     public SaveFileInfo bra;
 
@@ -18,7 +18,7 @@ public sealed class SlotTable
 
     public SaveFileInfo AdditiveShader;
 
-    public SaveFileInfo TintShader; public SaveFileInfo bre => TintShader;
+    public SaveFileInfo TintShader;
 
     public SaveFileInfo CompositeShader;
 
@@ -28,7 +28,7 @@ public sealed class SlotTable
 
     public SaveFileInfo MarkerShader;
 
-    public SaveFileInfo brj;
+    public SaveFileInfo EndTurnShader;
 
     public SaveFileInfo RoadShader;
 

@@ -3,13 +3,13 @@ using System;
 public sealed class SoundBank
 {
 	/// <summary>
-	/// Loads every sound slot in a fixed order, then builds the flat fvd list. progress must not
-	/// be null: invoking a null delegate throws NullReferenceException, and that would happen right
-	/// after UiSound1 has already been assigned. The single loads report once each, 140 reports in
-	/// all, plus whatever the set loaders report. If a load or a report throws, the method stops
-	/// there. Slots assigned before that point keep their new values, later slots keep whatever
-	/// they held, and fvd is not rebuilt. Calling the method again replaces every slot and
-	/// rebuilds fvd; the group objects themselves stay the same instances.
+	/// Loads every sound slot in a fixed order, then builds the flat SingleSounds list. progress must
+	/// not be null: invoking a null delegate throws NullReferenceException, and that would happen
+	/// right after UiSound1 has already been assigned. The single loads report once each, 140 reports
+	/// in all, plus whatever the set loaders report. If a load or a report throws, the method stops
+	/// there. Slots assigned before that point keep their new values, later slots keep whatever they
+	/// held, and SingleSounds is not rebuilt. Calling the method again replaces every slot and
+	/// rebuilds SingleSounds; the group objects themselves stay the same instances.
 	/// </summary>
 	public void LoadSounds(Action<int> progress)
 	{
@@ -109,47 +109,47 @@ public sealed class SoundBank
 		context.Callback.Invoke(context.Id);
 		this.Groups.UiSounds.UiSound40 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604620084));
 		context.Callback.Invoke(context.Id);
-		// The seven sound sets each load four names through SoundLoader.LoadSounds. They report
-		// through their own CallbackStep rather than the direct Invoke used for single sounds.
-		// They sit between the UI and menu loads, so their reports arrive after the fortieth UI
-		// report and before the first menu report. Each name array is fully built before its
-		// loader runs. The resulting arrays are kept only in fvg and are not part of fvd.
-		this.Groups.fvg.fza = SoundLoader.LoadSounds(new Action(context.CallbackStep1), new string[]
+		// The seven sound sets each load four names through SoundLoader.LoadSounds. They report through
+		// their own CallbackStep rather than the direct Invoke used for single sounds. They sit between
+		// the UI and menu loads, so their reports arrive after the fortieth UI report and before the
+		// first menu report. Each name array is fully built before its loader runs. The resulting arrays
+		// are kept only in AirstrikeVoiceSets and are not part of SingleSounds.
+		this.Groups.AirstrikeVoiceSets.fza = SoundLoader.LoadSounds(new Action(context.CallbackStep1), new string[]
 		{
 			ResourceStrings.DecodeString(604620058),
 			ResourceStrings.DecodeString(604620128),
 			ResourceStrings.DecodeString(604620462),
 			ResourceStrings.DecodeString(604620532)
 		});
-		this.Groups.fvg.fzb = SoundLoader.LoadSounds(new Action(context.CallbackStep2), new string[]
+		this.Groups.AirstrikeVoiceSets.fzb = SoundLoader.LoadSounds(new Action(context.CallbackStep2), new string[]
 		{
 			ResourceStrings.DecodeString(604620482),
 			ResourceStrings.DecodeString(604620296),
 			ResourceStrings.DecodeString(604620374),
 			ResourceStrings.DecodeString(604620700)
 		});
-		this.Groups.fvg.fzc = SoundLoader.LoadSounds(new Action(context.CallbackStep3), new string[]
+		this.Groups.AirstrikeVoiceSets.fzc = SoundLoader.LoadSounds(new Action(context.CallbackStep3), new string[]
 		{
 			ResourceStrings.DecodeString(604620778),
 			ResourceStrings.DecodeString(604620592),
 			ResourceStrings.DecodeString(604620670),
 			ResourceStrings.DecodeString(604620612)
 		});
-		this.Groups.fvg.fzd = SoundLoader.LoadSounds(new Action(context.CallbackStep4), new string[]
+		this.Groups.AirstrikeVoiceSets.fzd = SoundLoader.LoadSounds(new Action(context.CallbackStep4), new string[]
 		{
 			ResourceStrings.DecodeString(604620946),
 			ResourceStrings.DecodeString(604621016),
 			ResourceStrings.DecodeString(604620838),
 			ResourceStrings.DecodeString(604620908)
 		});
-		this.Groups.fvg.fze = SoundLoader.LoadSounds(new Action(context.CallbackStep5), new string[]
+		this.Groups.AirstrikeVoiceSets.fze = SoundLoader.LoadSounds(new Action(context.CallbackStep5), new string[]
 		{
 			ResourceStrings.DecodeString(604621242),
 			ResourceStrings.DecodeString(604621184),
 			ResourceStrings.DecodeString(604621262),
 			ResourceStrings.DecodeString(604621076)
 		});
-		this.Groups.fvg.fzf = SoundLoader.LoadSounds(new Action(context.CallbackStep6), new string[]
+		this.Groups.AirstrikeVoiceSets.fzf = SoundLoader.LoadSounds(new Action(context.CallbackStep6), new string[]
 		{
 			ResourceStrings.DecodeString(604621154),
 			ResourceStrings.DecodeString(604621480),
@@ -158,7 +158,7 @@ public sealed class SoundBank
 		});
 		// Last of the sound sets. From the next load on, reports go back to direct calls on the
 		// context.
-		this.Groups.fvg.fzg = SoundLoader.LoadSounds(new Action(context.CallbackStep7), new string[]
+		this.Groups.AirstrikeVoiceSets.fzg = SoundLoader.LoadSounds(new Action(context.CallbackStep7), new string[]
 		{
 			ResourceStrings.DecodeString(604621322),
 			ResourceStrings.DecodeString(604621392),
@@ -236,135 +236,135 @@ public sealed class SoundBank
 		this.Groups.PlayerSounds.PlayerSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622719));
 		context.Callback.Invoke(context.Id);
 		// Effect sounds, 19 loads.
-		this.Groups.fvj.EffectSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622686));
+		this.Groups.EffectSounds.EffectSound1 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604622686));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631231));
+		this.Groups.EffectSounds.EffectSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631231));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631189));
+		this.Groups.EffectSounds.EffectSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631189));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631280));
+		this.Groups.EffectSounds.EffectSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631280));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.fyl = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631246));
+		this.Groups.EffectSounds.EffectSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631246));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631075));
+		this.Groups.EffectSounds.EffectSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631075));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631043));
+		this.Groups.EffectSounds.EffectSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631043));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631135));
+		this.Groups.EffectSounds.EffectSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631135));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631477));
+		this.Groups.EffectSounds.EffectSound9 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631477));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631445));
+		this.Groups.EffectSounds.EffectSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631445));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631540));
+		this.Groups.EffectSounds.EffectSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631540));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631508));
+		this.Groups.EffectSounds.EffectSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631508));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631348));
+		this.Groups.EffectSounds.EffectSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631348));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631319));
+		this.Groups.EffectSounds.EffectSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631319));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.fyv = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631408));
+		this.Groups.EffectSounds.EffectSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631408));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631376));
+		this.Groups.EffectSounds.EffectSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631376));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631732));
+		this.Groups.EffectSounds.EffectSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631732));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631700));
+		this.Groups.EffectSounds.EffectSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631700));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvj.EffectSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631786));
+		this.Groups.EffectSounds.EffectSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631786));
 		context.Callback.Invoke(context.Id);
 		// Ambient sounds, 27 loads, the last group kept inside Groups.
-		this.Groups.fvk.fzh = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631752));
+		this.Groups.InterfaceSounds.AbilitySelectSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631752));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzi = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631597));
+		this.Groups.InterfaceSounds.CloseSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631597));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631573));
+		this.Groups.InterfaceSounds.AmbientSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631573));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631673));
+		this.Groups.InterfaceSounds.AmbientSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631673));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631650));
+		this.Groups.InterfaceSounds.AmbientSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631650));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631997));
+		this.Groups.InterfaceSounds.AmbientSound6 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631997));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzn = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631969));
+		this.Groups.InterfaceSounds.DealSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631969));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631945));
+		this.Groups.InterfaceSounds.AmbientSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631945));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzp = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632051));
+		this.Groups.InterfaceSounds.fzp = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632051));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzq = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632020));
+		this.Groups.InterfaceSounds.EndTurnSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632020));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzr = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631864));
+		this.Groups.InterfaceSounds.ConfirmSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631864));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzs = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631843));
+		this.Groups.InterfaceSounds.HoverSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631843));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631818));
+		this.Groups.InterfaceSounds.AmbientSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631818));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631913));
+		this.Groups.InterfaceSounds.AmbientSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631913));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631890));
+		this.Groups.InterfaceSounds.AmbientSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604631890));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632237));
+		this.Groups.InterfaceSounds.AmbientSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632237));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632201));
+		this.Groups.InterfaceSounds.AmbientSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632201));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.fzy = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632307));
+		this.Groups.InterfaceSounds.ScoreTickSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632307));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632282));
+		this.Groups.InterfaceSounds.AmbientSound19 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632282));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound20 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632127));
+		this.Groups.InterfaceSounds.AmbientSound20 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632127));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.gab = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632097));
+		this.Groups.InterfaceSounds.ClickSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632097));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.gac = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632075));
+		this.Groups.InterfaceSounds.CardPlaySound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632075));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound23 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632178));
+		this.Groups.InterfaceSounds.AmbientSound23 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632178));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound24 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632154));
+		this.Groups.InterfaceSounds.AmbientSound24 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632154));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound25 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632508));
+		this.Groups.InterfaceSounds.AmbientSound25 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632508));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.gag = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632476));
+		this.Groups.InterfaceSounds.SolitaireWinSound = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632476));
 		context.Callback.Invoke(context.Id);
-		this.Groups.fvk.AmbientSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632453));
+		this.Groups.InterfaceSounds.AmbientSound27 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632453));
 		context.Callback.Invoke(context.Id);
 		// Voice sounds, 18 loads. These live on the bank itself rather than in Groups.
-		this.fvb.gas = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632557));
+		this.MusicTracks.gas = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632557));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632524));
+		this.MusicTracks.VoiceSound2 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632524));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632360));
+		this.MusicTracks.VoiceSound3 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632360));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632321));
+		this.MusicTracks.VoiceSound4 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632321));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632423));
+		this.MusicTracks.VoiceSound5 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632423));
 		context.Callback.Invoke(context.Id);
-		this.fvb.gax = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632760));
+		this.MusicTracks.MissionCompleteSting = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632760));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632723));
+		this.MusicTracks.VoiceSound7 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632723));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632817));
+		this.MusicTracks.VoiceSound8 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632817));
 		context.Callback.Invoke(context.Id);
-		this.fvb.gba = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632785));
+		this.MusicTracks.MapTrack = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632785));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632627));
+		this.MusicTracks.VoiceSound10 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632627));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632595));
+		this.MusicTracks.VoiceSound11 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632595));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632687));
+		this.MusicTracks.VoiceSound12 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632687));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632641));
+		this.MusicTracks.VoiceSound13 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632641));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632988));
+		this.MusicTracks.VoiceSound14 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632988));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633080));
+		this.MusicTracks.VoiceSound15 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633080));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633054));
+		this.MusicTracks.VoiceSound16 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604633054));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632889));
+		this.MusicTracks.VoiceSound17 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632889));
 		context.Callback.Invoke(context.Id);
-		this.fvb.VoiceSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632862));
+		this.MusicTracks.VoiceSound18 = SoundLoader.LoadSound(ResourceStrings.DecodeString(604632862));
 		context.Callback.Invoke(context.Id);
 		// The two single music tracks report directly like every other single load; the music set
 		// that follows reports through CallbackStep8 instead.
@@ -375,8 +375,8 @@ public sealed class SoundBank
 		// The music set is loaded from 590 names in one call, by far the largest step here. Its
 		// progress goes through CallbackStep8. All 590 names are produced by
 		// ResourceStrings.DecodeString while the array argument is built, before the loader itself
-		// starts. The result stays in gbm only and is never copied into fvd.
-		this.fvc.gbm = SoundLoader.LoadSounds(new Action(context.CallbackStep8), new string[]
+		// starts. The result stays in ScriptSounds only and is never copied into SingleSounds.
+		this.fvc.ScriptSounds = SoundLoader.LoadSounds(new Action(context.CallbackStep8), new string[]
 		{
 			ResourceStrings.DecodeString(604632912),
 			ResourceStrings.DecodeString(604633252),
@@ -971,13 +971,13 @@ public sealed class SoundBank
 		});
 		// The flat list holds only the single-sound slots, 140 of them, in load order. UI sounds
 		// take indices 0 to 39, menu 40 to 46, player 47 to 73, effect 74 to 92, ambient 93 to
-		// 119, voice 120 to 137, and music 138 and 139. For example, fvd[47] is PlayerSound1
-		// and fvd[120] is gas. The seven sound sets and gbm are left out. The
+		// 119, voice 120 to 137, and music 138 and 139. For example, SingleSounds[47] is PlayerSound1
+		// and SingleSounds[120] is gas. The seven sound sets and ScriptSounds are left out. The
 		// array takes each field's value as it stands when it is built, so it must stay after
 		// every load; a slot assigned later would not show up here. Adding a single sound means
 		// adding it both as a load above and in this list. Inserting it anywhere but the end
 		// shifts every index after it.
-		this.fvd = new Sound[]
+		this.SingleSounds = new Sound[]
 		{
 			this.Groups.UiSounds.UiSound1,
 			this.Groups.UiSounds.UiSound2,
@@ -1053,70 +1053,70 @@ public sealed class SoundBank
 			this.Groups.PlayerSounds.PlayerSound25,
 			this.Groups.PlayerSounds.PlayerSound26,
 			this.Groups.PlayerSounds.PlayerSound27,
-			this.Groups.fvj.EffectSound1,
-			this.Groups.fvj.EffectSound2,
-			this.Groups.fvj.EffectSound3,
-			this.Groups.fvj.EffectSound4,
-			this.Groups.fvj.fyl,
-			this.Groups.fvj.EffectSound6,
-			this.Groups.fvj.EffectSound7,
-			this.Groups.fvj.EffectSound8,
-			this.Groups.fvj.EffectSound9,
-			this.Groups.fvj.EffectSound10,
-			this.Groups.fvj.EffectSound11,
-			this.Groups.fvj.EffectSound12,
-			this.Groups.fvj.EffectSound13,
-			this.Groups.fvj.EffectSound14,
-			this.Groups.fvj.fyv,
-			this.Groups.fvj.EffectSound16,
-			this.Groups.fvj.EffectSound17,
-			this.Groups.fvj.EffectSound18,
-			this.Groups.fvj.EffectSound19,
-			this.Groups.fvk.fzh,
-			this.Groups.fvk.fzi,
-			this.Groups.fvk.AmbientSound3,
-			this.Groups.fvk.AmbientSound4,
-			this.Groups.fvk.AmbientSound5,
-			this.Groups.fvk.AmbientSound6,
-			this.Groups.fvk.fzn,
-			this.Groups.fvk.AmbientSound8,
-			this.Groups.fvk.fzp,
-			this.Groups.fvk.fzq,
-			this.Groups.fvk.fzr,
-			this.Groups.fvk.fzs,
-			this.Groups.fvk.AmbientSound13,
-			this.Groups.fvk.AmbientSound14,
-			this.Groups.fvk.AmbientSound15,
-			this.Groups.fvk.AmbientSound16,
-			this.Groups.fvk.AmbientSound17,
-			this.Groups.fvk.fzy,
-			this.Groups.fvk.AmbientSound19,
-			this.Groups.fvk.AmbientSound20,
-			this.Groups.fvk.gab,
-			this.Groups.fvk.gac,
-			this.Groups.fvk.AmbientSound23,
-			this.Groups.fvk.AmbientSound24,
-			this.Groups.fvk.AmbientSound25,
-			this.Groups.fvk.gag,
-			this.Groups.fvk.AmbientSound27,
-			this.fvb.gas,
-			this.fvb.VoiceSound2,
-			this.fvb.VoiceSound3,
-			this.fvb.VoiceSound4,
-			this.fvb.VoiceSound5,
-			this.fvb.gax,
-			this.fvb.VoiceSound7,
-			this.fvb.VoiceSound8,
-			this.fvb.gba,
-			this.fvb.VoiceSound10,
-			this.fvb.VoiceSound11,
-			this.fvb.VoiceSound12,
-			this.fvb.VoiceSound13,
-			this.fvb.VoiceSound14,
-			this.fvb.VoiceSound15,
-			this.fvb.VoiceSound16,
-			this.fvb.VoiceSound17,
-			this.fvb.VoiceSound18,
+			this.Groups.EffectSounds.EffectSound1,
+			this.Groups.EffectSounds.EffectSound2,
+			this.Groups.EffectSounds.EffectSound3,
+			this.Groups.EffectSounds.EffectSound4,
+			this.Groups.EffectSounds.EffectSound5,
+			this.Groups.EffectSounds.EffectSound6,
+			this.Groups.EffectSounds.EffectSound7,
+			this.Groups.EffectSounds.EffectSound8,
+			this.Groups.EffectSounds.EffectSound9,
+			this.Groups.EffectSounds.EffectSound10,
+			this.Groups.EffectSounds.EffectSound11,
+			this.Groups.EffectSounds.EffectSound12,
+			this.Groups.EffectSounds.EffectSound13,
+			this.Groups.EffectSounds.EffectSound14,
+			this.Groups.EffectSounds.EffectSound15,
+			this.Groups.EffectSounds.EffectSound16,
+			this.Groups.EffectSounds.EffectSound17,
+			this.Groups.EffectSounds.EffectSound18,
+			this.Groups.EffectSounds.EffectSound19,
+			this.Groups.InterfaceSounds.AbilitySelectSound,
+			this.Groups.InterfaceSounds.CloseSound,
+			this.Groups.InterfaceSounds.AmbientSound3,
+			this.Groups.InterfaceSounds.AmbientSound4,
+			this.Groups.InterfaceSounds.AmbientSound5,
+			this.Groups.InterfaceSounds.AmbientSound6,
+			this.Groups.InterfaceSounds.DealSound,
+			this.Groups.InterfaceSounds.AmbientSound8,
+			this.Groups.InterfaceSounds.fzp,
+			this.Groups.InterfaceSounds.EndTurnSound,
+			this.Groups.InterfaceSounds.ConfirmSound,
+			this.Groups.InterfaceSounds.HoverSound,
+			this.Groups.InterfaceSounds.AmbientSound13,
+			this.Groups.InterfaceSounds.AmbientSound14,
+			this.Groups.InterfaceSounds.AmbientSound15,
+			this.Groups.InterfaceSounds.AmbientSound16,
+			this.Groups.InterfaceSounds.AmbientSound17,
+			this.Groups.InterfaceSounds.ScoreTickSound,
+			this.Groups.InterfaceSounds.AmbientSound19,
+			this.Groups.InterfaceSounds.AmbientSound20,
+			this.Groups.InterfaceSounds.ClickSound,
+			this.Groups.InterfaceSounds.CardPlaySound,
+			this.Groups.InterfaceSounds.AmbientSound23,
+			this.Groups.InterfaceSounds.AmbientSound24,
+			this.Groups.InterfaceSounds.AmbientSound25,
+			this.Groups.InterfaceSounds.SolitaireWinSound,
+			this.Groups.InterfaceSounds.AmbientSound27,
+			this.MusicTracks.gas,
+			this.MusicTracks.VoiceSound2,
+			this.MusicTracks.VoiceSound3,
+			this.MusicTracks.VoiceSound4,
+			this.MusicTracks.VoiceSound5,
+			this.MusicTracks.MissionCompleteSting,
+			this.MusicTracks.VoiceSound7,
+			this.MusicTracks.VoiceSound8,
+			this.MusicTracks.MapTrack,
+			this.MusicTracks.VoiceSound10,
+			this.MusicTracks.VoiceSound11,
+			this.MusicTracks.VoiceSound12,
+			this.MusicTracks.VoiceSound13,
+			this.MusicTracks.VoiceSound14,
+			this.MusicTracks.VoiceSound15,
+			this.MusicTracks.VoiceSound16,
+			this.MusicTracks.VoiceSound17,
+			this.MusicTracks.VoiceSound18,
 			this.fvc.MusicSound1,
 			this.fvc.MusicSound2
 		};
@@ -1190,40 +1190,40 @@ public sealed class SoundBank
 		this.Audio.SE.SE_RADIOPART_RETURN = this.Groups.PlayerSounds.PlayerSound25;
 		this.Audio.SE.SE_RADIOSOLVE = this.Groups.PlayerSounds.PlayerSound26;
 		this.Audio.SE.SE_SETRADIOPART = this.Groups.PlayerSounds.PlayerSound27;
-		this.Sounds.Combat.Explosion = this.Groups.fvj.EffectSound1;
-		this.Sounds.Combat.HeavyArtillery = this.Groups.fvj.EffectSound2;
-		this.Sounds.Combat.Artillery = this.Groups.fvj.EffectSound3;
-		this.Sounds.Combat.ShellHit = this.Groups.fvj.EffectSound4;
-		this.Sounds.Combat.CloakBreak = this.Groups.fvj.EffectSound6;
-		this.Sounds.Combat.MissileHit = this.Groups.fvj.EffectSound7;
-		this.Sounds.Explosions.AirstrikeImpact = this.Groups.fvj.EffectSound8;
-		this.Sounds.Effects.MinesDropped = this.Groups.fvj.EffectSound9;
-		this.Sounds.Effects.SmokeRelease = this.Groups.fvj.EffectSound10;
+		this.Sounds.Combat.Explosion = this.Groups.EffectSounds.EffectSound1;
+		this.Sounds.Combat.HeavyArtillery = this.Groups.EffectSounds.EffectSound2;
+		this.Sounds.Combat.Artillery = this.Groups.EffectSounds.EffectSound3;
+		this.Sounds.Combat.ShellHit = this.Groups.EffectSounds.EffectSound4;
+		this.Sounds.Combat.CloakBreak = this.Groups.EffectSounds.EffectSound6;
+		this.Sounds.Combat.MissileHit = this.Groups.EffectSounds.EffectSound7;
+		this.Sounds.Explosions.AirstrikeImpact = this.Groups.EffectSounds.EffectSound8;
+		this.Sounds.Effects.MinesDropped = this.Groups.EffectSounds.EffectSound9;
+		this.Sounds.Effects.SmokeRelease = this.Groups.EffectSounds.EffectSound10;
 		// The options screen plays these two to preview the voice volume, so they are voice lines.
-		this.Samples.SampleA = this.Groups.fvg.fza[0];
-		this.Samples.SampleB = this.Groups.fvg.fza[1];
+		this.Samples.SampleA = this.Groups.AirstrikeVoiceSets.fza[0];
+		this.Samples.SampleB = this.Groups.AirstrikeVoiceSets.fza[1];
 		// Tracks: the title, solitaire, puzzle and variant tracks, the seven mission tracks and the two
-		// jingles each take one slot; gba is the campaign map track.
-		this.Music.Title = this.fvb.VoiceSound2;
-		this.ScreenNames.Solitaire = this.fvb.VoiceSound3;
-		this.ScreenNames.RadioPuzzle = this.fvb.VoiceSound4;
-		this.sound.MissionStartCheatingSound = this.fvb.VoiceSound5;
-		this.Music.SetupAirbaseBase = this.fvb.VoiceSound7;
-		this.Music.SetupAirbaseBana = this.fvb.VoiceSound8;
-		this.Music.SetupAirbaseClear = this.fvb.VoiceSound10;
-		this.Music.SetupAirbaseEq = this.fvb.VoiceSound11;
-		this.Music.SetupAirbaseFin = this.fvb.VoiceSound12;
-		this.Music.SetupAirbaseOc = this.fvb.VoiceSound13;
-		this.Music.SetupAirbaseTunt = this.fvb.VoiceSound14;
+		// jingles each take one slot; MapTrack is the campaign map track.
+		this.Music.Title = this.MusicTracks.VoiceSound2;
+		this.ScreenNames.Solitaire = this.MusicTracks.VoiceSound3;
+		this.ScreenNames.RadioPuzzle = this.MusicTracks.VoiceSound4;
+		this.sound.MissionStartCheatingSound = this.MusicTracks.VoiceSound5;
+		this.Music.SetupAirbaseBase = this.MusicTracks.VoiceSound7;
+		this.Music.SetupAirbaseBana = this.MusicTracks.VoiceSound8;
+		this.Music.SetupAirbaseClear = this.MusicTracks.VoiceSound10;
+		this.Music.SetupAirbaseEq = this.MusicTracks.VoiceSound11;
+		this.Music.SetupAirbaseFin = this.MusicTracks.VoiceSound12;
+		this.Music.SetupAirbaseOc = this.MusicTracks.VoiceSound13;
+		this.Music.SetupAirbaseTunt = this.MusicTracks.VoiceSound14;
 		this.Music.VictoryJingle = this.fvc.MusicSound1;
 		this.Music.DefeatJingle = this.fvc.MusicSound2;
 		// The campaign map track is also played on the way back to the skirmish and campaign screens,
 		// the title track on the way back to the title screen, and the seven campaign mission tracks are
 		// the seven a skirmish picks from.
-		this.Music.MAP = this.fvb.gba;
-		this.Music.MenuTheme = this.fvb.gba;
-		this.Music.UrbanTension = this.fvb.gba;
-		this.sound.UIMenuConfirmSound = this.fvb.gba;
+		this.Music.MAP = this.MusicTracks.MapTrack;
+		this.Music.MenuTheme = this.MusicTracks.MapTrack;
+		this.Music.UrbanTension = this.MusicTracks.MapTrack;
+		this.sound.UIMenuConfirmSound = this.MusicTracks.MapTrack;
 		this.ScreenNames.Menu = this.Music.Title;
 		this.sound.UIMenuBackSound = this.Music.Title;
 		this.Sounds.Headline = this.Music.SetupAirbaseBase;
@@ -1239,23 +1239,22 @@ public sealed class SoundBank
 	/// Null until the first LoadSounds call finishes, and 140 entries long afterwards. Each call
 	/// assigns a new array, so a reference taken before a reload keeps the old contents.
 	/// </summary>
-	public Sound[] fvd;
+	public Sound[] SingleSounds;
 
 	/// <summary>
 	/// Created along with the bank, so every group object exists before any load runs. Their slots
 	/// hold the default value until LoadSounds assigns them.
 	/// </summary>
 	public SoundBank.SoundGroups Groups = new SoundBank.SoundGroups();
-	public SoundBank.SoundGroups fva => this.Groups;
 
 	/// <summary>
 	/// The voice and music groups sit beside Groups rather than inside it, so code that walks
 	/// Groups alone misses them.
 	/// </summary>
-	public SoundBank.VoiceSoundGroup fvb = new SoundBank.VoiceSoundGroup();
+	public SoundBank.VoiceSoundGroup MusicTracks = new SoundBank.VoiceSoundGroup();
 
 	/// <summary>
-	/// Holds both the two single tracks, which are in fvd, and the music set, which is not.
+	/// Holds both the two single tracks, which are in SingleSounds, and the music set, which is not.
 	/// </summary>
 	public SoundBank.MusicSoundGroup fvc = new SoundBank.MusicSoundGroup();
 
@@ -1282,20 +1281,20 @@ public sealed class SoundBank
 
 		/// <summary>
 		/// The only group inside Groups whose slots are arrays. None of its arrays is copied into
-		/// fvd.
+		/// SingleSounds.
 		/// </summary>
-		public SoundBank.SoundGroups.SoundSetGroup fvg = new SoundBank.SoundGroups.SoundSetGroup();
+		public SoundBank.SoundGroups.SoundSetGroup AirstrikeVoiceSets = new SoundBank.SoundGroups.SoundSetGroup();
 
 		public SoundBank.SoundGroups.MenuSoundGroup fvh = new SoundBank.SoundGroups.MenuSoundGroup();
 
 		public SoundBank.SoundGroups.PlayerSoundGroup PlayerSounds = new SoundBank.SoundGroups.PlayerSoundGroup();
 
-		public SoundBank.SoundGroups.EffectSoundGroup fvj = new SoundBank.SoundGroups.EffectSoundGroup();
+		public SoundBank.SoundGroups.EffectSoundGroup EffectSounds = new SoundBank.SoundGroups.EffectSoundGroup();
 
-		public SoundBank.SoundGroups.AmbientSoundGroup fvk = new SoundBank.SoundGroups.AmbientSoundGroup();
+		public SoundBank.SoundGroups.AmbientSoundGroup InterfaceSounds = new SoundBank.SoundGroups.AmbientSoundGroup();
 
 		/// <summary>
-		/// Seven menu slots, filling fvd indices 40 to 46.
+		/// Seven menu slots, filling SingleSounds indices 40 to 46.
 		/// </summary>
 		public sealed class MenuSoundGroup
 		{
@@ -1315,7 +1314,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Twenty-seven player slots, filling fvd indices 47 to 73.
+		/// Twenty-seven player slots, filling SingleSounds indices 47 to 73.
 		/// </summary>
 		public sealed class PlayerSoundGroup
 		{
@@ -1375,7 +1374,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Forty UI slots, filling fvd indices 0 to 39 in the same order.
+		/// Forty UI slots, filling SingleSounds indices 0 to 39 in the same order.
 		/// </summary>
 		public sealed class UiSoundGroup
 		{
@@ -1461,7 +1460,7 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Nineteen effect slots, filling fvd indices 74 to 92.
+		/// Nineteen effect slots, filling SingleSounds indices 74 to 92.
 		/// </summary>
 		public sealed class EffectSoundGroup
 		{
@@ -1473,7 +1472,7 @@ public sealed class SoundBank
 
 			public Sound EffectSound4;
 
-			public Sound fyl;
+			public Sound EffectSound5;
 
 			public Sound EffectSound6;
 
@@ -1493,7 +1492,7 @@ public sealed class SoundBank
 
 			public Sound EffectSound14;
 
-			public Sound fyv;
+			public Sound EffectSound15;
 
 			public Sound EffectSound16;
 
@@ -1526,13 +1525,13 @@ public sealed class SoundBank
 		}
 
 		/// <summary>
-		/// Twenty-seven ambient slots, filling fvd indices 93 to 119.
+		/// Twenty-seven ambient slots, filling SingleSounds indices 93 to 119.
 		/// </summary>
 		public sealed class AmbientSoundGroup
 		{
-			public Sound fzh;
+			public Sound AbilitySelectSound;
 
-			public Sound fzi;
+			public Sound CloseSound;
 
 			public Sound AmbientSound3;
 
@@ -1542,17 +1541,17 @@ public sealed class SoundBank
 
 			public Sound AmbientSound6;
 
-			public Sound fzn;
+			public Sound DealSound;
 
 			public Sound AmbientSound8;
 
 			public Sound fzp;
 
-			public Sound fzq;
+			public Sound EndTurnSound;
 
-			public Sound fzr;
+			public Sound ConfirmSound;
 
-			public Sound fzs;
+			public Sound HoverSound;
 
 			public Sound AmbientSound13;
 
@@ -1564,15 +1563,15 @@ public sealed class SoundBank
 
 			public Sound AmbientSound17;
 
-			public Sound fzy;
+			public Sound ScoreTickSound;
 
 			public Sound AmbientSound19;
 
 			public Sound AmbientSound20;
 
-			public Sound gab;
+			public Sound ClickSound;
 
-			public Sound gac;
+			public Sound CardPlaySound;
 
 			public Sound AmbientSound23;
 
@@ -1580,7 +1579,7 @@ public sealed class SoundBank
 
 			public Sound AmbientSound25;
 
-			public Sound gag;
+			public Sound SolitaireWinSound;
 
 			public Sound AmbientSound27;
 		}
@@ -1650,7 +1649,7 @@ public sealed class SoundBank
 	}
 
 	/// <summary>
-	/// Eighteen voice slots, filling fvd indices 120 to 137.
+	/// Eighteen voice slots, filling SingleSounds indices 120 to 137.
 	/// </summary>
 	public sealed class VoiceSoundGroup
 	{
@@ -1664,13 +1663,13 @@ public sealed class SoundBank
 
 		public Sound VoiceSound5;
 
-		public Sound gax;
+		public Sound MissionCompleteSting;
 
 		public Sound VoiceSound7;
 
 		public Sound VoiceSound8;
 
-		public Sound gba;
+		public Sound MapTrack;
 
 		public Sound VoiceSound10;
 
@@ -1692,7 +1691,7 @@ public sealed class SoundBank
 	}
 
 	/// <summary>
-	/// MusicSound1 and MusicSound2 fill fvd indices 138 and 139.
+	/// MusicSound1 and MusicSound2 fill SingleSounds indices 138 and 139.
 	/// </summary>
 	public sealed class MusicSoundGroup
 	{
@@ -1701,9 +1700,9 @@ public sealed class SoundBank
 		public Sound MusicSound2;
 
 		/// <summary>
-		/// Loaded from 590 names and kept out of fvd.
+		/// Loaded from 590 names and kept out of SingleSounds.
 		/// </summary>
-		public Sound[] gbm;
+		public Sound[] ScriptSounds;
 	}
 
 	public sealed class MissionSoundNames

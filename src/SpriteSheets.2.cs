@@ -2,7 +2,7 @@ public sealed partial class SpriteSheets
 {
     /// <summary>
     /// Fills every texture field this class uses at start-up: three solid colours, four corner
-    /// sprites, four tile parts of 96 frames each, and four textures on cai. The method has no
+    /// sprites, four tile parts of 96 frames each, and four textures on TitleArt. The method has no
     /// branches or loops, so every call makes the same 395 assignments in the same order. That is 3
     /// solid textures, plus 4 + 4 × 96 + 4 = 392 loads. Calling it again reassigns every field.
     /// Work runs strictly top to bottom, so an exception from any load ends the method at that
@@ -438,15 +438,15 @@ public sealed partial class SpriteSheets
         // Last tile frame of all. If the method reaches the next line, all 384 tile frames and all
         // four corner sprites were loaded without an exception.
         Audio.TileSet.PartD.Frame96 = TextureLoader.Load(ResourceStrings.DecodeString(604569944), PixelFormat.RGBA);
-        // The four cai textures are loaded last. A failure anywhere above therefore leaves all
+        // The four TitleArt textures are loaded last. A failure anywhere above therefore leaves all
         // four unassigned by this call. They use the same key-to-string-to-load path and the same
         // RGBA format as the tiles.
-        cai.dfh = TextureLoader.Load(ResourceStrings.DecodeString(604570290), PixelFormat.RGBA);
-        cai.dfi = TextureLoader.Load(ResourceStrings.DecodeString(604570254), PixelFormat.RGBA);
-        cai.dfj = TextureLoader.Load(ResourceStrings.DecodeString(604570347), PixelFormat.RGBA);
+        TitleArt.dfh = TextureLoader.Load(ResourceStrings.DecodeString(604570290), PixelFormat.RGBA);
+        TitleArt.dfi = TextureLoader.Load(ResourceStrings.DecodeString(604570254), PixelFormat.RGBA);
+        TitleArt.dfj = TextureLoader.Load(ResourceStrings.DecodeString(604570347), PixelFormat.RGBA);
         // Final load. Reaching the end of the method means all 392 file-backed loads returned.
         // Whether any of them returned null depends on TextureLoader.Load; this method does not
         // check it.
-        cai.dfk = TextureLoader.Load(ResourceStrings.DecodeString(604570318), PixelFormat.RGBA);
+        TitleArt.dfk = TextureLoader.Load(ResourceStrings.DecodeString(604570318), PixelFormat.RGBA);
     }
 }

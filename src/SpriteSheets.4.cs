@@ -733,9 +733,9 @@ public sealed partial class SpriteSheets {
     /// the tile parts and ResourceSprites.
     /// </summary>
     public sealed class BuildingSprites {
-        public Texture ButtonClose; public Texture feu => ButtonClose;
-        public Texture ButtonClosePressed; public Texture fev => ButtonClosePressed;
-        public Texture HeaderBar; public Texture few => HeaderBar;
+        public Texture ButtonClose;
+        public Texture ButtonClosePressed;
+        public Texture HeaderBar;
         public Texture UncheckedMarkGrey;
         public Texture UncheckedMarkRed;
         public Texture CheckMarkRed;
@@ -747,7 +747,7 @@ public sealed partial class SpriteSheets {
     /// Sixteen slots numbered with two digits, 01 to 16.
     /// </summary>
     public sealed class ResourceSprites {
-        public Texture Background; public Texture ffd => Background;
+        public Texture Background;
         public Texture ListBoxDisabled;
         public Texture SliderKnobHover;
         public Texture Checkmark;

@@ -41,156 +41,156 @@ public static class StyleTable
     {
       Name = ResourceStrings.DecodeString(604549907),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518203), string.Empty),
-      Icon = stateManager.cal.dme.dmz
+      Icon = stateManager.Story.dme.dmz
     };
     // Style02 and Style03 look up the same Source key.
     StyleTable.Style02 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550015),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518179), string.Empty),
-      Icon = stateManager.cal.dme.dnb
+      Icon = stateManager.Story.dme.dnb
     };
     StyleTable.Style03 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550624),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518179), string.Empty),
-      Icon = stateManager.cal.dme.dnc
+      Icon = stateManager.Story.dme.dnc
     };
     StyleTable.Style04 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604549993),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518153), string.Empty),
-      Icon = stateManager.cal.dme.dml
+      Icon = stateManager.Story.dme.dml
     };
     StyleTable.Style05 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550602),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518153), string.Empty),
-      Icon = stateManager.cal.dme.dmm
+      Icon = stateManager.Story.dme.dmm
     };
     StyleTable.Style06 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604549978),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518262), string.Empty),
-      Icon = stateManager.cal.dme.dmr
+      Icon = stateManager.Story.dme.dmr
     };
     // Style07 shares its Source key and its icon with Style06.
     StyleTable.Style07 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550305),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518262), string.Empty),
-      Icon = stateManager.cal.dme.dmr
+      Icon = stateManager.Story.dme.dmr
     };
     StyleTable.Style08 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604549963),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518215), string.Empty),
-      Icon = stateManager.cal.dme.dmy
+      Icon = stateManager.Story.dme.dmy
     };
     StyleTable.Style09 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550330),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518578), string.Empty),
-      Icon = stateManager.cal.dme.dmn
+      Icon = stateManager.Story.dme.dmn
     };
     StyleTable.Style10 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550447),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518578), string.Empty),
-      Icon = stateManager.cal.dme.dmo
+      Icon = stateManager.Story.dme.dmo
     };
     StyleTable.Style11 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550364),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604511719), string.Empty),
-      Icon = stateManager.cal.dme.dmw
+      Icon = stateManager.Story.dme.dmw
     };
     StyleTable.Style12 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550286),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604511719), string.Empty),
-      Icon = stateManager.cal.dme.dmx
+      Icon = stateManager.Story.dme.dmx
     };
     // Style13 uses the same icon as Style11.
     StyleTable.Style13 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550344),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518549), string.Empty),
-      Icon = stateManager.cal.dme.dmw
+      Icon = stateManager.Story.dme.dmw
     };
     StyleTable.Style14 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550386),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518652), string.Empty),
-      Icon = stateManager.cal.dme.dmh
+      Icon = stateManager.Story.dme.dmh
     };
     StyleTable.Style15 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550199),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518634), string.Empty),
-      Icon = stateManager.cal.dme.dmi
+      Icon = stateManager.Story.dme.dmi
     };
     StyleTable.Style16 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550173),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518604), string.Empty),
-      Icon = stateManager.cal.dme.dmq
+      Icon = stateManager.Story.dme.dmq
     };
     StyleTable.Style17 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550588),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518452), string.Empty),
-      Icon = stateManager.cal.dme.dms
+      Icon = stateManager.Story.dme.dms
     };
     StyleTable.Style18 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550574),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518452), string.Empty),
-      Icon = stateManager.cal.dme.dmt
+      Icon = stateManager.Story.dme.dmt
     };
     StyleTable.Style19 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550153),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518434), string.Empty),
-      Icon = stateManager.cal.dme.dmj
+      Icon = stateManager.Story.dme.dmj
     };
     StyleTable.Style20 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550266),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518411), string.Empty),
-      Icon = stateManager.cal.dme.dmg
+      Icon = stateManager.Story.dme.dmg
     };
     StyleTable.Style21 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550247),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518512), string.Empty),
-      Icon = stateManager.cal.dme.dmf
+      Icon = stateManager.Story.dme.dmf
     };
     StyleTable.Style22 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550226),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518491), string.Empty),
-      Icon = stateManager.cal.dme.dmu
+      Icon = stateManager.Story.dme.dmu
     };
     // Name and Source use the same resource id here.
     StyleTable.Style23 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550546),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604550546), string.Empty),
-      Icon = stateManager.cal.dme.dmv
+      Icon = stateManager.Story.dme.dmv
     };
     // Style24 shares its Source key with Style11 and Style12.
     StyleTable.Style24 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550647),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604511719), string.Empty),
-      Icon = stateManager.cal.dme.dmk
+      Icon = stateManager.Story.dme.dmk
     };
     StyleTable.Style25 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604550418),
       Source = Localization.Lookup(ResourceStrings.DecodeString(604518465), string.Empty),
-      Icon = stateManager.cal.dme.dna
+      Icon = stateManager.Story.dme.dna
     };
     // Index i holds Style(i + 1). Every call builds a new array, so anyone holding the old array
     // keeps the old entries.

@@ -69,7 +69,7 @@ public sealed class TitleScreen : IScreen
 
         Color color = Color.Gray((int)Utility.Remap(timer, 1f, 4f, 0f, 255f));
         
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cao.ffd, color, Vector2.Zero);
+        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Ui.Background, color, Vector2.Zero);
         
         TitleScreen.DrawLogo(1f);
         
@@ -211,7 +211,7 @@ public sealed class TitleScreen : IScreen
                                     loaded.GetValue().Context.ResolveMusic());
                                 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
                                 
                                 GameLogic.Instance.Analytics.LogShutdown();
                                 
@@ -252,7 +252,7 @@ public sealed class TitleScreen : IScreen
                                 GameLogic.Instance.Music.FadeOut();
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
                             }
                             else
                             {
@@ -263,10 +263,10 @@ public sealed class TitleScreen : IScreen
                                     Transitions.FadeInTransition);
 
                                 GameLogic.Instance.Music.PlayMusic(
-                                    GameAccessors.GetAudioManager().fvb.gba);
+                                    GameAccessors.GetAudioManager().MusicTracks.MapTrack);
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
                             }
                         }
                     }
@@ -281,10 +281,10 @@ public sealed class TitleScreen : IScreen
                             MaybeHelper.None);
 
                         GameLogic.Instance.Music.PlayMusic(
-                            GameAccessors.GetAudioManager().fvb.gba);
+                            GameAccessors.GetAudioManager().MusicTracks.MapTrack);
                         
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().fva.fvk.fzr);
+                            GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 2)
                     {
@@ -293,7 +293,7 @@ public sealed class TitleScreen : IScreen
                             new OptionsScreen());
                        
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().fva.fvk.fzr);
+                            GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 3)
                     {
@@ -329,7 +329,7 @@ public sealed class TitleScreen : IScreen
     public static void DrawLogo(float alpha)
     {
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().cai.dfk,
+            GameAccessors.GetStateManager().TitleArt.dfk,
             Color.White.WithAlpha(alpha),
             new Vector2(796f, 922f));
     }
@@ -351,7 +351,7 @@ public sealed class TitleScreen : IScreen
             true).AlignedCenter().Draw();
         
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().cai.dfj, 
+            GameAccessors.GetStateManager().TitleArt.dfj,
             Color.White.WithAlpha(alpha),
             new Vector2(1234f, 506f));
 
@@ -373,12 +373,12 @@ public sealed class TitleScreen : IScreen
                 if (i < progress * segments)
                 {
                     tex = (
-                        GameAccessors.GetStateManager().cai.dfi);
+                        GameAccessors.GetStateManager().TitleArt.dfi);
                 }
                 else
                 {
                     tex = (
-                        GameAccessors.GetStateManager().cai.dfh);
+                        GameAccessors.GetStateManager().TitleArt.dfh);
                 }
 
                 Vector2 position;

@@ -161,7 +161,7 @@ public sealed class UnitAbility : Cloneable<UnitAbility>
     /// constructed, Clone included.
     /// </summary>
     public Texture Icon = 
-        GameAccessors.GetStateManager().cac;
+        GameAccessors.GetStateManager().EmptyTexture;
 
     public Texture[][] HoverIcons = new Texture[][] 
         { new Texture[0] };

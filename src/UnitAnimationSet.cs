@@ -5,10 +5,7 @@
 public sealed class UnitAnimationSet
 {
     public readonly Texture[] Idle, Walk, Run, Crouch, Fire, Reload, Death, Recover, Shoot, Salute, Hit, Build, Repair, Capture, Deploy, Aim, Guard, Fall, Land, Climb, Crawl, Jump, Dance, Wave, Cheer, Sleep, Cover, Hide, Throw, Drop, Sit, Kneel, Panic, Victory, Retreat, Spawn, Pose, Flee, Stunned, Rest, Alert, Burning;
-
-    public Texture[] oel => Idle;
     public Texture[] frames => Idle;
-    public Texture[] oem => Walk;
     public Texture[] Frames => Walk;
 
     public UnitAnimationSet (Texture[] Idle = null, Texture[] Walk = null, Texture[] Run = null, Texture[] Crouch = null, Texture[] Fire = null, Texture[] Reload = null, Texture[] Death = null, Texture[] Recover = null, Texture[] Shoot = null, Texture[] Salute = null, Texture[] Hit = null, Texture[] Build = null, Texture[] Repair = null, Texture[] Capture = null, Texture[] Deploy = null, Texture[] Aim = null, Texture[] Guard = null, Texture[] Fall = null, Texture[] Land = null, Texture[] Climb = null, Texture[] Crawl = null, Texture[] Jump = null, Texture[] Dance = null, Texture[] Wave = null, Texture[] Cheer = null, Texture[] Sleep = null, Texture[] Cover = null, Texture[] Hide = null, Texture[] Throw = null, Texture[] Drop = null, Texture[] Sit = null, Texture[] Kneel = null, Texture[] Panic = null, Texture[] Victory = null, Texture[] Retreat = null, Texture[] Spawn = null, Texture[] Pose = null, Texture[] Flee = null, Texture[] Stunned = null, Texture[] Rest = null, Texture[] Alert = null, Texture[] Burning = null)

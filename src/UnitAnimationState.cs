@@ -52,10 +52,10 @@ public sealed class UnitAnimationState
     {
         Transition = new TextureTransition
         {
-            ohy = duration,
-            ohz = fadeInTextures,
-            oia = fadeOutTextures,
-            oib = Facing,
+            Elapsed = duration,
+            Frames = fadeInTextures,
+            ShadowFrames = fadeOutTextures,
+            Facing = Facing,
         };
     }
 
@@ -63,8 +63,8 @@ public sealed class UnitAnimationState
     {
         Fade = new FadeState
         {
-            ohk = 0.0f,
-            ohl = duration,
+            Elapsed = 0.0f,
+            Duration = duration,
         };
     }
 
@@ -72,7 +72,7 @@ public sealed class UnitAnimationState
     {
         Blink = new BlinkState
         {
-            ohq = speed,
+            Elapsed = speed,
             ShowsWreck = true,
             ShowsBody = true,
             IsEaten = false,
@@ -93,9 +93,9 @@ public sealed class UnitAnimationState
     {
         Target = new TargetLock
         {
-            ohv = 0.0f,
-            ohw = duration,
-            ohx = targetUnit,
+            Elapsed = 0.0f,
+            Duration = duration,
+            TargetUnit = targetUnit,
         };
     }
 
@@ -108,7 +108,7 @@ public sealed class UnitAnimationState
             Shake = new ShakeState
             {
                 ohm = -offsetX,
-                ohn = -offsetY,
+                Elapsed = -offsetY,
                 oho = movesTowardsTarget,
                 ohp = resetToIdleAfter,
             };
@@ -119,7 +119,7 @@ public sealed class UnitAnimationState
     {
         FrameCycle = new FrameCycleState
         {
-            oij = targetIdleTextures,
+            Frames = targetIdleTextures,
             StartTime = 0.0f,
         };
     }
@@ -142,9 +142,9 @@ public sealed class UnitAnimationState
         // The offset is stored negated, as in StartShake.
         Slide = new SlideState
         {
-            oig = -offset,
-            oih = false,
-            oii = true,
+            EndElapsed = -offset,
+            IsIntro = false,
+            IsEnding = true,
         };
     }
 
@@ -188,57 +188,56 @@ public sealed class UnitAnimationState
 
     public sealed class TextureTransition
     {
-        public float ohy;
-        public Texture[] ohz, oia;
-        public Mirror oib;
-        public bool HoldLastFrame; public bool oic => HoldLastFrame;
+        public float Elapsed;
+        public Texture[] Frames, ShadowFrames;
+        public Mirror Facing;
+        public bool HoldLastFrame;
     }
 
     public sealed class FadeState
     {
-        public float ohk;
-        public float ohl;
+        public float Elapsed;
+        public float Duration;
     }
 
     public sealed class BlinkState
     {
-        public float ohq;
+        public float Elapsed;
         public bool ShowsWreck, ShowsBody, IsEaten, LeavesCorpse;
-        public bool ohr => ShowsWreck; public bool ohs => ShowsBody; public bool oht => IsEaten; public bool ohu => LeavesCorpse;
     }
 
     public sealed class TargetLock
     {
-        public float ohv;
-        public float ohw;
-        public Unit ohx;
+        public float Elapsed;
+        public float Duration;
+        public Unit TargetUnit;
     }
 
     public sealed class ShakeState
     {
         public float ohm;
-        public float ohn;
+        public float Elapsed;
         public int oho;
         public bool ohp;
     }
 
     public sealed class FrameCycleState
     {
-        public Texture[] oij;
-        public float StartTime; public float oik { get => StartTime; set => StartTime = value; }
+        public Texture[] Frames;
+        public float StartTime;
     }
 
     public sealed class SequenceState
     {
-        public float Elapsed; public float oid { get => Elapsed; set => Elapsed = value; }
-        public UnitSequenceFrame[] Frames; public UnitSequenceFrame[] oie => Frames;
+        public float Elapsed;
+        public UnitSequenceFrame[] Frames;
     }
 
     public sealed class SlideState
     {
         public float oif; public float Time => oif;
-        public float oig;
-        public bool oih;
-        public bool oii;
+        public float EndElapsed;
+        public bool IsIntro;
+        public bool IsEnding;
     }
 }
