@@ -428,9 +428,9 @@ public sealed class CampaignScreen : IScreen
 					}
 					if (hoveredMission && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 					{
-						// Clicking an already selected marker while IsMouseDragging reports true
+						// Clicking an already selected marker while IsDoubleClicked reports true
 						// starts the mission. Any other click only selects it.
-						if (InputHelper.IsMouseDragging() && selectedMissionID == id)
+						if (InputHelper.IsDoubleClicked() && selectedMissionID == id)
 						{
 							ReplayMission();
 						}

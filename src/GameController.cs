@@ -18,9 +18,9 @@ public struct GameController : IEquatable<GameController>
     {
         foreach (var p in InputHelper.GetEntities().Values)
         {
-            // Each controller is built from p.Rank, not from the dictionary key that IsConnected
-            // checks.
-            yield return new GameController(p.Rank);
+            // Each controller is built from p.JoystickInstance, not from the dictionary key that
+            // IsConnected checks.
+            yield return new GameController(p.JoystickInstance);
         }
     }
 
@@ -51,22 +51,22 @@ public struct GameController : IEquatable<GameController>
     }
     public bool GetButton(ControllerButton button)
     {
-        return State.UnlockedItems[(int) button];
+        return State.Buttons[(int) button];
     }
     public bool GetButtonDown(ControllerButton button)
     {
-        // True only when UnlockedItems is set and CompletedMissions is not, for the same button
+        // True only when Buttons is set and PreviousButtons is not, for the same button
         // index.
-        return State.UnlockedItems[(int) button] && !State.CompletedMissions[(int) button];
+        return State.Buttons[(int) button] && !State.PreviousButtons[(int) button];
     }
     public bool GetButtonUp(ControllerButton button)
     {
         // This is the mirror of GetButtonDown.
-        return !State.UnlockedItems[(int) button] && State.CompletedMissions[(int) button];
+        return !State.Buttons[(int) button] && State.PreviousButtons[(int) button];
     }
     public int GetAxisRaw(ControllerAxis axis)
     {
-        return State.ItemLevels[(int)axis];
+        return State.Axes[(int)axis];
     }
 
     /// <summary>

@@ -309,7 +309,7 @@ public sealed class GameLogic
             throw new GameException(SDL.SDL_GetError());
         }
         var created = new GameWindow(handle, RenderBridge.QueryNativeHandle(handle, width, height));
-        created.SetPosition(new Vector2(width, height));
+        created.SetSize(new Vector2(width, height));
         windows.Add(created);
         return created;
     }
@@ -391,7 +391,7 @@ public sealed class GameLogic
 
     private void PresentCanvas(Texture canvas)
     {
-        Vector2 windowSize = Window.GetPosition();
+        Vector2 windowSize = Window.GetSize();
         float visibleHeight;
         float scale = GetScale(windowSize, out visibleHeight);
         float hidden = (InputHelper.FullScreenHeight - visibleHeight) / (2f * InputHelper.FullScreenHeight);
@@ -444,12 +444,12 @@ public sealed class GameLogic
             w.ReleasedKeys.Clear();
             w.TypedCharacters.Clear();
             w.ScrollDelta = 0;
-            w.PreviousMousePosition = Vector2.Zero;
-            w.IsDragging = false;
+            w.MouseDelta = Vector2.Zero;
+            w.IsDoubleClick = false;
         }
         foreach (ProfileData profile in Profiles.Values)
         {
-            Array.Copy(profile.UnlockedItems, profile.CompletedMissions, profile.UnlockedItems.Length);
+            Array.Copy(profile.Buttons, profile.PreviousButtons, profile.Buttons.Length);
         }
 
         SDL.SDL_Event e;
@@ -464,7 +464,7 @@ public sealed class GameLogic
                     GameWindow target = FindWindow(e.window.windowID);
                     if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED)
                     {
-                        target.SetPosition(new Vector2(e.window.data1, e.window.data2));
+                        target.SetSize(new Vector2(e.window.data1, e.window.data2));
                         RenderBridge.DrawSpriteRange(target, e.window.data1, e.window.data2);
                     }
                     else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
@@ -474,7 +474,7 @@ public sealed class GameLogic
                         {
                             Quit(ExceptionCode.None);
                         }
-                        target.IsTextInput = true;
+                        target.IsCloseRequested = true;
                     }
                     break;
                 case SDL.SDL_EventType.SDL_KEYDOWN:
@@ -493,7 +493,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
                     FindWindow(e.button.windowID).PressedButtons.Add((MouseButton)e.button.button);
                     // A second click in a row counts as the double click the screens ask for.
-                    FindWindow(e.button.windowID).IsDragging = e.button.clicks >= 2;
+                    FindWindow(e.button.windowID).IsDoubleClick = e.button.clicks >= 2;
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
                     FindWindow(e.button.windowID).PressedButtons.Remove((MouseButton)e.button.button);
@@ -501,7 +501,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_MOUSEMOTION:
                     // In logical units, like the cursor position.
                     float unused;
-                    FindWindow(e.motion.windowID).PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel) / GetScale(FindWindow(e.motion.windowID).GetPosition(), out unused);
+                    FindWindow(e.motion.windowID).MouseDelta += new Vector2(e.motion.xrel, -e.motion.yrel) / GetScale(FindWindow(e.motion.windowID).GetSize(), out unused);
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEWHEEL:
                     FindWindow(e.wheel.windowID).ScrollDelta += e.wheel.y;
@@ -509,7 +509,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
                     IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
                     int instance = SDL.SDL_JoystickInstanceID(SDL.SDL_GameControllerGetJoystick(controller));
-                    Profiles[instance] = new ProfileData { Rank = instance, NativeHandle = controller };
+                    Profiles[instance] = new ProfileData { JoystickInstance = instance, NativeHandle = controller };
                     break;
                 case SDL.SDL_EventType.SDL_CONTROLLERDEVICEREMOVED:
                     ProfileData removed;
@@ -522,24 +522,24 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN:
                 case SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP:
                     ProfileData pad;
-                    if (Profiles.TryGetValue(e.cbutton.which, out pad) && e.cbutton.button < pad.UnlockedItems.Length)
+                    if (Profiles.TryGetValue(e.cbutton.which, out pad) && e.cbutton.button < pad.Buttons.Length)
                     {
-                        pad.UnlockedItems[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
+                        pad.Buttons[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
                     }
                     break;
                 case SDL.SDL_EventType.SDL_CONTROLLERAXISMOTION:
                     ProfileData stick;
-                    if (Profiles.TryGetValue(e.caxis.which, out stick) && e.caxis.axis < stick.ItemLevels.Length)
+                    if (Profiles.TryGetValue(e.caxis.which, out stick) && e.caxis.axis < stick.Axes.Length)
                     {
-                        stick.ItemLevels[e.caxis.axis] = e.caxis.axisValue;
+                        stick.Axes[e.caxis.axis] = e.caxis.axisValue;
                     }
                     break;
             }
         }
 
         float visibleHeight;
-        float scale = GetScale(Window.GetPosition(), out visibleHeight);
-        Window.MousePosition = new Vector2(InputHelper.ScreenWidth, visibleHeight);
-        Window.LastClickPosition = ToLogical(Window.GetPosition(), scale, visibleHeight, GetMousePosition());
+        float scale = GetScale(Window.GetSize(), out visibleHeight);
+        Window.ViewSize = new Vector2(InputHelper.ScreenWidth, visibleHeight);
+        Window.CursorPosition = ToLogical(Window.GetSize(), scale, visibleHeight, GetMousePosition());
     }
 }

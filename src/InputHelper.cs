@@ -26,14 +26,14 @@ public static class InputHelper
 
     public static Vector2 GetViewSize()
     {
-        return Current().Owner.MousePosition;
+        return Current().Owner.ViewSize;
     }
 
     public static Bounds2 GetBottomBounds()
     {
-        // Vertically centres a band as tall as the owner's MousePosition.Y inside the 2400-pixel
+        // Vertically centres a band as tall as the owner's ViewSize.Y inside the 2400-pixel
         // screen.
-        return Bounds2.WithSize(0f, 0.5f * (FullScreenHeight - Current().Owner.MousePosition.Y), ScreenWidth, Current().Owner.MousePosition.Y);
+        return Bounds2.WithSize(0f, 0.5f * (FullScreenHeight - Current().Owner.ViewSize.Y), ScreenWidth, Current().Owner.ViewSize.Y);
     }
 
     public static Bounds2 GetFullBounds()
@@ -233,7 +233,7 @@ public static class InputHelper
         }
         // The click position is mapped through the context's transform, so pushed contexts see
         // local coordinates.
-        return Current().Transform.TransformPoint(Current().Owner.LastClickPosition.ToVector3(0f)).XY;
+        return Current().Transform.TransformPoint(Current().Owner.CursorPosition.ToVector3(0f)).XY;
     }
 
     public static Vector2 GetMouseDelta()
@@ -242,7 +242,7 @@ public static class InputHelper
         {
             return Vector2.Zero;
         }
-        return Current().Owner.PreviousMousePosition;
+        return Current().Owner.MouseDelta;
     }
 
     public static int GetScrollTicks()
@@ -282,12 +282,12 @@ public static class InputHelper
         return !Current().Owner.PressedButtons.Contains(button) && Current().Owner.HeldButtons.Contains(button);
     }
 
-    public static bool IsMouseDragging()
+    public static bool IsDoubleClicked()
     {
         if (IsInputDisabled() || Current().DepthTestEnabled)
         {
             return false;
         }
-        return Current().Owner.IsDragging;
+        return Current().Owner.IsDoubleClick;
     }
 }

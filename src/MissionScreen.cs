@@ -205,7 +205,7 @@ public sealed partial class MissionScreen : IScreen
 
     bool IsBelowTimeLimit()
     {
-        return GameLogic.Instance.Window.GetPosition().Y < 1400;
+        return GameLogic.Instance.Window.GetSize().Y < 1400;
     }
 
     /// <summary>

@@ -1912,9 +1912,9 @@ public sealed class DebugConsole
         {
             state.Owner = window;
 
-            // Once the window reports IsTextInput, it is hidden and Draw2 returns early until Show
-            // runs again. This frame is still drawn.
-            if (window.IsTextInput)
+            // Once the window reports IsCloseRequested, it is hidden and Draw2 returns early until
+            // Show runs again. This frame is still drawn.
+            if (window.IsCloseRequested)
             {
                 window.Hide();
 
@@ -1968,7 +1968,7 @@ public sealed class DebugConsole
                     SpriteBatch.CreateTextOptionsAt(
                             ResourceStrings.DecodeString(
                                 604533812),
-                            window.GetPosition()
+                            window.GetSize()
                           - new Vector2(
                                 160,
                                 12),
@@ -1993,11 +1993,11 @@ public sealed class DebugConsole
 
                     position = new Vector2(
                         12,
-                        window.GetPositionY()
+                        window.GetHeight()
                       - 28);
 
                     // Each value sits right of its group name, at name width + 4. Y starts at
-                    // window.GetPositionY() - 28 and moves by the name label's height + 4 per
+                    // window.GetHeight() - 28 and moves by the name label's height + 4 per
                     // value, not per group.
                     foreach (var difference in groups)
                     {

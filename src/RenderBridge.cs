@@ -317,8 +317,8 @@ public static class RenderBridge {
 			GetRenderState().Unit = window;
 			GetNativeApi().SetRenderTargetToWindow(
 				window.RendererHandle,
-				window.GetPosition().X,
-				window.GetPosition().Y);
+				window.GetSize().X,
+				window.GetSize().Y);
 		}
 	}
 

@@ -9,17 +9,17 @@ public sealed class GameWindow : IRenderable
 	public readonly IntPtr WindowHandle;
 	public readonly IntPtr RendererHandle;
 
-	private Vector2 m_position = default(Vector2);
+	private Vector2 m_size = default(Vector2);
 
 	public bool IsActive;
-	public Vector2 MousePosition;
-	public Vector2 PreviousMousePosition;
+	public Vector2 ViewSize;
+	public Vector2 MouseDelta;
 	public int ScrollDelta;
 	public Vector2 DragStart;
-	public bool IsDragging;
-	public bool IsTextInput;
+	public bool IsDoubleClick;
+	public bool IsCloseRequested;
 	public float UiScale = 1f;
-	public Vector2 LastClickPosition = new Vector2(-1f, -1f);
+	public Vector2 CursorPosition = new Vector2(-1f, -1f);
 	public HashSet<Key> PressedKeys = new HashSet<Key>();
 	public HashSet<Key> HeldKeys = new HashSet<Key>();
 	public HashSet<Key> ReleasedKeys = new HashSet<Key>();
@@ -39,34 +39,34 @@ public sealed class GameWindow : IRenderable
 		return true;
 	}
 	
-	public Vector2 GetPosition()
+	public Vector2 GetSize()
 	{
-		return m_position;
+		return m_size;
 	}
 
 	Vector2 IRenderable.GetSize()
 	{
-		return GetPosition();
+		return GetSize();
 	}
 	
-	public void SetPosition(Vector2 position)
+	public void SetSize(Vector2 position)
 	{
-		m_position = position;
+		m_size = position;
 	}
 	
-	public float GetPositionX()
+	public float GetWidth()
 	{
-		return GetPosition().X;
+		return GetSize().X;
 	}
 	
-	public float GetPositionY()
+	public float GetHeight()
 	{
-		return GetPosition().Y;
+		return GetSize().Y;
 	}
 	
 	Index2 IRenderable.SizeAsIndexFloored()
 	{
-		return GetPosition().FlooredToInt();
+		return GetSize().FlooredToInt();
 	}
 	
 	void IRenderable.Activate()

@@ -1007,15 +1007,15 @@ public sealed class GameSettings
 
 public sealed class ProfileData
 {
-    public int Rank;
+    public int JoystickInstance;
     public IntPtr NativeHandle;
     /// <summary>
-    /// The paired arrays have fixed sizes: 15 entries for unlocks and completions, 6 for item
-    /// levels and progress.
+    /// The paired arrays have fixed sizes: 15 entries for the buttons now and in the previous
+    /// frame, 6 for the axes and ItemProgress.
     /// </summary>
-    public bool[] UnlockedItems = new bool[15];
-    public bool[] CompletedMissions = new bool[15];
-    public short[] ItemLevels = new short[6];
+    public bool[] Buttons = new bool[15];
+    public bool[] PreviousButtons = new bool[15];
+    public short[] Axes = new short[6];
     public short[] ItemProgress = new short[6];
 
     public ProfileData()

@@ -63,8 +63,8 @@ public class RenderInputTests
         var window = NewInput();
         var game = GameLogic.Instance;
         game.Window = window;
-        window.SetPosition(new Vector2(1920, 1200)); // half the logical width
-        game.Profiles[5] = new ProfileData { Rank = 5 };
+        window.SetSize(new Vector2(1920, 1200)); // half the logical width
+        game.Profiles[5] = new ProfileData { JoystickInstance = 5 };
         Assert.Equal(0, SDL.SDL_InitSubSystem(SDL.SDL_INIT_EVENTS));
         try
         {
@@ -105,14 +105,14 @@ public class RenderInputTests
         var window = NewInput();
         // A frame with a left press, as PollEvents and PresentCanvas leave the window.
         window.PressedButtons.Add(MouseButton.Left);
-        window.IsDragging = true;
-        window.LastClickPosition = new Vector2(100, 200);
-        window.MousePosition = new Vector2(3840, 2160);
+        window.IsDoubleClick = true;
+        window.CursorPosition = new Vector2(100, 200);
+        window.ViewSize = new Vector2(3840, 2160);
         window.TypedCharacters.Add('q');
         Assert.True(InputHelper.IsMouseButtonPressed(MouseButton.Left));
         Assert.True(InputHelper.IsMouseButtonDown(MouseButton.Left));
         Assert.False(InputHelper.IsMouseButtonReleased(MouseButton.Left));
-        Assert.True(InputHelper.IsMouseDragging());
+        Assert.True(InputHelper.IsDoubleClicked());
         Assert.False(InputHelper.IsMouseButtonPressed(MouseButton.Right));
         Assert.Equal(new Vector2(100, 200), InputHelper.GetCursorPosition());
         Assert.Equal(new[] { 'q' }, InputHelper.GetTypedChars());
@@ -140,8 +140,8 @@ public class RenderInputTests
         var window = NewInput();
         window.PressedKeys.Add(Key.a);
         window.PressedButtons.Add(MouseButton.Left);
-        window.LastClickPosition = new Vector2(10, 20);
-        window.PreviousMousePosition = new Vector2(1, 1);
+        window.CursorPosition = new Vector2(10, 20);
+        window.MouseDelta = new Vector2(1, 1);
         window.ScrollDelta = 1;
         window.TypedCharacters.Add('a');
         InputHelper.DisableInput();
@@ -163,7 +163,7 @@ public class RenderInputTests
         var window = NewInput();
         window.PressedKeys.Add(Key.a);
         window.PressedButtons.Add(MouseButton.Left);
-        window.LastClickPosition = new Vector2(150, 250);
+        window.CursorPosition = new Vector2(150, 250);
         using (var outer = InputHelper.PushContext())
         {
             outer.Transform = Matrix4.Translation(new Vector2(-100, -50));
@@ -188,13 +188,13 @@ public class RenderInputTests
     public void ControllerStateReadsThroughProfilesAndDisconnectedReadsEmpty()
     {
         NewInput();
-        var profile = new ProfileData { Rank = 2 };
+        var profile = new ProfileData { JoystickInstance = 2 };
         GameLogic.Instance.Profiles[2] = profile;
-        profile.UnlockedItems[0] = true;
+        profile.Buttons[0] = true;
         var pad = Assert.Single(GameController.GetAllConnectedControllers());
         Assert.True(pad.IsConnected);
         Assert.True(pad.GetButtonDown(0));
-        Array.Copy(profile.UnlockedItems, profile.CompletedMissions, profile.UnlockedItems.Length); // next frame, as PollEvents
+        Array.Copy(profile.Buttons, profile.PreviousButtons, profile.Buttons.Length); // next frame, as PollEvents
         Assert.True(pad.GetButton(0));
         Assert.False(pad.GetButtonDown(0));
         var gone = new GameController(9);
