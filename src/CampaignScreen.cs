@@ -500,7 +500,7 @@ public sealed class CampaignScreen : IScreen
 					var actions = new List<Tuple<string, bool, Action>>();
 					if (mission.Footnote.HasValue())
 					{
-						var available = GameLogic.Instance.IniSettings.GetMissionFlag(mission.MissionId, true) || GameEnvironment.IsOffline;
+						var available = GameLogic.Instance.IniSettings.IsMissionStorySeen(mission.MissionId, true) || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565660), available, () =>
 						{
 							ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
@@ -510,7 +510,7 @@ public sealed class CampaignScreen : IScreen
 					}
 					if (mission.Prerequisites.Length > 0)
 					{
-						var available = GameLogic.Instance.IniSettings.IsMissionSeen(mission.MissionId) || GameEnvironment.IsOffline;
+						var available = GameLogic.Instance.IniSettings.ArePrerequisitesCompleted(mission.MissionId) || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565637), available, () =>
 						{
 							var context = MissionContext.ForVariant(mission.MissionId, false, false);
@@ -524,7 +524,7 @@ public sealed class CampaignScreen : IScreen
 					actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565747), initialAssistMode, () =>
 					{
 						ScreenStack.PushScreen(new StoryScreen(mission.Title, MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
-						GameLogic.Instance.IniSettings.SetMissionFlag(mission.MissionId, false);
+						GameLogic.Instance.IniSettings.MarkMissionStorySeen(mission.MissionId, false);
 						GameLogic.Instance.Music.FadeOut();
 						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
 					}));
@@ -623,7 +623,7 @@ public sealed class CampaignScreen : IScreen
 							var textAndFill = fillBounds.UnionedWith(metrics.Measure());
 							var clickArea = textAndFill.Expanded(new Vector2(4, 4));
 							var hovered = clickArea.Contains(InputHelper.GetCursorPosition());
-							var selected = GameLogic.Instance.IniSettings.GetMusicEnabled() == (i == 1);
+							var selected = GameLogic.Instance.IniSettings.GetEasyMode() == (i == 1);
 							if (hovered)
 							{
 								SpriteBatch.DrawRectangleBounds(Color.FromHex(0x000B1B), fillBounds);
@@ -654,7 +654,7 @@ public sealed class CampaignScreen : IScreen
 								// even the sound.
 								if (!selected && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 								{
-									GameLogic.Instance.IniSettings.SetMusicEnabled(i == 1);
+									GameLogic.Instance.IniSettings.SetEasyMode(i == 1);
 									Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
 								}
 							}
@@ -917,7 +917,7 @@ public sealed class CampaignScreen : IScreen
 			StyleFactory.PlayHoverSoundForArea(SolitaireUnlockBounds);
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
-				if (!GameLogic.Instance.IniSettings.GetFullscreen())
+				if (!GameLogic.Instance.IniSettings.GetSolitaireFinished())
 				{
 					ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604566789), MaybeHelper.None, true, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 					GameLogic.Instance.Music.FadeOut();
@@ -1036,12 +1036,12 @@ public sealed class CampaignScreen : IScreen
 	private void ReplayMission()
 	{
 		var mission = Missions.GetMission(selectedMissionID.GetValue());
-		var showPracticeStoryMode = mission.Prerequisites.Length > 0 && !GameLogic.Instance.IniSettings.IsMissionSeen(mission.MissionId);
-		var eliteMode = mission.IsActive ? GameLogic.Instance.IniSettings.GetMusicEnabled() : false;
-		var missionContext = showPracticeStoryMode ? MissionContext.ForVariant(mission.MissionId, true, eliteMode) : MissionContext.ForMission(mission.MissionId, eliteMode);
+		var showPracticeStoryMode = mission.Prerequisites.Length > 0 && !GameLogic.Instance.IniSettings.ArePrerequisitesCompleted(mission.MissionId);
+		var easyMode = mission.IsActive ? GameLogic.Instance.IniSettings.GetEasyMode() : false;
+		var missionContext = showPracticeStoryMode ? MissionContext.ForVariant(mission.MissionId, true, easyMode) : MissionContext.ForMission(mission.MissionId, easyMode);
 		var missionScreen = new MissionScreen(missionContext, Team.Blue, 0ul);
 
-		if (mission.Footnote.HasValue() && !GameLogic.Instance.IniSettings.GetMissionFlag(mission.MissionId, true))
+		if (mission.Footnote.HasValue() && !GameLogic.Instance.IniSettings.IsMissionStorySeen(mission.MissionId, true))
 		{
 			ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), missionScreen, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 			GameLogic.Instance.Music.FadeOut();

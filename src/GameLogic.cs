@@ -286,7 +286,7 @@ public sealed class GameLogic
         if (submitScore && Solitaire.HasValue())
         {
             ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(Solitaire.GetValue().Seed), Solitaire.GetValue().Step);
-            IniSettings.SetMouseSensitivity(IniSettings.GetMouseSensitivity() + 1);
+            IniSettings.SetSolitaireDealNumber(IniSettings.GetSolitaireDealNumber() + 1);
         }
     }
 

@@ -280,23 +280,23 @@ public sealed class IniSettings {
         }
 
         private static readonly string SecretKey = ResourceStrings.DecodeString(604517298);
-    private static readonly string MissionFlagKeyFormat = ResourceStrings.DecodeString(604517273);
+    private static readonly string MissionStorySeenKeyFormat = ResourceStrings.DecodeString(604517273);
     private static readonly string MissionDoneKeyFormat = ResourceStrings.DecodeString(604517374);
     private static readonly string MissionStatusKeyFormat = ResourceStrings.DecodeString(604517347);
-    private static readonly string MusicEnabledKey = ResourceStrings.DecodeString(604517317);
+    private static readonly string EasyModeKey = ResourceStrings.DecodeString(604517317);
     private static readonly string SoundEnabledKey = ResourceStrings.DecodeString(604517170);
-    private static readonly string VibrationEnabledKey = ResourceStrings.DecodeString(604517147);
-    private static readonly string FullscreenKey = ResourceStrings.DecodeString(604517123);
-    private static readonly string MissionSeenKeyFormat = ResourceStrings.DecodeString(604517224);
+    private static readonly string SolitaireOutroSeenKey = ResourceStrings.DecodeString(604517147);
+    private static readonly string SolitaireFinishedKey = ResourceStrings.DecodeString(604517123);
+    private static readonly string PrerequisitesCompletedKeyFormat = ResourceStrings.DecodeString(604517224);
     private static readonly string PuzzleDataKeyFormat = ResourceStrings.DecodeString(604517203);
     private static readonly string PuzzleScoreKeyFormat = ResourceStrings.DecodeString(604517562);
-    private static readonly string LastSaveNameKey = ResourceStrings.DecodeString(604517532);
-    private static readonly string PlayerNameKey = ResourceStrings.DecodeString(604517628);
-    private static readonly string MusicVolumeKey = ResourceStrings.DecodeString(604517605);
-    private static readonly string SfxVolumeKey = ResourceStrings.DecodeString(604517580);
-    private static readonly string UiScaleKey = ResourceStrings.DecodeString(604517431);
-    private static readonly string GameSpeedKey = ResourceStrings.DecodeString(604517406);
-    private static readonly string MouseSensitivityKey = ResourceStrings.DecodeString(604517382);
+    private static readonly string SavedMissionKey = ResourceStrings.DecodeString(604517532);
+    private static readonly string SkirmishSetupKey = ResourceStrings.DecodeString(604517628);
+    private static readonly string SkirmishLaunchCountKey = ResourceStrings.DecodeString(604517605);
+    private static readonly string SolitaireHighScoreKey = ResourceStrings.DecodeString(604517580);
+    private static readonly string SolitaireInfoPageKey = ResourceStrings.DecodeString(604517431);
+    private static readonly string SolitaireWinCountKey = ResourceStrings.DecodeString(604517406);
+    private static readonly string SolitaireDealNumberKey = ResourceStrings.DecodeString(604517382);
 
         /// <summary>
         /// The secret is created once and stored, so every later call returns the same 18
@@ -311,16 +311,16 @@ public sealed class IniSettings {
                 return secret.GetValue();
         }
 
-        public void SetMissionFlag(MissionID mission, bool primary){
-                // Each mission has two flags, index 0 for primary and 1 otherwise. "True" is
-                // written, and bool.TryParse reads it back regardless of case.
-                Ini.SetString(string.Format(MissionFlagKeyFormat, (int)mission, primary ? 0 : 1), true.ToString());
+        public void MarkMissionStorySeen(MissionID mission, bool introStory){
+                // Each mission has two flags, index 0 for the intro story and 1 for the one after a
+                // win. "True" is written, and bool.TryParse reads it back regardless of case.
+                Ini.SetString(string.Format(MissionStorySeenKeyFormat, (int)mission, introStory ? 0 : 1), true.ToString());
         }
 
-        public bool GetMissionFlag(MissionID mission, bool primary){
+        public bool IsMissionStorySeen(MissionID mission, bool introStory){
                 // A missing or unparsable value reads as false, and the same holds for every bool
                 // getter below.
-                return Ini.TryGet<bool>(bool.TryParse, string.Format(MissionFlagKeyFormat, (int)mission, primary ? 0 : 1)).GetValueOrDefault(false);
+                return Ini.TryGet<bool>(bool.TryParse, string.Format(MissionStorySeenKeyFormat, (int)mission, introStory ? 0 : 1)).GetValueOrDefault(false);
         }
 
         public void MarkMissionDone(MissionID mission){
@@ -354,12 +354,12 @@ public sealed class IniSettings {
                 return MissionStatus.None;
         }
 
-        public bool GetMusicEnabled(){
-                return Ini.TryGet<bool>(bool.TryParse, MusicEnabledKey).GetValueOrDefault(false);
+        public bool GetEasyMode(){
+                return Ini.TryGet<bool>(bool.TryParse, EasyModeKey).GetValueOrDefault(false);
         }
 
-        public void SetMusicEnabled(bool enabled){
-                Ini.SetString(MusicEnabledKey, enabled.ToString());
+        public void SetEasyMode(bool enabled){
+                Ini.SetString(EasyModeKey, enabled.ToString());
         }
 
         public bool GetSoundEnabled(){
@@ -370,35 +370,35 @@ public sealed class IniSettings {
                 Ini.SetString(SoundEnabledKey, enabled.ToString());
         }
 
-        public bool GetVibrationEnabled(){
-                return Ini.TryGet<bool>(bool.TryParse, VibrationEnabledKey).GetValueOrDefault(false);
+        public bool GetSolitaireOutroSeen(){
+                return Ini.TryGet<bool>(bool.TryParse, SolitaireOutroSeenKey).GetValueOrDefault(false);
         }
 
-        public void SetVibrationEnabled(bool enabled){
-                Ini.SetString(VibrationEnabledKey, enabled.ToString());
+        public void SetSolitaireOutroSeen(bool seen){
+                Ini.SetString(SolitaireOutroSeenKey, seen.ToString());
         }
 
-        public bool GetFullscreen(){
-                return Ini.TryGet<bool>(bool.TryParse, FullscreenKey).GetValueOrDefault(false);
+        public bool GetSolitaireFinished(){
+                return Ini.TryGet<bool>(bool.TryParse, SolitaireFinishedKey).GetValueOrDefault(false);
         }
 
-        public void SetFullscreen(bool enabled){
-                Ini.SetString(FullscreenKey, enabled.ToString());
+        public void SetSolitaireFinished(bool finished){
+                Ini.SetString(SolitaireFinishedKey, finished.ToString());
         }
 
-        public void MarkMissionSeen(MissionID mission){
-                Ini.SetString(string.Format(MissionSeenKeyFormat, (int)mission), true.ToString());
+        public void MarkPrerequisitesCompleted(MissionID mission){
+                Ini.SetString(string.Format(PrerequisitesCompletedKeyFormat, (int)mission), true.ToString());
         }
 
-        public bool IsMissionSeen(MissionID mission){
+        public bool ArePrerequisitesCompleted(MissionID mission){
                 // && binds tighter than ||. C121 counts as seen once C122 is, and C123 counts as
                 // seen once DEPRECATED_C131 is. Neither of those has a rule of its own, so the
                 // recursion stops after one step.
-                if(mission == MissionID.C121 && IsMissionSeen(MissionID.C122) || mission == MissionID.C123 && IsMissionSeen(MissionID.DEPRECATED_C131)) {
+                if(mission == MissionID.C121 && ArePrerequisitesCompleted(MissionID.C122) || mission == MissionID.C123 && ArePrerequisitesCompleted(MissionID.DEPRECATED_C131)) {
                         return true;
                 }
                 
-                return Ini.TryGet<bool>(bool.TryParse, string.Format(MissionSeenKeyFormat, (int)mission)).GetValueOrDefault(false);
+                return Ini.TryGet<bool>(bool.TryParse, string.Format(PrerequisitesCompletedKeyFormat, (int)mission)).GetValueOrDefault(false);
         }
 
         public Maybe<string> GetPuzzleData(PuzzleID puzzle){
@@ -420,63 +420,63 @@ public sealed class IniSettings {
                 Ini.SetString(string.Format(PuzzleScoreKeyFormat, (int)puzzle), score.ToString());
         }
 
-        public Maybe<string> GetLastSaveName(){
-                return Ini.GetString(LastSaveNameKey);
+        public Maybe<string> GetSavedMission(){
+                return Ini.GetString(SavedMissionKey);
         }
 
-        public void SetLastSaveName(Maybe<string> name){
-                Ini.SetMaybe(LastSaveNameKey, name);
+        public void SetSavedMission(Maybe<string> encodedSave){
+                Ini.SetMaybe(SavedMissionKey, encodedSave);
         }
 
-        public Maybe<string> GetPlayerName(){
-                return Ini.GetString(PlayerNameKey);
+        public Maybe<string> GetSkirmishSetup(){
+                return Ini.GetString(SkirmishSetupKey);
         }
 
-        public void SetPlayerName(Maybe<string> name){
-                Ini.SetMaybe(PlayerNameKey, name);
+        public void SetSkirmishSetup(Maybe<string> encodedSetup){
+                Ini.SetMaybe(SkirmishSetupKey, encodedSetup);
         }
 
-        public int GetMusicVolume(){
-                return Ini.TryGet<int>(int.TryParse, MusicVolumeKey).GetValueOrDefault(0);
+        public int GetSkirmishLaunchCount(){
+                return Ini.TryGet<int>(int.TryParse, SkirmishLaunchCountKey).GetValueOrDefault(0);
         }
 
-        public void SetMusicVolume(int volume){
-                Ini.SetString(MusicVolumeKey, volume.ToString());
+        public void SetSkirmishLaunchCount(int count){
+                Ini.SetString(SkirmishLaunchCountKey, count.ToString());
         }
 
-        public int GetSfxVolume(){
-                return Ini.TryGet<int>(int.TryParse, SfxVolumeKey).GetValueOrDefault(0);
+        public int GetSolitaireHighScore(){
+                return Ini.TryGet<int>(int.TryParse, SolitaireHighScoreKey).GetValueOrDefault(0);
         }
 
-        public void SetSfxVolume(int volume){
-                Ini.SetString(SfxVolumeKey, volume.ToString());
+        public void SetSolitaireHighScore(int score){
+                Ini.SetString(SolitaireHighScoreKey, score.ToString());
         }
 
         /// <summary>
         /// UI scale defaults to 1, while the other numeric settings default to 0.
         /// </summary>
-        public int GetUiScale(){
-                return Ini.TryGet<int>(int.TryParse, UiScaleKey).GetValueOrDefault(1);
+        public int GetSolitaireInfoPage(){
+                return Ini.TryGet<int>(int.TryParse, SolitaireInfoPageKey).GetValueOrDefault(1);
         }
 
-        public void SetUiScale(int scale){
-                Ini.SetString(UiScaleKey, scale.ToString());
+        public void SetSolitaireInfoPage(int page){
+                Ini.SetString(SolitaireInfoPageKey, page.ToString());
         }
 
-        public int GetGameSpeed(){
-                return Ini.TryGet<int>(int.TryParse, GameSpeedKey).GetValueOrDefault(0);
+        public int GetSolitaireWinCount(){
+                return Ini.TryGet<int>(int.TryParse, SolitaireWinCountKey).GetValueOrDefault(0);
         }
 
-        public void SetGameSpeed(int speed){
-                Ini.SetString(GameSpeedKey, speed.ToString());
+        public void SetSolitaireWinCount(int count){
+                Ini.SetString(SolitaireWinCountKey, count.ToString());
         }
 
-        public int GetMouseSensitivity(){
-                return Ini.TryGet<int>(int.TryParse, MouseSensitivityKey).GetValueOrDefault(0);
+        public int GetSolitaireDealNumber(){
+                return Ini.TryGet<int>(int.TryParse, SolitaireDealNumberKey).GetValueOrDefault(0);
         }
 
-        public void SetMouseSensitivity(int sensitivity){
-                Ini.SetString(MouseSensitivityKey, sensitivity.ToString());
+        public void SetSolitaireDealNumber(int dealNumber){
+                Ini.SetString(SolitaireDealNumberKey, dealNumber.ToString());
         }
 }
 

@@ -22,7 +22,7 @@ public sealed class MissionCompleteScreen : IScreen
 		this.wasFirstFullyCaptured = wasFirstFullyCaptured;
 		// Read once here. Progress recorded later, such as by MarkMissionAsPlayed below, does not
 		// change which success branch this screen shows.
-		this.wasFirstTimeCompletion = GameLogic.Instance.IniSettings.GetMissionFlag(this.id, false);
+		this.wasFirstTimeCompletion = GameLogic.Instance.IniSettings.IsMissionStorySeen(this.id, false);
 	}
 
 	public void OnActivate(bool wasPopped)
@@ -111,7 +111,7 @@ public sealed class MissionCompleteScreen : IScreen
 
 							ScreenStack.PushScreen(new StoryScreen(nextMission.Title, MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, backAction);
 
-							GameLogic.Instance.IniSettings.SetMissionFlag(this.id, false);
+							GameLogic.Instance.IniSettings.MarkMissionStorySeen(this.id, false);
 
 							// Stop comes before Reset here, unlike the other branches, so the
 							// session audio is halted before the story screen opens.

@@ -2477,7 +2477,7 @@ public sealed partial class MissionScreen : IScreen
                         // step.
                         if (Context.StepIndex.GetValue() == mission.Prerequisites.Length - 1)
                         {
-                            GameLogic.Instance.IniSettings.MarkMissionSeen(Context.MissionId);
+                            GameLogic.Instance.IniSettings.MarkPrerequisitesCompleted(Context.MissionId);
                             if (Context.ContinuesToMission)
                             {
                                 Context.StepIndex = MaybeHelper.None;

@@ -323,14 +323,14 @@ public sealed partial class MissionScreen : IScreen
         // Skirmish missions are never written to the profile. The save is zlib-compressed, then
         // Base64-encoded, so the profile holds text.
         if (!Context.Skirmish.HasValue())
-            GameLogic.Instance.IniSettings.SetLastSaveName(Convert.ToBase64String(ZlibStream.CompressBuffer(Serialize())));
+            GameLogic.Instance.IniSettings.SetSavedMission(Convert.ToBase64String(ZlibStream.CompressBuffer(Serialize())));
     }
 
     void ClearSavedState()
     {
         // Mirrors SaveCompressed, so a skirmish never clears a campaign save.
         if (!Context.Skirmish.HasValue())
-            GameLogic.Instance.IniSettings.SetLastSaveName(MaybeHelper.None);
+            GameLogic.Instance.IniSettings.SetSavedMission(MaybeHelper.None);
     }
 
     public void OnActivate(bool firstTime)

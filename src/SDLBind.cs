@@ -100,7 +100,7 @@ public sealed class GameWindow : IRenderable
 	public bool IsFullscreen()
 	{
 		// SDL_WINDOW_FULLSCREEN_DESKTOP contains the SDL_WINDOW_FULLSCREEN bit, so a window set by
-		// SetFullscreen tests true here.
+		// SetSolitaireFinished tests true here.
 		return (SDL.SDL_GetWindowFlags(WindowHandle) & (uint)SDL.SDL_WindowFlags.SDL_WINDOW_FULLSCREEN) != 0;
 	}
 

@@ -95,9 +95,9 @@ public sealed class SkirmishScreen : IScreen
   {
     this.hostTeam = hostTeam;
     this.LobbyId = lobbyId;
-    if (this.IsHostingThisMatch && GameLogic.Instance.IniSettings.GetPlayerName().HasValue())
+    if (this.IsHostingThisMatch && GameLogic.Instance.IniSettings.GetSkirmishSetup().HasValue())
     {
-      ByteReader reader = new ByteReader(Ionic.Zlib.ZlibStream.UncompressBuffer(Convert.FromBase64String(GameLogic.Instance.IniSettings.GetPlayerName().GetValue())));
+      ByteReader reader = new ByteReader(Ionic.Zlib.ZlibStream.UncompressBuffer(Convert.FromBase64String(GameLogic.Instance.IniSettings.GetSkirmishSetup().GetValue())));
       int version = reader.ReadInt32();
       if (version > MissionScreen.MaxSaveVersion)
         throw new GameException(ResourceStrings.DecodeString(604531255) + version);
@@ -483,7 +483,7 @@ public sealed class SkirmishScreen : IScreen
   private void StartMission(ulong seed)
   {
     IniSettings state = GameLogic.Instance.IniSettings;
-    state.SetMusicVolume(state.GetMusicVolume() + 1);
+    state.SetSkirmishLaunchCount(state.GetSkirmishLaunchCount() + 1);
     SkirmishScreen.RegisterMission(this.missionContext);
     ScreenStack.PushScreen((IScreen) new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
     GameLogic.Instance.Analytics.LogMissionStart(this.missionContext.ResolveMission(), 0, false);
@@ -518,7 +518,7 @@ public sealed class SkirmishScreen : IScreen
       ByteWriter skirmishSettings = new ByteWriter();
       skirmishSettings.WriteInt(MissionScreen.MaxSaveVersion);
       this.missionContext.Write(skirmishSettings);
-      GameLogic.Instance.IniSettings.SetPlayerName((Maybe<string>) Convert.ToBase64String(Ionic.Zlib.ZlibStream.CompressBuffer(skirmishSettings.ToArray())));
+      GameLogic.Instance.IniSettings.SetSkirmishSetup((Maybe<string>) Convert.ToBase64String(Ionic.Zlib.ZlibStream.CompressBuffer(skirmishSettings.ToArray())));
     }
     else
       SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateTimeline(this.CurrentSkirmishInfo.Factions.Get(Team.Orange), this.CurrentSkirmishInfo.StartingResources.Get(Team.Orange), this.CurrentSkirmishInfo.TimelineSizes.Get(Team.Orange), this.CurrentSkirmishInfo.TimelineTypes.Get(Team.Orange)));
@@ -555,7 +555,7 @@ public sealed class SkirmishScreen : IScreen
   {
     MissionContext.SkirmishInfo skirmishInfo = missionContext.Skirmish.GetValue();
     Sound sound;
-    switch (Utility.PositiveModulo(GameLogic.Instance.IniSettings.GetMusicVolume(), 7))
+    switch (Utility.PositiveModulo(GameLogic.Instance.IniSettings.GetSkirmishLaunchCount(), 7))
     {
       case 1:
         sound = GameAccessors.GetAudioManager().Music.SetupAirbaseBana;

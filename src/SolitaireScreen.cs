@@ -44,7 +44,7 @@ public sealed class SolitaireScreen : IScreen
         // C# % keeps the sign of the left operand, so the result is in -1999..1999. The same value
         // chooses the deal, the tracked seed and the history key, so all three must keep calling
         // this one method.
-        return GameLogic.Instance.IniSettings.GetMouseSensitivity() % 2000;
+        return GameLogic.Instance.IniSettings.GetSolitaireDealNumber() % 2000;
     }
 
     // ------------------------------------------------------------------------
@@ -80,9 +80,9 @@ public sealed class SolitaireScreen : IScreen
 
         SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbn, new Vector2(67, 1346));
 
-        // The page index lives in the UiScale accessor. The nav buttons below only ever step it
-        // from 0 to 2. Any other value draws no page and no page buttons.
-        switch (GameLogic.Instance.IniSettings.GetUiScale())
+        // The nav buttons below only ever step the page index from 0 to 2. Any other value draws no
+        // page and no page buttons.
+        switch (GameLogic.Instance.IniSettings.GetSolitaireInfoPage())
         {
             case 0:
                 // Page 0 - Intro
@@ -105,7 +105,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatLuckyDraw = GameLogic.Instance.IniSettings.GetGameSpeed();
+                int StatLuckyDraw = GameLogic.Instance.IniSettings.GetSolitaireWinCount();
 
                 o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
@@ -116,7 +116,7 @@ public sealed class SolitaireScreen : IScreen
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatHighestScore = GameLogic.Instance.IniSettings.GetSfxVolume();
+                int StatHighestScore = GameLogic.Instance.IniSettings.GetSolitaireHighScore();
 
                 o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
@@ -265,7 +265,7 @@ public sealed class SolitaireScreen : IScreen
                 var campaignStats = GameLogic.Instance.IniSettings;
                 // The left button steps the page back. It is shown only on pages 1 and 2, so the
                 // index never drops below 0.
-                campaignStats.SetUiScale(campaignStats.GetUiScale() - 1);
+                campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() - 1);
 
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
             }
@@ -289,7 +289,7 @@ public sealed class SolitaireScreen : IScreen
                 var campaignStats = GameLogic.Instance.IniSettings;
                 // The right button steps the page forward. It is shown only on pages 0 and 1, so
                 // the index never rises above 2.
-                campaignStats.SetUiScale(campaignStats.GetUiScale() + 1);
+                campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() + 1);
 
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
             }
@@ -303,15 +303,15 @@ public sealed class SolitaireScreen : IScreen
 
         if (ButtonBackResult.UpdateAndCheckClick(true, true, null, true) || InputHelper.IsKeyPressed(Key.ESCAPE))
         {
-            // After a finish, the first exit plays a story screen and sets VibrationEnabled so
+            // After a finish, the first exit plays a story screen and sets SolitaireOutroSeen so
             // that later exits take the plain path.
-            if (GameLogic.Instance.IniSettings.GetFullscreen() && !GameLogic.Instance.IniSettings.GetVibrationEnabled())
+            if (GameLogic.Instance.IniSettings.GetSolitaireFinished() && !GameLogic.Instance.IniSettings.GetSolitaireOutroSeen())
             {
                 // This runs once the story screen is done and moves on to the campaign screen.
                 System.Action screenChangeAction = () => ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(MaybeHelper.None, MaybeHelper.None);
                 ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604550523), MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, screenChangeAction);
 
-                GameLogic.Instance.IniSettings.SetVibrationEnabled(true);
+                GameLogic.Instance.IniSettings.SetSolitaireOutroSeen(true);
                 GameLogic.Instance.Music.FadeOut();
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CloseSound);
             }
@@ -466,32 +466,32 @@ public sealed class SolitaireScreen : IScreen
                     GameLogic.Instance.Analytics.LogQuit();
 
                     var campaignStats = GameLogic.Instance.IniSettings;
-                    // The GetGameSpeed value is used as the win count, which page 0 shows. It is
-                    // raised once per completed game and mirrored to a Steam stat.
-                    campaignStats.SetGameSpeed(campaignStats.GetGameSpeed() + 1);
-                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.Instance.IniSettings.GetGameSpeed());
+                    // The GetSolitaireWinCount value is used as the win count, which page 0 shows.
+                    // It is raised once per completed game and mirrored to a Steam stat.
+                    campaignStats.SetSolitaireWinCount(campaignStats.GetSolitaireWinCount() + 1);
+                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.Instance.IniSettings.GetSolitaireWinCount());
                     // SetStat changes only the local value; StoreStats sends it.
                     Steamworks.SteamUserStats.StoreStats();
 
                     // Progress is reported only for the tier whose cap has not yet been passed: 1,
                     // then 10, then 100. A count of 7 reports 7 of 10. Above 100, nothing is
                     // reported.
-                    if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 1)
+                    if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 1)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 1);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 1);
                     }
-                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 10)
+                    else if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 10)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 10);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 10);
                     }
-                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 100)
+                    else if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 100)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 100);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 100);
                     }
                 }
                 // This flag is set on any finish, including the key shortcut. The back button
                 // below reads it.
-                GameLogic.Instance.IniSettings.SetFullscreen(true);
+                GameLogic.Instance.IniSettings.SetSolitaireFinished(true);
 
                 Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.SolitaireWinSound);
 
@@ -829,9 +829,9 @@ public sealed class SolitaireScreen : IScreen
                         State.PendingSource = mayCountSeries.GetValue();
                     }
 
-                    // The best score is kept through the SfxVolume accessor, and page 0 shows it
-                    // as the highest score. It is raised after every landing on the waste.
-                    GameLogic.Instance.IniSettings.SetSfxVolume(Math.Max(GameLogic.Instance.IniSettings.GetSfxVolume(), State.Step));
+                    // Page 0 shows the best score as the highest score. It is raised after every
+                    // landing on the waste.
+                    GameLogic.Instance.IniSettings.SetSolitaireHighScore(Math.Max(GameLogic.Instance.IniSettings.GetSolitaireHighScore(), State.Step));
 
                     // The counter animation starts only when points were gained. It replays from
                     // the old score (Level) up to the new Step.

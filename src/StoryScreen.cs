@@ -402,7 +402,7 @@ public sealed class StoryScreen : IScreen
         if (nextMission.HasValue())
         {
             MissionScreen mission = nextMission.GetValue();
-            GameLogic.Instance.IniSettings.SetMissionFlag(mission.Context.MissionId, true);
+            GameLogic.Instance.IniSettings.MarkMissionStorySeen(mission.Context.MissionId, true);
             ScreenStack.PushScreen(mission, Transitions.SlideUpTransition, Transitions.FadeInTransition, closeStory);
             GameLogic.Instance.Analytics.LogMissionStart(mission.Context.GetMissionKey(), 0, mission.Context.IsEasy);
             GameLogic.Instance.Music.PlayMusic(mission.Context.GetMusic());

@@ -174,7 +174,7 @@ public sealed class TitleScreen : IScreen
                         // The save comes back as text: Base64 of zlib-compressed bytes. It is
                         // decoded in reverse order: Base64 first, then zlib, then MissionScreen
                         // parsing.
-                        Maybe<string> saved = GameLogic.Instance.IniSettings.GetLastSaveName();
+                        Maybe<string> saved = GameLogic.Instance.IniSettings.GetSavedMission();
                         
                         if (saved.HasValue())
                         {
@@ -225,7 +225,7 @@ public sealed class TitleScreen : IScreen
                             // When gft reports false for C101, the story screen for C101's
                             // footnote leads into a fresh C101 mission for Blue. Otherwise the
                             // campaign screen opens with nothing selected.
-                            if (!GameLogic.Instance.IniSettings.GetMissionFlag(MissionID.C101, true))
+                            if (!GameLogic.Instance.IniSettings.IsMissionStorySeen(MissionID.C101, true))
                             {
                                 Action openCampaign = delegate
                                 {
