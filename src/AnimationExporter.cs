@@ -85,10 +85,10 @@ public static class AnimationExporter
 						// Index 16 lands at (-160, -135).
 						Vector2 position = new Vector2((float)(220 * (animationIndex % 15) - 380), (float)(225 * (animationIndex / 15) - 360));
 						SpriteBatch.DrawTextureAt(animation.Frames[frame], position + texture.DrawingOrigin);
-						TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(animation.UnitName), position + new Vector2(512f, 412f), GameAccessors.GetWindowManager().Font14, Color.White);
+						TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(animation.UnitName), position + new Vector2(512f, 412f), GameAccessors.GetFontSet().Font14, Color.White);
 						textDrawingOptions = textDrawingOptions.AlignedCenter();
 						textDrawingOptions.Draw();
-						textDrawingOptions = SpriteBatch.CreateTextOptionsAt(animation.AbilityName, position + new Vector2(512f, 382f), GameAccessors.GetWindowManager().Font13, Color.White);
+						textDrawingOptions = SpriteBatch.CreateTextOptionsAt(animation.AbilityName, position + new Vector2(512f, 382f), GameAccessors.GetFontSet().Font13, Color.White);
 						textDrawingOptions = textDrawingOptions.AlignedCenter();
 						textDrawingOptions.Draw();
 					}

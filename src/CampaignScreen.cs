@@ -138,7 +138,7 @@ public sealed class CampaignScreen : IScreen
 	{
 		transitionTime = 0.0f;
 		transitionLevel = missionID;
-		Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.ChapterChange);
+		Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.ChapterChange);
 	}
 
 	/// <summary>
@@ -221,7 +221,7 @@ public sealed class CampaignScreen : IScreen
 					startUnlock = (Maybe<float>)0.0f;
 					scheduledUnlock = mission.Mission;
 
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sfx.UI.NewChallengeOpened, false, 0.0f, delay, false, 1.0f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sfx.UI.NewChallengeOpened, false, 0.0f, delay, false, 1.0f);
 				}
 				else if (unlockable is MissionKey)
 				{
@@ -230,7 +230,7 @@ public sealed class CampaignScreen : IScreen
 					unlock = railgunFadeOutTime;
 					unlockedMissionReveal = 0.0f;
 					unlockedMissionID = ((MissionKey)unlockable).Id;
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.ObtainBolt);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.ObtainBolt);
 				}
 				else if (unlockable is IntegerKey)
 				{
@@ -248,7 +248,7 @@ public sealed class CampaignScreen : IScreen
 					unlock = unlockTime;
 					selectedSpecialUnlock = ((SpecialUnlockKey)unlockable).UnlockType;
 					unlocked = 0.0f;
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 				}
 			}
 		}
@@ -296,14 +296,14 @@ public sealed class CampaignScreen : IScreen
 
 			// Map background
 
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.Background, Vector2.Zero);
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.Background, Vector2.Zero);
 			// chapter.Backgrounds needs an entry at numObjectives.
-			SpriteBatch.DrawTextureAt(IsChapterUnlocked(0) ? chapter.Backgrounds[numObjectives] : GameAccessors.GetStateManager().World.Map.LockedBackground, new Vector2(1433f, 563f));
-			SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().World.BackgroundFrame, Color.White, Bounds2.WithSize(1430f, 560f, 1784f, 1416f));
+			SpriteBatch.DrawTextureAt(IsChapterUnlocked(0) ? chapter.Backgrounds[numObjectives] : GameAccessors.GetSpriteSheets().World.Map.LockedBackground, new Vector2(1433f, 563f));
+			SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().World.BackgroundFrame, Color.White, Bounds2.WithSize(1430f, 560f, 1784f, 1416f));
 
-			SpriteBatch.CreateTextOptionsAt(String.Format("{0:00#,###,###}", mapText.NextInt(0, 20000)), new Vector2(2650f, 1928f), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
-			SpriteBatch.CreateTextOptionsAt(String.Format("{0}/18", FormatElapsed(mapText)), new Vector2(2794f, 1928f), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
-			SpriteBatch.CreateTextOptionsAt(String.Format("{0}/12", FormatElapsed(mapText)), new Vector2(2984f, 1928f), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
+			SpriteBatch.CreateTextOptionsAt(String.Format("{0:00#,###,###}", mapText.NextInt(0, 20000)), new Vector2(2650f, 1928f), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
+			SpriteBatch.CreateTextOptionsAt(String.Format("{0}/18", FormatElapsed(mapText)), new Vector2(2794f, 1928f), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
+			SpriteBatch.CreateTextOptionsAt(String.Format("{0}/12", FormatElapsed(mapText)), new Vector2(2984f, 1928f), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, Color.FromHex(0x6C7F8C)).WithLineSpacing(1.1f).WithAdditionalCharacterSpacing(1.0f, true).Draw();
 
 			// Mission selection
 
@@ -323,11 +323,11 @@ public sealed class CampaignScreen : IScreen
 					}
 
 					float clickRadius;
-					if (mission.Images == GameAccessors.GetStateManager().World.MissionObjects.Buoy)
+					if (mission.Images == GameAccessors.GetSpriteSheets().World.MissionObjects.Buoy)
 					{
 						clickRadius = 50;
 					}
-					else if (mission.Images == GameAccessors.GetStateManager().World.MissionObjects.Kelp)
+					else if (mission.Images == GameAccessors.GetSpriteSheets().World.MissionObjects.Kelp)
 					{
 						clickRadius = 35;
 					}
@@ -343,7 +343,7 @@ public sealed class CampaignScreen : IScreen
 					// previous cursor position (current minus delta) must lie outside it.
 					if (hoveredMission && Vector2.Distance(unprojectedMissionObjectPosition, InputHelper.GetCursorPosition() - InputHelper.GetMouseDelta()) > clickRadius)
 					{
-						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.MissionHover);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.MissionHover);
 					}
 					bool flash = false;
 					if (startUnlock.HasValue() && scheduledUnlock == id)
@@ -370,17 +370,17 @@ public sealed class CampaignScreen : IScreen
 						// is achieved; 3 to 5 are the same after it. 6 is the reveal overlay and 7
 						// the badge for Completed. Every mission needs at least 8 images.
 						objectImage = IsMissionAchieved(id, true) ? mission.Images[5] : mission.Images[2];
-						highlight = GameAccessors.GetStateManager().World.MissionObjects.SelectionHighlights[2];
+						highlight = GameAccessors.GetSpriteSheets().World.MissionObjects.SelectionHighlights[2];
 					}
 					else if (hoveredMission)
 					{
 						objectImage = IsMissionAchieved(id, true) ? mission.Images[4] : mission.Images[1];
-						highlight = GameAccessors.GetStateManager().World.MissionObjects.SelectionHighlights[1];
+						highlight = GameAccessors.GetSpriteSheets().World.MissionObjects.SelectionHighlights[1];
 					}
 					else
 					{
 						objectImage = IsMissionAchieved(id, true) ? mission.Images[3] : mission.Images[0];
-						highlight = GameAccessors.GetStateManager().World.MissionObjects.SelectionHighlights[0];
+						highlight = GameAccessors.GetSpriteSheets().World.MissionObjects.SelectionHighlights[0];
 					}
 					SpriteBatch.DrawTextureAt(objectImage, unprojectedMissionObjectPosition - objectImage.Size / 2);
 					if (unlockedMissionReveal.HasValue() && unlockedMissionID == id)
@@ -405,7 +405,7 @@ public sealed class CampaignScreen : IScreen
 					}
 
 					var missionTier = i + 1;
-					var missionTierMeasurer = SpriteBatch.CreateTextOptionsAt(missionTier.ToString("00"), Vector2.Zero, GameAccessors.GetWindowManager().WidescreenMenuButtonLarge, Color.White);
+					var missionTierMeasurer = SpriteBatch.CreateTextOptionsAt(missionTier.ToString("00"), Vector2.Zero, GameAccessors.GetFontSet().WidescreenMenuButtonLarge, Color.White);
 					missionTierMeasurer = missionTierMeasurer.AlignedCenter();
 					var missionTierText = missionTierMeasurer.WithAdditionalCharacterSpacing(2f, true);
 					// The tier label sits clickRadius + 34 px above the marker and is rotated by
@@ -437,7 +437,7 @@ public sealed class CampaignScreen : IScreen
 						else
 						{
 							selectedMissionID = id;
-							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.Select);
 						}
 						// This is set only on a click, and it turns on depth and stencil for the
 						// card context.
@@ -471,7 +471,7 @@ public sealed class CampaignScreen : IScreen
 					if (mission.IsActive) panelSize.Y += 72f;
 
 					var panelBounds = Bounds2.WithSize(new Vector2(1514f, 646f), panelSize);
-					SpriteBatch.DrawTextureInBounds(drawStyliz ? GameAccessors.GetStateManager().World.StylizedLevelDescriptionBackground : GameAccessors.GetStateManager().World.LevelDescriptionBackground, Color.White, panelBounds);
+					SpriteBatch.DrawTextureInBounds(drawStyliz ? GameAccessors.GetSpriteSheets().World.StylizedLevelDescriptionBackground : GameAccessors.GetSpriteSheets().World.LevelDescriptionBackground, Color.White, panelBounds);
 
 					var textColor = Color.FromHex(0x194A6D);
 					var levelNumberText = mission.CreatedAt.ToString(ResourceStrings.DecodeString(604557158));
@@ -479,20 +479,20 @@ public sealed class CampaignScreen : IScreen
 					{
 						levelNumberText += string.Format("\n{0}", mission.MissionId.ToString());
 					}
-					SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(levelNumberText), panelBounds.TopLeft + new Vector2(+34, -41 - 0), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, textColor).Draw();
-					SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(mission.Description), panelBounds.TopLeft + new Vector2(+34, -41 - 52), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, textColor).Draw();
+					SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(levelNumberText), panelBounds.TopLeft + new Vector2(+34, -41 - 0), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, textColor).Draw();
+					SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(mission.Description), panelBounds.TopLeft + new Vector2(+34, -41 - 52), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, textColor).Draw();
 
 					// The first call only measures, so the block can be offset by half its height
 					// to centre it vertically on the anchor.
-					var objectivesHeight = DrawWrappedText(mission.Subtitle, Vector2.Zero, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, 450, true, 10000, 1.0f);
-					DrawWrappedText(mission.Subtitle, panelBounds.TopLeft + new Vector2(+50, -206 + objectivesHeight / 2f), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, 450, false, 10000, 1.0f);
+					var objectivesHeight = DrawWrappedText(mission.Subtitle, Vector2.Zero, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, 450, true, 10000, 1.0f);
+					DrawWrappedText(mission.Subtitle, panelBounds.TopLeft + new Vector2(+50, -206 + objectivesHeight / 2f), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, 450, false, 10000, 1.0f);
 
 					var optionsOrigin = panelBounds.TopLeft + new Vector2(28, -264);
 					if (drawStyliz)
 					{
 						optionsOrigin.Y -= 60f;
-						SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.StylizedLevelDescriptionIndicator, panelBounds.TopLeft + new Vector2(38, -295f));
-						DrawWrappedText(ResourceStrings.DecodeString(604557121), panelBounds.TopLeft + new Vector2(104, -272), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, int.MaxValue, false, 10000, 1.0f);
+						SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.StylizedLevelDescriptionIndicator, panelBounds.TopLeft + new Vector2(38, -295f));
+						DrawWrappedText(ResourceStrings.DecodeString(604557121), panelBounds.TopLeft + new Vector2(104, -272), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, int.MaxValue, false, 10000, 1.0f);
 					}
 
 					// Item1 is the label, Item2 whether the action is enabled, and Item3 the click
@@ -505,7 +505,7 @@ public sealed class CampaignScreen : IScreen
 						{
 							ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 							GameLogic.Instance.Music.FadeOut();
-							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 						}));
 					}
 					if (mission.Prerequisites.Length > 0)
@@ -517,7 +517,7 @@ public sealed class CampaignScreen : IScreen
 							ScreenStack.PushScreen(new MissionScreen(context, Team.Blue, 0ul), Transitions.SlideUpTransition, Transitions.FadeInTransition);
 							GameLogic.Instance.Analytics.LogMissionStart(context.ResolveMission(), 0, context.CarryOverUnits);
 							GameLogic.Instance.Music.PlayMusic(context.ResolveMusic());
-							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 						}));
 					}
 					var initialAssistMode = GameLogic.Instance.IniSettings.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
@@ -526,7 +526,7 @@ public sealed class CampaignScreen : IScreen
 						ScreenStack.PushScreen(new StoryScreen(mission.Title, MaybeHelper.None, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 						GameLogic.Instance.IniSettings.MarkMissionStorySeen(mission.MissionId, false);
 						GameLogic.Instance.Music.FadeOut();
-						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 					}));
 					if (mission.MaxTurns.HasValue())
 					{
@@ -534,7 +534,7 @@ public sealed class CampaignScreen : IScreen
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565723), isCurrentAssistModeEnabled, () =>
 						{
 							ScreenStack.PushScreen(new MissionFadeScreen(mission.MissionId, true));
-							Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 						}));
 					}
 
@@ -557,17 +557,17 @@ public sealed class CampaignScreen : IScreen
 
 							if (pass == 0)
 							{
-								SpriteBatch.DrawTexture(GameAccessors.GetStateManager().World.OptionSlotSegment, optionTintColor, bounds);
+								SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().World.OptionSlotSegment, optionTintColor, bounds);
 								// A top border starts each run of enabled rows and the first row.
 								// A bottom border closes each run and the last row. This gives
 								// enabled groups their own frame.
 								if (i == 0 || (action.Item2 && !actions[i - 1].Item2))
 								{
-									SpriteBatch.DrawTexture(GameAccessors.GetStateManager().World.OptionSlotBorders, optionTintColor, bounds);
+									SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().World.OptionSlotBorders, optionTintColor, bounds);
 								}
 								if (i == actions.Count - 1 || (action.Item2 && !actions[i + 1].Item2))
 								{
-									SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().World.OptionSlotBorders, optionTintColor, bounds, QuarterRotations.None, Mirror.Y);
+									SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().World.OptionSlotBorders, optionTintColor, bounds, QuarterRotations.None, Mirror.Y);
 								}
 							}
 							else
@@ -575,7 +575,7 @@ public sealed class CampaignScreen : IScreen
 								if (action.Item2 && optionHighlightBounds.Contains(InputHelper.GetCursorPosition()))
 								{
 									// Hover effect
-									SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.OptionSlotOverlay, bounds);
+									SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.OptionSlotOverlay, bounds);
 									if (InputHelper.IsMouseButtonPressed(MouseButton.Left))
 									{
 										action.Item3.Invoke();
@@ -602,13 +602,13 @@ public sealed class CampaignScreen : IScreen
 					if (InputHelper.IsMouseButtonPressed(MouseButton.Left) && cardBounds.Contains(InputHelper.GetCursorPosition()) && !panelBounds.Contains(InputHelper.GetCursorPosition()) || InputHelper.IsMouseButtonPressed(MouseButton.Right))
 					{
 						selectedMissionID = MaybeHelper.None;
-						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.Select);
 					}
 
 					if (mission.IsActive)
 					{
-						SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().World.RewardBackgroundPanel, Color.White, Bounds2.WithSize(panelBounds.Min + new Vector2(4, 68), new Vector2(572, GameAccessors.GetStateManager().World.RewardBackgroundPanel.GetHeight())));
-						SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604565535)), panelBounds.Min + new Vector2(36, 32), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, textColor).Draw();
+						SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().World.RewardBackgroundPanel, Color.White, Bounds2.WithSize(panelBounds.Min + new Vector2(4, 68), new Vector2(572, GameAccessors.GetSpriteSheets().World.RewardBackgroundPanel.GetHeight())));
+						SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604565535)), panelBounds.Min + new Vector2(36, 32), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, textColor).Draw();
 
 						for (int i = 0; i < 2; i++)
 						{
@@ -619,7 +619,7 @@ public sealed class CampaignScreen : IScreen
 
 							var labelPosition = fillPosition + new Vector2(47, 7);
 							var label = i == 0 ? ResourceStrings.DecodeString(604565631) : ResourceStrings.DecodeString(604565513);
-							var metrics = SpriteBatch.CreateTextOptionsAt(label, labelPosition, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, Color.White);
+							var metrics = SpriteBatch.CreateTextOptionsAt(label, labelPosition, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, Color.White);
 							var textAndFill = fillBounds.UnionedWith(metrics.Measure());
 							var clickArea = textAndFill.Expanded(new Vector2(4, 4));
 							var hovered = clickArea.Contains(InputHelper.GetCursorPosition());
@@ -635,7 +635,7 @@ public sealed class CampaignScreen : IScreen
 							}
 							if (selected)
 							{
-								SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetStateManager().World.RewardSelectedHighlight : GameAccessors.GetStateManager().World.RewardSelected, fillBounds.Min);
+								SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetSpriteSheets().World.RewardSelectedHighlight : GameAccessors.GetSpriteSheets().World.RewardSelected, fillBounds.Min);
 							}
 							if (hovered)
 							{
@@ -648,19 +648,19 @@ public sealed class CampaignScreen : IScreen
 									else if (j == 3) { offset = new Vector2(0f, +1f); }
 									// Passes 0 to 3 draw the outline and pass 4 the fill.
 									var shadowColor = j == 4 ? StyleFactory.HighlightStyle.FirstColor : StyleFactory.HighlightStyle.SecondColor;
-									SpriteBatch.CreateTextOptionsAt(label, labelPosition + offset, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, shadowColor).DrawAndMeasure();
+									SpriteBatch.CreateTextOptionsAt(label, labelPosition + offset, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, shadowColor).DrawAndMeasure();
 								}
 								// Clicking the option that is already selected does nothing, not
 								// even the sound.
 								if (!selected && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 								{
 									GameLogic.Instance.IniSettings.SetEasyMode(i == 1);
-									Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
+									Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.Select);
 								}
 							}
 							else
 							{
-								DrawWrappedText(label, labelPosition, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, int.MaxValue, false, 10000, 1.0f);
+								DrawWrappedText(label, labelPosition, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, int.MaxValue, false, 10000, 1.0f);
 							}
 						}
 					}
@@ -690,7 +690,7 @@ public sealed class CampaignScreen : IScreen
 
 				// Types not listed leave the title and description empty.
 				var bounds = Bounds2.WithSize(1924f, 955f, 796f, 624f);
-				SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().World.UnlockedModeDetailsBackground, Color.White, bounds);
+				SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().World.UnlockedModeDetailsBackground, Color.White, bounds);
 
 				var content = string.Empty;
 				var description = string.Empty;
@@ -714,14 +714,14 @@ public sealed class CampaignScreen : IScreen
 						break;
 				}
 
-				DrawWrappedText(content, bounds.Min + new Vector2(396, 518), GameAccessors.GetWindowManager().Title, TextAlignment.Center, int.MaxValue, false, 10000, 1.0f);
-				var descriptionHeight = DrawWrappedText(description, Vector2.Zero, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, 700, true, 10000, 1.0f);
-				DrawWrappedText(description, bounds.Min + new Vector2(58, 282 + descriptionHeight / 2f), GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, 700, false, 10000, 1.0f);
+				DrawWrappedText(content, bounds.Min + new Vector2(396, 518), GameAccessors.GetFontSet().Title, TextAlignment.Center, int.MaxValue, false, 10000, 1.0f);
+				var descriptionHeight = DrawWrappedText(description, Vector2.Zero, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, 700, true, 10000, 1.0f);
+				DrawWrappedText(description, bounds.Min + new Vector2(58, 282 + descriptionHeight / 2f), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, 700, false, 10000, 1.0f);
 
 				if (PrintMissionOption(ResourceStrings.DecodeString(604567026), bounds.Min + new Vector2(136, 46), true))
 				{
 					selectedSpecialUnlock = MaybeHelper.None;
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.Select);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.Select);
 				}
 			}
 		}
@@ -745,7 +745,7 @@ public sealed class CampaignScreen : IScreen
 			var factionUnlockPercent = Utility.Lerp(0.373f, 0.93700004f, transitionTime.GetValue() / unlockPopupDisplayTime);
 			if (factionUnlockPercent < 0.837f)
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.UnlockRectangle, new Vector2(InputHelper.ScreenWidth * factionUnlockPercent - GameAccessors.GetStateManager().World.UnlockRectangle.GetWidth() / 2f, 562f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.UnlockRectangle, new Vector2(InputHelper.ScreenWidth * factionUnlockPercent - GameAccessors.GetSpriteSheets().World.UnlockRectangle.GetWidth() / 2f, 562f));
 			}
 		}
 		else
@@ -768,12 +768,12 @@ public sealed class CampaignScreen : IScreen
 		var orangeTextColor = Color.FromHex(0x4BA376);
 		var whiteTextColor = Color.FromHex(0);
 
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.ChapterBackground, new Vector2(304, 1768));
-		SpriteBatch.CreateTextOptionsAt(chapter.Title.ToUpper(), new Vector2(349, 1844), GameAccessors.GetWindowManager().SubTitle, orangeTextColor).WithAdditionalCharacterSpacing(2f, true).Draw();
-		SpriteBatch.CreateTextOptionsAt(chapter.Title.ToUpper(), new Vector2(350, 1844), GameAccessors.GetWindowManager().SubTitle, orangeTextColor).WithAdditionalCharacterSpacing(2f, true).Draw();
-		SpriteBatch.CreateTextOptionsAt(chapter.SubTitle.ToUpper(), new Vector2(361, 1798), GameAccessors.GetWindowManager().WidescreenMenuButtonLarge, whiteTextColor).WithAdditionalCharacterSpacing(1f, true).Draw();
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.ChapterBackground, new Vector2(304, 1768));
+		SpriteBatch.CreateTextOptionsAt(chapter.Title.ToUpper(), new Vector2(349, 1844), GameAccessors.GetFontSet().SubTitle, orangeTextColor).WithAdditionalCharacterSpacing(2f, true).Draw();
+		SpriteBatch.CreateTextOptionsAt(chapter.Title.ToUpper(), new Vector2(350, 1844), GameAccessors.GetFontSet().SubTitle, orangeTextColor).WithAdditionalCharacterSpacing(2f, true).Draw();
+		SpriteBatch.CreateTextOptionsAt(chapter.SubTitle.ToUpper(), new Vector2(361, 1798), GameAccessors.GetFontSet().WidescreenMenuButtonLarge, whiteTextColor).WithAdditionalCharacterSpacing(1f, true).Draw();
 		SpriteBatch.DrawRectangleBounds(orangeTextColor, Bounds2.WithSize(new Vector2(324, 695), new Vector2(654f, 2.0f)));
-		SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604567011)), new Vector2(650, 668), GameAccessors.GetWindowManager().WidescreenMenuButtonHeading, orangeTextColor).WithTransform(Matrix4.Scale(new Vector3(0.9f, 0.97f, 1))).AlignedCenter().Draw();
+		SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604567011)), new Vector2(650, 668), GameAccessors.GetFontSet().WidescreenMenuButtonHeading, orangeTextColor).WithTransform(Matrix4.Scale(new Vector3(0.9f, 0.97f, 1))).AlignedCenter().Draw();
 
 		if (IsChapterUnlocked(0))
 		{
@@ -800,7 +800,7 @@ public sealed class CampaignScreen : IScreen
 					// This fires only on the frame the clock crosses 1.25 s.
 					if (revealUnlockedMission.GetValue() >= railgunFadeInTime && startFade < railgunFadeInTime)
 					{
-						Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.FireBoltCount);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.FireBoltCount);
 					}
 					// The header rule grows from 0 to 1 between 1.25 s and 2.0 s.
 					descriptionHeaderRevealPercent = Utility.Scale(revealUnlockedMission.GetValue(), railgunFadeInTime, railgunFadeInTime + unlockTime, 0, 1);
@@ -817,12 +817,12 @@ public sealed class CampaignScreen : IScreen
 				{
 					// The header text fills 0 to 11 characters while the rule goes from 0 to 0.3.
 					var rule = (int)Utility.Scale(descriptionHeaderRevealPercent, 0.0f, 0.3f, 0, 11);
-					DrawWrappedText(FormatElapsed(mapText), missionDescriptionMeasurementPosition, GameAccessors.GetWindowManager().WidescreenMenuButtonHeading, TextAlignment.Left, int.MaxValue, false, rule, 1.0f);
+					DrawWrappedText(FormatElapsed(mapText), missionDescriptionMeasurementPosition, GameAccessors.GetFontSet().WidescreenMenuButtonHeading, TextAlignment.Left, int.MaxValue, false, rule, 1.0f);
 
 					missionDescriptionMeasurementPosition.Y -= 13;
 					SpriteBatch.DrawRectangleBounds(Color.FromHex(0x6F7B83), Bounds2.WithSize(missionDescriptionMeasurementPosition, new Vector2(654f * descriptionHeaderRevealPercent, 2.0f)));
 					missionDescriptionMeasurementPosition.Y -= 33;
-					missionDescriptionMeasurementPosition.Y -= DrawWrappedText(missionDescription, missionDescriptionMeasurementPosition, GameAccessors.GetWindowManager().WidescreenMenuButtonMedium, TextAlignment.Left, 654, false, render, 1.0f) + 29;
+					missionDescriptionMeasurementPosition.Y -= DrawWrappedText(missionDescription, missionDescriptionMeasurementPosition, GameAccessors.GetFontSet().WidescreenMenuButtonMedium, TextAlignment.Left, 654, false, render, 1.0f) + 29;
 				}
 			}
 		}
@@ -852,15 +852,15 @@ public sealed class CampaignScreen : IScreen
 			var chapterOrdinal = (i + 1).ToString();
 			if (chapterIndex == i)
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.ChapterButtons.Selected, position);
-				SpriteBatch.CreateTextOptionsAt(chapterOrdinal, position + new Vector2(73, 60), GameAccessors.GetWindowManager().SubMenuOption, Color.FromHex(0x767685)).WithTransform(Matrix4.UniformScale(0.95f)).AlignedCenter().Draw();
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.ChapterButtons.Selected, position);
+				SpriteBatch.CreateTextOptionsAt(chapterOrdinal, position + new Vector2(73, 60), GameAccessors.GetFontSet().SubMenuOption, Color.FromHex(0x767685)).WithTransform(Matrix4.UniformScale(0.95f)).AlignedCenter().Draw();
 			}
 			else if (IsChapterUnlocked(i))
 			{
-				var bounds = Bounds2.WithSize(position, GameAccessors.GetStateManager().World.ChapterButtons.Normal.Size);
+				var bounds = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().World.ChapterButtons.Normal.Size);
 				var hovered = bounds.Contains(InputHelper.GetCursorPosition());
-				SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetStateManager().World.ChapterButtons.Hovered : GameAccessors.GetStateManager().World.ChapterButtons.Normal, position);
-				SpriteBatch.CreateTextOptionsAt(chapterOrdinal, bounds.Center + new Vector2(0, -8), GameAccessors.GetWindowManager().SubMenuOption, hovered ? Color.FromHex(0xD9E7E8) : Color.FromHex(0xCDDBDF)).AlignedCenter().Draw();
+				SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetSpriteSheets().World.ChapterButtons.Hovered : GameAccessors.GetSpriteSheets().World.ChapterButtons.Normal, position);
+				SpriteBatch.CreateTextOptionsAt(chapterOrdinal, bounds.Center + new Vector2(0, -8), GameAccessors.GetFontSet().SubMenuOption, hovered ? Color.FromHex(0xD9E7E8) : Color.FromHex(0xCDDBDF)).AlignedCenter().Draw();
 				StyleFactory.PlayHoverSound(bounds);
 				if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 				{
@@ -874,18 +874,18 @@ public sealed class CampaignScreen : IScreen
 							break;
 						}
 					}
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 					ScheduleLevelSelection(MaybeHelper.None);
 					revealUnlockedMission = MaybeHelper.None;
 				}
 			}
 			else if (i == 1)
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.ChapterButtons.Locked, new Vector2(3560.0f, 1090.0f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.ChapterButtons.Locked, new Vector2(3560.0f, 1090.0f));
 			}
 			else
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.ChapterButtons.ComingSoon, new Vector2(3560.0f, 924.0f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.ChapterButtons.ComingSoon, new Vector2(3560.0f, 924.0f));
 			}
 		}
 
@@ -896,7 +896,7 @@ public sealed class CampaignScreen : IScreen
 		if (IsSpecialUnlockAchieved(SpecialUnlockType.Documents))
 		{
 			var hovered = ConnectDialogueUnlockBounds.ContainsPoint(InputHelper.GetCursorPosition());
-			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.ConnectDialogueButton;
+			var icon = hovered ? GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.ConnectDialogueButtonHovered : GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.ConnectDialogueButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Documents ? unlockStyleHighlightColor : Color.White;
 
 			SpriteBatch.DrawTexture(icon, color, icon.DrawingOrigin);
@@ -904,13 +904,13 @@ public sealed class CampaignScreen : IScreen
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
 				ScreenStack.PushScreen(new MainMenuScreen());
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 			}
 		}
 		if (IsSpecialUnlockAchieved(SpecialUnlockType.Solitaire))
 		{
 			var hovered = SolitaireUnlockBounds.ContainsPoint(InputHelper.GetCursorPosition());
-			var icon = hovered ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolitaireButton;
+			var icon = hovered ? GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.SolitaireButtonHovered : GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.SolitaireButton;
 			var color = selectedSpecialUnlock == SpecialUnlockType.Solitaire ? unlockStyleHighlightColor : Color.White;
 
 			SpriteBatch.DrawTexture(icon, color, icon.DrawingOrigin);
@@ -921,13 +921,13 @@ public sealed class CampaignScreen : IScreen
 				{
 					ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604566789), MaybeHelper.None, true, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 					GameLogic.Instance.Music.FadeOut();
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 				}
 				else
 				{
 					ScreenStack.PushScreen(new SolitaireScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.Solitaire);
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().ScreenNames.Solitaire);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 				}
 			}
 		}
@@ -949,22 +949,22 @@ public sealed class CampaignScreen : IScreen
 
 				if (hovered)
 				{
-					icon = rainbowTime > 0.5f ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.RainRadioPuzzleButtonHovered : GameAccessors.GetStateManager().World.UnlockedSpecialModes.MixedRadioPuzzleButtonHovered;
+					icon = rainbowTime > 0.5f ? GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.RainRadioPuzzleButtonHovered : GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.MixedRadioPuzzleButtonHovered;
 				}
 				else
 				{
-					icon = rainbowTime > 0.5f ? GameAccessors.GetStateManager().World.UnlockedSpecialModes.RainRadioPuzzleButton : GameAccessors.GetStateManager().World.UnlockedSpecialModes.MixedRadioPuzzleButton;
+					icon = rainbowTime > 0.5f ? GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.RainRadioPuzzleButton : GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.MixedRadioPuzzleButton;
 				}
 			}
 			else
 			{
 				if (hovered)
 				{
-					icon = GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolvedRadioPuzzleButtonHovered;
+					icon = GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.SolvedRadioPuzzleButtonHovered;
 				}
 				else
 				{
-					icon = GameAccessors.GetStateManager().World.UnlockedSpecialModes.SolvedRadioPuzzleButton;
+					icon = GameAccessors.GetSpriteSheets().World.UnlockedSpecialModes.SolvedRadioPuzzleButton;
 				}
 			}
 			var color = selectedSpecialUnlock == SpecialUnlockType.Puzzle ? unlockStyleHighlightColor : Color.White;
@@ -973,11 +973,11 @@ public sealed class CampaignScreen : IScreen
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
 				ScreenStack.PushScreen(new RadioPuzzleScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition);
-				GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.RadioPuzzle);
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+				GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().ScreenNames.RadioPuzzle);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 			}
 		}
-		var exitSceneButton = StyleFactory.MakeButton(GameAccessors.GetStateManager().World.MainMenuButton, GameAccessors.GetStateManager().World.MainMenuButtonHovered, null, new Vector2(3714, 2170));
+		var exitSceneButton = StyleFactory.MakeButton(GameAccessors.GetSpriteSheets().World.MainMenuButton, GameAccessors.GetSpriteSheets().World.MainMenuButtonHovered, null, new Vector2(3714, 2170));
 		if (exitSceneButton.UpdateAndCheckClick(true, true, null, true))
 		{
 			ExitToMainMenu();
@@ -1017,8 +1017,8 @@ public sealed class CampaignScreen : IScreen
 	private void ExitToMainMenu()
 	{
 		ScreenStack.PopToRoot(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-		GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.Menu);
-		Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupClose);
+		GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().ScreenNames.Menu);
+		Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupClose);
 	}
 
 	private bool IsBonusMission(MissionID missionID)
@@ -1045,14 +1045,14 @@ public sealed class CampaignScreen : IScreen
 		{
 			ScreenStack.PushScreen(new StoryScreen(mission.Footnote.GetValue(), missionScreen, false, true), Transitions.SlideUpTransition, Transitions.FadeOutTransition);
 			GameLogic.Instance.Music.FadeOut();
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 		}
 		else
 		{
 			ScreenStack.PushScreen(missionScreen, Transitions.SlideUpTransition, Transitions.FadeInTransition);
 			GameLogic.Instance.Analytics.LogMissionStart(missionContext.ResolveMission(), 0, missionContext.CarryOverUnits);
 			GameLogic.Instance.Music.PlayMusic(missionScreen.Context.ResolveMusic());
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Sfx.UI.WindowPopupOpen);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 		}
 	}
 
@@ -1062,7 +1062,7 @@ public sealed class CampaignScreen : IScreen
 	/// </summary>
 	private bool PrintMissionOption(string text, Vector2 position, bool enabled)
 	{
-		var bounds = Bounds2.WithSize(position, GameAccessors.GetStateManager().World.OptionSlotSegment.Size);
+		var bounds = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().World.OptionSlotSegment.Size);
 		var hovered = enabled && bounds.Contains(InputHelper.GetCursorPosition());
 		if (enabled)
 		{
@@ -1070,14 +1070,14 @@ public sealed class CampaignScreen : IScreen
 		}
 		if (hovered)
 		{
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.OptionSlotOverlay, position);
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.OptionSlotOverlay, position);
 		}
 		else
 		{
 			var tint = Color.White.WithAlpha(enabled ? 1f : 0.5f);
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().World.OptionSlotSegment, tint, position);
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().World.OptionSlotBorders, tint, position);
-			SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().World.OptionSlotBorders, tint, position, QuarterRotations.None, Mirror.Y);
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().World.OptionSlotSegment, tint, position);
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().World.OptionSlotBorders, tint, position);
+			SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().World.OptionSlotBorders, tint, position, QuarterRotations.None, Mirror.Y);
 		}
 		StyleFactory.DrawText(text.ToUpper(), bounds.Center + new Vector2(0f, -12f), TextAlignment.Center, enabled ? StyleFactory.HighlightStyle : StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
 		return hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left);
@@ -1085,7 +1085,7 @@ public sealed class CampaignScreen : IScreen
 
 	private bool PrintPlayButton(string text, Vector2 position, bool enabled)
 	{
-		var bounds = Bounds2.WithSize(position, GameAccessors.GetStateManager().World.OptionButton.Size);
+		var bounds = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().World.OptionButton.Size);
 		var hovered = enabled && bounds.Contains(InputHelper.GetCursorPosition());
 		if (enabled)
 		{
@@ -1093,12 +1093,12 @@ public sealed class CampaignScreen : IScreen
 		}
 		if (hovered)
 		{
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().World.OptionButtonHovered, position);
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().World.OptionButtonHovered, position);
 		}
 		else
 		{
 			var tint = Color.White.WithAlpha(enabled ? 1f : 0.5f);
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().World.OptionButton, tint, position);
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().World.OptionButton, tint, position);
 		}
 		StyleFactory.DrawText(text.ToUpper(), bounds.Center + new Vector2(0f, -12f), TextAlignment.Center, enabled ? StyleFactory.HighlightStyle : StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
 		return hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left);

@@ -303,7 +303,7 @@ public sealed class MissionOptionsScreen : IScreen
 
         SpriteBatch
             .CreateTextOptionsAt(Utility.RemoveSpecialChars(text), topLeft.Translated(80, 0),
-            GameAccessors.GetWindowManager().MenuOptionFont, Color.Black)
+            GameAccessors.GetFontSet().MenuOptionFont, Color.Black)
             .Draw();
         topLeft.Y -= 10;
     }
@@ -343,7 +343,7 @@ public sealed class MissionOptionsScreen : IScreen
 
         SpriteBatch
             .CreateTextOptionsAt(text, topLeft.Translated(80, 20),
-            GameAccessors.GetWindowManager().MenuOptionFont, Color.Black)
+            GameAccessors.GetFontSet().MenuOptionFont, Color.Black)
             .Draw();
 
         // True only on the frame the left button goes down while hovered.
@@ -382,7 +382,7 @@ public sealed class SkirmishResultScreen : IScreen
         // The panel is 602 by 683, with its top edge 29 below the top of the screen bounds (712 -
         // 683).
         var b = Bounds2.WithSize(3210, screen.Top - 712, 602, 683);
-        SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Textures.MissionUI.Overlay, Color.White, b);
+        SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Textures.MissionUI.Overlay, Color.White, b);
         var info = CampaignData.Campaign.FindMission(missionScreen.Context.MissionId);
 
         string resultText;
@@ -429,14 +429,14 @@ public sealed class SkirmishResultScreen : IScreen
         if (Selectable("  SAVE AND PLAY AGAIN", b.Min + new Vector2(42, 150), dimming, true))
         {
             selected = true;
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Select);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Select);
         }
         else if (selected)
         {
             if (!InputHelper.IsMouseButtonDown(MouseButton.Left))
             {
                 selected = false;
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Select);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Select);
             }
         }
 
@@ -464,9 +464,9 @@ public sealed class SkirmishResultScreen : IScreen
             // The title track goes through PlayMusic, so it fades in after the mission music fades
             // out. The loop has to be stopped separately because PlayMusic leaves it alone.
             ScreenStack.PopToInstanceAndClearCache<TitleScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.Title);
+            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().Music.Title);
             GameLogic.Instance.Music.StopLoop();
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Back);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Back);
             GameLogic.Instance.Music.StopAmbient();
         }
 
@@ -476,14 +476,14 @@ public sealed class SkirmishResultScreen : IScreen
             (InputHelper.IsMouseButtonPressed(MouseButton.Left) && !b.Contains(InputHelper.GetCursorPosition()));
 
         var trigger = StyleFactory.MakeButton(
-            GameAccessors.GetStateManager().Textures.MissionUI.Close, GameAccessors.GetStateManager().Textures.MissionUI.ClosePressed, null,
+            GameAccessors.GetSpriteSheets().Textures.MissionUI.Close, GameAccessors.GetSpriteSheets().Textures.MissionUI.ClosePressed, null,
             b.Min + new Vector2(546, 592));
         var clicked = trigger.UpdateAndCheckClick(true, true, null, true);
 
         if (quitReq || clicked)
         {
             ScreenStack.PopScreen();
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Select);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Select);
         }
     }
 
@@ -499,8 +499,8 @@ public sealed class SkirmishResultScreen : IScreen
         {
             selected = false;
         }
-        var defaultSize = GameAccessors.GetStateManager().Textures.MissionUI.ProgressBar.Size;
-        var sliderSize = GameAccessors.GetStateManager().Textures.MissionUI.ProgressBarHandle.Size;
+        var defaultSize = GameAccessors.GetSpriteSheets().Textures.MissionUI.ProgressBar.Size;
+        var sliderSize = GameAccessors.GetSpriteSheets().Textures.MissionUI.ProgressBarHandle.Size;
         var progressBarRegion = Bounds2.WithSize(pos, defaultSize);
         var barHandleRegion = Bounds2.WithSize(pos + new Vector2((defaultSize.X - sliderSize.X - 12) * variable.Value(), 0)
             + new Vector2(6, 6), sliderSize);
@@ -511,7 +511,7 @@ public sealed class SkirmishResultScreen : IScreen
         if (hover && InputHelper.IsMouseButtonPressed(MouseButton.Left))
         {
             selected = true;
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Select);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Select);
         }
         StyleFactory.PlayHoverSound(progressBarRegion);
         if (selected)
@@ -524,8 +524,8 @@ public sealed class SkirmishResultScreen : IScreen
                 (defaultSize.X - sliderSize.X - 12));
             variable.SetAndSave(value);
         }
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.MissionUI.ProgressBar, progressBarRegion.Min);
-        SpriteBatch.DrawTextureAt(hover ? GameAccessors.GetStateManager().Textures.MissionUI.ProgressBarHandleHover : GameAccessors.GetStateManager().Textures.MissionUI.ProgressBarHandle, 
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.MissionUI.ProgressBar, progressBarRegion.Min);
+        SpriteBatch.DrawTextureAt(hover ? GameAccessors.GetSpriteSheets().Textures.MissionUI.ProgressBarHandleHover : GameAccessors.GetSpriteSheets().Textures.MissionUI.ProgressBarHandle, 
                                   barHandleRegion.Min);
         // A release sound starts only after the previous one has finished, so quick repeated drags
         // never stack copies. With None, nothing plays.
@@ -552,13 +552,13 @@ public sealed class SkirmishResultScreen : IScreen
 
     bool Selectable(string text, Vector2 topLeft, float dimming, bool enabled)
     {
-        var backgroundRegion = Bounds2.WithSize(topLeft, GameAccessors.GetStateManager().Textures.MissionUI.TryAgain.Size);
+        var backgroundRegion = Bounds2.WithSize(topLeft, GameAccessors.GetSpriteSheets().Textures.MissionUI.TryAgain.Size);
         // A disabled button ignores hover, so it never returns a click. It is drawn at half alpha
         // and plays no hover sound.
         var hover = enabled && backgroundRegion.Contains(InputHelper.GetCursorPosition());
         var texture = hover ?
-            GameAccessors.GetStateManager().Textures.MissionUI.TryAgainPressed :
-            GameAccessors.GetStateManager().Textures.MissionUI.TryAgain;
+            GameAccessors.GetSpriteSheets().Textures.MissionUI.TryAgainPressed :
+            GameAccessors.GetSpriteSheets().Textures.MissionUI.TryAgain;
         var color = Color.White;
         SpriteBatch.DrawTexture(texture, color.WithAlpha(enabled ? 1 : 0.5f), backgroundRegion.Min);
 

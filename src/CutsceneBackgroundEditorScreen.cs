@@ -66,11 +66,11 @@ public sealed class CutsceneBackgroundEditorScreen : IScreen
             }
             SpriteBatch.DrawRectangleBounds(hovered ? Color.LightGray : Color.White, marker);
             SpriteBatch.DrawRectangleOutlineBounds(Color.Black, marker, 4f);
-            SpriteBatch.CreateTextOptionsAt(string.Format("{0} ({1}, {2})", indicator.Name, indicator.Position.X, indicator.Position.Y), indicator.Position + new Vector2(0f, 30f), GameAccessors.GetWindowManager().Font1, Color.White).AlignedCenter().Draw();
+            SpriteBatch.CreateTextOptionsAt(string.Format("{0} ({1}, {2})", indicator.Name, indicator.Position.X, indicator.Position.Y), indicator.Position + new Vector2(0f, 30f), GameAccessors.GetFontSet().Font1, Color.White).AlignedCenter().Draw();
         }
 
         // The panel runs along the top: the background's number and name, then the buttons.
-        SpriteBatch.CreateTextOptionsAt(string.Format("{0}/{1}: {2}", locationIndex + 1, locations.Length, location.DisplayName), new Vector2(100f, 2200f), GameAccessors.GetWindowManager().HeadingFont, Color.White).Draw();
+        SpriteBatch.CreateTextOptionsAt(string.Format("{0}/{1}: {2}", locationIndex + 1, locations.Length, location.DisplayName), new Vector2(100f, 2200f), GameAccessors.GetFontSet().HeadingFont, Color.White).Draw();
         if (Drawing.CreateLabeled("Previous", new Vector2(1800f, 2150f), new Vector2(400f, 80f)).UpdateAndCheckClick(true, true, Key.LEFT, true))
         {
             locationIndex = (locationIndex + locations.Length - 1) % locations.Length;

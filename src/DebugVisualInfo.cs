@@ -17,7 +17,7 @@ public sealed class DebugVisualInfo
 
     public static readonly Color DefaultTint = Color.Gray(208);
 
-    private static FontBounds TextStyle() => GameAccessors.GetWindowManager().DefaultFont;
+    private static FontBounds TextStyle() => GameAccessors.GetFontSet().DefaultFont;
     
     public static void RunIfEnabled([NotNull] [InstantHandle] Action<DebugVisualInfo> a)
     {

@@ -11,7 +11,7 @@ public static class Drawing
 		Color color = Color.Black;
 		// A 6 px outline, with the text centred both ways inside it.
 		SpriteBatch.DrawRectangleOutlineBounds(color, bounds, 6f);
-		TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(text, bounds.Center, GameAccessors.GetWindowManager().Font1, color);
+		TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(text, bounds.Center, GameAccessors.GetFontSet().Font1, color);
 		textDrawingOptions = textDrawingOptions.AlignedCenter();
 		textDrawingOptions = textDrawingOptions.AlignedCenterVertically();
 		textDrawingOptions.Draw();
@@ -81,7 +81,7 @@ public static class Drawing
 	{
 		internal Bounds2 Measure()
 		{
-			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, this.Position, GameAccessors.GetWindowManager().Font1, Color.Black);
+			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, this.Position, GameAccessors.GetFontSet().Font1, Color.Black);
 			textDrawingOptions = textDrawingOptions.AlignedCenter();
 			return textDrawingOptions.Measure().Expanded(8f, 8f, 8f, 0f);
 		}
@@ -91,7 +91,7 @@ public static class Drawing
 			// Disabled text is black at 30% alpha whatever the highlight; enabled, highlighted
 			// text is red.
 			Color color = isEnabled ? (isHighlighted ? Color.Red : Color.Black) : Color.Black.WithAlpha(0.3f);
-			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, this.Position, GameAccessors.GetWindowManager().Font1, color);
+			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, this.Position, GameAccessors.GetFontSet().Font1, color);
 			textDrawingOptions = textDrawingOptions.AlignedCenter();
 			textDrawingOptions.Draw();
 		}
@@ -143,7 +143,7 @@ public static class Drawing
 			bounds = bounds.Expanded(1f, 1f);
 			SpriteBatch.DrawRectangleBounds(Color.White, bounds);
 			SpriteBatch.DrawRectangleOutlineBounds(color, bounds, 2f);
-			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, bounds.Center, GameAccessors.GetWindowManager().Font1, color);
+			TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(this.Text, bounds.Center, GameAccessors.GetFontSet().Font1, color);
 			textDrawingOptions = textDrawingOptions.AlignedCenter();
 			textDrawingOptions = textDrawingOptions.AlignedCenterVertically();
 			textDrawingOptions.Draw();

@@ -1,46 +1,45 @@
 /// <summary>
-/// Each accessor returns one field of GameLogic.Instance.ComponentHub. Go by the return type, not the method
-/// name, to know what comes back.
+/// Each accessor returns one field of GameLogic.Instance.ComponentHub.
 /// </summary>
 public static class GameAccessors
 {
-    public static SpriteSheets GetStateManager()
+    public static SpriteSheets GetSpriteSheets()
     {
-        return GameLogic.Instance.ComponentHub.Primary;
+        return GameLogic.Instance.ComponentHub.SpriteSheets;
     }
 
-    public static FontSet GetWindowManager()
+    public static FontSet GetFontSet()
     {
-        return GameLogic.Instance.ComponentHub.Secondary;
+        return GameLogic.Instance.ComponentHub.Fonts;
     }
 
-    public static SoundBank GetAudioManager()
+    public static SoundBank GetSoundBank()
     {
-        return GameLogic.Instance.ComponentHub.Tertiary;
+        return GameLogic.Instance.ComponentHub.Sounds;
     }
 
-    public static EaseTables GetInputManager()
+    public static EaseTables GetEaseTables()
     {
-        return GameLogic.Instance.ComponentHub.Quaternary;
+        return GameLogic.Instance.ComponentHub.EaseTables;
     }
 
-    public static NodeGroups GetSaveManager()
+    public static NodeGroups GetNodeGroups()
     {
-        return GameLogic.Instance.ComponentHub.Quinary;
+        return GameLogic.Instance.ComponentHub.NodeGroups;
     }
 
     public static SlotTable GetSlotTable()
     {
-        return GameLogic.Instance.ComponentHub.Senary;
+        return GameLogic.Instance.ComponentHub.SlotTable;
     }
 
-    public static SpriteAtlasLayout GetModManager()
+    public static SpriteAtlasLayout GetSpriteAtlasLayout()
     {
-        return GameLogic.Instance.ComponentHub.Septenary;
+        return GameLogic.Instance.ComponentHub.SpriteAtlasLayout;
     }
 
-    public static WeaponProfiles GetResourceManager()
+    public static WeaponProfiles GetWeaponProfiles()
     {
-        return GameLogic.Instance.ComponentHub.Octonary;
+        return GameLogic.Instance.ComponentHub.WeaponProfiles;
     }
 }

@@ -127,12 +127,12 @@ public sealed class GameLogic
         Music = new SoundController();
         Steam.RegisterCallbacks();
 
-        ComponentHub.Primary.LoadTextures();
-        ComponentHub.Primary.RefreshAll();
-        ComponentHub.Tertiary.LoadSounds(progress => { });
-        ComponentHub.Quaternary.BuildTables();
-        ComponentHub.Septenary.BuildRegions();
-        ComponentHub.Octonary.Initialize();
+        ComponentHub.SpriteSheets.LoadTextures();
+        ComponentHub.SpriteSheets.RefreshAll();
+        ComponentHub.Sounds.LoadSounds(progress => { });
+        ComponentHub.EaseTables.BuildTables();
+        ComponentHub.SpriteAtlasLayout.BuildRegions();
+        ComponentHub.WeaponProfiles.Initialize();
         var intro = new TitleIntro();
         intro.Start(Time.Now());
         int total = RenderState.NewTextureLoadingTasks.Sum(task => task.Frames.Length);
@@ -344,7 +344,7 @@ public sealed class GameLogic
         SpriteBatch.SetShader(GameAccessors.GetSlotTable().DefaultShader);
         for (int slot = 0; slot < RenderBridge.TextureSlotCount; slot++)
         {
-            SpriteBatch.SetTextureSlot(slot, GameAccessors.GetStateManager().WhiteTexture);
+            SpriteBatch.SetTextureSlot(slot, GameAccessors.GetSpriteSheets().WhiteTexture);
         }
     }
 

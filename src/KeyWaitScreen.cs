@@ -54,6 +54,6 @@ public sealed class KeyWaitScreen: IScreen {
 		private void Close() {
 				// Cancel and bind both end here, so both play the same sound.
 				ScreenStack.PopScreen();
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
 		}
 }

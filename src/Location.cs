@@ -32,7 +32,7 @@ public sealed class Location
     public Indicator[] Indicators = new Indicator[0];
 
     /// <summary>
-    /// Runs once, on the first use of any Location member, and reads the state manager's Story.dmd
+    /// Runs once, on the first use of any Location member, and reads the sprite sheets' Story.dmd
     /// graph for every entry. That graph must therefore be fully loaded before any code names this
     /// type. If any call here throws, the runtime wraps the error in a TypeInitializationException,
     /// and Location stays unusable for the rest of the app domain.
@@ -53,8 +53,8 @@ public sealed class Location
         // Those without it, such as entries 4, 6, 8 and 12, list only their own graphics.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnf.dqo),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnf.dqo),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         // Each marker pairs a decoded name with a position. The same name ids recur across scenes
         // at different positions, so each scene's list stands on its own and editing one leaves
@@ -71,9 +71,9 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604554655);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dne.dqw),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dne.dqx),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dne.dqw),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dne.dqx),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -92,9 +92,9 @@ public sealed class Location
         // to Frames are not seen, and an empty Frames gives -1.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnh.dqg.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnh.dqh),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqh),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         // All four markers share one point, (1646, 1522), so they are placed on top of each other.
         location.Indicators = new Indicator[]
@@ -109,8 +109,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604554517);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dng.dqv),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dng.dqv),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -131,8 +131,8 @@ public sealed class Location
         // entry 8. Editing one call leaves the others unchanged. This scene has no dnd texture.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dni.dqd).WithRange(0, 32),
-            DrawRequest.ForTileReference(GameAccessors.GetStateManager().Story.dmd.dni.dqe),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqd).WithRange(0, 32),
+            DrawRequest.ForTileReference(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqe),
         };
         location.Indicators = new Indicator[]
         {
@@ -145,8 +145,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604554987);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnj.drf),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnj.drf),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -162,7 +162,7 @@ public sealed class Location
         // markers differ by two units in y: 1542 here and 1540 there.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dni.dqd).WithRange(32, 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqd).WithRange(32, 1),
         };
         location.Indicators = new Indicator[]
         {
@@ -174,8 +174,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604554849);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnk.dps),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnk.dps),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -191,7 +191,7 @@ public sealed class Location
         // marker's position.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dni.dqd).WithRange(33, 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqd).WithRange(33, 1),
         };
         location.Indicators = new Indicator[]
         {
@@ -203,8 +203,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555158);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnl.dpn),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnl.dpn),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -216,8 +216,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555169);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnm.dre),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnm.dre),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -230,8 +230,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555254);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dnn.drg),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dnn.drg),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -246,7 +246,7 @@ public sealed class Location
         // reference.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dni.dqd).WithRange(0, 32),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqd).WithRange(0, 32),
         };
         location.Indicators = new Indicator[]
         {
@@ -261,9 +261,9 @@ public sealed class Location
         // not change the other.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dnp.dpg).WithOrigin(new Vector2(0f, -40f)),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpf).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpg).WithOrigin(new Vector2(0f, -40f)),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -277,9 +277,9 @@ public sealed class Location
         // the order as written.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dno.drd),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dno.drc),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dno.drd),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dno.drc),
         };
         location.Indicators = new Indicator[]
         {
@@ -291,8 +291,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555313);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnq.dpx),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dnq.dpy),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnq.dpx),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dnq.dpy),
         };
         location.Indicators = new Indicator[]
         {
@@ -304,7 +304,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555361);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnr.doz),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnr.doz),
         };
         location.Indicators = new Indicator[]
         {
@@ -319,10 +319,10 @@ public sealed class Location
         // dnt.dqs here, dns.dra there. Each holds its own copy of the offset.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnt.dqt),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dnt.dqs),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnt.dqt),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dnt.dqs),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -336,10 +336,10 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555652);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnt.dqt),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dns.dra),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg.Frames.Length - 1).WithOrigin(new Vector2(0f, 600f)),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnt.dqt),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dns.dra),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -353,9 +353,9 @@ public sealed class Location
         // and all five sit at (1651, 1520).
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnh.dqg.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnh.dqh),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqg.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnh.dqh),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -370,8 +370,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555585);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnu.dqj),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnu.dqj),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -383,7 +383,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555937);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dni.dqd).WithRange(32, 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dni.dqd).WithRange(32, 1),
         };
         location.Indicators = new Indicator[]
         {
@@ -395,7 +395,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555995);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnw.dpw),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnw.dpw),
         };
         location.Indicators = new Indicator[]
         {
@@ -407,8 +407,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555977);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnv.dqi),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnv.dqi),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -420,7 +420,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555900);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dny.dpa).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dny.dpa.Frames.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dny.dpa).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dny.dpa.Frames.Length - 1),
         };
         // All three markers share (1635, 1491).
         location.Indicators = new Indicator[]
@@ -434,8 +434,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604555890);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnx.dqn),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnx.dqn),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -449,9 +449,9 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556282);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dnp.dpf).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnz.dpo),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpf).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpf.Frames.Length - 1).WithOrigin(new Vector2(0f, -220f)),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnz.dpo),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -465,9 +465,9 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556250);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.doa.dpt),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dox.dpu),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dox.dpv),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.doa.dpt),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpu),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpv),
         };
         location.Indicators = new Indicator[]
         {
@@ -481,7 +481,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556143);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.doc.dqr),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.doc.dqr),
         };
         location.Indicators = new Indicator[]
         {
@@ -495,8 +495,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556125);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dob.dpl),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dob.dpl),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -509,8 +509,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556416);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dod.dqq),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dod.dqq),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -524,8 +524,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556512);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.doe.dqk),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.doe.dqk),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -540,8 +540,8 @@ public sealed class Location
         // the same range with -128.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dog.dqp.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dog.dqp).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dog.dqp.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
         };
         location.Indicators = new Indicator[]
         {
@@ -554,8 +554,8 @@ public sealed class Location
         // This is the only entry that also calls WithIndex(0), chained after WithRange(145, 49).
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dof.dpb).WithRange(145, 49).WithIndex(0),
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dof.dpc),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dof.dpb).WithRange(145, 49).WithIndex(0),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dof.dpc),
         };
         location.Indicators = new Indicator[]
         {
@@ -569,8 +569,8 @@ public sealed class Location
         // uses a different name id from entry 32's.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dog.dqp).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dog.dqp.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dog.dqp).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dog.dqp.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -160f)),
         };
         location.Indicators = new Indicator[]
         {
@@ -584,9 +584,9 @@ public sealed class Location
         // full length minus one as the second range argument, as in the other tile entries.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.doh.dqz).WithRange(0, GameAccessors.GetStateManager().Story.dmd.doh.dqz.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -128f)),
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.doh.dqy).WithRange(0, GameAccessors.GetStateManager().Story.dmd.doh.dqy.Frames.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.doh.dqz).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.doh.dqz.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dnp.dpg).WithRange(127, 16).WithOrigin(new Vector2(0f, -128f)),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.doh.dqy).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.doh.dqy.Frames.Length - 1),
         };
         location.Indicators = new Indicator[]
         {
@@ -600,8 +600,8 @@ public sealed class Location
         // last.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.doj.dpe),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dox.dpv),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.doj.dpe),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpv),
         };
         location.Indicators = new Indicator[]
         {
@@ -613,8 +613,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556698);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.doi.drb),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dox.dpv),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.doi.drb),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpv),
         };
         location.Indicators = new Indicator[]
         {
@@ -627,7 +627,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556794);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dok.dqf),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dok.dqf),
         };
         location.Indicators = new Indicator[]
         {
@@ -641,8 +641,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556762);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dom.dpq).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dom.dpq.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dom.dpr),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dom.dpq).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dom.dpq.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dom.dpr),
         };
         location.Indicators = new Indicator[]
         {
@@ -656,8 +656,8 @@ public sealed class Location
         // reference. The two are written separately.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dol.dqb).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dol.dqb.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dol.dqc).WithOrigin(new Vector2(0f, -40f)),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dol.dqb).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dol.dqb.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dol.dqc).WithOrigin(new Vector2(0f, -40f)),
         };
         location.Indicators = new Indicator[]
         {
@@ -669,7 +669,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556657);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.doo.drh).WithRange(0, GameAccessors.GetStateManager().Story.dmd.doo.drh.Frames.Length - 1),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.doo.drh).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.doo.drh.Frames.Length - 1),
         };
         // All four markers share one point, (1633, 1491), two units left of entry 24's shared
         // point.
@@ -685,7 +685,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556647);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.don.dqm),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.don.dqm),
         };
         location.Indicators = new Indicator[]
         {
@@ -700,8 +700,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556947);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTiles(GameAccessors.GetStateManager().Story.dmd.dop.dph).WithRange(0, GameAccessors.GetStateManager().Story.dmd.dop.dph.Frames.Length - 1),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dop.dpi),
+            DrawRequest.ForTiles(GameAccessors.GetSpriteSheets().Story.dmd.dop.dph).WithRange(0, GameAccessors.GetSpriteSheets().Story.dmd.dop.dph.Frames.Length - 1),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dop.dpi),
         };
         location.Indicators = new Indicator[]
         {
@@ -715,8 +715,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604557043);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.doq.dqa),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.doq.dpz),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.doq.dqa),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.doq.dpz),
         };
         location.Indicators = new Indicator[]
         {
@@ -731,7 +731,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604557011);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dos.dpp),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dos.dpp),
         };
         location.Indicators = new Indicator[]
         {
@@ -743,8 +743,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556993);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dor.dqu),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dox.dpv),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dor.dqu),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpv),
         };
         location.Indicators = new Indicator[]
         {
@@ -758,8 +758,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556906);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dot.dpj),
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dox.dpv),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dot.dpj),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dox.dpv),
         };
         location.Indicators = new Indicator[]
         {
@@ -772,7 +772,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604556874);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.dou.dpm),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.dou.dpm),
         };
         location.Indicators = new Indicator[]
         {
@@ -786,8 +786,8 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604557226);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayer(GameAccessors.GetStateManager().Story.dmd.dov.dql),
-            DrawRequest.ForTexture(GameAccessors.GetStateManager().Story.dmd.dnd),
+            DrawRequest.ForLayer(GameAccessors.GetSpriteSheets().Story.dmd.dov.dql),
+            DrawRequest.ForTexture(GameAccessors.GetSpriteSheets().Story.dmd.dnd),
         };
         location.Indicators = new Indicator[]
         {
@@ -801,7 +801,7 @@ public sealed class Location
         location.DisplayName = ResourceStrings.DecodeString(604566789);
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.doy.dpk),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.doy.dpk),
         };
         location.Indicators = new Indicator[]
         {
@@ -815,7 +815,7 @@ public sealed class Location
         // and points, listed in the opposite order.
         location.Triggers = new DrawRequest[]
         {
-            DrawRequest.ForLayerReference(GameAccessors.GetStateManager().Story.dmd.doy.dpk),
+            DrawRequest.ForLayerReference(GameAccessors.GetSpriteSheets().Story.dmd.doy.dpk),
         };
         location.Indicators = new Indicator[]
         {

@@ -110,7 +110,7 @@ internal sealed partial class MapEditorScreen : IScreen
 
                 MissionScreen.QueueUnitOverlays(new SpriteSource(SortableSprite.Display), offset, unit, Team.Blue, default(RenderLayer), TextAlignment.Center, 1f, frameCount, 0, default(ColorMode), 0f);
 
-                var text0 = SpriteBatch.CreateTextOptionsAt(label, offset + new Vector2(0f, -46f), GameAccessors.GetWindowManager().UnitLabelFont, GameConstants.GetTeamColor(team));
+                var text0 = SpriteBatch.CreateTextOptionsAt(label, offset + new Vector2(0f, -46f), GameAccessors.GetFontSet().UnitLabelFont, GameConstants.GetTeamColor(team));
                 text0 = text0.AlignedCenter();
                 text0.Draw();
             }
@@ -122,25 +122,25 @@ internal sealed partial class MapEditorScreen : IScreen
         {
             var hex = this.data.Cells[hexIndex];
             MissionScreen.HighlightHex(hex, Color.LightGray);
-            var text1 = SpriteBatch.CreateTextOptionsAt(hexIndex.ToString(), MissionScreen.HexToScreen(hex) + new Vector2(0f, -23), GameAccessors.GetWindowManager().FlagNumberFont, Color.LightGray);
+            var text1 = SpriteBatch.CreateTextOptionsAt(hexIndex.ToString(), MissionScreen.HexToScreen(hex) + new Vector2(0f, -23), GameAccessors.GetFontSet().FlagNumberFont, Color.LightGray);
             text1 = text1.AlignedCenter();
             text1.Draw();
         }
 
-        if (this.data.Bounds == BoundsType.Tutorial) { SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Ui.WallSlanted, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetStateManager().Textures.Ui.WallSlanted.GetWidth(), 0f)); }
+        if (this.data.Bounds == BoundsType.Tutorial) { SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Ui.WallSlanted, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetSpriteSheets().Textures.Ui.WallSlanted.GetWidth(), 0f)); }
 
         if (this.data.Bounds == BoundsType.Airstrike)
         {
-            var sheet  = GameAccessors.GetStateManager().Exports.BombBox;
+            var sheet  = GameAccessors.GetSpriteSheets().Exports.BombBox;
             var offset = new Vector2(816, 1951);
             var scale  = 0.89928055f;
 
             sheet.DrawFrame(0, Color.White, offset + new Vector2(-13, 11), scale, Bounds2.WithSize(offset + new Vector2(8f, 8f), new Vector2(388f, 254f)));
             sheet.DrawFrame(569, Color.White, offset + new Vector2(-13, 11), scale, Bounds2.WithSize(offset + new Vector2(8f, 8f), new Vector2(388f, 254f)));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Exports.BombBoxLines, offset);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Exports.BombBoxLines, offset);
 
-            var text2 = SpriteBatch.CreateTextOptionsAt("BOMBING", offset + new Vector2(202f, 269f), GameAccessors.GetWindowManager().StampFont, Color.Black.WithAlpha(0.7f));
+            var text2 = SpriteBatch.CreateTextOptionsAt("BOMBING", offset + new Vector2(202f, 269f), GameAccessors.GetFontSet().StampFont, Color.Black.WithAlpha(0.7f));
             text2 = text2.AlignedCenter();
             text2.Draw();
         }
@@ -151,7 +151,7 @@ internal sealed partial class MapEditorScreen : IScreen
         // Panel layout cursor: it starts at Y 2200 and every widget subtracts its height, so
         // widgets appear in the order they are drawn here.
         var mapNameCentered = new Vector2(uiMapBounds.Center.X, 2200);
-        var text3           = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604549793), mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+        var text3           = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604549793), mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
         text3 = text3.AlignedCenter();
         text3.Draw();
         mapNameCentered.Y -= 20;
@@ -204,7 +204,7 @@ internal sealed partial class MapEditorScreen : IScreen
             if (this.drawMode == EditTool.Bounds)
             {
                 mapNameCentered.Y -= 150;
-                text3             =  SpriteBatch.CreateTextOptionsAt("Select a theme", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3             =  SpriteBatch.CreateTextOptionsAt("Select a theme", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 =  text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 20;
@@ -225,7 +225,7 @@ internal sealed partial class MapEditorScreen : IScreen
 
                 mapNameCentered.Y -= 120;
 
-                var text4 = SpriteBatch.CreateTextOptionsAt("Shift map", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                var text4 = SpriteBatch.CreateTextOptionsAt("Shift map", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text4 = text4.AlignedCenter();
                 text4.Draw();
 
@@ -262,7 +262,7 @@ internal sealed partial class MapEditorScreen : IScreen
             if (this.drawMode == EditTool.Terrain)
             {
                 mapNameCentered.Y -= 150;
-                text3             =  SpriteBatch.CreateTextOptionsAt("Select a terrain", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3             =  SpriteBatch.CreateTextOptionsAt("Select a terrain", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 =  text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 20;
@@ -281,7 +281,7 @@ internal sealed partial class MapEditorScreen : IScreen
             if (this.drawMode == EditTool.Flags)
             {
                 mapNameCentered.Y -= 150;
-                text3             =  SpriteBatch.CreateTextOptionsAt("Tools", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3             =  SpriteBatch.CreateTextOptionsAt("Tools", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 =  text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 20;
@@ -302,7 +302,7 @@ internal sealed partial class MapEditorScreen : IScreen
             if (this.drawMode == EditTool.Units)
             {
                 mapNameCentered.Y -= 150;
-                text3             =  SpriteBatch.CreateTextOptionsAt("Select a team", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3             =  SpriteBatch.CreateTextOptionsAt("Select a team", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 =  text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 20;
@@ -314,12 +314,12 @@ internal sealed partial class MapEditorScreen : IScreen
 
                 mapNameCentered.Y -= 100;
 
-                text3 = SpriteBatch.CreateTextOptionsAt("Select a unit", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3 = SpriteBatch.CreateTextOptionsAt("Select a unit", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 = text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 65;
 
-                text3 = SpriteBatch.CreateTextOptionsAt(Utility.CapitalizedFirst(this.selectedUnit.ToString()), mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3 = SpriteBatch.CreateTextOptionsAt(Utility.CapitalizedFirst(this.selectedUnit.ToString()), mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 = text3.AlignedCenter();
                 text3.Draw();
 
@@ -380,7 +380,7 @@ internal sealed partial class MapEditorScreen : IScreen
             if (this.drawMode == EditTool.Decorations)
             {
                 mapNameCentered.Y -= 150;
-                text3             =  SpriteBatch.CreateTextOptionsAt("Options", mapNameCentered, GameAccessors.GetWindowManager().HeadingFont, Color.Black);
+                text3             =  SpriteBatch.CreateTextOptionsAt("Options", mapNameCentered, GameAccessors.GetFontSet().HeadingFont, Color.Black);
                 text3 =  text3.AlignedCenter();
                 text3.Draw();
                 mapNameCentered.Y -= 20;

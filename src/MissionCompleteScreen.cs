@@ -61,17 +61,17 @@ public sealed class MissionCompleteScreen : IScreen
 				if (ScreenStack.GetTopmost<SkirmishScreen>().HasValue())
 				{
 					ScreenStack.PopToInstanceAndClearCache<SkirmishScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().sound.UIMenuConfirmSound);
 				}
 				else
 				{
 					ScreenStack.PopToInstanceAndClearCache<TitleScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuBackSound);
+					GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().sound.UIMenuBackSound);
 				}
 
 				GameLogic.Instance.Music.StopLoop();
 				GameLogic.Instance.Music.StopAmbient();
-				Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().effects.menu.select);
 			};
 		}
 		else
@@ -85,10 +85,10 @@ public sealed class MissionCompleteScreen : IScreen
 						button1Action = () =>
 						{
 							ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-							GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+							GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().sound.UIMenuConfirmSound);
 							GameLogic.Instance.Music.StopLoop();
 							GameLogic.Instance.Music.StopAmbient();
-							Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().effects.menu.select);
 						};
 					}
 					else
@@ -118,7 +118,7 @@ public sealed class MissionCompleteScreen : IScreen
 							GameLogic.Instance.Music.FadeOut();
 							GameLogic.Instance.Music.StopLoop();
 							GameLogic.Instance.Music.StopAmbient();
-							Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
+							Audio.PlayOnce(GameAccessors.GetSoundBank().effects.menu.select);
 						};
 					}
 					break;
@@ -127,10 +127,10 @@ public sealed class MissionCompleteScreen : IScreen
 					button1Action = () =>
 					{
 						ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-						GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().sound.UIMenuConfirmSound);
+						GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().sound.UIMenuConfirmSound);
 						GameLogic.Instance.Music.StopLoop();
 						GameLogic.Instance.Music.StopAmbient();
-						Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().effects.menu.select);
 					};
 
 					// Only a failure gets the second button. Its presence moves the frame, adds a
@@ -152,7 +152,7 @@ public sealed class MissionCompleteScreen : IScreen
 
 						GameLogic.Instance.Music.StopLoop();
 						GameLogic.Instance.Music.StopAmbient();
-						Audio.PlayOnce(GameAccessors.GetAudioManager().effects.menu.select);
+						Audio.PlayOnce(GameAccessors.GetSoundBank().effects.menu.select);
 					}));
 					break;
 				default:
@@ -173,23 +173,23 @@ public sealed class MissionCompleteScreen : IScreen
 		// react.
 		int typewriterCharCount = DebugFlags.ignoreRealTime ? int.MaxValue : (int)((this.ElapsedTime - (7f / 3)) / 0.040000003f);
 
-		SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().textures.redButtonComplete.buttonFrame, Color.White.WithAlpha(alpha1), new Vector2(774, altButton1Action.HasValue() ? 774 : 813), new Vector2(3170, GameAccessors.GetStateManager().textures.redButtonComplete.buttonFrame.GetHeight()));
+		SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().textures.redButtonComplete.buttonFrame, Color.White.WithAlpha(alpha1), new Vector2(774, altButton1Action.HasValue() ? 774 : 813), new Vector2(3170, GameAccessors.GetSpriteSheets().textures.redButtonComplete.buttonFrame.GetHeight()));
 
 		if (this.result == MissionOutcome.Success)
 		{
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().textures.redButtonComplete.iconSuccess, Color.White.WithAlpha(alpha2), new Vector2(1350, 1214));
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.iconSuccess, Color.White.WithAlpha(alpha2), new Vector2(1350, 1214));
 		}
 		else
 		{
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().textures.redButtonComplete.iconFail, Color.White.WithAlpha(alpha2), new Vector2(1339, 1192));
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.iconFail, Color.White.WithAlpha(alpha2), new Vector2(1339, 1192));
 		}
 
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 1146));
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 1056));
+		SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 1146));
+		SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 1056));
 
 		if (altButton1Action.HasValue())
 		{
-			SpriteBatch.DrawTexture(GameAccessors.GetStateManager().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 966));
+			SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.uiVbar, Color.White.WithAlpha(alpha3), new Vector2(1332, 966));
 		}
 
 		if (altButton1Action.HasValue())
@@ -217,20 +217,20 @@ public sealed class MissionCompleteScreen : IScreen
 	/// </summary>
 	private bool DoButton(string text, bool mirrored, Vector2 position, int enabledCharacters)
 	{
-		var buttonBounds = Bounds2.WithSize(position, GameAccessors.GetStateManager().textures.redButtonComplete.button.Size);
+		var buttonBounds = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().textures.redButtonComplete.button.Size);
 		// Despite its name, this is true on hover alone. It decides whether the highlight frame is
 		// drawn.
 		bool isClicked = buttonBounds.Contains(InputHelper.GetCursorPosition()) && (enabledCharacters > 0);
 
 		if (isClicked)
 		{
-			SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().textures.redButtonComplete.button, Color.White, buttonBounds.Min, QuarterRotations.None, mirrored ? Mirror.Horizontal : Mirror.None);
+			SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().textures.redButtonComplete.button, Color.White, buttonBounds.Min, QuarterRotations.None, mirrored ? Mirror.Horizontal : Mirror.None);
 		}
 
 		if (enabledCharacters > 0)
 			StyleFactory.PlayHoverSound(buttonBounds);
 
-		var options = SpriteBatch.CreateTextOptionsAt(text, Vector2.Zero, GameAccessors.GetWindowManager().completeFont, Color.White)
+		var options = SpriteBatch.CreateTextOptionsAt(text, Vector2.Zero, GameAccessors.GetFontSet().completeFont, Color.White)
 			.WithAlignment(mirrored ? TextAlignment.Left : TextAlignment.Right)
 			.WithAdditionalCharacterSpacing(1.3f, true)
 			.WithRenderCharCount(enabledCharacters);

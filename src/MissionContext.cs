@@ -254,7 +254,7 @@ public sealed class MissionContext
 	{
 		if (this.VariantIndex.HasValue())
 		{
-			return GameAccessors.GetAudioManager().sound.MissionStartCheatingSound;
+			return GameAccessors.GetSoundBank().sound.MissionStartCheatingSound;
 		}
 		else
 		{

@@ -59,13 +59,13 @@ public sealed class MissionFadeScreen : IScreen
     Color color = Color.Black;
     // The backdrop never goes past 90% black.
     SpriteBatch.DrawRectangleBounds(color.WithAlpha(0.9f * backdropAlpha), InputHelper.GetBottomBounds());
-    Texture bar = GameAccessors.GetStateManager().Buttons.HeaderBar;
+    Texture bar = GameAccessors.GetSpriteSheets().Buttons.HeaderBar;
     color = Color.White;
-    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetStateManager().Buttons.HeaderBar.GetHeight()));
+    SpriteBatch.DrawTextureRect(bar, color.WithAlpha(contentAlpha), new Vector2(0.0f, 2096f), new Vector2(InputHelper.ScreenWidth, GameAccessors.GetSpriteSheets().Buttons.HeaderBar.GetHeight()));
 
     string text1 = ResourceStrings.DecodeString(604557497);
     Vector2 position1 = new Vector2(InputHelper.ScreenWidth / 2, 2175f);
-    FontBounds font1 = GameAccessors.GetWindowManager().gdx;
+    FontBounds font1 = GameAccessors.GetFontSet().gdx;
     color = Color.FromHex(7110540);
     TextDrawingOptions options = SpriteBatch.CreateTextOptionsAt(text1, position1, font1, color.WithAlpha(contentAlpha));
     options = options.AlignedCenter();
@@ -76,14 +76,14 @@ public sealed class MissionFadeScreen : IScreen
     // wider.
     string text2 = ResourceStrings.DecodeString(604557497);
     Vector2 position2 = new Vector2(InputHelper.ScreenWidth / 2 + 1, 2175f);
-    FontBounds font2 = GameAccessors.GetWindowManager().gdx;
+    FontBounds font2 = GameAccessors.GetFontSet().gdx;
     color = Color.FromHex(7110540);
     options = SpriteBatch.CreateTextOptionsAt(text2, position2, font2, color.WithAlpha(contentAlpha));
     options = options.AlignedCenter();
     options = options.WithAdditionalCharacterSpacing(1f, true);
     options.Draw();
 
-    Texture texture = GameAccessors.GetStateManager().World.dhu[imageIndex];
+    Texture texture = GameAccessors.GetSpriteSheets().World.dhu[imageIndex];
     Bounds2 fullBounds = InputHelper.GetFullBounds();
     // The image keeps its native size, is centred on the full bounds, and is shifted by -80 on Y.
     Bounds2 imageBounds = Bounds2.WithSize(fullBounds.Center + new Vector2(0.0f, -80f) - texture.Size / 2, texture.Size);
@@ -95,7 +95,7 @@ public sealed class MissionFadeScreen : IScreen
 
     Bounds2 closeBounds = Bounds2.WithSize(new Vector2(3770f, 2210f), new Vector2(70f, 70f));
     bool hovered = closeBounds.Contains(InputHelper.GetCursorPosition());
-    Texture closeTexture = hovered ? GameAccessors.GetStateManager().Buttons.ButtonClosePressed : GameAccessors.GetStateManager().Buttons.ButtonClose;
+    Texture closeTexture = hovered ? GameAccessors.GetSpriteSheets().Buttons.ButtonClosePressed : GameAccessors.GetSpriteSheets().Buttons.ButtonClose;
     color = Color.White;
     SpriteBatch.DrawTexture(closeTexture, color.WithAlpha(contentAlpha), closeBounds.Min);
     StyleFactory.PlayHoverSound(closeBounds);
@@ -107,7 +107,7 @@ public sealed class MissionFadeScreen : IScreen
       if (!closingElapsed.HasValue())
       {
         closingElapsed = (Maybe<float>) 0.0f;
-        Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CloseSound);
+        Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CloseSound);
       }
     }
   }

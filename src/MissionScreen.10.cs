@@ -44,7 +44,7 @@ public sealed partial class MissionScreen : IScreen
           Definition.Anchor.Y);
         Screen.CreateSingleHexEffect(Layer, SortingSubLayer.Below,
           shadowPosition, facing,
-          GameAccessors.GetStateManager().Assets.drv.ebo, alpha);
+          GameAccessors.GetSpriteSheets().Assets.drv.ebo, alpha);
       }
     }
   }
@@ -224,7 +224,7 @@ public sealed partial class MissionScreen : IScreen
 
     internal void DrawDebugInfo(DebugVisualInfo info)
     {
-      FontBounds font = GameAccessors.GetWindowManager().DebugInfoFont;
+      FontBounds font = GameAccessors.GetFontSet().DebugInfoFont;
       if (InputHelper.IsKeyTyped(Key.PAGEUP))
       {
         Screen.ActionCount = Screen.ActionCount - 1;
@@ -313,8 +313,8 @@ public sealed partial class MissionScreen : IScreen
         }
       }
 
-      var fonts = GameAccessors.GetWindowManager();
-      var textures = GameAccessors.GetStateManager().Interface.cdc;
+      var fonts = GameAccessors.GetFontSet();
+      var textures = GameAccessors.GetSpriteSheets().Interface.cdc;
 
       List<TextDrawingOptions> options = new List<TextDrawingOptions>();
       foreach (string line in lines)
@@ -360,8 +360,8 @@ public sealed partial class MissionScreen : IScreen
     internal void DrawUnitInfoPanel(Unit unit, Vector2 position, bool anchoredAtTop,
       Maybe<float> offset, bool showCargo)
     {
-      var fonts = GameAccessors.GetWindowManager();
-      var textures = GameAccessors.GetStateManager().Interface.cdc;
+      var fonts = GameAccessors.GetFontSet();
+      var textures = GameAccessors.GetSpriteSheets().Interface.cdc;
 
       UnitTypeDefinition definition = UnitTypes.GetDefinition(unit.Type);
       // The height built up here must match, step for step, what the drawing pass below takes off
@@ -1064,8 +1064,8 @@ public sealed partial class MissionScreen : IScreen
       if (Screen.session.IsInForest(MissionScreen.ScreenToHex(position)))
       {
         Texture texture = Unit.Type == UnitType.Enemy_Other_M664 ?
-          GameAccessors.GetStateManager().Terrain.dfn :
-          GameAccessors.GetStateManager().Terrain.dfm;
+          GameAccessors.GetSpriteSheets().Terrain.dfn :
+          GameAccessors.GetSpriteSheets().Terrain.dfm;
         Sprites.Add(SortableSprite.CreateOverlay(texture, position,
           Color.Black.WithAlpha(alpha * Numerator / Denominator),
           SortingLayer.HealthbarsAndStatusIcons, Mirror.None, null));

@@ -27,8 +27,8 @@ public sealed partial class MissionScreen : IScreen
         {
             // Example: a counter of 0.55 with 4 themes gives (int)2.2 = 2. The clamp keeps the
             // index inside the array if the product reaches Length.
-            int index = Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(10.0)) * GameAccessors.GetSaveManager().Themes.Length), 0, GameAccessors.GetSaveManager().Themes.Length - 1);
-            GameLogic.Instance.CurrentTheme = GameAccessors.GetSaveManager().Themes[index];
+            int index = Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(10.0)) * GameAccessors.GetNodeGroups().Themes.Length), 0, GameAccessors.GetNodeGroups().Themes.Length - 1);
+            GameLogic.Instance.CurrentTheme = GameAccessors.GetNodeGroups().Themes[index];
         }
 
         handlers.HexSet = CollectTeamHexes(PlayerTeam);
@@ -294,7 +294,7 @@ public sealed partial class MissionScreen : IScreen
 
                         if (actualDistanceTo < distance)
                         {
-                            attackPreviews.Add(new AttackPreview(unit.Location, abilityTarget, GameAccessors.GetStateManager().Interface.Board.AbilityArrow, GameAccessors.GetStateManager().Interface.Board.BlockedArrow, Utility.Clamp01((float)actualDistanceTo / distance), false, false));
+                            attackPreviews.Add(new AttackPreview(unit.Location, abilityTarget, GameAccessors.GetSpriteSheets().Interface.Board.AbilityArrow, GameAccessors.GetSpriteSheets().Interface.Board.BlockedArrow, Utility.Clamp01((float)actualDistanceTo / distance), false, false));
                             addOrb(unit.Location, HexOverlayKind.AbilitySource);
                             addOrb(abilityTarget, HexOverlayKind.OutOfRangeTarget);
                         }
@@ -302,7 +302,7 @@ public sealed partial class MissionScreen : IScreen
                         {
                             bool isValidAbilityTarget = handlers.Session.ExecuteCommand(SessionCommand.CreateUseAbility(PlayerTeam, unit.Id, ability.SessionIndex, abilityTarget), CommandFlags.None).IsValid;
                             bool isSupport = ability.TargetMode == AbilityKind.Support;
-                            Texture arrowTile = isSupport ? GameAccessors.GetStateManager().Interface.Board.FriendlyArrow : GameAccessors.GetStateManager().Interface.Board.AbilityArrow;
+                            Texture arrowTile = isSupport ? GameAccessors.GetSpriteSheets().Interface.Board.FriendlyArrow : GameAccessors.GetSpriteSheets().Interface.Board.AbilityArrow;
                             attackPreviews.Add(new AttackPreview(unit.Location, abilityTarget, arrowTile, arrowTile, 1f, false, !ability.IsDefaultRange));
                             addOrb(unit.Location, isSupport ? HexOverlayKind.SupportSource : HexOverlayKind.AbilitySource);
                             addOrb(abilityTarget, isValidAbilityTarget ? (isSupport ? HexOverlayKind.ValidSupportTarget : HexOverlayKind.ValidTarget) : (isSupport ? HexOverlayKind.InvalidSupportTarget : HexOverlayKind.InvalidTarget));
@@ -398,7 +398,7 @@ public sealed partial class MissionScreen : IScreen
                         if (attack.HasValue())
                         {
                             bool enemyAttacker = previewFilter.Unit.Owner != PlayerTeam;
-                            Texture arrow = enemyAttacker ? GameAccessors.GetStateManager().Interface.Board.EnemyArrow : GameAccessors.GetStateManager().Interface.Board.FriendlyArrow;
+                            Texture arrow = enemyAttacker ? GameAccessors.GetSpriteSheets().Interface.Board.EnemyArrow : GameAccessors.GetSpriteSheets().Interface.Board.FriendlyArrow;
                             previews.Add(new AttackPreview(previewFilter.Unit.Location, other.Location, arrow, arrow, 1f, isMutual, false));
                             addOrb(previewFilter.Unit.Location, enemyAttacker ? HexOverlayKind.EnemyAttacker : HexOverlayKind.FriendlyAttacker);
                             addOrb(other.Location, enemyAttacker ? HexOverlayKind.EnemyTarget : HexOverlayKind.FriendlyTarget);
@@ -407,7 +407,7 @@ public sealed partial class MissionScreen : IScreen
                         if (counterAttack.HasValue())
                         {
                             bool enemyAttacker = other.Owner != PlayerTeam;
-                            Texture arrow = enemyAttacker ? GameAccessors.GetStateManager().Interface.Board.EnemyArrow : GameAccessors.GetStateManager().Interface.Board.FriendlyArrow;
+                            Texture arrow = enemyAttacker ? GameAccessors.GetSpriteSheets().Interface.Board.EnemyArrow : GameAccessors.GetSpriteSheets().Interface.Board.FriendlyArrow;
                             previews.Add(new AttackPreview(other.Location, previewFilter.Unit.Location, arrow, arrow, 1f, isMutual, false));
                             addOrb(other.Location, enemyAttacker ? HexOverlayKind.EnemyAttacker : HexOverlayKind.FriendlyAttacker);
                             addOrb(previewFilter.Unit.Location, enemyAttacker ? HexOverlayKind.EnemyTarget : HexOverlayKind.FriendlyTarget);
@@ -501,7 +501,7 @@ public sealed partial class MissionScreen : IScreen
             // highlighted area resets PendingHex, so coming back to the same hex plays it again.
             if (highlightedHex != PendingHex)
             {
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.HoverHex);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.HoverHex);
                 PendingHex = highlightedHex.GetValue();
             }
         }
@@ -632,7 +632,7 @@ public sealed partial class MissionScreen : IScreen
             Color reachableColor = new Color(0.8f, 0f, 0f, 1f);
             foreach (Hex hex in visibleHexes)
             {
-                SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Terrain.HexMask, reachableColor, HexToScreen(hex) - new Vector2(75f, 83f));
+                SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Terrain.HexMask, reachableColor, HexToScreen(hex) - new Vector2(75f, 83f));
             }
 
             Color fogColor = new Color(0.4f, 0f, 0f, 1f);
@@ -642,7 +642,7 @@ public sealed partial class MissionScreen : IScreen
                 {
                     if (!handlers.HexSet.Contains(hex))
                     {
-                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Terrain.HexMask, fogColor, HexToScreen(hex) - new Vector2(75f, 83f));
+                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Terrain.HexMask, fogColor, HexToScreen(hex) - new Vector2(75f, 83f));
                     }
                 }
             }
@@ -671,13 +671,13 @@ public sealed partial class MissionScreen : IScreen
                             }
                         }
 
-                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.Points.Shadow, controlPointColor, HexToScreen(pointContext.ControlPoint.Position) + new Vector2(-84f, -92f));
+                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.Points.Shadow, controlPointColor, HexToScreen(pointContext.ControlPoint.Position) + new Vector2(-84f, -92f));
                     }
                 }
             }
 
             Color spriteColor = new Color(0.2f, 0f, 0f, 1f);
-            DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsLowLayerVisible), (Maybe<Color>)spriteColor, GameAccessors.GetStateManager().Pixel);
+            DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsLowLayerVisible), (Maybe<Color>)spriteColor, GameAccessors.GetSpriteSheets().Pixel);
 
             using (SpriteBatch.SaveState())
             {
@@ -692,22 +692,22 @@ public sealed partial class MissionScreen : IScreen
                         case HexOverlayKind.EnemyAttacker:
                         case HexOverlayKind.AbilitySource:
                         case HexOverlayKind.SupportSource:
-                            mask = GameAccessors.GetStateManager().Interface.Board.SourceMask;
+                            mask = GameAccessors.GetSpriteSheets().Interface.Board.SourceMask;
                             break;
                         case HexOverlayKind.FriendlyTarget:
                         case HexOverlayKind.EnemyTarget:
-                            mask = GameAccessors.GetStateManager().Interface.Board.TargetMask;
+                            mask = GameAccessors.GetSpriteSheets().Interface.Board.TargetMask;
                             break;
                         case HexOverlayKind.OutOfRangeTarget:
-                            mask = GameAccessors.GetStateManager().Interface.Board.OutOfRangeMask;
+                            mask = GameAccessors.GetSpriteSheets().Interface.Board.OutOfRangeMask;
                             break;
                         case HexOverlayKind.InvalidTarget:
                         case HexOverlayKind.InvalidSupportTarget:
-                            mask = GameAccessors.GetStateManager().Interface.Board.InvalidMask;
+                            mask = GameAccessors.GetSpriteSheets().Interface.Board.InvalidMask;
                             break;
                         case HexOverlayKind.ValidTarget:
                         case HexOverlayKind.ValidSupportTarget:
-                            mask = GameAccessors.GetStateManager().Interface.Board.ValidMask;
+                            mask = GameAccessors.GetSpriteSheets().Interface.Board.ValidMask;
                             break;
                     }
 
@@ -741,9 +741,9 @@ public sealed partial class MissionScreen : IScreen
             // Ability label shadows
             foreach (UnitPlacement orderClock in orderClocks)
             {
-                SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.Label.Shadow, Color.Black, orderClock.Position);
+                SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.Label.Shadow, Color.Black, orderClock.Position);
                 Vector2 headerOrbOffset = orderClock.Position + new Vector2(82f, 58f);
-                TextDrawingOptions headerOrbTarget = SpriteBatch.CreateTextOptionsAt(orderClock.Ability.Description, Vector2.Zero, GameAccessors.GetWindowManager().Small, Color.Black).AlignedCenter();
+                TextDrawingOptions headerOrbTarget = SpriteBatch.CreateTextOptionsAt(orderClock.Ability.Description, Vector2.Zero, GameAccessors.GetFontSet().Small, Color.Black).AlignedCenter();
                 // Nine copies at -2, 0 and 2 px on each axis, the centre included, build the
                 // shadow under the label text.
                 for (int x = -2; x <= 2; x += 2)
@@ -756,11 +756,11 @@ public sealed partial class MissionScreen : IScreen
             }
 
             DrawHexLabels(displayOrbs, showRulerTarget, true);
-            DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsSpentPinnedLayer), (Maybe<Color>)Color.Black, GameAccessors.GetStateManager().Pixel);
+            DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsSpentPinnedLayer), (Maybe<Color>)Color.Black, GameAccessors.GetSpriteSheets().Pixel);
 
             foreach (Hex hex in visibleHexes)
             {
-                DrawTextureAt(GameAccessors.GetStateManager().Terrain.HexMask, Color.Blue, HexToScreen(hex) - new Vector2(75f, 83f));
+                DrawTextureAt(GameAccessors.GetSpriteSheets().Terrain.HexMask, Color.Blue, HexToScreen(hex) - new Vector2(75f, 83f));
             }
 
             if (showFog)
@@ -770,7 +770,7 @@ public sealed partial class MissionScreen : IScreen
                     if (!handlers.HexSet.Contains(hex))
                     {
                         // Light forest hexes use their own mask shape.
-                        Texture fogMask = session.CurrentMission().GetMap().GetTerrainAt(hex) != Terrain.LightForest ? GameAccessors.GetStateManager().Terrain.HexMask : GameAccessors.GetStateManager().Terrain.ForestHexMask;
+                        Texture fogMask = session.CurrentMission().GetMap().GetTerrainAt(hex) != Terrain.LightForest ? GameAccessors.GetSpriteSheets().Terrain.HexMask : GameAccessors.GetSpriteSheets().Terrain.ForestHexMask;
                         DrawTextureAt(fogMask, Color.Green, HexToScreen(hex) - new Vector2(75f, 83f));
                     }
                 }
@@ -800,13 +800,13 @@ public sealed partial class MissionScreen : IScreen
                 switch (PickVariantIndex(FocusHex, 3))
                 {
                     case 0:
-                        frames = GameAccessors.GetStateManager().Terrain.Spawn.VariantA;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Spawn.VariantA;
                         break;
                     case 1:
-                        frames = GameAccessors.GetStateManager().Terrain.Spawn.VariantB;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Spawn.VariantB;
                         break;
                     default:
-                        frames = GameAccessors.GetStateManager().Terrain.Spawn.VariantC;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Spawn.VariantC;
                         break;
                 }
 
@@ -842,7 +842,7 @@ public sealed partial class MissionScreen : IScreen
 
         if (session.CurrentMission().MissionId == MissionID.C351)
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Intro.Title, GameAccessors.GetStateManager().Intro.Title.DrawingOrigin);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Intro.Title, GameAccessors.GetSpriteSheets().Intro.Title.DrawingOrigin);
         }
 
         // Advance the marked hex animations
@@ -877,7 +877,7 @@ public sealed partial class MissionScreen : IScreen
             SpriteBatch.SetTextureSlot(3, GetRules().MarkTexture);
             foreach (Hex marked in markedHexes)
             {
-                Texture[] animationFrames = GameAccessors.GetStateManager().Effects.Markers.Pulse.Frames;
+                Texture[] animationFrames = GameAccessors.GetSpriteSheets().Effects.Markers.Pulse.Frames;
                 Maybe<float> markWeight = MaybeExtensions.GetMaybe(HexWeights, marked);
                 // A hex with no weight defaults to 100 and so shows the last pulse frame. Hexes
                 // added because a unit has an Occupant are in this case.
@@ -899,13 +899,13 @@ public sealed partial class MissionScreen : IScreen
                 switch (Phase)
                 {
                     case 0:
-                        frames = GameAccessors.GetStateManager().Terrain.Flyovers.A;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Flyovers.A;
                         break;
                     case 1:
-                        frames = GameAccessors.GetStateManager().Terrain.Flyovers.B;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Flyovers.B;
                         break;
                     case 2:
-                        frames = GameAccessors.GetStateManager().Terrain.Flyovers.C;
+                        frames = GameAccessors.GetSpriteSheets().Terrain.Flyovers.C;
                         break;
                 }
 
@@ -979,8 +979,8 @@ public sealed partial class MissionScreen : IScreen
         {
             SpriteBatch.SetShader(GameAccessors.GetSlotTable().CompositeShader);
             SpriteBatch.SetTextureSlot(1, GetRules().LightTexture);
-            SpriteBatch.SetTextureSlot(2, GameAccessors.GetStateManager().Terrain.Noise);
-            SpriteBatch.SetTextureSlot(3, GameAccessors.GetStateManager().Terrain.Clouds);
+            SpriteBatch.SetTextureSlot(2, GameAccessors.GetSpriteSheets().Terrain.Noise);
+            SpriteBatch.SetTextureSlot(3, GameAccessors.GetSpriteSheets().Terrain.Clouds);
             SpriteBatch.DrawTextureAt(MinimapGrid.TakeTarget(true).Texture, Vector2.Zero);
         }
 
@@ -1013,22 +1013,22 @@ public sealed partial class MissionScreen : IScreen
                                 switch (offset.Q * 3 + offset.R)
                                 {
                                     case -3:
-                                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeSide, borderColor, center + new Vector2(-82f, -50f));
+                                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeSide, borderColor, center + new Vector2(-82f, -50f));
                                         break;
                                     case -2:
-                                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-80f, 27f));
+                                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-80f, 27f));
                                         break;
                                     case -1:
-                                        SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-80f, -88f), QuarterRotations.None, Mirror.X);
+                                        SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-80f, -88f), QuarterRotations.None, Mirror.X);
                                         break;
                                     case 1:
-                                        SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-12f, 27f), QuarterRotations.None, Mirror.X);
+                                        SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-12f, 27f), QuarterRotations.None, Mirror.X);
                                         break;
                                     case 2:
-                                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-12f, -88f));
+                                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeCorner, borderColor, center + new Vector2(-12f, -88f));
                                         break;
                                     case 3:
-                                        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.FogEdgeSide, borderColor, center + new Vector2(54f, -50f));
+                                        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.FogEdgeSide, borderColor, center + new Vector2(54f, -50f));
                                         break;
                                 }
                             }
@@ -1060,22 +1060,22 @@ public sealed partial class MissionScreen : IScreen
                             switch (offset.Q * 3 + offset.R)
                             {
                                 case -3:
-                                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeSide, edgeColor, center + new Vector2(-82f, -50f));
+                                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeSide, edgeColor, center + new Vector2(-82f, -50f));
                                     break;
                                 case -2:
-                                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-80f, 27f));
+                                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-80f, 27f));
                                     break;
                                 case -1:
-                                    SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-80f, -88f), QuarterRotations.None, Mirror.X);
+                                    SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-80f, -88f), QuarterRotations.None, Mirror.X);
                                     break;
                                 case 1:
-                                    SpriteBatch.DrawRotatedTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-12f, 27f), QuarterRotations.None, Mirror.X);
+                                    SpriteBatch.DrawRotatedTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-12f, 27f), QuarterRotations.None, Mirror.X);
                                     break;
                                 case 2:
-                                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-12f, -88f));
+                                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeCorner, edgeColor, center + new Vector2(-12f, -88f));
                                     break;
                                 case 3:
-                                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.ReachEdgeSide, edgeColor, center + new Vector2(54f, -50f));
+                                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.ReachEdgeSide, edgeColor, center + new Vector2(54f, -50f));
                                     break;
                             }
                         }
@@ -1099,7 +1099,7 @@ public sealed partial class MissionScreen : IScreen
                 capture.Elapsed = capture.Elapsed + timeDelta;
                 if (PendingCapture.GetValue().Elapsed >= PendingCapture.GetValue().Duration)
                 {
-                    Sound currentTeamSound = PendingCapture.GetValue().CapturingTeam != PlayerTeam ? GameAccessors.GetAudioManager().Effects.Interface.CaptureLost : GameAccessors.GetAudioManager().Effects.Interface.CaptureGained;
+                    Sound currentTeamSound = PendingCapture.GetValue().CapturingTeam != PlayerTeam ? GameAccessors.GetSoundBank().Effects.Interface.CaptureLost : GameAccessors.GetSoundBank().Effects.Interface.CaptureGained;
                     Audio.PlayOnce(currentTeamSound);
                     PendingCapture = MaybeHelper.None;
                 }
@@ -1117,22 +1117,22 @@ public sealed partial class MissionScreen : IScreen
                 {
                     if (pointContext.controlPoint.Owner.GetValue() == PlayerTeam)
                     {
-                        icon = GameAccessors.GetStateManager().Interface.Board.Points.Friendly;
-                        selectedIcon = GameAccessors.GetStateManager().Interface.Board.Points.FriendlySelected;
-                        capturableIcon = GameAccessors.GetStateManager().Interface.Board.Points.FriendlyCapturable;
+                        icon = GameAccessors.GetSpriteSheets().Interface.Board.Points.Friendly;
+                        selectedIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.FriendlySelected;
+                        capturableIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.FriendlyCapturable;
                     }
                     else
                     {
-                        icon = GameAccessors.GetStateManager().Interface.Board.Points.Enemy;
-                        selectedIcon = GameAccessors.GetStateManager().Interface.Board.Points.EnemySelected;
-                        capturableIcon = GameAccessors.GetStateManager().Interface.Board.Points.EnemyCapturable;
+                        icon = GameAccessors.GetSpriteSheets().Interface.Board.Points.Enemy;
+                        selectedIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.EnemySelected;
+                        capturableIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.EnemyCapturable;
                     }
                 }
                 else
                 {
-                    icon = GameAccessors.GetStateManager().Interface.Board.Points.Neutral;
-                    selectedIcon = GameAccessors.GetStateManager().Interface.Board.Points.NeutralSelected;
-                    capturableIcon = GameAccessors.GetStateManager().Interface.Board.Points.NeutralCapturable;
+                    icon = GameAccessors.GetSpriteSheets().Interface.Board.Points.Neutral;
+                    selectedIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.NeutralSelected;
+                    capturableIcon = GameAccessors.GetSpriteSheets().Interface.Board.Points.NeutralCapturable;
                 }
 
                 float fade = GetHexFadeFactor(pointContext.controlPoint.Position + new Hex(0, -1), 0);
@@ -1172,7 +1172,7 @@ public sealed partial class MissionScreen : IScreen
                     {
                         to = (from + to) / 2;
                     }
-                    SpriteBatch.DrawStretchedLine(from, to, GameAccessors.GetStateManager().Interface.Board.PathLine, Color.White);
+                    SpriteBatch.DrawStretchedLine(from, to, GameAccessors.GetSpriteSheets().Interface.Board.PathLine, Color.White);
                 }
             }
         }
@@ -1192,22 +1192,22 @@ public sealed partial class MissionScreen : IScreen
                     // A shown reach area takes priority over hover when picking the marker.
                     if (visibleHexes.Count() > 0)
                     {
-                        selectionMarker = GameAccessors.GetStateManager().Interface.Board.SelectionMoving;
+                        selectionMarker = GameAccessors.GetSpriteSheets().Interface.Board.SelectionMoving;
                     }
                     else if (isHovered)
                     {
-                        selectionMarker = GameAccessors.GetStateManager().Interface.Board.SelectionHovered;
+                        selectionMarker = GameAccessors.GetSpriteSheets().Interface.Board.SelectionHovered;
                     }
                     else
                     {
-                        selectionMarker = GameAccessors.GetStateManager().Interface.Board.Selection;
+                        selectionMarker = GameAccessors.GetSpriteSheets().Interface.Board.Selection;
                     }
                     SpriteBatch.DrawTextureAt(selectionMarker, HexToScreen(selectedUnit.Location) + new Vector2(-84f, -92f));
                 }
             }
         }
 
-        DrawSortedSprites(hiddenSprites, (Maybe<Color>)MaybeHelper.None, GameAccessors.GetStateManager().Pixel);
+        DrawSortedSprites(hiddenSprites, (Maybe<Color>)MaybeHelper.None, GameAccessors.GetSpriteSheets().Pixel);
 
         // Hex overlay icons
         using (SpriteBatch.SaveState())
@@ -1221,37 +1221,37 @@ public sealed partial class MissionScreen : IScreen
                 switch (entry.Value)
                 {
                     case HexOverlayKind.FriendlyAttacker:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.SourceIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.SourceIcon;
                         break;
                     case HexOverlayKind.EnemyAttacker:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.EnemySourceIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.EnemySourceIcon;
                         break;
                     case HexOverlayKind.FriendlyTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.TargetIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.TargetIcon;
                         break;
                     case HexOverlayKind.EnemyTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.EnemyTargetIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.EnemyTargetIcon;
                         break;
                     case HexOverlayKind.AbilitySource:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.AbilitySourceIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.AbilitySourceIcon;
                         break;
                     case HexOverlayKind.OutOfRangeTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.OutOfRangeIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.OutOfRangeIcon;
                         break;
                     case HexOverlayKind.InvalidTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.InvalidIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.InvalidIcon;
                         break;
                     case HexOverlayKind.ValidTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.ValidIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.ValidIcon;
                         break;
                     case HexOverlayKind.SupportSource:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.SourceIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.SourceIcon;
                         break;
                     case HexOverlayKind.InvalidSupportTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.InvalidSupportIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.InvalidSupportIcon;
                         break;
                     case HexOverlayKind.ValidSupportTarget:
-                        overlayIcon = GameAccessors.GetStateManager().Interface.Board.ValidSupportIcon;
+                        overlayIcon = GameAccessors.GetSpriteSheets().Interface.Board.ValidSupportIcon;
                         break;
                 }
 
@@ -1267,10 +1267,10 @@ public sealed partial class MissionScreen : IScreen
         foreach (UnitPlacement orderClock in orderClocks)
         {
             Color textColor = Color.FromHex(8716020);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Board.Label.Background, orderClock.Position);
-            SpriteBatch.DrawNinePatch(GameAccessors.GetStateManager().Interface.Board.Label.Fill, Color.White.WithAlpha(0.15f), orderClock.Position + new Vector2(9f, 10f), new Vector2(147f, GameAccessors.GetStateManager().Interface.Board.Label.Fill.GetHeight()));
-            TextDrawingOptions title = SpriteBatch.CreateTextOptionsAt(orderClock.Ability.Description, orderClock.Position + new Vector2(82f, 58f), GameAccessors.GetWindowManager().Small, textColor).AlignedCenter();
-            SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.Board.Label.Fill, Color.White.WithAlpha(0.25f), title.Measure().Expanded(14f, 10f, 12f, 8f));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.Board.Label.Background, orderClock.Position);
+            SpriteBatch.DrawNinePatch(GameAccessors.GetSpriteSheets().Interface.Board.Label.Fill, Color.White.WithAlpha(0.15f), orderClock.Position + new Vector2(9f, 10f), new Vector2(147f, GameAccessors.GetSpriteSheets().Interface.Board.Label.Fill.GetHeight()));
+            TextDrawingOptions title = SpriteBatch.CreateTextOptionsAt(orderClock.Ability.Description, orderClock.Position + new Vector2(82f, 58f), GameAccessors.GetFontSet().Small, textColor).AlignedCenter();
+            SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.Board.Label.Fill, Color.White.WithAlpha(0.25f), title.Measure().Expanded(14f, 10f, 12f, 8f));
             title.Draw();
 
             Maybe<string> summary = MaybeHelper.None;
@@ -1292,14 +1292,14 @@ public sealed partial class MissionScreen : IScreen
 
             if (summary.HasValue())
             {
-                SpriteBatch.CreateTextOptionsAt(summary.GetValue(), orderClock.Position + new Vector2(82f, 21f), GameAccessors.GetWindowManager().Small, textColor).AlignedCenter().Draw();
+                SpriteBatch.CreateTextOptionsAt(summary.GetValue(), orderClock.Position + new Vector2(82f, 21f), GameAccessors.GetFontSet().Small, textColor).AlignedCenter().Draw();
             }
             else
             {
                 string fromDescription = HexShapeExtensions.Describe(orderClock.From);
                 string toDescription = HexShapeExtensions.Describe(orderClock.To);
-                TextDrawingOptions fromText = SpriteBatch.CreateTextOptionsAt(fromDescription, Vector2.Zero, GameAccessors.GetWindowManager().Small, textColor.WithAlpha(0.5f));
-                TextDrawingOptions toText = SpriteBatch.CreateTextOptionsAt(toDescription, Vector2.Zero, GameAccessors.GetWindowManager().Small, textColor);
+                TextDrawingOptions fromText = SpriteBatch.CreateTextOptionsAt(fromDescription, Vector2.Zero, GameAccessors.GetFontSet().Small, textColor.WithAlpha(0.5f));
+                TextDrawingOptions toText = SpriteBatch.CreateTextOptionsAt(toDescription, Vector2.Zero, GameAccessors.GetFontSet().Small, textColor);
                 float renderingSize = 25f;
                 // Each piece gets 3 px of padding when either description is a single character,
                 // and none otherwise. The arrow takes 25 px. Example: descriptions 20 and 30 px
@@ -1313,7 +1313,7 @@ public sealed partial class MissionScreen : IScreen
                     SpriteBatch.DisableEvenCoordinateRounding();
                     Vector2 cursor = orderClock.Position + new Vector2(84f - totalWidth / 2f, 21f);
                     cursor.X += fromText.WithPosition(cursor).DrawAndMeasure().Width + width;
-                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.Label.Arrow, textColor, cursor + new Vector2(2f, 0f));
+                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.Label.Arrow, textColor, cursor + new Vector2(2f, 0f));
                     cursor.X += renderingSize + width;
                     toText.WithPosition(cursor).Draw();
                 }
@@ -1454,16 +1454,16 @@ public sealed partial class MissionScreen : IScreen
             foreach (Unit hoveredUnit in handlers.Session.FindUnit(SelectedUnit.GetValue()))
             {
                 Vector2 center = HexToScreen(hoveredUnit.Location);
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Board.AbilityTooltip, center + new Vector2(-84f, -92f));
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.Board.AbilityTooltip, center + new Vector2(-84f, -92f));
                 // The fill is 138 px wide at HoverTime 1 and shrinks linearly with it, e.g. 69 px
                 // at 0.5.
                 Bounds2 fillBounds = Bounds2.WithSize(center + new Vector2(-69f, -18f), new Vector2(138f * HoverTime, 38f));
-                SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.Board.AbilityTooltipFill, Color.White, center + new Vector2(-84f, -92f), fillBounds);
-                SpriteBatch.CreateTextOptionsAt(UnitTypes.GetDefinition(hoveredUnit.Type).Abilities[HoverCount].Description.ToUpper(), center + new Vector2(0f, -10f), GameAccessors.GetWindowManager().Small, Color.FromHex(8716020)).AlignedCenter().Draw();
+                SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.Board.AbilityTooltipFill, Color.White, center + new Vector2(-84f, -92f), fillBounds);
+                SpriteBatch.CreateTextOptionsAt(UnitTypes.GetDefinition(hoveredUnit.Type).Abilities[HoverCount].Description.ToUpper(), center + new Vector2(0f, -10f), GameAccessors.GetFontSet().Small, Color.FromHex(8716020)).AlignedCenter().Draw();
             }
         }
 
-        DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsHealthbarLayer), (Maybe<Color>)MaybeHelper.None, GameAccessors.GetStateManager().Pixel);
+        DrawSortedSprites(sortableSprites.Where(DelegateCache.Instance.IsHealthbarLayer), (Maybe<Color>)MaybeHelper.None, GameAccessors.GetSpriteSheets().Pixel);
 
         // Warnings on hidden enemy captures
         foreach (TeamPlacement captureEvent in CaptureEvents)
@@ -1472,7 +1472,7 @@ public sealed partial class MissionScreen : IScreen
             if (captureEvent.Owner != PlayerTeam && !handlers.HexSet.Contains(captureEvent.Cell))
             {
                 float fade = GetHexFadeFactor(captureEvent.Cell + new Hex(0, -1), 1);
-                SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.CaptureWarning, Color.White.WithAlpha(fade), HexToScreen(captureEvent.Cell) + new Vector2(-74f, -84f));
+                SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.CaptureWarning, Color.White.WithAlpha(fade), HexToScreen(captureEvent.Cell) + new Vector2(-74f, -84f));
             }
         }
 
@@ -1483,7 +1483,7 @@ public sealed partial class MissionScreen : IScreen
             if (radar.Type == UnitType.Enemy_AirDefense_Radar && radar.Owner != PlayerTeam && !handlers.HexSet.Contains(radar.Location))
             {
                 float fade = GetHexFadeFactor(radar.Location + new Hex(0, -1), 1);
-                SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.Board.RadarWarning, Color.White.WithAlpha(fade), HexToScreen(radar.Location) + new Vector2(-80f, -90f));
+                SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.Board.RadarWarning, Color.White.WithAlpha(fade), HexToScreen(radar.Location) + new Vector2(-80f, -90f));
             }
         }
 
@@ -1544,13 +1544,13 @@ public sealed partial class MissionScreen : IScreen
                     }
 
                     Vector2 split = Utility.Lerp(startPixel, edge, clearFraction);
-                    SpriteBatch.DrawStretchedLine(startPixel, split, GameAccessors.GetStateManager().Interface.Board.PathLine, Color.White);
-                    SpriteBatch.DrawStretchedLine(split, edge, GameAccessors.GetStateManager().Interface.Board.BlockedArrow, Color.White);
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Board.RulerStart, startPixel - GameAccessors.GetStateManager().Interface.Board.RulerStart.Size / 2);
+                    SpriteBatch.DrawStretchedLine(startPixel, split, GameAccessors.GetSpriteSheets().Interface.Board.PathLine, Color.White);
+                    SpriteBatch.DrawStretchedLine(split, edge, GameAccessors.GetSpriteSheets().Interface.Board.BlockedArrow, Color.White);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.Board.RulerStart, startPixel - GameAccessors.GetSpriteSheets().Interface.Board.RulerStart.Size / 2);
                 }
 
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.Board.RulerLabel, Color.White, labelBounds);
-                SpriteBatch.CreateTextOptionsAt(distance.ToString(), labelBounds.Center + new Vector2(0f, -11f), GameAccessors.GetWindowManager().Small, Color.FromHex(8584692).WithAlpha(1f)).AlignedCenter().Draw();
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.Board.RulerLabel, Color.White, labelBounds);
+                SpriteBatch.CreateTextOptionsAt(distance.ToString(), labelBounds.Center + new Vector2(0f, -11f), GameAccessors.GetFontSet().Small, Color.FromHex(8584692).WithAlpha(1f)).AlignedCenter().Draw();
 
                 Maybe<Unit> startUnit = session.FindUnitAt(rulerStart);
                 Maybe<Unit> endUnit = session.FindUnitAt(rulerEnd);
@@ -1563,7 +1563,7 @@ public sealed partial class MissionScreen : IScreen
                     if (!ActiveUnits.Contains(measured.Id))
                     {
                         ActiveUnits.Add(measured.Id);
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.RulerAlert);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.RulerAlert);
                     }
                 }
             }
@@ -1578,7 +1578,7 @@ public sealed partial class MissionScreen : IScreen
                 SelectedTeam = tutorial.Check(this, session);
             }
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Tutorial.Header, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetStateManager().Interface.Tutorial.Header.GetWidth(), 0f));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.Tutorial.Header, new Vector2(InputHelper.ScreenWidth - GameAccessors.GetSpriteSheets().Interface.Tutorial.Header.GetWidth(), 0f));
             bool highContrast = GameLogic.Instance.Settings.ShowSubtitles.Value();
             Color textColor = Color.FromHex(!highContrast ? 4711060 : 4694498);
             Color outlineColor = Color.FromHex(!highContrast ? 58225 : 34019).WithAlpha(0.2f);
@@ -1602,10 +1602,10 @@ public sealed partial class MissionScreen : IScreen
                     }
                     else
                     {
-                        TextDrawingOptions text = SpriteBatch.CreateTextOptionsAt(line, cursor, GameAccessors.GetWindowManager().Body, Color.White);
+                        TextDrawingOptions text = SpriteBatch.CreateTextOptionsAt(line, cursor, GameAccessors.GetFontSet().Body, Color.White);
                         if (pass == 0)
                         {
-                            SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.Tutorial.Backdrop, Color.White.WithAlpha(0.75f), text.Measure().Expanded(90f, 90f, 48f, 42f));
+                            SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.Tutorial.Backdrop, Color.White.WithAlpha(0.75f), text.Measure().Expanded(90f, 90f, 48f, 42f));
                         }
                         else
                         {
@@ -1623,8 +1623,8 @@ public sealed partial class MissionScreen : IScreen
                         {
                             // The key icon goes 8 px right of the text up to and including the
                             // matched character.
-                            Vector2 keyIconPosition = SpriteBatch.CreateTextOptionsAt(line.Substring(0, keyIndex + 1), cursor, GameAccessors.GetWindowManager().Body, Color.White).Measure().BottomRight + new Vector2(8f, 0f);
-                            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.Tutorial.KeyIcon, keyIconPosition);
+                            Vector2 keyIconPosition = SpriteBatch.CreateTextOptionsAt(line.Substring(0, keyIndex + 1), cursor, GameAccessors.GetFontSet().Body, Color.White).Measure().BottomRight + new Vector2(8f, 0f);
+                            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.Tutorial.KeyIcon, keyIconPosition);
                         }
 
                         cursor.Y -= 44f;
@@ -1634,8 +1634,8 @@ public sealed partial class MissionScreen : IScreen
 
             string footer = Utility.Localize(ResourceStrings.DecodeString(604530725));
             Vector2 footerPosition = new Vector2(1648f, 1738f);
-            TextDrawingOptions footerText = SpriteBatch.CreateTextOptionsAt(footer, footerPosition, GameAccessors.GetWindowManager().Body, Color.White).WithAdditionalCharacterSpacing(2f, false);
-            SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.Tutorial.Backdrop, Color.White.WithAlpha(0.75f), footerText.Measure().Expanded(90f, 90f, 48f, 42f));
+            TextDrawingOptions footerText = SpriteBatch.CreateTextOptionsAt(footer, footerPosition, GameAccessors.GetFontSet().Body, Color.White).WithAdditionalCharacterSpacing(2f, false);
+            SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.Tutorial.Backdrop, Color.White.WithAlpha(0.75f), footerText.Measure().Expanded(90f, 90f, 48f, 42f));
             footerText.WithPosition(footerPosition + new Vector2(-1f, 0f)).WithColor(outlineColor).Draw();
             footerText.WithPosition(footerPosition + new Vector2(1f, 0f)).WithColor(outlineColor).Draw();
             footerText.WithPosition(footerPosition + new Vector2(0f, -1f)).WithColor(outlineColor).Draw();
@@ -1701,32 +1701,32 @@ public sealed partial class MissionScreen : IScreen
                 string description = session.CurrentMission().Description;
                 if (description == ResourceStrings.DecodeString(604555392))
                 {
-                    turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.VariantAIcon;
+                    turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.VariantAIcon;
                 }
                 else if (description == ResourceStrings.DecodeString(604554751))
                 {
-                    turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.VariantBIcon;
+                    turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.VariantBIcon;
                 }
                 else if (description == ResourceStrings.DecodeString(604555858))
                 {
-                    turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.VariantCIcon;
+                    turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.VariantCIcon;
                 }
                 else if (description == ResourceStrings.DecodeString(604557211))
                 {
-                    turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.VariantDIcon;
+                    turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.VariantDIcon;
                 }
                 else
                 {
-                    turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.DefaultIcon;
+                    turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.DefaultIcon;
                 }
             }
             else
             {
-                turnIcon = GameAccessors.GetStateManager().Interface.TurnBanner.EnemyIcon;
+                turnIcon = GameAccessors.GetSpriteSheets().Interface.TurnBanner.EnemyIcon;
             }
 
             // Integer division pairs up turn numbers: 0 and 1 show 1, 2 and 3 show 2.
-            TextDrawingOptions turnText = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604531293), session.GetTurnNumber() / 2 + 1), Vector2.Zero, GameAccessors.GetWindowManager().Large, Color.White)
+            TextDrawingOptions turnText = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604531293), session.GetTurnNumber() / 2 + 1), Vector2.Zero, GameAccessors.GetFontSet().Large, Color.White)
                 .WithAdditionalCharacterSpacing(1.3f, true)
                 .WithRenderCharCount(visibleCharacters)
                 .AlignedRight();
@@ -1735,7 +1735,7 @@ public sealed partial class MissionScreen : IScreen
             Vector2 textPosition;
             if (session.CurrentMission().IsTutorial)
             {
-                SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(1618f, 1040f), new Vector2(1402f, GameAccessors.GetStateManager().Interface.TurnBanner.StripCap.GetHeight()));
+                SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(1618f, 1040f), new Vector2(1402f, GameAccessors.GetSpriteSheets().Interface.TurnBanner.StripCap.GetHeight()));
                 iconPosition = new Vector2(2320f, 1283f) - turnIcon.Size / 2;
                 textPosition = new Vector2(2873f, 1113f);
             }
@@ -1747,15 +1747,15 @@ public sealed partial class MissionScreen : IScreen
                 float bannerWidth = turnIcon.GetWidth() + turnText.Measure().Width + 180f;
                 iconPosition = new Vector2(2304f - bannerWidth / 2f, 1164f - turnIcon.GetHeight() / 2f);
                 textPosition = new Vector2(2304f + bannerWidth / 2f, 1145f);
-                Vector2 capSize = GameAccessors.GetStateManager().Interface.TurnBanner.StripCap.Size;
+                Vector2 capSize = GameAccessors.GetSpriteSheets().Interface.TurnBanner.StripCap.Size;
                 float capX = iconPosition.X + turnIcon.GetWidth() + 54f;
-                SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(790f, 922f), new Vector2(capX - 790f, capSize.Y));
-                SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.TurnBanner.StripCap, Color.White.WithAlpha(backgroundAlpha), new Vector2(capX, 922f));
-                SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(capX + capSize.X, 922f), new Vector2(3840f - capX - capSize.X, capSize.Y));
-                SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Interface.TurnBanner.Strip, Color.White.WithAlpha(highlightAlpha), new Vector2(790f, 922f), new Vector2(3050f, GameAccessors.GetStateManager().Interface.TurnBanner.Strip.GetHeight()));
+                SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(790f, 922f), new Vector2(capX - 790f, capSize.Y));
+                SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.TurnBanner.StripCap, Color.White.WithAlpha(backgroundAlpha), new Vector2(capX, 922f));
+                SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Interface.TurnBanner.Strip, Color.White.WithAlpha(backgroundAlpha), new Vector2(capX + capSize.X, 922f), new Vector2(3840f - capX - capSize.X, capSize.Y));
+                SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Interface.TurnBanner.Strip, Color.White.WithAlpha(highlightAlpha), new Vector2(790f, 922f), new Vector2(3050f, GameAccessors.GetSpriteSheets().Interface.TurnBanner.Strip.GetHeight()));
             }
 
-            Texture badge = GameAccessors.GetStateManager().Interface.TurnBanner.Badge;
+            Texture badge = GameAccessors.GetSpriteSheets().Interface.TurnBanner.Badge;
             Vector2 badgePosition = new Vector2(1450f, 1110f);
             SpriteBatch.DrawTexture(turnIcon, Color.White.WithAlpha(iconAlpha), iconPosition);
             SpriteBatch.DrawTexture(badge, Color.White.WithAlpha(badgeAlpha), badgePosition);
@@ -1813,7 +1813,7 @@ public sealed partial class MissionScreen : IScreen
                 if (!ScreenStack.GetTopmost<MissionCompleteScreen>().HasValue())
                 {
                     Vector2 buttonPosition = InputHelper.GetBottomBounds().TopRight + new Vector2(-66f, -112f);
-                    Button menuButton = StyleFactory.MakeButton(GameAccessors.GetStateManager().Interface.Menu.MenuButton, GameAccessors.GetStateManager().Interface.Menu.MenuButtonHover, null, buttonPosition);
+                    Button menuButton = StyleFactory.MakeButton(GameAccessors.GetSpriteSheets().Interface.Menu.MenuButton, GameAccessors.GetSpriteSheets().Interface.Menu.MenuButtonHover, null, buttonPosition);
                     menuClicked = menuButton.UpdateAndCheckClick(true, true, null, true);
                 }
             }
@@ -1821,7 +1821,7 @@ public sealed partial class MissionScreen : IScreen
             if (!SelectedTeam.HasValue() && (menuClicked || escapePressed))
             {
                 ScreenStack.PushScreen(new SkirmishResultScreen(this));
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.MenuOpen);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.MenuOpen);
                 if (GetView().GetScreen() == InputMode.IdleDeploying)
                 {
                     ApplyCameraFocus(CameraFocus.CreateNone());
@@ -1855,22 +1855,22 @@ public sealed partial class MissionScreen : IScreen
                     SpriteBatch.DrawRectangleBounds(Color.FromHex(1555).WithAlpha(fadeAlpha), InputHelper.GetBottomBounds());
                 }
 
-                GameAccessors.GetStateManager().Intro.Background.DrawFrame(frame, Vector2.Zero, 8);
-                GameAccessors.GetStateManager().Intro.Smoke.DrawFrame(frame, Vector2.Zero, 1);
+                GameAccessors.GetSpriteSheets().Intro.Background.DrawFrame(frame, Vector2.Zero, 8);
+                GameAccessors.GetSpriteSheets().Intro.Smoke.DrawFrame(frame, Vector2.Zero, 1);
                 // A premultiplied white with its alpha set to 0 adds its colour without darkening
                 // what lies below, which makes the glow layer additive.
                 PixelColor additive = Color.White.WithPremultipliedAlpha().Packed();
                 additive.A = 0;
-                GameAccessors.GetStateManager().Intro.Glow.DrawFrameTinted(frame, Vector2.Zero, additive, 8);
-                GameAccessors.GetStateManager().Intro.Aircraft.DrawFrame(frame, Vector2.Zero, 1);
+                GameAccessors.GetSpriteSheets().Intro.Glow.DrawFrameTinted(frame, Vector2.Zero, additive, 8);
+                GameAccessors.GetSpriteSheets().Intro.Aircraft.DrawFrame(frame, Vector2.Zero, 1);
 
                 // Muzzle flashes
                 if (frame == 103 || frame == 104 || frame == 110 || frame == 111 || (frame >= 116 && frame <= 119) || (frame >= 121 && frame <= 123))
                 {
-                    DrawTexturedQuad(GameAccessors.GetStateManager().Pixel, Color.FromHex(37233).WithAlpha(0.64f), InputHelper.GetBottomBounds().Min, InputHelper.GetBottomBounds().Size);
+                    DrawTexturedQuad(GameAccessors.GetSpriteSheets().Pixel, Color.FromHex(37233).WithAlpha(0.64f), InputHelper.GetBottomBounds().Min, InputHelper.GetBottomBounds().Size);
                 }
 
-                GameAccessors.GetStateManager().Intro.Foreground.DrawFrame(frame, Vector2.Zero, 4);
+                GameAccessors.GetSpriteSheets().Intro.Foreground.DrawFrame(frame, Vector2.Zero, 4);
             }
 
             PendingPulse = PendingPulse.GetValue() + timeDelta;
@@ -2063,7 +2063,7 @@ public sealed partial class MissionScreen : IScreen
             // The background loop moves at a third of real time unless fastScroll is set.
             ScrollLimit = ScrollLimit + (!fastScroll ? timeDelta / 3f : timeDelta);
 
-            FlashExportFile clip = session.CurrentMission().Victory != default ? GameAccessors.GetStateManager().Radio.VictoryClip : GameAccessors.GetStateManager().Radio.DefaultClip;
+            FlashExportFile clip = session.CurrentMission().Victory != default ? GameAccessors.GetSpriteSheets().Radio.VictoryClip : GameAccessors.GetSpriteSheets().Radio.DefaultClip;
             Vector2 panelPosition = InputHelper.GetBottomBounds().TopLeft + new Vector2(818f, -329f);
             float clipScale = 0.89928055f;
             Vector2 clipPosition = panelPosition + new Vector2(-13f, 11f);
@@ -2075,9 +2075,9 @@ public sealed partial class MissionScreen : IScreen
                 clip.DrawFrame(overlayFrame.GetValue(), Color.White, clipPosition + bobOffset, clipScale, Bounds2.WithSize(panelPosition + new Vector2(8f, 8f), new Vector2(388f, 254f)));
             }
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Radio.Frame, panelPosition);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Radio.Frame, panelPosition);
             string caption = !session.CurrentMission().FirstTeamFlag ? ResourceStrings.DecodeString(604531282) : ResourceStrings.DecodeString(604533851);
-            SpriteBatch.CreateTextOptionsAt(caption, panelPosition + new Vector2(202f, 269f), GameAccessors.GetWindowManager().Small, Color.Black.WithAlpha(0.7f)).AlignedCenter().Draw();
+            SpriteBatch.CreateTextOptionsAt(caption, panelPosition + new Vector2(202f, 269f), GameAccessors.GetFontSet().Small, Color.Black.WithAlpha(0.7f)).AlignedCenter().Draw();
         }
 
         if (IsDebugKeyDown())
@@ -2488,7 +2488,7 @@ public sealed partial class MissionScreen : IScreen
                             else
                             {
                                 ScreenStack.PopScreen((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
-                                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.MenuTheme);
+                                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().Music.MenuTheme);
                             }
                         }
                         else
@@ -2504,7 +2504,7 @@ public sealed partial class MissionScreen : IScreen
                     CaptureEvents.Clear();
                     MissionOutcome outcome = SelectedTeam.GetValue() != PlayerTeam ? MissionOutcome.Defeat : MissionOutcome.Victory;
                     ScreenStack.PushScreen(new MissionCompleteScreen(session.CurrentMission().MissionId, outcome, Context.CustomSetup.HasValue(), Context.IsEasy));
-                    Sound jingle = outcome != MissionOutcome.Victory ? GameAccessors.GetAudioManager().Music.DefeatJingle : GameAccessors.GetAudioManager().Music.VictoryJingle;
+                    Sound jingle = outcome != MissionOutcome.Victory ? GameAccessors.GetSoundBank().Music.DefeatJingle : GameAccessors.GetSoundBank().Music.VictoryJingle;
                     GameLogic.Instance.Music.PlaySting(jingle);
 
                     if (outcome == MissionOutcome.Victory && !Context.CustomSetup.HasValue())

@@ -45,12 +45,12 @@ public sealed partial class MissionScreen : IScreen {
 					
 					// The shadow pass draws only the black background; text appears only in the
 					// normal pass.
-					Texture background = shadow_pass ? GameAccessors.GetStateManager().Interface.ccw.cip.cis : GameAccessors.GetStateManager().Interface.ccw.cip.cir;
+					Texture background = shadow_pass ? GameAccessors.GetSpriteSheets().Interface.ccw.cip.cis : GameAccessors.GetSpriteSheets().Interface.ccw.cip.cir;
 					Color color = shadow_pass ? Color.Black : Color.White;
 					
 					var position = HexToScreen(entry.Key);
 					
-					var text = SpriteBatch.CreateTextOptionsAt(label, position + new Vector2(0f, -12f), GameAccessors.GetWindowManager().gdz, Color.FromHex(8716020)).AlignedCenter();
+					var text = SpriteBatch.CreateTextOptionsAt(label, position + new Vector2(0f, -12f), GameAccessors.GetFontSet().gdz, Color.FromHex(8716020)).AlignedCenter();
 					
 					// The width is at least the background's own width, or the text width plus 40
 					// px padding. For example, text 100 wide on a 120 background gives 140.
@@ -142,11 +142,11 @@ public sealed partial class MissionScreen : IScreen {
 		// screen. A SkirmishScreen on the stack is notified either way.
 		if (Context.VariantIndex.HasValue()) {
 			ScreenStack.PopToInstanceAndClearCache<CampaignScreen>((Maybe<AnimatedEffect>)Transitions.SlideUpTransition, (Maybe<AnimatedEffect>)Transitions.FadeInTransition);
-			GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().MusicTracks.MapTrack);
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+			GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().MusicTracks.MapTrack);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
 		} else {
 			ScreenStack.PushScreen(new MissionCompleteScreen(Context.MissionId, MissionOutcome.SkirmishFinished, Context.Skirmish.HasValue(), Context.CarryOverUnits));
-			GameLogic.Instance.Music.PlaySting(GameAccessors.GetAudioManager().MusicTracks.MissionCompleteSting);
+			GameLogic.Instance.Music.PlaySting(GameAccessors.GetSoundBank().MusicTracks.MissionCompleteSting);
 		}
 		
 		var skirmishScreen = ScreenStack.GetTopmost<SkirmishScreen>();
@@ -165,7 +165,7 @@ public sealed partial class MissionScreen : IScreen {
 	}
 
 	private void DrawHud(float delta) {
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.cjh, Vector2.Zero);
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.cjh, Vector2.Zero);
 		
 		bool alt_style, show_hint, objective_pending, input_blocked;
 		
@@ -173,7 +173,7 @@ public sealed partial class MissionScreen : IScreen {
 		hud.screen = this;
 		
 		Bounds2 title_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531474), new Vector2(404f, 2168f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.ckh[0], Color.White, GameAccessors.GetStateManager().Interface.ccx.ckh[0].DrawingOrigin, title_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.ckh[0], Color.White, GameAccessors.GetSpriteSheets().Interface.ccx.ckh[0].DrawingOrigin, title_bounds);
 		
 		// The alternate layout applies only to Puzzle missions that have a flagged unit or are
 		// recorded.
@@ -207,9 +207,9 @@ public sealed partial class MissionScreen : IScreen {
 				header_offset_y = -2;
 				icon_offset_y = 6;
 				
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.cju, new Vector2(108f, 1978f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.cju, new Vector2(108f, 1978f));
 			} else {
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.cjt, new Vector2(108f, 1934f));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.cjt, new Vector2(108f, 1934f));
 			}
 			
 			// The alternate layout moves the progress line down 39 px, the header up 2 and the
@@ -224,23 +224,23 @@ public sealed partial class MissionScreen : IScreen {
 		StyleFactory.DrawText(hud.headerText, new Vector2(116f, 2082 + header_offset_y), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Center, false, true, false);
 		
 		if (hud.useAlternateLayout) {
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.ckc, new Vector2(114f, 1924 + icon_offset_y));
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.ckc, new Vector2(114f, 1924 + icon_offset_y));
 			
 			StyleFactory.DrawText(IsRecorded ? ResourceStrings.DecodeString(604531522) : ResourceStrings.DecodeString(604557121), new Vector2(158f, 1931 + icon_offset_y), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Ascender, false, true, false);
 		}
 		
 		Bounds2 units_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531858), new Vector2(403f, 1732f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.ckh[1], Color.White, GameAccessors.GetStateManager().Interface.ccx.ckh[1].DrawingOrigin, units_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.ckh[1], Color.White, GameAccessors.GetSpriteSheets().Interface.ccx.ckh[1].DrawingOrigin, units_bounds);
 		
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.cjs, Color.White, new Vector2(90f, 1728f),
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.cjs, Color.White, new Vector2(90f, 1728f),
 			Bounds2.WithCorners(InputHelper.GetBottomBounds().Left, InputHelper.GetBottomBounds().Bottom, units_bounds.Left - 18f, InputHelper.GetBottomBounds().Top));
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.cjs, Color.White, new Vector2(90f, 1728f),
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.cjs, Color.White, new Vector2(90f, 1728f),
 			Bounds2.WithCorners(units_bounds.Right + 14f, InputHelper.GetBottomBounds().Bottom, InputHelper.GetBottomBounds().Right, InputHelper.GetBottomBounds().Top));
 		
 		Bounds2 reserve_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531956), new Vector2(404f, 1182f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.ckh[2], Color.White, GameAccessors.GetStateManager().Interface.ccx.ckh[2].DrawingOrigin, reserve_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.ckh[2], Color.White, GameAccessors.GetSpriteSheets().Interface.ccx.ckh[2].DrawingOrigin, reserve_bounds);
 		
-		Button reserve_button = StyleFactory.MakeButtonInBounds(GameAccessors.GetStateManager().Interface.ccx.cjk, GameAccessors.GetStateManager().Interface.ccx.cjj, null, new Vector2(178f, 1274f), Bounds2.WithSize(40f, 46f, 370f, 102f));
+		Button reserve_button = StyleFactory.MakeButtonInBounds(GameAccessors.GetSpriteSheets().Interface.ccx.cjk, GameAccessors.GetSpriteSheets().Interface.ccx.cjj, null, new Vector2(178f, 1274f), Bounds2.WithSize(40f, 46f, 370f, 102f));
 		
 		// Clickable only when no team is selected. A click clears the unit focus and snaps the
 		// credit counter to the current amount.
@@ -263,7 +263,7 @@ public sealed partial class MissionScreen : IScreen {
 			ColorPair active_style = side == 0 ? (alt_style ? StyleFactory.HeaderStyle : StyleFactory.BorderStyle) : StyleFactory.WarningStyle;
 			ColorPair inactive_style = side == 0 ? (alt_style ? StyleFactory.FooterStyle : StyleFactory.SelectedStyle) : StyleFactory.DangerStyle;
 			
-			SpriteBatch.DrawTextureAt(side == 0 ? GameAccessors.GetStateManager().Interface.ccx.ckg.ckk : GameAccessors.GetStateManager().Interface.ccx.ckg.ckl, resource_pos + new Vector2(-16f, 44f));
+			SpriteBatch.DrawTextureAt(side == 0 ? GameAccessors.GetSpriteSheets().Interface.ccx.ckg.ckk : GameAccessors.GetSpriteSheets().Interface.ccx.ckg.ckl, resource_pos + new Vector2(-16f, 44f));
 			
 			var row_is_deploying = false;
 			
@@ -297,13 +297,13 @@ public sealed partial class MissionScreen : IScreen {
 				var use_smaller_part_display = row_amount < 10;
 				
 				StyleFactory.DrawText(string.Format(ResourceStrings.DecodeString(604531933), row + 1), resource_pos + new Vector2(86 + 204 * row, 140f), TextAlignment.Center, style, TextAlign.Center, true, true, false);
-				StyleFactory.DrawCounterDigits(row_amount, resource_pos + new Vector2((use_smaller_part_display ? 71 : 62) + 204 * row, 78f), use_smaller_part_display ? 1 : 2, GameAccessors.GetStateManager().Interface.ccq, !player_can_deploy, true);
+				StyleFactory.DrawCounterDigits(row_amount, resource_pos + new Vector2((use_smaller_part_display ? 71 : 62) + 204 * row, 78f), use_smaller_part_display ? 1 : 2, GameAccessors.GetSpriteSheets().Interface.ccq, !player_can_deploy, true);
 				
 				if (row > 0) {
 					var spacer_pos = resource_pos + new Vector2(204 * row - 19, 136f);
 					
-					SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.ccx.ckg.ckj, style.SecondColor, spacer_pos);
-					SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.ccx.ckg.cki, style.FirstColor, spacer_pos);
+					SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.ccx.ckg.ckj, style.SecondColor, spacer_pos);
+					SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.ccx.ckg.cki, style.FirstColor, spacer_pos);
 				}
 			}
 			
@@ -349,11 +349,11 @@ public sealed partial class MissionScreen : IScreen {
 		}
 		
 		Bounds2 turn_bounds = StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531787), new Vector2(404f, 710f), TextAlignment.Center, false, int.MaxValue);
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.ckh[3], Color.White, GameAccessors.GetStateManager().Interface.ccx.ckh[3].DrawingOrigin, turn_bounds);
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.ckh[3], Color.White, GameAccessors.GetSpriteSheets().Interface.ccx.ckh[3].DrawingOrigin, turn_bounds);
 		
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.cjr, Color.White, new Vector2(90f, 706f),
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.cjr, Color.White, new Vector2(90f, 706f),
 			Bounds2.WithCorners(InputHelper.GetBottomBounds().Left, InputHelper.GetBottomBounds().Bottom, turn_bounds.Left - 14f, InputHelper.GetBottomBounds().Top));
-		SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Interface.ccx.cjr, Color.White, new Vector2(90f, 706f),
+		SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Interface.ccx.cjr, Color.White, new Vector2(90f, 706f),
 			Bounds2.WithCorners(turn_bounds.Right + 12f, InputHelper.GetBottomBounds().Bottom, InputHelper.GetBottomBounds().Right, InputHelper.GetBottomBounds().Top));
 		
 		// The hint shows on the player's turn while credits remain and the hrs setting is off.
@@ -381,7 +381,7 @@ public sealed partial class MissionScreen : IScreen {
 		if (show_hint) {
 			var hint_text = objective_pending ? ResourceStrings.DecodeString(604532199) : ResourceStrings.DecodeString(604532149);
 			
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.ckf, new Vector2(168f, 516f));
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.ckf, new Vector2(168f, 516f));
 			
 			StyleFactory.DrawText(hint_text, new Vector2(318f, 605f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Top, false, true, false);
 		} else {
@@ -391,8 +391,8 @@ public sealed partial class MissionScreen : IScreen {
 			var second_team = TeamExtensions.GetOpposite(first_team);
 			var first_team_active = session.CurrentMission().HidesEnemyTurns() ? first_team == Team.Blue : first_team == session.GetActiveTeam();
 			
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.ckd, new Vector2(207f, 514f));
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.cke, new Vector2(641f, first_team_active ? 600 : 532));
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.ckd, new Vector2(207f, 514f));
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.cke, new Vector2(641f, first_team_active ? 600 : 532));
 			
 			// Two turns make a round: turns 0 and 1 show 1, turns 2 and 3 show 2.
 			StyleFactory.DrawText((session.GetTurnNumber() / 2 + 1).ToString(), new Vector2(165f, 569f), TextAlignment.Center, StyleFactory.ActiveStyle, TextAlign.Baseline, true, true, false);
@@ -420,7 +420,7 @@ public sealed partial class MissionScreen : IScreen {
 		// While a fade runs, the end-turn button is neither drawn nor processed. A fade starts
 		// only after ending a turn in a HidesEnemyTurns mission.
 		if (PendingFade.HasValue()) {
-			SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.ccx.cjn, new Vector2(218f, 122f));
+			SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.ccx.cjn, new Vector2(218f, 122f));
 			
 			PendingFade = (Maybe<float>)(PendingFade.GetValue() - delta);
 			if (PendingFade.GetValue() < 0f) {
@@ -444,17 +444,17 @@ public sealed partial class MissionScreen : IScreen {
 			// Greyed out when the turn cannot end (except in HidesEnemyTurns missions) or whenever the hint
 			// is shown.
 			if ((!can_end_turn && !session.CurrentMission().HidesEnemyTurns()) | show_hint) {
-				nextTurnButtonTexture = GameAccessors.GetStateManager().Interface.ccx.cjm;
+				nextTurnButtonTexture = GameAccessors.GetSpriteSheets().Interface.ccx.cjm;
 			} else if (cursor_is_on_end_turn_button) {
-				nextTurnButtonTexture = GameAccessors.GetStateManager().Interface.ccx.cjo;
+				nextTurnButtonTexture = GameAccessors.GetSpriteSheets().Interface.ccx.cjo;
 			} else {
-				nextTurnButtonTexture = GameAccessors.GetStateManager().Interface.ccx.cjp;
+				nextTurnButtonTexture = GameAccessors.GetSpriteSheets().Interface.ccx.cjp;
 			}
 			
 			using (SpriteBatch.SaveState()) {
 				SpriteBatch.SetShader(GameAccessors.GetSlotTable().EndTurnShader);
 				SpriteBatch.SetTexCoord(new Vector2(Utility.Clamp01(SlideAmount), 0f));
-				SpriteBatch.SetTextureSlot(1, GameAccessors.GetStateManager().Interface.ccx.cjl);
+				SpriteBatch.SetTextureSlot(1, GameAccessors.GetSpriteSheets().Interface.ccx.cjl);
 				SpriteBatch.DrawTextureAt(nextTurnButtonTexture, new Vector2(218f, 122f));
 			}
 			
@@ -487,11 +487,11 @@ public sealed partial class MissionScreen : IScreen {
 					PendingFade = (Maybe<float>)0.1f;
 				}
 				
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.EndTurnSound);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.EndTurnSound);
 			}
 		}
 		
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.ccx.cjq, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().Interface.ccx.cjq.DrawingOrigin);
+		SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.ccx.cjq, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetSpriteSheets().Interface.ccx.cjq.DrawingOrigin);
 	}
 
 	private int GetTeamSlot(Team team) {
@@ -592,9 +592,9 @@ public sealed partial class MissionScreen : IScreen {
 			CreditRate = 0f;
 		}
 		
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cct.cdn, Vector2.Zero);
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cct.cdn, Vector2.Zero);
 		StyleFactory.DrawFittedText(ResourceStrings.DecodeString(604531984), new Vector2(108f, 2149f), TextAlignment.Left, false, int.MaxValue);
-		StyleFactory.DrawCounterDigits(CreditCount, new Vector2(550f, 2138f), 4, GameAccessors.GetStateManager().Interface.cco, false, true);
+		StyleFactory.DrawCounterDigits(CreditCount, new Vector2(550f, 2138f), 4, GameAccessors.GetSpriteSheets().Interface.cco, false, true);
 		
 		var deck_balance = ComputeDeckBalance(deck.Items);
 		
@@ -648,7 +648,7 @@ public sealed partial class MissionScreen : IScreen {
 			}
 		}
 		
-		var close_button = StyleFactory.MakeButton(GameAccessors.GetStateManager().Interface.cct.cdp, GameAccessors.GetStateManager().Interface.cct.cdo, null, new Vector2(206f, 124f));
+		var close_button = StyleFactory.MakeButton(GameAccessors.GetSpriteSheets().Interface.cct.cdp, GameAccessors.GetSpriteSheets().Interface.cct.cdo, null, new Vector2(206f, 124f));
 		
 		if (close_button.UpdateAndCheckClick(true, true, default(Key?), true) | cancel_pressed) {
 			ResetCameraFocus();
@@ -657,7 +657,7 @@ public sealed partial class MissionScreen : IScreen {
 			PendingSlide = (Maybe<float>)0.25f;
 		}
 		
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cct.cds, GameAccessors.GetStateManager().Interface.cct.cds.DrawingOrigin);
-		SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.cct.cdr, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetStateManager().Interface.cct.cdr.DrawingOrigin);
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cct.cds, GameAccessors.GetSpriteSheets().Interface.cct.cds.DrawingOrigin);
+		SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.cct.cdr, Color.White.WithAlpha(GameConstants.ShadeAlpha), GameAccessors.GetSpriteSheets().Interface.cct.cdr.DrawingOrigin);
 	}
 }

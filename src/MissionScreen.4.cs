@@ -13,8 +13,8 @@ public sealed partial class MissionScreen : IScreen
         // which selects the large frame textures and the lower ability start.
         bool isLarge = definition.Price > 3;
         SpriteBatch.DrawTextureAt(unit.Owner == PlayerTeam
-            ? (isLarge ? GameAccessors.GetStateManager().Interface.cde.coh : GameAccessors.GetStateManager().Interface.cde.cof)
-            : (isLarge ? GameAccessors.GetStateManager().Interface.cde.coi : GameAccessors.GetStateManager().Interface.cde.cog), Vector2.Zero);
+            ? (isLarge ? GameAccessors.GetSpriteSheets().Interface.cde.coh : GameAccessors.GetSpriteSheets().Interface.cde.cof)
+            : (isLarge ? GameAccessors.GetSpriteSheets().Interface.cde.coi : GameAccessors.GetSpriteSheets().Interface.cde.cog), Vector2.Zero);
 
         bool isMoving = definition.Movement != default(MovementRules);
         // Worked numbers: a moving unit with defense 2 and total cost 1 gives 28 * 3 + 54 = 138.
@@ -32,14 +32,14 @@ public sealed partial class MissionScreen : IScreen
         {
             StyleFactory.DrawFittedText(definition.FallbackName.ToUpper(), new Vector2(100f, 2161f), TextAlignment.Left, false, int.MaxValue);
         }
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cde.cop, GameAccessors.GetStateManager().Interface.cde.cop.DrawingOrigin);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cde.cop, GameAccessors.GetSpriteSheets().Interface.cde.cop.DrawingOrigin);
 
         // Untargetable units get no health bar.
         if (definition.GetTargetClass() != TargetClass.Untargetable)
         {
             // The bar's right edge stays at x 710 whatever barWidth is.
-            Bounds2 healthBounds = Bounds2.WithSize((float)(710 - barWidth), 2134f, (float)barWidth, GameAccessors.GetStateManager().Interface.cde.coq.GetHeight());
-            SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.cde.coq, Color.White, healthBounds);
+            Bounds2 healthBounds = Bounds2.WithSize((float)(710 - barWidth), 2134f, (float)barWidth, GameAccessors.GetSpriteSheets().Interface.cde.coq.GetHeight());
+            SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.cde.coq, Color.White, healthBounds);
             StyleFactory.DrawHealthBar(new SpriteSource(SortableSprite.Display), healthBounds.Center + new Vector2(0f, -22f), RenderLayer.Overlay,
                 unit.Owner == PlayerTeam ? TeamSide.Friendly : TeamSide.Enemy, isMoving, unit.MaxHealth, definition.GetDefenseValue(),
                 unit.GetTotalCost(), unit.GetTotalCost(), 1f, TextAlignment.Center);
@@ -102,15 +102,15 @@ public sealed partial class MissionScreen : IScreen
                     Texture slotTexture;
                     if (isCurrent)
                     {
-                        slotTexture = GameAccessors.GetStateManager().Interface.cde.com;
+                        slotTexture = GameAccessors.GetSpriteSheets().Interface.cde.com;
                     }
                     else if (hovered)
                     {
-                        slotTexture = GameAccessors.GetStateManager().Interface.cde.coj;
+                        slotTexture = GameAccessors.GetSpriteSheets().Interface.cde.coj;
                     }
                     else
                     {
-                        slotTexture = GameAccessors.GetStateManager().Interface.cde.col;
+                        slotTexture = GameAccessors.GetSpriteSheets().Interface.cde.col;
                     }
                     SpriteBatch.DrawTextureInBounds(slotTexture, Color.White, slotBounds.Expanded(5f, 5f));
 
@@ -183,19 +183,19 @@ public sealed partial class MissionScreen : IScreen
                 if (slot >= firstSlot && slot < lastSlot)
                 {
                     Bounds2 emptyBounds = GetSlotBounds(slotOrigin, slot - firstSlot, 1, carrierDefinition.Price);
-                    SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.cde.col, Color.White, emptyBounds.Expanded(5f, 5f));
+                    SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.cde.col, Color.White, emptyBounds.Expanded(5f, 5f));
                 }
             }
 
             // Worked numbers: Price 1 gives 468, Price 2 gives 328, and Price 3 or more gives 188.
             // Price 0 never reaches here.
             float headerWidth = 468 - 140 * Math.Min(2, carrierDefinition.Price - 1);
-            Bounds2 headerBounds = Bounds2.WithSize(new Vector2(98f, 1430f), new Vector2(headerWidth, GameAccessors.GetStateManager().Interface.cde.cok.GetHeight()));
-            SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Interface.cde.cok, Color.White, headerBounds);
+            Bounds2 headerBounds = Bounds2.WithSize(new Vector2(98f, 1430f), new Vector2(headerWidth, GameAccessors.GetSpriteSheets().Interface.cde.cok.GetHeight()));
+            SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.cde.cok, Color.White, headerBounds);
             StyleFactory.DrawText(ResourceStrings.DecodeString(604532089), new Vector2(142f, 1446f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Right, true, true, false);
             if (!carrierDefinition.IsArmored)
             {
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cde.cpe, new Vector2(104f, 1381f));
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cde.cpe, new Vector2(104f, 1381f));
                 StyleFactory.DrawText(SaveHeaderKey, new Vector2(158f, 1390f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Left, false, true, false);
             }
             Bounds2 panelBounds = Bounds2.WithSize(68f, 1278f, 668f, 220f);
@@ -232,29 +232,29 @@ public sealed partial class MissionScreen : IScreen
                 // the hex's terrain.
                 if (onHive)
                 {
-                    groundTexture = unit.Type == UnitType.Myriad_Hive ? GameAccessors.GetStateManager().Interface.cde.cpg.csy : GameAccessors.GetStateManager().Interface.cde.cpg.csx;
+                    groundTexture = unit.Type == UnitType.Myriad_Hive ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.csy : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csx;
                 }
                 else if (isAirborne)
                 {
-                    groundTexture = highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.csv : GameAccessors.GetStateManager().Interface.cde.cpg.csw;
+                    groundTexture = highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.csv : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csw;
                 }
                 else
                 {
                     switch (terrain)
                     {
                         case Terrain.Forest:
-                            groundTexture = highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.csq : GameAccessors.GetStateManager().Interface.cde.cpg.csr;
+                            groundTexture = highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.csq : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csr;
                             break;
                         case Terrain.LightForest:
-                            groundTexture = highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.ctc : GameAccessors.GetStateManager().Interface.cde.cpg.ctd;
+                            groundTexture = highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctc : GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctd;
                             break;
                         case Terrain.Road:
                             groundTexture = GetRules().TintColor.HasValue()
-                                ? (highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.cth : GameAccessors.GetStateManager().Interface.cde.cpg.ctj)
-                                : (highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.ctg : GameAccessors.GetStateManager().Interface.cde.cpg.cti);
+                                ? (highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.cth : GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctj)
+                                : (highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctg : GameAccessors.GetSpriteSheets().Interface.cde.cpg.cti);
                             break;
                         default:
-                            groundTexture = highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.csk : GameAccessors.GetStateManager().Interface.cde.cpg.csl;
+                            groundTexture = highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.csk : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csl;
                             break;
                     }
                 }
@@ -269,22 +269,22 @@ public sealed partial class MissionScreen : IScreen
                 {
                     if (movement == MovementRules.WheeledVehicle)
                     {
-                        highlight = (Maybe<Texture>)GameAccessors.GetStateManager().Interface.cde.cpg.cta;
+                        highlight = (Maybe<Texture>)GameAccessors.GetSpriteSheets().Interface.cde.cpg.cta;
                     }
                     else if (isTracked)
                     {
-                        highlight = (Maybe<Texture>)GameAccessors.GetStateManager().Interface.cde.cpg.ctb;
+                        highlight = (Maybe<Texture>)GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctb;
                     }
                 }
                 else if (terrain == default(Terrain))
                 {
                     if (movement == MovementRules.WheeledVehicle)
                     {
-                        highlight = (Maybe<Texture>)(highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.csm : GameAccessors.GetStateManager().Interface.cde.cpg.csn);
+                        highlight = (Maybe<Texture>)(highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.csm : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csn);
                     }
                     else if (isTracked)
                     {
-                        highlight = (Maybe<Texture>)(highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.cso : GameAccessors.GetStateManager().Interface.cde.cpg.csp);
+                        highlight = (Maybe<Texture>)(highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.cso : GameAccessors.GetSpriteSheets().Interface.cde.cpg.csp);
                     }
                 }
                 if (highlight.HasValue())
@@ -296,7 +296,7 @@ public sealed partial class MissionScreen : IScreen
                 // that already drew a highlight.
                 if (onHive && (facing == Mirror.None || !highlight.HasValue()) && unit.Type != UnitType.Myriad_Hive)
                 {
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cde.cpg.csz, GameAccessors.GetStateManager().Interface.cde.cpg.csz.DrawingOrigin);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cde.cpg.csz, GameAccessors.GetSpriteSheets().Interface.cde.cpg.csz.DrawingOrigin);
                 }
                 if (GetRules().TintColor.HasValue())
                 {
@@ -326,7 +326,7 @@ public sealed partial class MissionScreen : IScreen
                 {
                     if (terrain == default(Terrain) || terrain == Terrain.Road)
                     {
-                        Texture[] dustFrames = terrain == default(Terrain) ? GameAccessors.GetStateManager().Interface.cde.cph.cto.cvi : GameAccessors.GetStateManager().Interface.cde.cph.cto.cvj;
+                        Texture[] dustFrames = terrain == default(Terrain) ? GameAccessors.GetSpriteSheets().Interface.cde.cph.cto.cvi : GameAccessors.GetSpriteSheets().Interface.cde.cph.cto.cvj;
                         Texture dustFrame = dustFrames[loopingFrame(dustFrames.Length)];
                         // Dust x follows facing, except the two Chinook types, which always use x
                         // 269.
@@ -340,7 +340,7 @@ public sealed partial class MissionScreen : IScreen
                 }
                 if (unit.IsOnCooldown())
                 {
-                    Texture[] cooldownFrames = GameAccessors.GetStateManager().Interface.cde.cph.ctm.cwd;
+                    Texture[] cooldownFrames = GameAccessors.GetSpriteSheets().Interface.cde.cph.ctm.cwd;
                     Texture cooldownFrame = cooldownFrames[loopingFrame(cooldownFrames.Length)];
                     drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.DrawingOrigin);
                 }
@@ -415,7 +415,7 @@ public sealed partial class MissionScreen : IScreen
                 }
                 if (unit.Type == UnitType.Myriad_Hive)
                 {
-                    drawWithFlash(GameAccessors.GetStateManager().Interface.cde.cph.ctt.cwg.cwm, new Vector2(30f, -196f));
+                    drawWithFlash(GameAccessors.GetSpriteSheets().Interface.cde.cph.ctt.cwg.cwm, new Vector2(30f, -196f));
                 }
                 int frameIndex = loopingFrame(bodyFrames.Length);
                 if (shadowFrames.Length != 0)
@@ -435,13 +435,13 @@ public sealed partial class MissionScreen : IScreen
                 }
                 if (unit.IsDisabled)
                 {
-                    Texture[] disabledFrames = GameAccessors.GetStateManager().Interface.cde.cph.ctm.cwc;
+                    Texture[] disabledFrames = GameAccessors.GetSpriteSheets().Interface.cde.cph.ctm.cwc;
                     Texture disabledFrame = disabledFrames[loopingFrame(disabledFrames.Length)];
                     drawWithFlash(disabledFrame, new Vector2(324f, 288f) + new Vector2(-512f, -512f) + disabledFrame.DrawingOrigin);
                 }
                 if (unit.IsOnCooldown())
                 {
-                    Texture[] cooldownFrames = GameAccessors.GetStateManager().Interface.cde.cph.ctm.cwe;
+                    Texture[] cooldownFrames = GameAccessors.GetSpriteSheets().Interface.cde.cph.ctm.cwe;
                     Texture cooldownFrame = cooldownFrames[loopingFrame(cooldownFrames.Length)];
                     drawWithFlash(cooldownFrame, new Vector2(352f, 256f) + new Vector2(-512f, -512f) + cooldownFrame.DrawingOrigin);
                 }
@@ -461,8 +461,8 @@ public sealed partial class MissionScreen : IScreen
                     if (terrain == Terrain.Forest || terrain == Terrain.LightForest)
                     {
                         Texture canopy = terrain == Terrain.Forest
-                            ? (highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.css : GameAccessors.GetStateManager().Interface.cde.cpg.cst)
-                            : (highDetail ? GameAccessors.GetStateManager().Interface.cde.cpg.cte : GameAccessors.GetStateManager().Interface.cde.cpg.ctf);
+                            ? (highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.css : GameAccessors.GetSpriteSheets().Interface.cde.cpg.cst)
+                            : (highDetail ? GameAccessors.GetSpriteSheets().Interface.cde.cpg.cte : GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctf);
                         SpriteBatch.DrawTextureAt(canopy, canopy.DrawingOrigin);
                         if (GetRules().TintColor.HasValue())
                         {
@@ -474,11 +474,11 @@ public sealed partial class MissionScreen : IScreen
                         }
                     }
                 }
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Interface.cde.cpg.csj, Vector2.Zero);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Interface.cde.cpg.csj, Vector2.Zero);
 
                 string sideName = definition.IsRecon ? ResourceStrings.DecodeString(604532077) : GetSideName(unit.Owner, false);
-                SpriteBatch.DrawTextureAt(unit.Owner == PlayerTeam ? GameAccessors.GetStateManager().Interface.cde.coy : GameAccessors.GetStateManager().Interface.cde.coz, new Vector2(30f, 426f));
-                TextDrawingOptions textOptions = SpriteBatch.CreateTextOptionsAt(sideName.ToUpper(), new Vector2(318f, 438f), GameAccessors.GetWindowManager().gdz, Color.Black.WithAlpha(0.7f));
+                SpriteBatch.DrawTextureAt(unit.Owner == PlayerTeam ? GameAccessors.GetSpriteSheets().Interface.cde.coy : GameAccessors.GetSpriteSheets().Interface.cde.coz, new Vector2(30f, 426f));
+                TextDrawingOptions textOptions = SpriteBatch.CreateTextOptionsAt(sideName.ToUpper(), new Vector2(318f, 438f), GameAccessors.GetFontSet().gdz, Color.Black.WithAlpha(0.7f));
                 textOptions = textOptions.AlignedCenter();
                 textOptions.Draw();
 
@@ -498,13 +498,13 @@ public sealed partial class MissionScreen : IScreen
                         bool above = index < commands.Count - 1;
                         Vector2 tooltipPosition = buttonBounds.Min + new Vector2(-550f, above ? -80 : -12);
                         Texture tooltipBackground = commands.Count == 1
-                            ? (unit.Owner == PlayerTeam ? GameAccessors.GetStateManager().Interface.cde.cpb : GameAccessors.GetStateManager().Interface.cde.cpd)
-                            : (unit.Owner == PlayerTeam ? GameAccessors.GetStateManager().Interface.cde.cpa : GameAccessors.GetStateManager().Interface.cde.cpc);
+                            ? (unit.Owner == PlayerTeam ? GameAccessors.GetSpriteSheets().Interface.cde.cpb : GameAccessors.GetSpriteSheets().Interface.cde.cpd)
+                            : (unit.Owner == PlayerTeam ? GameAccessors.GetSpriteSheets().Interface.cde.cpa : GameAccessors.GetSpriteSheets().Interface.cde.cpc);
                         SpriteBatch.DrawRotatedTexture(tooltipBackground, Color.White, tooltipPosition, QuarterRotations.None, above ? Mirror.Y : Mirror.None);
-                        textOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(command.PrimaryName.ToUpper()), tooltipPosition + new Vector2(28f, 90f), GameAccessors.GetWindowManager().gdp, Color.Black.WithAlpha(0.7f));
+                        textOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(command.PrimaryName.ToUpper()), tooltipPosition + new Vector2(28f, 90f), GameAccessors.GetFontSet().gdp, Color.Black.WithAlpha(0.7f));
                         textOptions = textOptions.WithAdditionalCharacterSpacing(1f, true);
                         textOptions.Draw();
-                        textOptions = SpriteBatch.CreateTextOptionsAt(command.SecondaryName, tooltipPosition + new Vector2(28f, 56f), GameAccessors.GetWindowManager().Font14, Color.Black.WithAlpha(0.7f));
+                        textOptions = SpriteBatch.CreateTextOptionsAt(command.SecondaryName, tooltipPosition + new Vector2(28f, 56f), GameAccessors.GetFontSet().Font14, Color.Black.WithAlpha(0.7f));
                         textOptions = textOptions.WithWrapWidth(480f);
                         textOptions = textOptions.WithLineSpacing(1.1f);
                         textOptions.Draw();
@@ -525,7 +525,7 @@ public sealed partial class MissionScreen : IScreen
                             shade += 0.25f;
                         }
                         SpriteBatch.SetShader(GameAccessors.GetSlotTable().brb);
-                        SpriteBatch.SetTextureSlot(1, GameLogic.Instance.Settings.ShowSubtitles.Value() ? GameAccessors.GetStateManager().Interface.cdb.cmm : GameAccessors.GetStateManager().Interface.cdb.cml);
+                        SpriteBatch.SetTextureSlot(1, GameLogic.Instance.Settings.ShowSubtitles.Value() ? GameAccessors.GetSpriteSheets().Interface.cdb.cmm : GameAccessors.GetSpriteSheets().Interface.cdb.cml);
                         SpriteBatch.SetTexCoord(new Vector2(0f, shade));
                         SpriteBatch.DrawTextureAt(command.Primary, buttonBounds.Min + new Vector2(-5f, index == commands.Count - 1 ? -5 : -3));
                     }
@@ -536,15 +536,15 @@ public sealed partial class MissionScreen : IScreen
         using (SpriteBatch.SaveState())
         {
             SpriteBatch.SetShader(GameAccessors.GetSlotTable().brh);
-            SpriteBatch.SetTextureSlot(1, GameAccessors.GetStateManager().Interface.cde.cpg.ctk);
-            SpriteBatch.SetTextureSlot(2, GameAccessors.GetStateManager().Interface.cde.cpg.csi);
-            SpriteBatch.SetTextureSlot(3, GameAccessors.GetStateManager().Interface.cde.cpg.csj);
+            SpriteBatch.SetTextureSlot(1, GameAccessors.GetSpriteSheets().Interface.cde.cpg.ctk);
+            SpriteBatch.SetTextureSlot(2, GameAccessors.GetSpriteSheets().Interface.cde.cpg.csi);
+            SpriteBatch.SetTextureSlot(3, GameAccessors.GetSpriteSheets().Interface.cde.cpg.csj);
             SpriteBatch.SetTexCoord(new Vector2(IsBelowTimeLimit() ? 0f : 0.03f, 0f));
             // This runs after the inner SaveState is disposed, so the composed close-up is drawn
             // onto the panel at viewOrigin.
             SpriteBatch.DrawTextureAt(OverlayGrid.TakeTarget(true).Texture, viewOrigin);
         }
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Interface.cde.cpg.csu, Color.White.WithAlpha(0.6f), viewOrigin + new Vector2(-3f, -4f));
+        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Interface.cde.cpg.csu, Color.White.WithAlpha(0.6f), viewOrigin + new Vector2(-3f, -4f));
 
         Maybe<Unit> liveUnit = session.FindUnit(unit.Id);
         bool clearHover = true;
@@ -592,7 +592,7 @@ public sealed partial class MissionScreen : IScreen
                     {
                         // The sound plays only on the first frame of a hold, while HoverTime is
                         // still 0.
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.AbilitySelectSound);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.AbilitySelectSound);
                     }
                     // HoverTime advances by deltaTime / holdDuration per frame. At 60 fps a
                     // HeldFast hold adds about 0.037 per frame and completes in 0.45 s; otherwise
@@ -609,7 +609,7 @@ public sealed partial class MissionScreen : IScreen
                     if (ability.HasTargetMode())
                     {
                         ApplyCameraFocus(CameraFocus.CreateForUnitId(GetView().GetUnitId(), (Maybe<int>)ability.SessionIndex));
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.AbilitySelectSound);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.AbilitySelectSound);
                         PendingHex = targetHex;
                     }
                     else
@@ -630,7 +630,7 @@ public sealed partial class MissionScreen : IScreen
             SelectedUnit = (Maybe<UnitID>)MaybeHelper.None;
             HoverTime = 0f;
         }
-        Texture frameTexture = isLarge ? GameAccessors.GetStateManager().Interface.cde.coo : GameAccessors.GetStateManager().Interface.cde.con;
+        Texture frameTexture = isLarge ? GameAccessors.GetSpriteSheets().Interface.cde.coo : GameAccessors.GetSpriteSheets().Interface.cde.con;
         // The frame is drawn last so it sits over the whole panel.
         SpriteBatch.DrawTexture(frameTexture, Color.White.WithAlpha(GameConstants.ShadeAlpha), frameTexture.DrawingOrigin);
     }

@@ -159,26 +159,26 @@ public sealed partial class MissionScreen : IScreen {
 		Texture fillTexture;
 		int wrapWidth;
 		if (isWide) {
-			normalTexture = small ? isHighlighted ? GameAccessors.GetStateManager().Gui.SmallCard.WideButtonHighlighted : GameAccessors.GetStateManager().Gui.SmallCard.WideButton : GameAccessors.GetStateManager().Gui.Card.WideButton;
-			hoverTexture = GameAccessors.GetStateManager().Gui.Card.WideButtonHover;
-			pressedTexture = GameAccessors.GetStateManager().Gui.Card.WideButtonPressed;
-			fillTexture = GameAccessors.GetStateManager().Gui.Card.WideButtonFill;
+			normalTexture = small ? isHighlighted ? GameAccessors.GetSpriteSheets().Gui.SmallCard.WideButtonHighlighted : GameAccessors.GetSpriteSheets().Gui.SmallCard.WideButton : GameAccessors.GetSpriteSheets().Gui.Card.WideButton;
+			hoverTexture = GameAccessors.GetSpriteSheets().Gui.Card.WideButtonHover;
+			pressedTexture = GameAccessors.GetSpriteSheets().Gui.Card.WideButtonPressed;
+			fillTexture = GameAccessors.GetSpriteSheets().Gui.Card.WideButtonFill;
 			wrapWidth = 540;
 		} else if (isTargeted) {
-			normalTexture = small ? GameAccessors.GetStateManager().Gui.SmallCard.TargetButton : GameAccessors.GetStateManager().Gui.Card.TargetButton;
-			hoverTexture = GameAccessors.GetStateManager().Gui.Card.TargetButtonHover;
-			pressedTexture = GameAccessors.GetStateManager().Gui.Card.TargetButtonPressed;
-			fillTexture = GameAccessors.GetStateManager().BlankTexture;
+			normalTexture = small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.TargetButton : GameAccessors.GetSpriteSheets().Gui.Card.TargetButton;
+			hoverTexture = GameAccessors.GetSpriteSheets().Gui.Card.TargetButtonHover;
+			pressedTexture = GameAccessors.GetSpriteSheets().Gui.Card.TargetButtonPressed;
+			fillTexture = GameAccessors.GetSpriteSheets().BlankTexture;
 			wrapWidth = 320;
 		} else {
-			normalTexture = small ? GameAccessors.GetStateManager().Gui.SmallCard.Button : GameAccessors.GetStateManager().Gui.Card.Button;
-			hoverTexture = GameAccessors.GetStateManager().Gui.Card.ButtonHover;
-			pressedTexture = GameAccessors.GetStateManager().Gui.Card.ButtonPressed;
-			fillTexture = GameAccessors.GetStateManager().Gui.Card.ButtonFill;
+			normalTexture = small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.Button : GameAccessors.GetSpriteSheets().Gui.Card.Button;
+			hoverTexture = GameAccessors.GetSpriteSheets().Gui.Card.ButtonHover;
+			pressedTexture = GameAccessors.GetSpriteSheets().Gui.Card.ButtonPressed;
+			fillTexture = GameAccessors.GetSpriteSheets().Gui.Card.ButtonFill;
 			wrapWidth = 390;
 		}
 
-		var bounds = Bounds2.WithSize(drawPosition, GameAccessors.GetStateManager().Gui.Card.WideButton.Size);
+		var bounds = Bounds2.WithSize(drawPosition, GameAccessors.GetSpriteSheets().Gui.Card.WideButton.Size);
 		// Small cards are never hovered, so they return only None or a held or activated result.
 		var hovering = bounds.Contains(InputHelper.GetCursorPosition()) && !small;
 		var active = prevState == AbilityState.Enabled;
@@ -226,8 +226,8 @@ public sealed partial class MissionScreen : IScreen {
 		}
 
 		if (isTargeted) {
-			Texture[] primaryUnitTypeIcons = small ? GameAccessors.GetStateManager().Gui.SmallCard.TargetIconsActive : GameAccessors.GetStateManager().Gui.Card.TargetIconsActive;
-			Texture[] secondaryUnitTypeIcons = small ? GameAccessors.GetStateManager().Gui.SmallCard.TargetIconsInactive : GameAccessors.GetStateManager().Gui.Card.TargetIconsInactive;
+			Texture[] primaryUnitTypeIcons = small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.TargetIconsActive : GameAccessors.GetSpriteSheets().Gui.Card.TargetIconsActive;
+			Texture[] secondaryUnitTypeIcons = small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.TargetIconsInactive : GameAccessors.GetSpriteSheets().Gui.Card.TargetIconsInactive;
 			// Icon arrays are indexed 0 infantry, 1 vehicle, 2 helicopter and need at least three
 			// entries. The primary icon shows when the ability targets that class.
 			Texture infantryTargetIcon = (ability.Targets & TargetClass.Infantry) == TargetClass.Infantry ? primaryUnitTypeIcons[0] : secondaryUnitTypeIcons[0];
@@ -267,11 +267,11 @@ public sealed partial class MissionScreen : IScreen {
 
 		var title = SpriteBatch.CreateTextOptions(titleOverride.GetValueOrDefault(ability.DisplayName).ToUpper())
 			.WithPosition((drawPosition + new Vector2(0f, -1f)).RoundedToEven() + new Vector2(28f, isHighlighted ? 133 : 184))
-			.WithFont(GameAccessors.GetWindowManager().FontMediumLarge)
+			.WithFont(GameAccessors.GetFontSet().FontMediumLarge)
 			.WithLineSpacing(1.1f);
 		var tooltipPointText = SpriteBatch.CreateTextOptions(string.Join(ResourceStrings.DecodeString(604509496), lines))
 			.WithPosition(drawPosition + new Vector2(isTargeted ? 98 : 28, isHighlighted ? 60 : 86))
-			.WithFont(GameAccessors.GetWindowManager().FontMedium)
+			.WithFont(GameAccessors.GetFontSet().FontMedium)
 			.WithLineSpacing(1.1f)
 			.WithDoubleNewlineSpacing(0.1f)
 			.WithWrapWidth(wrapWidth)
@@ -289,40 +289,40 @@ public sealed partial class MissionScreen : IScreen {
 		}
 
 		if (shouldDrawRange) {
-			SpriteBatch.DrawTexture(small ? GameAccessors.GetStateManager().Gui.SmallCard.RangeIcon : opacity < 1f ? GameAccessors.GetStateManager().Gui.Card.RangeIconDimmed : GameAccessors.GetStateManager().Gui.Card.RangeIcon, background, drawPosition + new Vector2(542f, 178f));
+			SpriteBatch.DrawTexture(small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.RangeIcon : opacity < 1f ? GameAccessors.GetSpriteSheets().Gui.Card.RangeIconDimmed : GameAccessors.GetSpriteSheets().Gui.Card.RangeIcon, background, drawPosition + new Vector2(542f, 178f));
 			if (ability.Subcategory > 0) {
 				Action<TextDrawingOptions> drawPanelText = drawer.DrawTextPanel;
 				// The bonus text starts just past the range text within the tooltip's measured
 				// bounds.
-				var bonusWidth = SpriteBatch.CreateTextOptions(rangeText).WithFont(GameAccessors.GetWindowManager().FontMedium).Measure().Width;
+				var bonusWidth = SpriteBatch.CreateTextOptions(rangeText).WithFont(GameAccessors.GetFontSet().FontMedium).Measure().Width;
 				var drawHere = tooltipPointText.Measure().TopLeft + new Vector2(bonusWidth, 0f);
 
 				var text = SpriteBatch.CreateTextOptions(ResourceStrings.DecodeString(604509491));
 				text = text.WithPosition(drawHere + new Vector2(3f, -19f));
-				drawPanelText(text.WithFont(GameAccessors.GetWindowManager().FontMedium));
-				SpriteBatch.DrawTexture(small ? GameAccessors.GetStateManager().Gui.SmallCard.BonusArrow : opacity < 1f ? GameAccessors.GetStateManager().Gui.Card.BonusArrowDimmed : GameAccessors.GetStateManager().Gui.Card.BonusArrow, background, drawHere + new Vector2(12f, -24f));
+				drawPanelText(text.WithFont(GameAccessors.GetFontSet().FontMedium));
+				SpriteBatch.DrawTexture(small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.BonusArrow : opacity < 1f ? GameAccessors.GetSpriteSheets().Gui.Card.BonusArrowDimmed : GameAccessors.GetSpriteSheets().Gui.Card.BonusArrow, background, drawHere + new Vector2(12f, -24f));
 				var range = HexShapeExtensions.Normalize(Outcome2.CreateDamage(ability.Category, ability.Subcategory)).GetDamage();
 				var rangeInfo = string.Format(range.Amount == range.Modifier ? ResourceStrings.DecodeString(604509483) : ResourceStrings.DecodeString(604557624), range.Amount, range.Modifier);
 
 				text = SpriteBatch.CreateTextOptions(rangeInfo);
 				text = text.WithPosition(drawHere + new Vector2(34f, -20f));
-				drawPanelText(text.WithFont(GameAccessors.GetWindowManager().FontMedium));
+				drawPanelText(text.WithFont(GameAccessors.GetFontSet().FontMedium));
 				text = SpriteBatch.CreateTextOptions(rangeInfo);
-				text = text.WithFont(GameAccessors.GetWindowManager().FontMedium);
+				text = text.WithFont(GameAccessors.GetFontSet().FontMedium);
 				var addedWidth = text.Measure().Width;
 				drawHere.X += addedWidth;
 				text = SpriteBatch.CreateTextOptions(ResourceStrings.DecodeString(604509469));
 				text = text.WithPosition(drawHere + new Vector2(32f, -19f));
-				drawPanelText(text.WithFont(GameAccessors.GetWindowManager().FontMedium));
+				drawPanelText(text.WithFont(GameAccessors.GetFontSet().FontMedium));
 			}
 		} else if (hasRange) {
-			SpriteBatch.DrawTexture(small ? GameAccessors.GetStateManager().Gui.SmallCard.AttackIcon : opacity < 1f ? GameAccessors.GetStateManager().Gui.Card.AttackIconDimmed : GameAccessors.GetStateManager().Gui.Card.AttackIcon, background, drawPosition + new Vector2(540f, 178f));
+			SpriteBatch.DrawTexture(small ? GameAccessors.GetSpriteSheets().Gui.SmallCard.AttackIcon : opacity < 1f ? GameAccessors.GetSpriteSheets().Gui.Card.AttackIconDimmed : GameAccessors.GetSpriteSheets().Gui.Card.AttackIcon, background, drawPosition + new Vector2(540f, 178f));
 		}
 
 		if (!isWide) {
 			var micDrawPosition = drawPosition + new Vector2(525f, 106f);
 			if (isTargeted && ability.Subcategory > 0) {
-				var pip = small ? GameAccessors.GetStateManager().Gui.Ability.Pips.RangePipSmall : GameAccessors.GetStateManager().Gui.Ability.Pips.RangePip;
+				var pip = small ? GameAccessors.GetSpriteSheets().Gui.Ability.Pips.RangePipSmall : GameAccessors.GetSpriteSheets().Gui.Ability.Pips.RangePip;
 				// Pips are 18 px apart and 14 px wide, so n pips span n*18-4. For example, 5 pips
 				// give 86 px, centred on x=520 by shifting left 43.
 				var totalWidthAfter = ability.Subcategory * 18 - 4;
@@ -355,10 +355,10 @@ public sealed partial class MissionScreen : IScreen {
 			var keyString = SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)MissionScreen.GetHotkeyKey(ability.Hotkey.GetValue())).ToUpper();
 			// Only single-character key names fit the key frame. Longer names draw nothing.
 			if (keyString.Length == 1) {
-				var keyDrawOptions = SpriteBatch.CreateTextOptionsAt(keyString, drawPosition + new Vector2(687f, 30f) + new Vector2(0f, offset), GameAccessors.GetWindowManager().FontTinyBold, Color.FromHex(0xA8A69C));
+				var keyDrawOptions = SpriteBatch.CreateTextOptionsAt(keyString, drawPosition + new Vector2(687f, 30f) + new Vector2(0f, offset), GameAccessors.GetFontSet().FontTinyBold, Color.FromHex(0xA8A69C));
 				keyDrawOptions = keyDrawOptions.AlignedCenter();
 				keyDrawOptions.Draw();
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Gui.Card.KeyFrame, drawPosition + new Vector2(628f, offset));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Gui.Card.KeyFrame, drawPosition + new Vector2(628f, offset));
 			}
 		}
 
@@ -558,8 +558,8 @@ public sealed partial class MissionScreen : IScreen {
 					state.Progress = 0f;
 					// Units priced above 3 use the heavy sounds.
 					Audio.PlaySound(UnitTypes.GetDefinition(landing.Subject.Type).Price > 3
-						? (landing.Landed ? GameAccessors.GetAudioManager().Sounds.Units.HeavyLanding : GameAccessors.GetAudioManager().Sounds.Units.HeavyTakeOff)
-						: (landing.Landed ? GameAccessors.GetAudioManager().Sounds.Units.LightLanding : GameAccessors.GetAudioManager().Sounds.Units.LightTakeOff), false, 0f, 0f, false, 1f);
+						? (landing.Landed ? GameAccessors.GetSoundBank().Sounds.Units.HeavyLanding : GameAccessors.GetSoundBank().Sounds.Units.HeavyTakeOff)
+						: (landing.Landed ? GameAccessors.GetSoundBank().Sounds.Units.LightLanding : GameAccessors.GetSoundBank().Sounds.Units.LightTakeOff), false, 0f, 0f, false, 1f);
 				},
 				this.PlayUnitMoved,
 				this.PlaySpottedSound,
@@ -569,7 +569,7 @@ public sealed partial class MissionScreen : IScreen {
 					// With a delay of 4 or 4.5 s, the warning starts 2.5 s before impact, at 1.5
 					// or 2.0 s. The fade starts 0.05 s after impact.
 					float delay = strike.Subject.Owner == Team.Blue ? 4f : 4.5f;
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Units.AirstrikeIncoming, false, 0f, delay - 2.5f, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Units.AirstrikeIncoming, false, 0f, delay - 2.5f, false, 1f);
 					if(strike.Subject.Owner == Team.Blue) {
 						// Only Blue's strike unit is marked disabled.
 						strike.Subject.IsDisabled = true;
@@ -577,17 +577,17 @@ public sealed partial class MissionScreen : IScreen {
 					this.GetOrCreateAnimationState(strike.Subject).StartFade(delay + 0.05f);
 					this.RetireUnitAnimation(strike.Subject);
 					var center = MissionScreen.HexToScreen(strike.Subject.Location);
-					this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, center, Mirror.None, GameAccessors.GetStateManager().Effects.Airstrike.Explosion, delay);
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Explosions.AirstrikeImpact, false, 0f, delay, false, 1f);
+					this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, center, Mirror.None, GameAccessors.GetSpriteSheets().Effects.Airstrike.Explosion, delay);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Explosions.AirstrikeImpact, false, 0f, delay, false, 1f);
 				},
 				this.PlaySwarmEvent,
 				this.PlayAbilityAnimation,
 				this.ResetUnitAnimation,
 				mines => {
-					this.GetOrCreateAnimationState(mines.Subject).StartTransition(GameAccessors.GetStateManager().Effects.Mines.Placement.Frames, new Texture[0], 0f);
+					this.GetOrCreateAnimationState(mines.Subject).StartTransition(GameAccessors.GetSpriteSheets().Effects.Mines.Placement.Frames, new Texture[0], 0f);
 					// Zeroes the hex weight where mines were laid.
 					this.HexWeights[mines.Subject.Location] = 0f;
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Effects.MinesDropped);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Effects.MinesDropped);
 				},
 				this.SetUnitTarget,
 				this.HandleUnusedEvent,
@@ -596,7 +596,7 @@ public sealed partial class MissionScreen : IScreen {
 				nuke => {
 					// Negative pending pulse, alongside a siren delayed by 2 s.
 					this.PendingPulse = -2f;
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Interface.NuclearSiren, false, 0f, 2f, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Interface.NuclearSiren, false, 0f, 2f, false, 1f);
 				},
 				this.HandleErrorReport
 			);
@@ -611,7 +611,7 @@ public sealed partial class MissionScreen : IScreen {
 		// reset and sound.
 		if(deploy.Subject.Type == UnitType.USSR_Infantry_ParatrooperTeam && deploy.Path.Count == 1) {
 			this.GetOrCreateAnimationState(deploy.Subject).ResetHold();
-			this.PlaySoundAtHex(GameAccessors.GetAudioManager().Sounds.Units.ParachuteLanding, deploy.Path[0], 0f, false);
+			this.PlaySoundAtHex(GameAccessors.GetSoundBank().Sounds.Units.ParachuteLanding, deploy.Path[0], 0f, false);
 		}
 		this.UpdateDominantTeam(deploy.Subject.Owner);
 	}
@@ -675,7 +675,7 @@ public sealed partial class MissionScreen : IScreen {
 		var animation = this.GetOrCreateAnimationState(smoked.Subject);
 		// Clearing weight and wait time makes the animation react at once.
 		animation.Weight = MaybeHelper.None;
-		this.PlaySoundAtHex(GameAccessors.GetAudioManager().Sounds.Effects.SmokeRelease, smoked.Subject.Location, 0f, false);
+		this.PlaySoundAtHex(GameAccessors.GetSoundBank().Sounds.Effects.SmokeRelease, smoked.Subject.Location, 0f, false);
 		animation.WaitTime = 0f;
 	}
 

@@ -94,15 +94,15 @@ public sealed partial class MissionScreen : IScreen
 			}
 			else if (targetType.Movement == default(MovementRules) || targetType.IsRepairable)
 			{
-				impact = ((!heavy) ? GameAccessors.GetStateManager().Assets.Effects.Blood : GameAccessors.GetStateManager().Assets.Effects.HeavyBlood);
+				impact = ((!heavy) ? GameAccessors.GetSpriteSheets().Assets.Effects.Blood : GameAccessors.GetSpriteSheets().Assets.Effects.HeavyBlood);
 			}
 			else if (targetType.GetTerrainBonus() > 0)
 			{
-				impact = ((!heavy) ? GameAccessors.GetStateManager().Assets.Effects.ArmorHit : GameAccessors.GetStateManager().Assets.Effects.HeavyCoverHit);
+				impact = ((!heavy) ? GameAccessors.GetSpriteSheets().Assets.Effects.ArmorHit : GameAccessors.GetSpriteSheets().Assets.Effects.HeavyCoverHit);
 			}
 			else
 			{
-				impact = ((!heavy) ? GameAccessors.GetStateManager().Assets.Effects.ArmorHit : GameAccessors.GetStateManager().Assets.Effects.HeavyArmorHit);
+				impact = ((!heavy) ? GameAccessors.GetSpriteSheets().Assets.Effects.ArmorHit : GameAccessors.GetSpriteSheets().Assets.Effects.HeavyArmorHit);
 			}
 			// The impact sprite faces opposite to the attacker. When the attacker is looping and
 			// faces away from the target, the second flip turns it back so it still points along
@@ -165,10 +165,10 @@ public sealed partial class MissionScreen : IScreen
 							// onward show the empty texture. An empty Stunned array gives the
 							// empty texture for every frame.
 							int frame = Math.Max(0, i - 30 + targetAnimations.Stunned.Length);
-							overlay[i] = ((frame >= targetAnimations.Stunned.Length) ? GameAccessors.GetStateManager().EmptyTexture : targetAnimations.Stunned[frame]);
+							overlay[i] = ((frame >= targetAnimations.Stunned.Length) ? GameAccessors.GetSpriteSheets().EmptyTexture : targetAnimations.Stunned[frame]);
 						}
-						this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetStateManager().Assets.Effects.Explosion, 1f);
-						Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.Explosion, false, 0f, 0.9f, false, 1f);
+						this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetSpriteSheets().Assets.Effects.Explosion, 1f);
+						Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.Explosion, false, 0f, 0.9f, false, 1f);
 					}
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartTransition(deathAnimation, overlay, 0f);
@@ -191,7 +191,7 @@ public sealed partial class MissionScreen : IScreen
 		case AbilityCategory.Flame:
 			if (targetType.Movement == default(MovementRules))
 			{
-				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, SpriteBatch.FlipHorizontal(attackerState.Facing), GameAccessors.GetStateManager().Assets.Effects.Burn, MissionScreen.BombardDelay);
+				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, SpriteBatch.FlipHorizontal(attackerState.Facing), GameAccessors.GetSpriteSheets().Assets.Effects.Burn, MissionScreen.BombardDelay);
 				targetState.StartTargetLock(fields.Spotter, MissionScreen.BombardDelay);
 				if (fields.Flagged)
 				{
@@ -206,7 +206,7 @@ public sealed partial class MissionScreen : IScreen
 				// Hive targets place the laser hit 60 units further along Y.
 				position.Y += 60f;
 			}
-			this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, SpriteBatch.FlipHorizontal(attackerState.Facing), GameAccessors.GetStateManager().Assets.Effects.LaserHit, MissionScreen.StrikeDelay);
+			this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, SpriteBatch.FlipHorizontal(attackerState.Facing), GameAccessors.GetSpriteSheets().Assets.Effects.LaserHit, MissionScreen.StrikeDelay);
 			break;
 		case AbilityCategory.Artillery:
 		{
@@ -216,10 +216,10 @@ public sealed partial class MissionScreen : IScreen
 			{
 			case Terrain.Forest:
 			case Terrain.LightForest:
-				texture = GameAccessors.GetStateManager().Assets.Effects.ForestImpact;
+				texture = GameAccessors.GetSpriteSheets().Assets.Effects.ForestImpact;
 				break;
 			default:
-				texture = GameAccessors.GetStateManager().Assets.Effects.GroundImpact;
+				texture = GameAccessors.GetSpriteSheets().Assets.Effects.GroundImpact;
 				break;
 			}
 			// Artillery lands later on farther cells. The effect, lock, shake, sound and kill fade
@@ -228,9 +228,9 @@ public sealed partial class MissionScreen : IScreen
 			this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, position, Mirror.None, texture, MissionScreen.OvershootScale + fields.Range).IsVisible = true;
 			targetState.StartTargetLock(fields.Spotter, MissionScreen.OvershootScale + fields.Range);
 			targetState.StartShake(MissionScreen.OvershootScale + fields.Range, 0f, fields.Remaining, fields.Flagged);
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Units.ArtilleryLaunch);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Units.ArtilleryLaunch);
 			// More than 16 targets selects the heavy sound; exactly 16 stays normal.
-			Audio.PlaySound((fields.Weapon.TargetCount > 16) ? GameAccessors.GetAudioManager().Sounds.Combat.HeavyArtillery : GameAccessors.GetAudioManager().Sounds.Combat.Artillery, false, 0f, MissionScreen.OvershootScale + fields.Range, false, 1f);
+			Audio.PlaySound((fields.Weapon.TargetCount > 16) ? GameAccessors.GetSoundBank().Sounds.Combat.HeavyArtillery : GameAccessors.GetSoundBank().Sounds.Combat.Artillery, false, 0f, MissionScreen.OvershootScale + fields.Range, false, 1f);
 			if (fields.Flagged)
 			{
 				this.RetireUnitAnimation(fields.Target);
@@ -263,36 +263,36 @@ public sealed partial class MissionScreen : IScreen
 			{
 				if (targetType.Movement == default(MovementRules) || targetType.IsRepairable)
 				{
-					effect = this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetStateManager().Assets.Effects.ShellHit, delay);
+					effect = this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetSpriteSheets().Assets.Effects.ShellHit, delay);
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartBlink(-delay + 0.8f);
 					targetState.Blink.GetValue().LeavesCorpse = false;
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.ShellHit, false, 0f, delay, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.ShellHit, false, 0f, delay, false, 1f);
 				}
 				else if (targetType.IsStealthy)
 				{
-					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.CloakBreak, delay);
+					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.CloakBreak, delay);
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartFade(delay + 0.7f);
 					drawShadow(delay + 0.7f);
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.CloakBreak, false, 0f, delay, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.CloakBreak, false, 0f, delay, false, 1f);
 				}
 				else if (targetType.IsRecon)
 				{
-					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.ReconExplosion, delay);
+					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.ReconExplosion, delay);
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartBlink(-delay + 1.1f);
 					targetState.Blink.GetValue().ShowsWreck = false;
 					targetState.Blink.GetValue().LeavesCorpse = false;
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.Explosion, false, 0f, delay, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.Explosion, false, 0f, delay, false, 1f);
 				}
 				else
 				{
-					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.Explosion, delay);
+					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.Explosion, delay);
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartFade(delay + 0.05f);
 					drawShadow(delay + 0.05f);
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.Explosion, false, 0f, delay, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.Explosion, false, 0f, delay, false, 1f);
 				}
 			}
 			else
@@ -305,14 +305,14 @@ public sealed partial class MissionScreen : IScreen
 					// The ricochet sits 20 units sideways, to the right under the default facing
 					// and to the left otherwise, and 60 units along Y.
 					Vector2 offset = new Vector2(attackerState.Facing == default(Mirror) ? 20 : -20, 60f);
-					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position + offset, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.Ricochet, delay);
+					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position + offset, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.Ricochet, delay);
 				}
 				else
 				{
-					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.ShellHit, delay);
+					effect = this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.ShellHit, delay);
 					effect.Offset.Y += 20f;
 				}
-				Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.ShellHit, false, 0f, delay, false, 1f);
+				Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.ShellHit, false, 0f, delay, false, 1f);
 				// Applies only when the target is the spotter's upgrade type.
 				Maybe<UnitType> upgrade = UnitTypes.GetDefinition(fields.Spotter.Type).Upgrade;
 				if (upgrade.HasValue() && upgrade.GetValue() == fields.Target.Type)
@@ -341,17 +341,17 @@ public sealed partial class MissionScreen : IScreen
 			{
 				if (targetType.IsStealthy)
 				{
-					this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetStateManager().Assets.Effects.CloakBreak, MissionScreen.DampScale);
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.CloakBreak, false, 0f, MissionScreen.DampScale, false, 1f);
+					this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, attackerState.Facing, GameAccessors.GetSpriteSheets().Assets.Effects.CloakBreak, MissionScreen.DampScale);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.CloakBreak, false, 0f, MissionScreen.DampScale, false, 1f);
 					this.RetireUnitAnimation(fields.Target);
 					targetState.StartFade(MissionScreen.DampScale + 0.7f);
 					drawShadow(MissionScreen.DampScale + 0.7f);
 				}
 				else
 				{
-					Texture[] texture2 = (!targetType.IsRecon) ? GameAccessors.GetStateManager().Assets.Effects.MissileHit : GameAccessors.GetStateManager().Assets.Effects.ReconMissileHit;
+					Texture[] texture2 = (!targetType.IsRecon) ? GameAccessors.GetSpriteSheets().Assets.Effects.MissileHit : GameAccessors.GetSpriteSheets().Assets.Effects.ReconMissileHit;
 					this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, texture2, MissionScreen.DampScale);
-					Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.MissileHit, false, 0f, MissionScreen.DampScale, false, 1f);
+					Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.MissileHit, false, 0f, MissionScreen.DampScale, false, 1f);
 					this.RetireUnitAnimation(fields.Target);
 					if (fields.Target.Type == UnitType.Myriad_Hive)
 					{
@@ -367,8 +367,8 @@ public sealed partial class MissionScreen : IScreen
 			}
 			else
 			{
-				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetStateManager().Assets.Effects.MissileHit, MissionScreen.DampScale);
-				Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.MissileHit, false, 0f, MissionScreen.DampScale, false, 1f);
+				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetSpriteSheets().Assets.Effects.MissileHit, MissionScreen.DampScale);
+				Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.MissileHit, false, 0f, MissionScreen.DampScale, false, 1f);
 			}
 			break;
 		case AbilityCategory.Crush:
@@ -396,12 +396,12 @@ public sealed partial class MissionScreen : IScreen
 			targetState.StartTransition(fallAnimation, stunOverlay, -MissionScreen.NearFullAlpha);
 			targetState.StartTargetLock(fields.Spotter, MissionScreen.NearFullAlpha);
 			targetState.StartShake(MissionScreen.NearFullAlpha, 0f, fields.Remaining, fields.Flagged);
-			Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.ShellHit, false, 0f, MissionScreen.NearFullAlpha, false, 1f);
+			Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.ShellHit, false, 0f, MissionScreen.NearFullAlpha, false, 1f);
 			if (fields.Flagged)
 			{
 				// On a kill, the explosion sprite follows the crush by 0.6 and its sound by 0.5.
-				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetStateManager().Assets.Effects.Explosion, MissionScreen.NearFullAlpha + 0.6f);
-				Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Combat.Explosion, false, 0f, MissionScreen.NearFullAlpha + 0.5f, false, 1f);
+				this.CreateSingleHexEffect(sortingLayer, SortingSubLayer.Above, position, Mirror.None, GameAccessors.GetSpriteSheets().Assets.Effects.Explosion, MissionScreen.NearFullAlpha + 0.6f);
+				Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Combat.Explosion, false, 0f, MissionScreen.NearFullAlpha + 0.5f, false, 1f);
 			}
 			break;
 		}
@@ -464,20 +464,20 @@ public sealed partial class MissionScreen : IScreen
 		{
 		case Terrain.Forest:
 		case Terrain.LightForest:
-			texture = GameAccessors.GetStateManager().Assets.Effects.ForestImpact;
+			texture = GameAccessors.GetSpriteSheets().Assets.Effects.ForestImpact;
 			break;
 		default:
-			texture = GameAccessors.GetStateManager().Assets.Effects.GroundImpact;
+			texture = GameAccessors.GetSpriteSheets().Assets.Effects.GroundImpact;
 			break;
 		}
 		this.CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(fields.Cell), Mirror.None, texture, MissionScreen.OvershootScale + fields.Distance).IsVisible = true;
-		Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Units.ArtilleryLaunch);
-		Audio.PlaySound((fields.Ability.TargetCount > 16) ? GameAccessors.GetAudioManager().Sounds.Combat.HeavyArtillery : GameAccessors.GetAudioManager().Sounds.Combat.Artillery, false, 0f, MissionScreen.OvershootScale + fields.Distance, false, 1f);
+		Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Units.ArtilleryLaunch);
+		Audio.PlaySound((fields.Ability.TargetCount > 16) ? GameAccessors.GetSoundBank().Sounds.Combat.HeavyArtillery : GameAccessors.GetSoundBank().Sounds.Combat.Artillery, false, 0f, MissionScreen.OvershootScale + fields.Distance, false, 1f);
 	}
 
 	private void PlayUnitMoved(SessionFeedback.UnitPreparedFields fields)
 	{
-		Sound sound = (UnitTypes.GetDefinition(fields.Subject.Type).Movement == MovementRules.Infantry) ? GameAccessors.GetAudioManager().Sounds.Events.InfantryPrepare : GameAccessors.GetAudioManager().Sounds.Units.VehiclePrepare;
+		Sound sound = (UnitTypes.GetDefinition(fields.Subject.Type).Movement == MovementRules.Infantry) ? GameAccessors.GetSoundBank().Sounds.Events.InfantryPrepare : GameAccessors.GetSoundBank().Sounds.Units.VehiclePrepare;
 		this.PlaySoundAtHex(sound, fields.Subject.Location, 0f, false);
 		// Resets the facing to the owner's team default.
 		this.GetOrCreateAnimationState(fields.Subject).Facing = this.GetMirrorForTeam(fields.Subject.Owner);
@@ -485,7 +485,7 @@ public sealed partial class MissionScreen : IScreen
 
 	private void PlaySpottedSound(SessionFeedback.UnitReloadedFields fields)
 	{
-		this.PlaySoundAtHex(GameAccessors.GetAudioManager().Sounds.Units.Reload, fields.Subject.Location, 0f, false);
+		this.PlaySoundAtHex(GameAccessors.GetSoundBank().Sounds.Units.Reload, fields.Subject.Location, 0f, false);
 	}
 
 	private void PlaySwarmEvent(SessionFeedback.UnitConsumedFields fields)
@@ -500,13 +500,13 @@ public sealed partial class MissionScreen : IScreen
 			consumedState.StartBlink(0.9f);
 			consumedState.Blink.GetValue().LeavesCorpse = false;
 			consumedState.Blink.GetValue().IsEaten = true;
-			this.PlaySoundAtHex(GameAccessors.GetAudioManager().Sounds.Events.SwarmConsume, fields.Consumed.Location, 0f, false);
+			this.PlaySoundAtHex(GameAccessors.GetSoundBank().Sounds.Events.SwarmConsume, fields.Consumed.Location, 0f, false);
 		}
 		else if (consumerType.Movement == MovementRules.MyriadQueen)
 		{
 			// The animation is chosen by movement rules, while the sound below is chosen by target
 			// class.
-			Texture[] texture = (consumedType.Movement == default(MovementRules)) ? GameAccessors.GetStateManager().Assets.Myriad.Queen.EatInfantry : GameAccessors.GetStateManager().Assets.Myriad.Queen.EatVehicle;
+			Texture[] texture = (consumedType.Movement == default(MovementRules)) ? GameAccessors.GetSpriteSheets().Assets.Myriad.Queen.EatInfantry : GameAccessors.GetSpriteSheets().Assets.Myriad.Queen.EatVehicle;
 			consumerState.StartFrameCycle(texture);
 			this.RetireUnitAnimation(fields.Consumed);
 			// The two delays swap. With Amount 1 the body blinks late (0.8) and the sound comes
@@ -515,7 +515,7 @@ public sealed partial class MissionScreen : IScreen
 			consumedState.StartBlink(blinkDelay);
 			consumedState.Blink.GetValue().LeavesCorpse = false;
 			consumedState.Blink.GetValue().IsEaten = true;
-			Sound sound = (consumedType.GetTargetClass() == TargetClass.Infantry) ? GameAccessors.GetAudioManager().Sounds.Events.QueenEatInfantry : GameAccessors.GetAudioManager().Sounds.Events.QueenEatVehicle;
+			Sound sound = (consumedType.GetTargetClass() == TargetClass.Infantry) ? GameAccessors.GetSoundBank().Sounds.Events.QueenEatInfantry : GameAccessors.GetSoundBank().Sounds.Events.QueenEatVehicle;
 			float soundDelay = (fields.Amount == 1) ? 0.2f : 0.8f;
 			this.PlaySoundAtHex(sound, fields.Consumed.Location, soundDelay, false);
 		}
@@ -578,7 +578,7 @@ public sealed partial class MissionScreen : IScreen
 				this.ScrollSpeed = 0f;
 				this.Speed = AirstrikePhase.Targeting;
 				Audio.PlayOnce(this.session.CurrentMission().AirstrikeVoices[1]);
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Events.AirstrikeTargeting);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Events.AirstrikeTargeting);
 				return;
 			case AirstrikeState.Returning:
 				this.ScrollSpeed = 0f;
@@ -591,7 +591,7 @@ public sealed partial class MissionScreen : IScreen
 				{
 					this.Speed = AirstrikePhase.Recalled;
 					Audio.PlayOnce(this.session.CurrentMission().AirstrikeVoices[3]);
-					Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Events.AirstrikeRecalled);
+					Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Events.AirstrikeRecalled);
 				}
 				return;
 			case AirstrikeState.Rearming:
@@ -610,7 +610,7 @@ public sealed partial class MissionScreen : IScreen
 			{
 				this.ScrollSpeed = 0f;
 				this.Speed = AirstrikePhase.Targeting;
-				Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Events.AirstrikeTargeting, false, 0f, 0f, true, 1f);
+				Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Events.AirstrikeTargeting, false, 0f, 0f, true, 1f);
 				return;
 			}
 			// An orange rearm counts as a recall only when the last phase was Targeting. Other
@@ -619,7 +619,7 @@ public sealed partial class MissionScreen : IScreen
 			{
 				this.ScrollSpeed = 0f;
 				this.Speed = AirstrikePhase.Recalled;
-				Audio.PlaySound(GameAccessors.GetAudioManager().Sounds.Events.AirstrikeRecalled, false, 0f, 0f, true, 1f);
+				Audio.PlaySound(GameAccessors.GetSoundBank().Sounds.Events.AirstrikeRecalled, false, 0f, 0f, true, 1f);
 				return;
 			}
 		}
@@ -657,6 +657,6 @@ public sealed partial class MissionScreen : IScreen
 		this.IsHighlighted = (this.session.GetActiveTeam() == this.PlayerTeam && this.session.teamStates.Get(this.session.GetActiveTeam()).Supply > 0 && this.GetTeamSlot(this.session.GetActiveTeam()) > 0);
 		GameLogic.Instance.PendingMessage = MaybeHelper.None;
 		// The scripted-turn sound takes precedence over the player and enemy turn sounds.
-		Audio.PlaySound(this.session.CurrentMission().IsScripted ? GameAccessors.GetAudioManager().Sounds.Turns.ScriptedTurn : ((this.session.GetActiveTeam() == this.PlayerTeam) ? GameAccessors.GetAudioManager().Sounds.Turns.PlayerTurn : GameAccessors.GetAudioManager().Sounds.Turns.EnemyTurn), false, 0f, delay, false, 1f);
+		Audio.PlaySound(this.session.CurrentMission().IsScripted ? GameAccessors.GetSoundBank().Sounds.Turns.ScriptedTurn : ((this.session.GetActiveTeam() == this.PlayerTeam) ? GameAccessors.GetSoundBank().Sounds.Turns.PlayerTurn : GameAccessors.GetSoundBank().Sounds.Turns.EnemyTurn), false, 0f, delay, false, 1f);
 	}
 }

@@ -41,7 +41,7 @@ public sealed partial class MissionScreen : IScreen
                     {
                         if (this.session.controlPoints[i].currentTeam != unitMotionNewGameState.GetValue().controlPoints[i].currentTeam)
                         {
-                            Audio.PlayOnce(unit.Owner == PlayerTeam ? GameAccessors.GetAudioManager().Sounds.Alerts.CaptureFriendly : GameAccessors.GetAudioManager().Sounds.Alerts.CaptureEnemy);
+                            Audio.PlayOnce(unit.Owner == PlayerTeam ? GameAccessors.GetSoundBank().Sounds.Alerts.CaptureFriendly : GameAccessors.GetSoundBank().Sounds.Alerts.CaptureEnemy);
                             break;
                         }
                     }
@@ -158,15 +158,15 @@ public sealed partial class MissionScreen : IScreen
 
                 if (dir > 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartUp;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.DepartUp;
                 }
                 else if (dir < 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartDown;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.DepartDown;
                 }
                 else
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.DepartLevel;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.DepartLevel;
                 }
 
                 CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Below, srcPos, GetMirrorForDirection(dstHex - srcHex, unit.Owner), skidTexture, courseElapsedTime);
@@ -292,15 +292,15 @@ public sealed partial class MissionScreen : IScreen
 
                 if (dir > 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveUp;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.ArriveUp;
                 }
                 else if (dir < 0)
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveDown;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.ArriveDown;
                 }
                 else
                 {
-                    skidTexture = GameAccessors.GetStateManager().Assets.Effects.Dust.ArriveUp;
+                    skidTexture = GameAccessors.GetSpriteSheets().Assets.Effects.Dust.ArriveUp;
                 }
                 CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, dstPos, GetMirrorForDirection(dstHex - srcHex, unit.Owner), skidTexture, courseElapsedTime);
             }
@@ -510,16 +510,16 @@ public sealed partial class MissionScreen : IScreen
 
             if (ar.Angle.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.TrackStartFront.Length - 1);
-                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackStartBack, pointIndex));
-                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackStartFront, pointIndex));
+                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartFront.Length - 1);
+                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartBack, pointIndex));
+                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartFront, pointIndex));
             }
 
             if (ar.Angle.HasValue() || ar.Weight.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.TrackEndFront.Length - 1);
-                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackEndBack, pointIndex));
-                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.TrackEndFront, pointIndex));
+                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndFront.Length - 1);
+                tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndBack, pointIndex));
+                tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndFront, pointIndex));
             }
 
             SortingLayer destinationUnitTextureLayer;
@@ -546,9 +546,9 @@ public sealed partial class MissionScreen : IScreen
         if (ar.Slide.HasValue())
         {
             var frames = new List<Texture>();
-            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.Effects.SlideStart.Length - 1);
-            frames.AddRange(Enumerable.Skip(GameAccessors.GetStateManager().Assets.Effects.SlideStart, pointIndex));
-            frames.AddRange(GameAccessors.GetStateManager().Assets.Effects.SlideLoop);
+            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.SlideStart.Length - 1);
+            frames.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.SlideStart, pointIndex));
+            frames.AddRange(GameAccessors.GetSpriteSheets().Assets.Effects.SlideLoop);
 
             SortingLayer destinationUnitTextureLayer;
 
@@ -576,73 +576,73 @@ public sealed partial class MissionScreen : IScreen
         case MovementRules.Infantry:
             if (endsInUnit)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.InfantryEmbark;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.InfantryEmbark;
             }
             else if (startsInUnit)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.InfantryDisembark;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.InfantryDisembark;
             }
             else
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.InfantryMarch;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.InfantryMarch;
             }
             break;
         case MovementRules.WheeledVehicle:
             if (utd.Classification == SpecialUnitKind.LightWheeled)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.WheeledLight;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.WheeledLight;
             }
             else if (utd.Price > 1 || unitType == UnitType.USSR_Artillery_BM21)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.WheeledHeavy;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.WheeledHeavy;
             }
             else
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.Wheeled;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.Wheeled;
             }
             break;
         case MovementRules.TrackedVehicleSlow:
             if (utd.Classification == SpecialUnitKind.HeavyTank || utd.Classification == SpecialUnitKind.SuperHeavyTank || utd.Classification == SpecialUnitKind.AssaultGun)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.TrackedSlowHeavy;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.TrackedSlowHeavy;
             }
             else
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.TrackedSlow;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.TrackedSlow;
             }
             break;
         case MovementRules.TrackedVehicleFast:
             if (utd.Classification == SpecialUnitKind.HeavyTank || utd.Classification == SpecialUnitKind.SuperHeavyTank || utd.Classification == SpecialUnitKind.AssaultGun)
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.TrackedFastHeavy;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.TrackedFastHeavy;
             }
             else
             {
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.TrackedFast;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.TrackedFast;
             }
             break;
         case MovementRules.Helicopter:
             switch (utd.Hitbox)
             {
             case AircraftClass.Wheel:
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.HelicopterWheel;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.HelicopterWheel;
                 break;
             case AircraftClass.Jet:
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.HelicopterJet;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.HelicopterJet;
                 break;
             case AircraftClass.Transport:
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.HelicopterTransport;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.HelicopterTransport;
                 break;
             case AircraftClass.Light:
-                sound = GameAccessors.GetAudioManager().Sounds.Movement.HelicopterLight;
+                sound = GameAccessors.GetSoundBank().Sounds.Movement.HelicopterLight;
                 break;
             }
             break;
         case MovementRules.MyriadSwarm:
-            sound = GameAccessors.GetAudioManager().Sounds.Movement.Swarm;
+            sound = GameAccessors.GetSoundBank().Sounds.Movement.Swarm;
             break;
         case MovementRules.MyriadQueen:
-            sound = GameAccessors.GetAudioManager().Sounds.Movement.Queen;
+            sound = GameAccessors.GetSoundBank().Sounds.Movement.Queen;
             break;
         }
 
@@ -846,57 +846,57 @@ public sealed partial class MissionScreen : IScreen
 
         if (Enumerable.Any(ud.Abilities, DelegateCache.Instance.IsAbilityAvailable) && !unit.HasCommandAura)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Ability.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Ability.Hover, ResourceStrings.DecodeString(604509532), ResourceStrings.DecodeString(604509519)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Ability.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Ability.Hover, ResourceStrings.DecodeString(604509532), ResourceStrings.DecodeString(604509519)));
         }
 
         if (unit.IsCommander && unit.CooldownTurns < 2)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Ability.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Ability.Hover, ResourceStrings.DecodeString(604509851), ResourceStrings.DecodeString(604509828)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Ability.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Ability.Hover, ResourceStrings.DecodeString(604509851), ResourceStrings.DecodeString(604509828)));
         }
 
         if (this.session.IsConcealedAt(unit.Location, unit.Type))
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Concealed.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Concealed.Hover, ResourceStrings.DecodeString(604509907), ResourceStrings.DecodeString(604509757)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Concealed.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Concealed.Hover, ResourceStrings.DecodeString(604509907), ResourceStrings.DecodeString(604509757)));
         }
 
         if (ud.IsHelicopter() && unit.IsFlipped)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Land.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Land.Hover, ResourceStrings.DecodeString(604509819), ResourceStrings.DecodeString(604509806)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Land.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Land.Hover, ResourceStrings.DecodeString(604509819), ResourceStrings.DecodeString(604509806)));
         }
 
         if (ud.IsHelicopter() && !unit.IsFlipped)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.TakeOff.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.TakeOff.Hover, ResourceStrings.DecodeString(604510107), ResourceStrings.DecodeString(604510094)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.TakeOff.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.TakeOff.Hover, ResourceStrings.DecodeString(604510107), ResourceStrings.DecodeString(604510094)));
         }
 
         if (ud.Movement == MovementRules.MyriadSwarm)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Swarm.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Swarm.Hover, ResourceStrings.DecodeString(604510164), ResourceStrings.DecodeString(604510146)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Swarm.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Swarm.Hover, ResourceStrings.DecodeString(604510164), ResourceStrings.DecodeString(604510146)));
         }
 
         if (unit.IsOnCooldown())
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Cooldown.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Cooldown.Hover, ResourceStrings.DecodeString(604509982), ResourceStrings.DecodeString(604509962)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Cooldown.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Cooldown.Hover, ResourceStrings.DecodeString(604509982), ResourceStrings.DecodeString(604509962)));
         }
 
         if (System.Linq.Enumerable.Any(ud.Abilities, context.IsFreeAbility))
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.FreeAbility.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.FreeAbility.Hover, ResourceStrings.DecodeString(604510026), ResourceStrings.DecodeString(604510388)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.FreeAbility.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.FreeAbility.Hover, ResourceStrings.DecodeString(604510026), ResourceStrings.DecodeString(604510388)));
         }
 
         if (unit.IsDisabled)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Disabled.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Disabled.Hover, ResourceStrings.DecodeString(604510337), ResourceStrings.DecodeString(604510455)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Disabled.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Disabled.Hover, ResourceStrings.DecodeString(604510337), ResourceStrings.DecodeString(604510455)));
         }
 
         if (unit.Type == UnitType.Enemy_Infantry_AntiSwarmTeam)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.AntiSwarm.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.AntiSwarm.Hover, ResourceStrings.DecodeString(604510420), ResourceStrings.DecodeString(604510402)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.AntiSwarm.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.AntiSwarm.Hover, ResourceStrings.DecodeString(604510420), ResourceStrings.DecodeString(604510402)));
         }
 
         if (!unit.IsActive && unit.IsVisible)
         {
-            options.Add(new TexturePair(GameAccessors.GetStateManager().Interface.CommandIcons.Inactive.Normal, GameAccessors.GetStateManager().Interface.CommandIcons.Inactive.Hover, ResourceStrings.DecodeString(604510226), ResourceStrings.DecodeString(604510328)));
+            options.Add(new TexturePair(GameAccessors.GetSpriteSheets().Interface.CommandIcons.Inactive.Normal, GameAccessors.GetSpriteSheets().Interface.CommandIcons.Inactive.Hover, ResourceStrings.DecodeString(604510226), ResourceStrings.DecodeString(604510328)));
         }
 
         return options;

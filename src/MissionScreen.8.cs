@@ -95,7 +95,7 @@ public sealed partial class MissionScreen : IScreen
 				// Light-forest trees above the hex centre always take the sparse pool.
 				if ( state[hex] == Terrain.LightForest && tree.Position.Y < HexToScreen( hex ).Y )
 				{
-					tree.Element = random.PickRandom( GameAccessors.GetModManager().AlternateTrees.Sparse );
+					tree.Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().AlternateTrees.Sparse );
 				}
 				else
 				{
@@ -105,11 +105,11 @@ public sealed partial class MissionScreen : IScreen
 					float clusterChance = Utility.Remap( clusterCenters.Select( ( point )=>Vector2.Distance( tree.Position, point ) ).Min(), 100f, 300f, 1f, minimum );
 					if ( random.NextChance( clusterChance ) )
 					{
-						tree.Element = random.PickRandom( GameAccessors.GetModManager().AlternateTrees.Clustered );
+						tree.Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().AlternateTrees.Clustered );
 					}
 					else
 					{
-						tree.Element = random.PickRandom( GameAccessors.GetModManager().AlternateTrees.Primary );
+						tree.Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().AlternateTrees.Primary );
 					}
 				}
 			}
@@ -123,11 +123,11 @@ public sealed partial class MissionScreen : IScreen
 				{
 					if ( tree.Position.Y < HexToScreen( hex ).Y )
 					{
-						tree.Element = random.PickRandom( GameAccessors.GetModManager().Trees.LightForestBack );
+						tree.Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.LightForestBack );
 					}
 					else
 					{
-						tree.Element = random.PickRandom( GameAccessors.GetModManager().Trees.Common );
+						tree.Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.Common );
 					}
 				}
 				else
@@ -137,15 +137,15 @@ public sealed partial class MissionScreen : IScreen
 					// Pools are split 1% rare, 9% uncommon and 90% common.
 					if ( roll < 0.01f )
 					{
-						pool = GameAccessors.GetModManager().Trees.Rare;
+						pool = GameAccessors.GetSpriteAtlasLayout().Trees.Rare;
 					}
 					else if ( roll < 0.1f )
 					{
-						pool = GameAccessors.GetModManager().Trees.Uncommon;
+						pool = GameAccessors.GetSpriteAtlasLayout().Trees.Uncommon;
 					}
 					else
 					{
-						pool = GameAccessors.GetModManager().Trees.Common;
+						pool = GameAccessors.GetSpriteAtlasLayout().Trees.Common;
 					}
 
 					tree.Element = random.PickRandom( pool );
@@ -167,7 +167,7 @@ public sealed partial class MissionScreen : IScreen
 				bool openRight = state[hex + new Hex( 0, 1 )] != Terrain.Forest && tree.Position.X > HexToScreen( hex ).X;
 				if ( openLeft || openRight )
 				{
-					SpriteInfo[] pool = GetRules().Detail == DetailLevel.Low ? GameAccessors.GetModManager().AlternateTrees.Sparse : GameAccessors.GetModManager().Trees.Common;
+					SpriteInfo[] pool = GetRules().Detail == DetailLevel.Low ? GameAccessors.GetSpriteAtlasLayout().AlternateTrees.Sparse : GameAccessors.GetSpriteAtlasLayout().Trees.Common;
 					tree.Element = random.PickRandom( pool );
 				}
 			}
@@ -175,7 +175,7 @@ public sealed partial class MissionScreen : IScreen
 
 		foreach ( Vector2 hivePosition in hivePositions )
 		{
-			SpriteInfo[] ringTrees = GameAccessors.GetModManager().Trees.HiveTrees.Shuffled( random ).ToArray();
+			SpriteInfo[] ringTrees = GameAccessors.GetSpriteAtlasLayout().Trees.HiveTrees.Shuffled( random ).ToArray();
 			// Seven trees about 51 degrees apart, each jittered by up to 20 degrees, span 357
 			// degrees. ringTrees[index] needs HiveTrees to hold at least seven sprites.
 			for ( int index = 0; index < 7; index++ )
@@ -227,7 +227,7 @@ public sealed partial class MissionScreen : IScreen
 							new Tree
 							{
 								Position = hivePosition + new Vector2( radius, 0 ).Rotated( degrees * 0.017453292f ) + RandomOffset( random, 10f ),
-								Element = random.NextChance( 0.2f ) ? random.PickRandom( GameAccessors.GetModManager().Trees.HiveAccents ) : random.PickRandom( GameAccessors.GetModManager().Trees.Shrubs ),
+								Element = random.NextChance( 0.2f ) ? random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.HiveAccents ) : random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.Shrubs ),
 							} );
 					}
 				}
@@ -270,7 +270,7 @@ public sealed partial class MissionScreen : IScreen
 								new Tree
 								{
 									Position = HexToScreen( hex ) + RandomOffset( random, 50f ),
-									Element = random.PickRandom( GameAccessors.GetModManager().Trees.HiveTrees ),
+									Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.HiveTrees ),
 								} );
 						}
 						else if ( weight > 1.5f * roll )
@@ -279,7 +279,7 @@ public sealed partial class MissionScreen : IScreen
 								new Tree
 								{
 									Position = HexToScreen( hex ) + RandomOffset( random, 50f ),
-									Element = random.PickRandom( GameAccessors.GetModManager().Trees.Shrubs ),
+									Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.Shrubs ),
 								} );
 						}
 					}
@@ -291,7 +291,7 @@ public sealed partial class MissionScreen : IScreen
 								new Tree
 								{
 									Position = HexToScreen( hex ) + new Vector2( 70f, 0 ).Rotated( ( 30 + random.NextInt( 0, 6 ) * 60 ) * 0.017453292f ) + RandomOffset( random, 10f ),
-									Element = random.PickRandom( GameAccessors.GetModManager().Trees.Rocks ),
+									Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.Rocks ),
 								} );
 						}
 						else
@@ -300,7 +300,7 @@ public sealed partial class MissionScreen : IScreen
 								new Tree
 								{
 									Position = HexToScreen( hex ) + RandomOffset( random, 60f ),
-									Element = random.PickRandom( GameAccessors.GetModManager().Trees.GroundCover ),
+									Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.GroundCover ),
 									Layer = SortingLayer.GroundDetails,
 								} );
 						}
@@ -325,7 +325,7 @@ public sealed partial class MissionScreen : IScreen
 						new Tree
 						{
 							Position = center + new Vector2( distance, 0f ).Rotated( angle ),
-							Element = random.PickRandom( GameAccessors.GetModManager().Trees.WaterPlants ),
+							Element = random.PickRandom( GameAccessors.GetSpriteAtlasLayout().Trees.WaterPlants ),
 						} );
 				}
 			}

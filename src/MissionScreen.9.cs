@@ -27,8 +27,8 @@ public sealed partial class MissionScreen : IScreen
             foreach (Hex hex in hiveHexes)
             {
                 SpriteBatch.DrawTextureAt(
-                    GameAccessors.GetStateManager().TerrainArt.HiveBase,
-                    HexToScreen(hex) - GameAccessors.GetStateManager().TerrainArt.HiveBase.Size / 2);
+                    GameAccessors.GetSpriteSheets().TerrainArt.HiveBase,
+                    HexToScreen(hex) - GameAccessors.GetSpriteSheets().TerrainArt.HiveBase.Size / 2);
             }
         }
 
@@ -40,7 +40,7 @@ public sealed partial class MissionScreen : IScreen
             {
                 if (state.GetTerrainAt(hex) == Terrain.SpireField)
                 {
-                    Texture[] textures = GameAccessors.GetStateManager().TerrainArt.SpireTextures;
+                    Texture[] textures = GameAccessors.GetSpriteSheets().TerrainArt.SpireTextures;
                     Texture texture = textures[PickVariantIndex(hex, textures.Length)];
                     SpriteBatch.DrawTextureAt(texture, HexToScreen(hex) - texture.Size / 2);
                 }
@@ -126,7 +126,7 @@ public sealed partial class MissionScreen : IScreen
             using (SpriteBatch.SaveState())
             {
                 SpriteBatch.SetTarget(waterMask);
-                Texture[] shadows = GameAccessors.GetStateManager().EffectArt.ShoreShadows;
+                Texture[] shadows = GameAccessors.GetSpriteSheets().EffectArt.ShoreShadows;
                 // The rightmost factor acts first: the unit quad is shifted to centre on the
                 // origin, then scaled to the texture size. The hex translation applied at draw
                 // time then centres it on the hex.
@@ -163,7 +163,7 @@ public sealed partial class MissionScreen : IScreen
             using (SpriteBatch.SaveState())
             {
                 SpriteBatch.SetTarget(waterMask);
-                Texture shoreTexture = GameAccessors.GetStateManager().TerrainArt.ShoreTexture;
+                Texture shoreTexture = GameAccessors.GetSpriteSheets().TerrainArt.ShoreTexture;
                 Matrix4 shoreTransform = Matrix4.Scale(shoreTexture.Size.ToVector3(1f)) * Matrix4.Translation(new Vector2(-0.5f, -0.5f));
                 foreach (Hex hex in shoreHexes)
                 {
@@ -212,18 +212,18 @@ public sealed partial class MissionScreen : IScreen
             // blank texture instead of a ripple frame.
             if (focus.HasValue() && !GetRules().Highlight.HasValue() && !GetRules().Overlay.HasValue())
             {
-                int rippleCount = GameAccessors.GetStateManager().EffectArt.RippleFrames.Length;
+                int rippleCount = GameAccessors.GetSpriteSheets().EffectArt.RippleFrames.Length;
                 // Frame count over count/30 seconds plays at 30 frames per second, so 45 frames
                 // loop every 1.5 s. The index stays below count only while the looping counter is
                 // below 1.
                 int rippleFrame = (int)(rippleCount * Time.GetLoopingCounter(SimTime.FromSeconds(rippleCount / 30f)));
-                SpriteBatch.SetTextureSlot(6, GameAccessors.GetStateManager().EffectArt.RippleFrames[rippleFrame]);
+                SpriteBatch.SetTextureSlot(6, GameAccessors.GetSpriteSheets().EffectArt.RippleFrames[rippleFrame]);
                 waterParameters.G = focus.GetValue().X / InputHelper.ScreenWidth;
                 waterParameters.B = focus.GetValue().Y / InputHelper.FullScreenHeight;
             }
             else
             {
-                SpriteBatch.SetTextureSlot(6, GameAccessors.GetStateManager().BlankTexture);
+                SpriteBatch.SetTextureSlot(6, GameAccessors.GetSpriteSheets().BlankTexture);
             }
             foreach (Triangle triangle in waterTriangles)
             {
@@ -258,8 +258,8 @@ public sealed partial class MissionScreen : IScreen
                     // Each steam hex picks one of two frame sets by hash and animates at 30 frames
                     // per second.
                     Texture[] textures = PickVariantIndex(hex, 2) == 0
-                        ? GameAccessors.GetStateManager().TerrainArt.SteamFramesA
-                        : GameAccessors.GetStateManager().TerrainArt.SteamFramesB;
+                        ? GameAccessors.GetSpriteSheets().TerrainArt.SteamFramesA
+                        : GameAccessors.GetSpriteSheets().TerrainArt.SteamFramesB;
                     int frame = (int)(textures.Length * Time.GetLoopingCounter(SimTime.FromSeconds(textures.Length / 30f)));
                     SpriteBatch.DrawTextureAt(textures[frame], HexToScreen(hex) + new Vector2(-38f, -20f));
                 }
@@ -309,7 +309,7 @@ public sealed partial class MissionScreen : IScreen
                         adjacencyFlags |= 0x20;
                     }
                     int spriteVariantIndex = PickVariantIndex(hex, GetRules().RoadVariantCount);
-                    int roadVariantIndex = MaybeExtensions.GetMaybe(GameAccessors.GetResourceManager().RoadShapeIndices, adjacencyFlags).GetValueOrDefault(0);
+                    int roadVariantIndex = MaybeExtensions.GetMaybe(GameAccessors.GetWeaponProfiles().RoadShapeIndices, adjacencyFlags).GetValueOrDefault(0);
                     SpriteInfo roadVariant = GetRules().Roads.Get(roadVariantIndex, spriteVariantIndex);
                     Vector2 textureOffsetPosition = HexToScreen(hex) - 0.5f * roadVariant.Size;
                     SpriteBatch.DrawTextureFromSource(roadVariant.Sprite, Color.White, textureOffsetPosition, roadVariant.Size, roadVariant.Position);
@@ -428,7 +428,7 @@ public sealed partial class MissionScreen : IScreen
                             adjacencyFlags |= 0x20;
                         }
                         int clicheIndex = PickVariantIndex(hex, GetRules().RoadVariantCount);
-                        int variant = MaybeExtensions.GetMaybe(GameAccessors.GetResourceManager().RoadShapeIndices, adjacencyFlags).GetValueOrDefault(0);
+                        int variant = MaybeExtensions.GetMaybe(GameAccessors.GetWeaponProfiles().RoadShapeIndices, adjacencyFlags).GetValueOrDefault(0);
                         SpriteInfo texture = GetRules().RoadShadows.Get(variant, clicheIndex);
                         Vector2 centeredTextureOffset = HexToScreen(hex) - 0.5f * texture.Size;
                         // Same half-scale rule as the water quads: the destination is halved and
@@ -502,7 +502,7 @@ public sealed partial class MissionScreen : IScreen
         }
         // The tree shade is drawn after the saved state is restored, so it uses the outer shader
         // rather than the masked one.
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().EffectArt.TreeShade, Vector2.Zero);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().EffectArt.TreeShade, Vector2.Zero);
     }
 
     public static void DrawSortedSprites(IEnumerable<SortableSprite> sortableSprites, Maybe<Color> colorMask, Texture verticalTexture)
@@ -531,7 +531,7 @@ public sealed partial class MissionScreen : IScreen
                 // Only VerticalElement sprites that are not KeepOnScreen get the vertical texture
                 // in slot 1; every other sprite gets plain white.
                 bool useVerticalTexture = gfx.Layer == SortingLayer.VerticalElement && !gfx.KeepOnScreen;
-                SpriteBatch.SetTextureSlot(1, useVerticalTexture ? verticalTexture : GameAccessors.GetStateManager().WhiteTexture);
+                SpriteBatch.SetTextureSlot(1, useVerticalTexture ? verticalTexture : GameAccessors.GetSpriteSheets().WhiteTexture);
                 if (gfx.Source.HasValue())
                 {
                     // Even-coordinate rounding follows the camera mode for sourced and transformed
@@ -653,7 +653,7 @@ public sealed partial class MissionScreen : IScreen
         Bounds2 rect = InputHelper.GetBottomBounds();
         Vector2 debugTextOriginPosition = rect.TopLeft;
         debugText.Position = debugTextOriginPosition.Translated(40f, -60f);
-        debugText.Font = GameAccessors.GetWindowManager().DebugFont;
+        debugText.Font = GameAccessors.GetFontSet().DebugFont;
         Action<string> scribble = debugText.PrintLine;
         Mission scenario = Missions.GetMission(Context.MissionId);
         Layout team = scenario.UnitsByTeam.For(Team.Blue);
@@ -757,7 +757,7 @@ public sealed partial class MissionScreen : IScreen
             || previousFocus.GetUnitId() != newFocus.GetUnitId()
             || previousFocus.GetUnitType() != newFocus.GetUnitType())
         {
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Sounds.Interface.FocusChange);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Sounds.Interface.FocusChange);
         }
         PendingView = newFocus;
     }
@@ -775,22 +775,22 @@ public sealed partial class MissionScreen : IScreen
         {
             if (difficulty == Difficulty.Easy)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundLowEasy;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundLowEasy;
                 return;
             }
             if (difficulty == Difficulty.Normal)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundLowNormal;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundLowNormal;
                 return;
             }
             if (difficulty == Difficulty.Hard)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundLowHard;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundLowHard;
                 return;
             }
             if (difficulty == Difficulty.Expert)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundLowExpert;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundLowExpert;
                 return;
             }
             throw new UnsupportedShapeException();
@@ -799,22 +799,22 @@ public sealed partial class MissionScreen : IScreen
         {
             if (difficulty == Difficulty.Easy)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundHighEasy;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundHighEasy;
                 return;
             }
             if (difficulty == Difficulty.Normal)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundHighNormal;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundHighNormal;
                 return;
             }
             if (difficulty == Difficulty.Hard)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundHighHard;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundHighHard;
                 return;
             }
             if (difficulty == Difficulty.Expert)
             {
-                GameLogic.Instance.Background = GameAccessors.GetResourceManager().BackgroundHighExpert;
+                GameLogic.Instance.Background = GameAccessors.GetWeaponProfiles().BackgroundHighExpert;
                 return;
             }
             throw new UnsupportedShapeException();
@@ -894,11 +894,11 @@ public sealed partial class MissionScreen : IScreen
         {
             if (useAlternateLayout)
             {
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Hud.ObjectivePanel.AlternateFrame, new Vector2(108f, 1966f));
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.AlternateFrame, new Vector2(108f, 1966f));
             }
             else
             {
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Hud.ObjectivePanel.Frame, new Vector2(108f, 1934f));
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.Frame, new Vector2(108f, 1934f));
             }
             headerText = objective.Contested ? ResourceStrings.DecodeString(604530752) : ResourceStrings.DecodeString(604530805);
             for (int index = 0; index < screen.session.controlPoints.Length; index++)
@@ -906,8 +906,8 @@ public sealed partial class MissionScreen : IScreen
                 if (screen.session.controlPoints[index].Owner.HasValue())
                 {
                     Texture marker = screen.session.controlPoints[index].Owner.GetValue() == screen.PlayerTeam
-                        ? (useAlternateLayout ? GameAccessors.GetStateManager().Hud.ObjectivePanel.AlternateOwnMarker : GameAccessors.GetStateManager().Hud.ObjectivePanel.OwnMarker)
-                        : (useAlternateLayout ? GameAccessors.GetStateManager().Hud.ObjectivePanel.AlternateEnemyMarker : GameAccessors.GetStateManager().Hud.ObjectivePanel.EnemyMarker);
+                        ? (useAlternateLayout ? GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.AlternateOwnMarker : GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.OwnMarker)
+                        : (useAlternateLayout ? GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.AlternateEnemyMarker : GameAccessors.GetSpriteSheets().Hud.ObjectivePanel.EnemyMarker);
                     // Only owned points get a marker, one slot per index. Index 3 sits at x 434 in
                     // the alternate layout and at 428 in the default.
                     Vector2 position = useAlternateLayout ? new Vector2(128f, 2004f) + new Vector2(index * 102, 0f) : new Vector2(128f, 1958f) + new Vector2(index * 100, 0f);

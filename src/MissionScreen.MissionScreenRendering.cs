@@ -143,7 +143,7 @@ public sealed partial class MissionScreen
 			}
 			else
 			{
-				float loopLength = GameAccessors.GetStateManager().Assets.drv.ebt.Length / GameConstants.MinViewHeight;
+				float loopLength = GameAccessors.GetSpriteSheets().Assets.drv.ebt.Length / GameConstants.MinViewHeight;
 
 				if (state.Slide.GetValue().oif >= loopLength)
 				{
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen
 		if (state.WaitTime.HasValue())
 		{
 			state.WaitTime = state.WaitTime.GetValue() + deltaTime;
-			if (state.WaitTime.GetValue() >= GameAccessors.GetStateManager().Assets.drv.ech.Length / GameConstants.MinViewHeight)
+			if (state.WaitTime.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ech.Length / GameConstants.MinViewHeight)
 			{
 				state.WaitTime = MaybeHelper.None;
 				// Same -deltaTime trick: the Angle block below adds deltaTime this frame, so the
@@ -203,7 +203,7 @@ public sealed partial class MissionScreen
 		if (state.Weight.HasValue())
 		{
 			state.Weight = state.Weight.GetValue() + deltaTime;
-			if (state.Weight.GetValue() >= GameAccessors.GetStateManager().Assets.drv.ecj.Length / GameConstants.MinViewHeight)
+			if (state.Weight.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length / GameConstants.MinViewHeight)
 			{
 				state.Weight = MaybeHelper.None;
 			}
@@ -211,7 +211,7 @@ public sealed partial class MissionScreen
 
 		if (state.Angle.HasValue())
 		{
-			float angleLength = GameAccessors.GetStateManager().Assets.drv.ecd.Length / GameConstants.MinViewHeight;
+			float angleLength = GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length / GameConstants.MinViewHeight;
 			state.Angle = state.Angle.GetValue() + deltaTime;
 
 			if (state.Angle.GetValue() >= angleLength)
@@ -342,32 +342,32 @@ public sealed partial class MissionScreen
 		Maybe<Texture[]> deathEffect = MaybeHelper.None;
 		if (state.WaitTime.HasValue() && state.WaitTime.GetValue() >= 0)
 		{
-			Texture[] explosion = GameAccessors.GetStateManager().Assets.drv.ech;
-			Texture[] backdrop = GameAccessors.GetStateManager().Assets.drv.ecg;
+			Texture[] explosion = GameAccessors.GetSpriteSheets().Assets.drv.ech;
+			Texture[] backdrop = GameAccessors.GetSpriteSheets().Assets.drv.ecg;
 
 			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
 			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
 			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
 			// use EmptyTexture instead.
 			int backdropFrame = explosionFrame - explosion.Length + backdrop.Length;
-			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().EmptyTexture, explosion[explosionFrame] };
+			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetSpriteSheets().EmptyTexture, explosion[explosionFrame] };
 		}
 		else if (state.Weight.HasValue())
 		{
-			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.drv.ecj.Length - 1);
+			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().Assets.drv.eci[flashFrame],
-				GameAccessors.GetStateManager().Assets.drv.ecj[flashFrame]
+				GameAccessors.GetSpriteSheets().Assets.drv.eci[flashFrame],
+				GameAccessors.GetSpriteSheets().Assets.drv.ecj[flashFrame]
 			};
 		}
 		else if (state.Angle.HasValue())
 		{
-			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().Assets.drv.ecd.Length - 1);
+			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().Assets.drv.ecc[dirtFrame],
-				GameAccessors.GetStateManager().Assets.drv.ecd[dirtFrame]
+				GameAccessors.GetSpriteSheets().Assets.drv.ecc[dirtFrame],
+				GameAccessors.GetSpriteSheets().Assets.drv.ecd[dirtFrame]
 			};
 		}
 
@@ -494,11 +494,11 @@ public sealed partial class MissionScreen
 
 			if (terrain == Terrain.Sea)
 			{
-				airIndicator = GameAccessors.GetStateManager().Assets.drv.ebm;
+				airIndicator = GameAccessors.GetSpriteSheets().Assets.drv.ebm;
 			}
 			else if (terrain == Terrain.Road)
 			{
-				airIndicator = GameAccessors.GetStateManager().Assets.drv.ebn;
+				airIndicator = GameAccessors.GetSpriteSheets().Assets.drv.ebn;
 			}
 
 			if (airIndicator.HasValue())
@@ -555,11 +555,11 @@ public sealed partial class MissionScreen
 
 		if (unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
 		{
-			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().Assets.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetSpriteSheets().Assets.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
 
 			if (unit.Type == UnitType.Myriad_Hive)
 			{
-				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().Assets.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetSpriteSheets().Assets.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
 			}
 		}
 
@@ -587,13 +587,13 @@ public sealed partial class MissionScreen
 
 		if (unit.Type == UnitType.Myriad_Hive)
 		{
-			Texture[] lowerFrames = GameAccessors.GetStateManager().Assets.dtj.ehk.ehw;
+			Texture[] lowerFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehw;
 			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
 
 			state.Clock = Utility.Repeat(state.Clock + deltaTime, GameConstants.ScrollMargin);
 
-			Texture[] shaftFrames = GameAccessors.GetStateManager().Assets.dtj.ehk.ehx;
+			Texture[] shaftFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehx;
 			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 		}
@@ -629,20 +629,20 @@ public sealed partial class MissionScreen
 		{
 			if (state.Slide.GetValue().IsIntro)
 			{
-				Texture[] introFrames = GameAccessors.GetStateManager().Assets.drv.ebu;
+				Texture[] introFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebu;
 				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 			else if (state.Slide.GetValue().EndElapsed < 2f / GameConstants.MinViewHeight)
 			{
-				Texture[] loopFrames = GameAccessors.GetStateManager().Assets.drv.ebt;
+				Texture[] loopFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebt;
 				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 
 			if (state.Slide.GetValue().IsEnding && state.Slide.GetValue().EndElapsed >= 0)
 			{
-				Texture[] hitFrames = GameAccessors.GetStateManager().Assets.drv.ebs;
+				Texture[] hitFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebs;
 				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().EndElapsed * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
@@ -786,10 +786,10 @@ public sealed partial class MissionScreen
 	/// </summary>
 	private void PlayHexEffect(Hex hex)
 	{
-		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().Assets.drv.ecb, 0);
+		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetSpriteSheets().Assets.drv.ecb, 0);
 		effect.IsVisible = true;
 
-		Audio.PlaySound(GameAccessors.GetAudioManager().Groups.fvh.fvl, false, 0f, 0f, false, 1f);
+		Audio.PlaySound(GameAccessors.GetSoundBank().Groups.fvh.fvl, false, 0f, 0f, false, 1f);
 	}
 
 	/// <summary>
@@ -929,12 +929,12 @@ public sealed partial class MissionScreen
 		{
 			// Indexed by childCount - 1, so these arrays need at least childCount entries.
 			Texture separator = (unit.Owner == team ?
-				GameAccessors.GetStateManager().Interface.ccz.cld
-				: GameAccessors.GetStateManager().Interface.ccz.clf)[childCount - 1];
+				GameAccessors.GetSpriteSheets().Interface.ccz.cld
+				: GameAccessors.GetSpriteSheets().Interface.ccz.clf)[childCount - 1];
 
 			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.GetWidth(), 0),
 				tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().Interface.ccz.cle[childCount - 1]));
+				GameAccessors.GetSpriteSheets().Interface.ccz.cle[childCount - 1]));
 		}
 
 		if (showSpotIcon)
@@ -943,17 +943,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				spotIcon = GameAccessors.GetStateManager().Interface.ccy.cdh;
+				spotIcon = GameAccessors.GetSpriteSheets().Interface.ccy.cdh;
 			}
 			else
 			{
 				spotIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().Interface.ccy.cdf
-					: GameAccessors.GetStateManager().Interface.ccy.cdi;
+					GameAccessors.GetSpriteSheets().Interface.ccy.cdf
+					: GameAccessors.GetSpriteSheets().Interface.ccy.cdi;
 			}
 
 			draw(SortableSprite.CreateOverlay(spotIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().Interface.ccy.cdg));
+				GameAccessors.GetSpriteSheets().Interface.ccy.cdg));
 		}
 		else if (showSquadIcon)
 		{
@@ -961,17 +961,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				squadIcon = GameAccessors.GetStateManager().Interface.ccy.cdl;
+				squadIcon = GameAccessors.GetSpriteSheets().Interface.ccy.cdl;
 			}
 			else
 			{
 				squadIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().Interface.ccy.cdj
-					: GameAccessors.GetStateManager().Interface.ccy.cdm;
+					GameAccessors.GetSpriteSheets().Interface.ccy.cdj
+					: GameAccessors.GetSpriteSheets().Interface.ccy.cdm;
 			}
 
 			draw(SortableSprite.CreateOverlay(squadIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().Interface.ccy.cdk));
+				GameAccessors.GetSpriteSheets().Interface.ccy.cdk));
 		}
 	}
 }

@@ -747,7 +747,7 @@ public static class Missions
             MissionId = MissionID.C223,
             Scenario = new MapHolder("Mangal El-Din"),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fza,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fza,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 0, 10 },
@@ -799,7 +799,7 @@ public static class Missions
             MissionId = MissionID.C232,
             Scenario = new MapHolder("Tharthar Lake"),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fzb,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzb,
             StartPosition = (Maybe<Vector2>)new Vector2(1112f, 200f),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -1079,7 +1079,7 @@ public static class Missions
             MissionId = MissionID.C252,
             Scenario = new MapHolder("Lost And Lost"),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fzc,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzc,
             StartPosition = (Maybe<Vector2>)new Vector2(2629f, 100f),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -1400,7 +1400,7 @@ public static class Missions
             MissionId = MissionID.C323,
             Scenario = new MapHolder("Passing The Torch"),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fze,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fze,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 15, 0, 0 },
@@ -1644,7 +1644,7 @@ public static class Missions
             MissionId = MissionID.C342,
             Scenario = new MapHolder("Shut The Door Please"),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fzf,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzf,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 0, 15 },
@@ -1900,7 +1900,7 @@ public static class Missions
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tairstrikes),
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fzd,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzd,
             AntagonistFactory = () => new OrangeAntagonist(),
             IsTutorial = true,
             Notes = "__Artillery",
@@ -1946,9 +1946,9 @@ public static class Missions
             AntagonistFactory = () => new OrangeAntagonist(),
             UnitsByTeam = tempStandardPlayerSetup,
             FirstTeamFlag = true,
-            Sounds = GameAccessors.GetAudioManager().Groups.AirstrikeVoiceSets.fzg,
+            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzg,
             Victory = (DetailLevel)1,
-            Music = GameAccessors.GetAudioManager().MusicTracks.gas,
+            Music = GameAccessors.GetSoundBank().MusicTracks.gas,
             Description = "BossMeshInDev"
         });
 

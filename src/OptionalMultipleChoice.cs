@@ -246,7 +246,7 @@ public static class StyleFactory
                     || !allHitArea.Contains(InputHelper.GetCursorPosition() - InputHelper.GetMouseDelta())))
             {
                 Audio.PlayOnce(
-                    GameAccessors.GetAudioManager()
+                    GameAccessors.GetSoundBank()
                                  .Groups.InterfaceSounds.HoverSound);
             }
         }
@@ -284,25 +284,25 @@ public static class StyleFactory
                     if (isOriginBoundary)
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdv.cea
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdv.ced;
                     }
                     else if (isBeingDragged)
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdt.cef
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdt.cei;
                     }
                     else
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdu.cen
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdu.ceq;
                     }
 
@@ -322,25 +322,25 @@ public static class StyleFactory
                     if (isOriginBoundary)
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdv.cdz
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdv.cec;
                     }
                     else if (isBeingDragged)
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdt.cee
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdt.ceh;
                     }
                     else
                     {
                         texture = showRequiredInfo
-                            ? GameAccessors.GetStateManager()
+                            ? GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdu.cem
-                            : GameAccessors.GetStateManager()
+                            : GameAccessors.GetSpriteSheets()
                                 .Interface.cct.cdu.cep;
                     }
 
@@ -358,9 +358,9 @@ public static class StyleFactory
             if (!isCompatible && !isActiveLevel)
             {
                 var zoomBackground = isBeingDragged || isOriginBoundary
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccp
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.cco;
 
                 // Only one digit is shown, so strength 12 displays as 2.
@@ -523,7 +523,7 @@ public static class StyleFactory
                                                                   + new Vector2(-6, -166);
 
                                                 SpriteBatch.DrawTextureAt(
-                                                    GameAccessors.GetStateManager()
+                                                    GameAccessors.GetSpriteSheets()
                                                         .Interface.cct.cdq,
                                                     trashCenter);
 
@@ -580,17 +580,17 @@ public static class StyleFactory
                                                 {
                                                     if (isOriginBoundary)
                                                     {
-                                                        texture = GameAccessors.GetStateManager()
+                                                        texture = GameAccessors.GetSpriteSheets()
                                                                     .Interface.cct.cdv.ceb;
                                                     }
                                                     else if (isChildIconBeingHovered)
                                                     {
-                                                        texture = GameAccessors.GetStateManager()
+                                                        texture = GameAccessors.GetSpriteSheets()
                                                                     .Interface.cct.cdt.ceg;
                                                     }
                                                     else
                                                     {
-                                                        texture = GameAccessors.GetStateManager()
+                                                        texture = GameAccessors.GetSpriteSheets()
                                                                     .Interface.cct.cdu.ceo;
                                                     }
 
@@ -618,17 +618,17 @@ public static class StyleFactory
                                                 if (isOriginBoundary)
                                                 {
                                                     texture = i == children.Count - 1
-                                                        ? GameAccessors.GetStateManager()
+                                                        ? GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdv.cdy
-                                                        : GameAccessors.GetStateManager()
+                                                        : GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdv.cdw;
                                                 }
                                                 else
                                                 {
                                                     texture = i == children.Count - 1
-                                                        ? GameAccessors.GetStateManager()
+                                                        ? GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdu.cel
-                                                        : GameAccessors.GetStateManager()
+                                                        : GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdu.cej;
                                                 }
 
@@ -645,9 +645,9 @@ public static class StyleFactory
                                                 if (itemPadding > 0)
                                                 {
                                                     texture = isOriginBoundary
-                                                        ? GameAccessors.GetStateManager()
+                                                        ? GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdv.cdx
-                                                        : GameAccessors.GetStateManager()
+                                                        : GameAccessors.GetSpriteSheets()
                                                             .Interface.cct.cdu.cek;
 
                                                     SpriteBatch.DrawTextureRect(
@@ -794,59 +794,59 @@ public static class StyleFactory
                 // Off-turn, blackBuff and hiddenBuff share one texture, and greenBuff and redBuff
                 // share another. The passes only look different on the active turn.
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfw
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgd;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfj
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfp;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfz
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgd;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfl
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfp;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfh.cfs;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgt
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgz;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgh
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgn;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgv
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgz;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgj
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgn;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfg.cgq;
 
                 break;
@@ -860,59 +860,59 @@ public static class StyleFactory
             {
             case RenderLayer.Player:
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgb
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgf;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfn
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfq;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cga
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgf;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfm
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfq;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfh.cfu;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgx
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cha;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgl
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgo;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgw
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cha;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgk
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgo;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfg.cgr;
 
                 break;
@@ -926,59 +926,59 @@ public static class StyleFactory
             {
             case RenderLayer.Player:
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfv
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgc;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfi
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfo;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfy
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cgc;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfk
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cfo;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfh.cfr;
 
                 break;
             case RenderLayer.Enemy:
                 blackBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgs
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgy;
 
                 greenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgg
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgm;
 
                 hiddenBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgu
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgy;
 
                 redBuff = isActiveTurn
-                    ? GameAccessors.GetStateManager()
+                    ? GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgi
-                    : GameAccessors.GetStateManager()
+                    : GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfg.cgm;
 
-                draggableBg = GameAccessors.GetStateManager()
+                draggableBg = GameAccessors.GetSpriteSheets()
                                 .Interface.ccv.cfg.cgp;
 
                 break;
@@ -1054,7 +1054,7 @@ public static class StyleFactory
                         Color.White.WithAlpha(opacity),
                         SortingLayer.HealthbarsAndStatusIcons,
                         Mirror.None,
-                        GameAccessors.GetStateManager()
+                        GameAccessors.GetSpriteSheets()
                             .Interface.ccv.cfh.cge));
 
                 worldPosition.X += blackBuff.GetWidth() + overlay;
@@ -1095,7 +1095,7 @@ public static class StyleFactory
                     draggableBg,
                     bounds,
                     Color.White.WithAlpha(opacity),
-                    GameAccessors.GetStateManager()
+                    GameAccessors.GetSpriteSheets()
                         .Interface.ccv.cfh.cft));
         }
 
@@ -1110,9 +1110,9 @@ public static class StyleFactory
         int maxWidth)
     {
         var font = isBlack
-            ? GameAccessors.GetWindowManager()
+            ? GameAccessors.GetFontSet()
                 .Font6
-            : GameAccessors.GetWindowManager()
+            : GameAccessors.GetFontSet()
                 .Font8;
 
         var extraSpace = isBlack
@@ -1185,9 +1185,9 @@ public static class StyleFactory
         {
         case TextAlign.Body:
             baseFont = drawBorder
-                ? GameAccessors.GetWindowManager()
+                ? GameAccessors.GetFontSet()
                     .Font15
-                : GameAccessors.GetWindowManager()
+                : GameAccessors.GetFontSet()
                     .Font16;
 
             extraSpaceA = 1;
@@ -1198,9 +1198,9 @@ public static class StyleFactory
             break;
         case TextAlign.Small:
             baseFont = drawBorder
-                ? GameAccessors.GetWindowManager()
+                ? GameAccessors.GetFontSet()
                     .Font14
-                : GameAccessors.GetWindowManager()
+                : GameAccessors.GetFontSet()
                     .Font17;
 
             extraSpaceA = 1;
@@ -1211,9 +1211,9 @@ public static class StyleFactory
             break;
         case TextAlign.Title:
             baseFont = drawBorder
-                ? GameAccessors.GetWindowManager()
+                ? GameAccessors.GetFontSet()
                     .Font13
-                : GameAccessors.GetWindowManager()
+                : GameAccessors.GetFontSet()
                     .Font18;
 
             extraSpaceA = 1;
@@ -1223,7 +1223,7 @@ public static class StyleFactory
 
             break;
         case TextAlign.Label:
-            baseFont = GameAccessors.GetWindowManager()
+            baseFont = GameAccessors.GetFontSet()
                 .Font7;
 
             extraSpaceA = 1;
@@ -1231,7 +1231,7 @@ public static class StyleFactory
 
             break;
         case TextAlign.Counter:
-            baseFont = GameAccessors.GetWindowManager()
+            baseFont = GameAccessors.GetFontSet()
                 .Font9;
 
             extraSpaceA = 2;
@@ -1447,7 +1447,7 @@ public static class StyleFactory
                 InputHelper.GetCursorPosition() - InputHelper.GetMouseDelta()))
         {
             Audio.PlayOnce(
-                GameAccessors.GetAudioManager()
+                GameAccessors.GetSoundBank()
                              .Groups.InterfaceSounds.HoverSound);
         }
     }
@@ -1462,7 +1462,7 @@ public static class StyleFactory
                 InputHelper.GetCursorPosition() - InputHelper.GetMouseDelta()))
         {
             Audio.PlayOnce(
-                GameAccessors.GetAudioManager()
+                GameAccessors.GetSoundBank()
                              .Groups.InterfaceSounds.HoverSound);
         }
     }
@@ -1946,7 +1946,7 @@ public sealed class DebugConsole
                                 ResourceStrings.DecodeString(
                                     604533962)),
                             position,
-                            GameAccessors.GetWindowManager()
+                            GameAccessors.GetFontSet()
                                 .Font2,
                             GameColors.ColorSlate)
                           .Draw();
@@ -1957,7 +1957,7 @@ public sealed class DebugConsole
                               + new Vector2(
                                     104,
                                     0),
-                                GameAccessors.GetWindowManager()
+                                GameAccessors.GetFontSet()
                                     .Font2,
                                 value.Tint)
                             .Draw();
@@ -1972,7 +1972,7 @@ public sealed class DebugConsole
                           - new Vector2(
                                 160,
                                 12),
-                            GameAccessors.GetWindowManager()
+                            GameAccessors.GetFontSet()
                                 .Font2,
                             Color.LightGray)
                         .Draw();
@@ -2038,7 +2038,7 @@ public sealed class DebugConsole
         var options = SpriteBatch.CreateTextOptionsAt(
             Utility.EscapeMarkup(content),
             position,
-            GameAccessors.GetWindowManager()
+            GameAccessors.GetFontSet()
                 .Font1,
             Color.White);
         var bounds = options.Measure()
@@ -2095,19 +2095,19 @@ public sealed class Triangle
 
 public sealed class ComponentHub
 {
-    public SpriteSheets Primary = new SpriteSheets();
+    public SpriteSheets SpriteSheets = new SpriteSheets();
 
-    public FontSet Secondary = new FontSet();
+    public FontSet Fonts = new FontSet();
 
-    public SoundBank Tertiary = new SoundBank();
+    public SoundBank Sounds = new SoundBank();
 
-    public EaseTables Quaternary = new EaseTables();
+    public EaseTables EaseTables = new EaseTables();
 
-    public NodeGroups Quinary = new NodeGroups();
+    public NodeGroups NodeGroups = new NodeGroups();
 
-    public SlotTable Senary = new SlotTable();
+    public SlotTable SlotTable = new SlotTable();
 
-    public SpriteAtlasLayout Septenary = new SpriteAtlasLayout();
+    public SpriteAtlasLayout SpriteAtlasLayout = new SpriteAtlasLayout();
 
-    public WeaponProfiles Octonary = new WeaponProfiles();
+    public WeaponProfiles WeaponProfiles = new WeaponProfiles();
 }

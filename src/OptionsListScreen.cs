@@ -22,11 +22,11 @@ public sealed class OptionsListScreen: IScreen
 		var menuSize = new Vector2(670, 80 + Items.Length * 50);
 		// The panel's top edge sits 56 above Position and it extends downward from there.
 		var backgroundBounds = Bounds2.WithSize(Position + new Vector2(0, 56 - menuSize.Y), menuSize);
-		SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Ui.PopupBackground, Color.White, backgroundBounds);
+		SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Ui.PopupBackground, Color.White, backgroundBounds);
 
 		// The caption is the first checked item's label, or empty when no item is checked.
 		var selectedCaption = Utility.FirstOrNone(Items.Where((i) => i.IsChecked).Select((j) => j.Label));
-		var desc = SpriteBatch.CreateTextOptionsAt(selectedCaption.GetValueOrDefault(string.Empty), Position + new Vector2(335, 17), GameAccessors.GetWindowManager().BodyFont, Color.FromHex(0x49473D)).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+		var desc = SpriteBatch.CreateTextOptionsAt(selectedCaption.GetValueOrDefault(string.Empty), Position + new Vector2(335, 17), GameAccessors.GetFontSet().BodyFont, Color.FromHex(0x49473D)).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 		desc.Draw();
 
 		for (int i = 0; i < Items.Length; i++)
@@ -37,7 +37,7 @@ public sealed class OptionsListScreen: IScreen
 
 			if (itemBounds.Contains(InputHelper.GetCursorPosition()))
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Ui.ItemHighlight, itemBounds.Min + new Vector2(4, -6));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Ui.ItemHighlight, itemBounds.Min + new Vector2(4, -6));
 				if (InputHelper.IsMouseButtonPressed(MouseButton.Left))
 				{
 					// The click runs this row's callback. The same click then also closes the
@@ -48,11 +48,11 @@ public sealed class OptionsListScreen: IScreen
 
 			StyleFactory.PlayHoverSound(itemBounds);
 
-			desc = SpriteBatch.CreateTextOptionsAt(Items[i].Label, itemBounds.Center + new Vector2(0, -13), GameAccessors.GetWindowManager().BodyFont, Color.White).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+			desc = SpriteBatch.CreateTextOptionsAt(Items[i].Label, itemBounds.Center + new Vector2(0, -13), GameAccessors.GetFontSet().BodyFont, Color.White).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 			var text = desc.DrawAndMeasure();
 			if (Items[i].IsChecked)
 			{
-				SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Ui.Checkmark, text.BottomRight + new Vector2(8, 10));
+				SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Ui.Checkmark, text.BottomRight + new Vector2(8, 10));
 			}
 		}
 
@@ -60,7 +60,7 @@ public sealed class OptionsListScreen: IScreen
 		if (InputHelper.IsMouseButtonPressed(MouseButton.Left) || InputHelper.IsMouseButtonPressed(MouseButton.Right) || InputHelper.IsKeyPressed(Key.ESCAPE))
 		{
 			ScreenStack.PopScreen();
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Click);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Click);
 		}
 	}
 }

@@ -29,7 +29,7 @@ public sealed class OptionsScreen: IScreen
 
 	public OptionsScreen()
 	{
-		RandomSounds = new[]{ GameAccessors.GetAudioManager().Samples.SampleA, GameAccessors.GetAudioManager().Samples.SampleB };
+		RandomSounds = new[]{ GameAccessors.GetSoundBank().Samples.SampleA, GameAccessors.GetSoundBank().Samples.SampleB };
 	}
 
 	public bool IsFullscreen => true;
@@ -48,8 +48,8 @@ public sealed class OptionsScreen: IScreen
 	/// </summary>
 	public void Update(float dt)
 	{
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Ui.Background, Vector2.Zero);
-		SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Ui.BackgroundOverlay, Color.White, Vector2.Zero, new Vector2(3840, 2400));
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Ui.Background, Vector2.Zero);
+		SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Ui.BackgroundOverlay, Color.White, Vector2.Zero, new Vector2(3840, 2400));
 
 		CloseOptionsIfPressedOnX();
 
@@ -123,7 +123,7 @@ public sealed class OptionsScreen: IScreen
 		// rather than every frame.
 		if (SliderTypeList(y, GameLogic.Instance.Settings.SfxVolume, ref DraggingSfx))
 		{
-			Audio.PlaySound(GameAccessors.GetAudioManager().Effects.Menu.Slide, false, 0, 0, false, 1);
+			Audio.PlaySound(GameAccessors.GetSoundBank().Effects.Menu.Slide, false, 0, 0, false, 1);
 		}
 		y += step;
 
@@ -216,12 +216,12 @@ public sealed class OptionsScreen: IScreen
 
 	private void CloseOptionsIfPressedOnX()
 	{
-		var closeButton = StyleFactory.MakeButtonInBounds(GameAccessors.GetStateManager().Ui.CloseButton, GameAccessors.GetStateManager().Ui.CloseButtonHover, null, InputHelper.GetBottomBounds().TopRight + new Vector2(-85, -82), Bounds2.WithSize(-20, -20, 140, 140));
+		var closeButton = StyleFactory.MakeButtonInBounds(GameAccessors.GetSpriteSheets().Ui.CloseButton, GameAccessors.GetSpriteSheets().Ui.CloseButtonHover, null, InputHelper.GetBottomBounds().TopRight + new Vector2(-85, -82), Bounds2.WithSize(-20, -20, 140, 140));
 		// Escape also closes the screen, with the back sound.
 		if (closeButton.UpdateAndCheckClick(true, true, null, true) || InputHelper.IsKeyPressed(Key.ESCAPE))
 		{
 			ScreenStack.PopScreen();
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Back);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Back);
 		}
 	}
 
@@ -257,7 +257,7 @@ public sealed class OptionsScreen: IScreen
 		// this same ConfigValue object, compared by reference.
 		var alreadyEditing = ScreenStack.GetTopScreen().GetValue() is KeyWaitScreen editScreen && (object)editScreen.KeyTarget == key;
 		// 1944 - 12 = 1932, so offset 0 lines up with the list boxes and EditOtherKey.
-		var textBounds = Bounds2.WithSize(1944 + position.X - 12, position.Y - 12, width, GameAccessors.GetStateManager().Ui.FieldBox.GetHeight());
+		var textBounds = Bounds2.WithSize(1944 + position.X - 12, position.Y - 12, width, GameAccessors.GetSpriteSheets().Ui.FieldBox.GetHeight());
 
 		var cursorStep = textBounds.Contains(InputHelper.GetCursorPosition());
 		// The field stays highlighted while it waits for a key, even after the cursor leaves it.
@@ -266,26 +266,26 @@ public sealed class OptionsScreen: IScreen
 		if (cursorStep && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 		{
 			ScreenStack.PushScreen(new KeyWaitScreen(key));
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Click);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Click);
 		}
 
-		SpriteBatch.DrawTextureInBounds(hovered ? GameAccessors.GetStateManager().Ui.FieldBoxHover : GameAccessors.GetStateManager().Ui.FieldBox, Color.White, textBounds);
+		SpriteBatch.DrawTextureInBounds(hovered ? GameAccessors.GetSpriteSheets().Ui.FieldBoxHover : GameAccessors.GetSpriteSheets().Ui.FieldBox, Color.White, textBounds);
 		var color = hovered ? Color.White : Color.FromHex(0xD0CDC3);
 		// Named fields use a format that includes the name. While waiting for a key, placeholder
 		// text replaces SDL's key name; otherwise SDL's key name is shown in upper case.
-		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(name.HasValue() ? ResourceStrings.DecodeString(604511733) : ResourceStrings.DecodeString(604511617), name.GetValueOrDefault(string.Empty), alreadyEditing ? ResourceStrings.DecodeString(604511719) : SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)key.Value()).ToUpper()), textBounds.Center + new Vector2(0, -11), GameAccessors.GetWindowManager().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(name.HasValue() ? ResourceStrings.DecodeString(604511733) : ResourceStrings.DecodeString(604511617), name.GetValueOrDefault(string.Empty), alreadyEditing ? ResourceStrings.DecodeString(604511719) : SDL2.SDL.SDL_GetKeyName((SDL2.SDL.SDL_Keycode)key.Value()).ToUpper()), textBounds.Center + new Vector2(0, -11), GameAccessors.GetFontSet().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 		desc.Draw();
 	}
 
 	private void LowerCenteredHeaderImage(float startY)
 	{
 		// Centers the divider: x = (ScreenWidth - divider width) / 2.
-		SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Ui.HeaderDivider, new Vector2((InputHelper.ScreenWidth - GameAccessors.GetStateManager().Ui.HeaderDivider.GetWidth()) / 2f, startY));
+		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Ui.HeaderDivider, new Vector2((InputHelper.ScreenWidth - GameAccessors.GetSpriteSheets().Ui.HeaderDivider.GetWidth()) / 2f, startY));
 	}
 
 	private void HeaderText(string text, float y)
 	{
-		var desc = SpriteBatch.CreateTextOptionsAt(text, new Vector2(1226, y), GameAccessors.GetWindowManager().HeaderFont, Color.FromHex(0xAEA251)).WithAdditionalCharacterSpacing(4, true);
+		var desc = SpriteBatch.CreateTextOptionsAt(text, new Vector2(1226, y), GameAccessors.GetFontSet().HeaderFont, Color.FromHex(0xAEA251)).WithAdditionalCharacterSpacing(4, true);
 		desc.Draw();
 	}
 
@@ -293,14 +293,14 @@ public sealed class OptionsScreen: IScreen
 	{
 		var pos   = new Vector2(1236, y);
 		var color = isEditable ? Color.FromHex(0xD0CDC3) : Color.FromHex(0x49473D);
-		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604511628), text), pos, GameAccessors.GetWindowManager().CaptionFont, color).WithAdditionalCharacterSpacing(2, true);
+		var desc = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604511628), text), pos, GameAccessors.GetFontSet().CaptionFont, color).WithAdditionalCharacterSpacing(2, true);
 		desc.Draw();
 	}
 
 	private void ListOptions(float y, bool editable, params OptionsListItem[] options)
 	{
 		var pos    = new Vector2(1932, y - 12);
-		var bounds = Bounds2.WithSize(pos, GameAccessors.GetStateManager().Ui.ListBox.Size);
+		var bounds = Bounds2.WithSize(pos, GameAccessors.GetSpriteSheets().Ui.ListBox.Size);
 		// A disabled list is never hovered, so it never opens the pop-up.
 		var hovered = editable && bounds.Contains(InputHelper.GetCursorPosition());
 
@@ -316,24 +316,24 @@ public sealed class OptionsScreen: IScreen
 		if (editable)
 		{
 			color = hovered ? Color.White : Color.FromHex(0xD0CDC3);
-			assetColorSet = hovered ? GameAccessors.GetStateManager().Ui.ListBoxHover : GameAccessors.GetStateManager().Ui.ListBox;
+			assetColorSet = hovered ? GameAccessors.GetSpriteSheets().Ui.ListBoxHover : GameAccessors.GetSpriteSheets().Ui.ListBox;
 		}
 		else
 		{
 			color = Color.FromHex(0x49473D);
-			assetColorSet = GameAccessors.GetStateManager().Ui.ListBoxDisabled;
+			assetColorSet = GameAccessors.GetSpriteSheets().Ui.ListBoxDisabled;
 		}
 
 		SpriteBatch.DrawTextureAt(assetColorSet, pos);
 		{
-			var desc = SpriteBatch.CreateTextOptionsAt(selectedCaption, bounds.Center + new Vector2(0, -11), GameAccessors.GetWindowManager().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+			var desc = SpriteBatch.CreateTextOptionsAt(selectedCaption, bounds.Center + new Vector2(0, -11), GameAccessors.GetFontSet().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 			desc.Draw();
 
 			if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 			{
 				// The pop-up is anchored at this list box and draws its panel downward from there.
 				ScreenStack.PushScreen(new OptionsListScreen(pos, options));
-				Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Click);
+				Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Click);
 			}
 		}
 	}
@@ -370,7 +370,7 @@ public sealed class OptionsScreen: IScreen
 		if (hovered && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 		{
 			dragging = true;
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Click);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Click);
 		}
 
 		StyleFactory.PlayHoverSound(bandBounds);
@@ -382,8 +382,8 @@ public sealed class OptionsScreen: IScreen
 			value.SetAndSave(newX);
 		}
 
-		SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetStateManager().Ui.SliderBandHover : GameAccessors.GetStateManager().Ui.FieldBox, bandBounds.Min);
-		SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetStateManager().Ui.SliderKnobHover : GameAccessors.GetStateManager().Ui.SliderKnob, sliderBounds.Min + new Vector2(0, 12));
+		SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetSpriteSheets().Ui.SliderBandHover : GameAccessors.GetSpriteSheets().Ui.FieldBox, bandBounds.Min);
+		SpriteBatch.DrawTextureAt(hovered ? GameAccessors.GetSpriteSheets().Ui.SliderKnobHover : GameAccessors.GetSpriteSheets().Ui.SliderKnob, sliderBounds.Min + new Vector2(0, 12));
 
 		// True only when a drag that was active at the start of the frame has ended this frame.
 		return wasDragging && !dragging;
@@ -391,18 +391,18 @@ public sealed class OptionsScreen: IScreen
 
 	private void EditOtherKey(float y, string name, System.Action action)
 	{
-		var textBounds = Bounds2.WithSize(1932, y - 12, 670, GameAccessors.GetStateManager().Ui.FieldBox.GetHeight());
+		var textBounds = Bounds2.WithSize(1932, y - 12, 670, GameAccessors.GetSpriteSheets().Ui.FieldBox.GetHeight());
 
 		var cursorStep = textBounds.Contains(InputHelper.GetCursorPosition());
 		if (cursorStep && InputHelper.IsMouseButtonPressed(MouseButton.Left))
 		{
 			action();
-			Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Menu.Click);
+			Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Menu.Click);
 		}
 
-		SpriteBatch.DrawTextureInBounds(cursorStep ? GameAccessors.GetStateManager().Ui.FieldBoxHover : GameAccessors.GetStateManager().Ui.FieldBox, Color.White, textBounds);
+		SpriteBatch.DrawTextureInBounds(cursorStep ? GameAccessors.GetSpriteSheets().Ui.FieldBoxHover : GameAccessors.GetSpriteSheets().Ui.FieldBox, Color.White, textBounds);
 		var color = cursorStep ? Color.White : Color.FromHex(0xD0CDC3);
-		var desc  = SpriteBatch.CreateTextOptionsAt(name, textBounds.Center + new Vector2(0, -11), GameAccessors.GetWindowManager().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
+		var desc  = SpriteBatch.CreateTextOptionsAt(name, textBounds.Center + new Vector2(0, -11), GameAccessors.GetFontSet().BodyFont, color).WithAdditionalCharacterSpacing(2, true).AlignedCenter();
 		desc.Draw();
 	}
 }

@@ -62,7 +62,7 @@ public static class PuzzleParts {
 
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Antenna,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureAntenna,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureAntenna,
             IsVisible = false,
             SignalHandler = (a, b, c) => a.Signal,
             Cells = new Index2[] { new Index2(1, 0) },
@@ -72,7 +72,7 @@ public static class PuzzleParts {
         // otherwise.
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Oscillator,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOsci,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOsci,
             IsVisible = false,
             SignalHandler = (a, b, c) => (a.IsHidden ? new PuzzleSignal(2, 2, 2, 2, 2, 2, 2, 2, 2) : new PuzzleSignal(1, 1, 1, 1, 1, 1, 1, 1, 1)),
             Cells = new Index2[] { new Index2(1, 0) },
@@ -81,7 +81,7 @@ public static class PuzzleParts {
         // 0-4
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Output1,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOutput,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOutput,
             IsVisible = false,
             Cells = new Index2[] { new Index2(-1, 0) },
             SlotIndex = 0,
@@ -91,7 +91,7 @@ public static class PuzzleParts {
         // only field that tells Output1 to Output5 apart.
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Output2,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOutput,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOutput,
             IsVisible = false,
             Cells = new Index2[] { new Index2(-1, 0) },
             SlotIndex = 1,
@@ -99,7 +99,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Output3,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOutput,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOutput,
             IsVisible = false,
             Cells = new Index2[] { new Index2(-1, 0) },
             SlotIndex = 2,
@@ -107,7 +107,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Output4,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOutput,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOutput,
             IsVisible = false,
             Cells = new Index2[] { new Index2(-1, 0) },
             SlotIndex = 3,
@@ -115,7 +115,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Output5,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureOutput,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureOutput,
             IsVisible = false,
             Cells = new Index2[] { new Index2(-1, 0) },
             SlotIndex = 4,
@@ -123,7 +123,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Amplifier,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureAmp,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureAmp,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -137,7 +137,7 @@ public static class PuzzleParts {
         // Passes b[0] through unchanged, including an absent value.
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.Straight,
-            Image = GameAccessors.GetStateManager().data.puzzles.texturePipe,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.texturePipe,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => b[0],
@@ -148,8 +148,8 @@ public static class PuzzleParts {
         // answers for the opposite value of c.
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.BendDown,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureBendDown,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureBendDownTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureBendDown,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureBendDownTop,
             IsLocked = true,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 1), new Index2(1, 0) },
@@ -166,8 +166,8 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.BendUp,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureBendUp,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureBendUpTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureBendUp,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureBendUpTop,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 1) },
             SignalHandler = (a, b, c) => {
@@ -184,8 +184,8 @@ public static class PuzzleParts {
 
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.TapDown,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureDTapDown,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureDTapDownTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureDTapDown,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureDTapDownTop,
             IsLocked = true,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 1), new Index2(1, 0), new Index2(1, 1) },
@@ -201,8 +201,8 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.TapUp,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureDTapUp,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureDTapUpTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureDTapUp,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureDTapUpTop,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0), new Index2(1, 1) },
             LinkedId = PuzzlePartID.TapDown,
@@ -217,8 +217,8 @@ public static class PuzzleParts {
 
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.SplitterUp,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureSplit,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureSplitTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureSplit,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureSplitTop,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0), new Index2(1, 1) },
             LinkedId = PuzzlePartID.SplitterDown,
@@ -232,8 +232,8 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.SplitterDown,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureJoin,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureSplitTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureJoin,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureSplitTop,
             IsLocked = true,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 1), new Index2(1, 0), new Index2(1, 1) },
@@ -249,7 +249,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.FilterHighPass,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureFilterHigh,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureFilterHigh,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -262,7 +262,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.FilterBandPass,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureFilterBoth,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureFilterBoth,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -273,7 +273,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.FilterLowPass,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureFilterLow,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureFilterLow,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -284,7 +284,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.ShifterUp,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureShifterU,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureShifterU,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -297,7 +297,7 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.ShifterDown,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureShifterD,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureShifterD,
             IsLocked = true,
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0) },
             SignalHandler = (a, b, c) => {
@@ -308,8 +308,8 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.MixerUp,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureMixUp,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureMixDownTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureMixUp,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureMixDownTop,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 0), new Index2(1, 0), new Index2(-1, 1) },
             LinkedId = PuzzlePartID.MixerDown,
@@ -327,8 +327,8 @@ public static class PuzzleParts {
         });
         AddPart(new PuzzlePart() {
             Id = PuzzlePartID.MixerDown,
-            Image = GameAccessors.GetStateManager().data.puzzles.textureMixDown,
-            OptionalImage = GameAccessors.GetStateManager().data.puzzles.textureMixDownTop,
+            Image = GameAccessors.GetSpriteSheets().data.puzzles.textureMixDown,
+            OptionalImage = GameAccessors.GetSpriteSheets().data.puzzles.textureMixDownTop,
             IsLocked = true,
             Size = new Index2(1, 2),
             Cells = new Index2[] { new Index2(-1, 1), new Index2(-1, 0), new Index2(1, 1) },

@@ -45,17 +45,17 @@ public sealed class RadioPuzzleScreen : IScreen
         if (InputHelper.IsKeyPressedWith(InputSource.Shift | InputSource.Control, Key.F12)) GameEnvironment.IsOffline = !GameEnvironment.IsOffline;
 
         SpriteBatch.ClearTarget(Color.White);
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.BACKGROUND, Vector2.Zero);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.BACKGROUND, Vector2.Zero);
         if (_showMap)
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.TAB_ON, GameAccessors.GetStateManager().SEMap.TAB_ON.DrawingOrigin);
-        Texture mapTexture = _showMap ? GameAccessors.GetStateManager().SEMap.MAP_TRANSITION_LEFT : GameAccessors.GetStateManager().SEMap.MAP_TRANSITION;
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.TAB_ON, GameAccessors.GetSpriteSheets().SEMap.TAB_ON.DrawingOrigin);
+        Texture mapTexture = _showMap ? GameAccessors.GetSpriteSheets().SEMap.MAP_TRANSITION_LEFT : GameAccessors.GetSpriteSheets().SEMap.MAP_TRANSITION;
         SpriteBatch.DrawTextureAt(mapTexture, mapTexture.DrawingOrigin);
 
         Bounds2 mapTabBounds = Bounds2.WithSize(3025, 2166, 225, 68);
         if (mapTabBounds.Contains(InputHelper.GetCursorPosition()) && InputHelper.IsMouseButtonPressed(MouseButton.Left))
         {
             _showMap = !_showMap;
-            Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_OPENECIRCUIT);
+            Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_OPENECIRCUIT);
         }
 
         if (_tutorialTimer.HasValue())
@@ -67,7 +67,7 @@ public sealed class RadioPuzzleScreen : IScreen
 
         Bounds2 backButtonBounds = Bounds2.WithSize(3303, 1888, 200, 175);
         bool backButtonHovered = backButtonBounds.Contains(InputHelper.GetCursorPosition());
-        Texture backButtonTexture = _tutorialTimer.HasValue() ? (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_FILLED : GameAccessors.GetStateManager().SEMap.BACKTOMAP) : (backButtonHovered ? GameAccessors.GetStateManager().SEMap.BACKTOMAP_HOVERED : GameAccessors.GetStateManager().SEMap.BACKTOMAP_OPAQUE);
+        Texture backButtonTexture = _tutorialTimer.HasValue() ? (backButtonHovered ? GameAccessors.GetSpriteSheets().SEMap.BACKTOMAP_FILLED : GameAccessors.GetSpriteSheets().SEMap.BACKTOMAP) : (backButtonHovered ? GameAccessors.GetSpriteSheets().SEMap.BACKTOMAP_HOVERED : GameAccessors.GetSpriteSheets().SEMap.BACKTOMAP_OPAQUE);
         SpriteBatch.DrawTextureAt(backButtonTexture, backButtonTexture.DrawingOrigin);
 
         StyleFactory.PlayHoverSound(backButtonBounds);
@@ -84,7 +84,7 @@ public sealed class RadioPuzzleScreen : IScreen
             {
                 _draggingPart = MaybeHelper.None;
                 _radioEditing = MaybeHelper.None;
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_OPENECIRCUIT);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_OPENECIRCUIT);
 
                 // Keys that became true while editing, such as Solved followed by the next
                 // Unlocked, are queued once each. The Contains checks stop duplicates while keys
@@ -103,8 +103,8 @@ public sealed class RadioPuzzleScreen : IScreen
             else
             {
                 ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.MAP);
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_PRESSBUTTON);
+                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().Music.MAP);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_PRESSBUTTON);
             }
         }
 
@@ -120,13 +120,13 @@ public sealed class RadioPuzzleScreen : IScreen
                 SpriteBatch.SetTarget(_canvas.RenderWithClear(Color.White));
                 SpriteBatch.DisableEvenCoordinateRounding();
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.LOGO, new Vector2(0, 246));
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.MAP_BASE, new Vector2(380, 254));
-                TextDrawingOptions countOptions = SpriteBatch.CreateTextOptionsAt(Dialog.OL_011, new Vector2(2, 256), GameAccessors.GetWindowManager().FIXED_10, Color.Black).WithAdditionalCharacterSpacing(1f, true);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.LOGO, new Vector2(0, 246));
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.MAP_BASE, new Vector2(380, 254));
+                TextDrawingOptions countOptions = SpriteBatch.CreateTextOptionsAt(Dialog.OL_011, new Vector2(2, 256), GameAccessors.GetFontSet().FIXED_10, Color.Black).WithAdditionalCharacterSpacing(1f, true);
                 countOptions.Draw();
                 // Drawing the label again 1 px to the right makes it look bold.
                 countOptions.WithPosition(countOptions.Position + new Vector2(1f, 0f)).Draw();
-                SpriteBatch.CreateTextOptionsAt(string.Format(Dialog.OL_021, _guildCount), new Vector2(193, 256), GameAccessors.GetWindowManager().FIXED_10, Color.Black).Draw();
+                SpriteBatch.CreateTextOptionsAt(string.Format(Dialog.OL_021, _guildCount), new Vector2(193, 256), GameAccessors.GetFontSet().FIXED_10, Color.Black).Draw();
 
                 // Changes the count on average about once every 5 seconds.
                 if (GameEnvironment.CurrentSession.RollChance(dt * 0.2f))
@@ -145,7 +145,7 @@ public sealed class RadioPuzzleScreen : IScreen
             SpriteBatch.SetShader(GameAccessors.GetSlotTable().TEXRECT_CRT);
             SpriteBatch.DrawTextureRect(_canvas.TakeTarget(true).Texture, Color.White, layoutOffset, _canvas.GetSize().ToVector2() * gameZoomFactor);
         }
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetStateManager().SEMap.SEMAPBASE.DrawingOrigin);
+        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().SEMap.SEMAPBASE, Color.White.WithAlpha(0.8f), GameAccessors.GetSpriteSheets().SEMap.SEMAPBASE.DrawingOrigin);
     }
 
     Bounds2 PuzzleCellBounds(Index2 cell)
@@ -193,23 +193,23 @@ public sealed class RadioPuzzleScreen : IScreen
             // Requires _radioEditing to be set, which holds because only RenderPuzzle calls this.
             PuzzleSignal signal = PuzzleCatalog.GetPuzzle(_radioEditing.GetValue()).Signals[part.SlotIndex.GetValue()];
             DrawSignal(signal, upperLeft + new Vector2(16, 16));
-            SpriteBatch.DrawTextureAt(partOfCompleteCircuit ? GameAccessors.GetStateManager().SEMap.UNITMAP.DIAL_APPEAR : GameAccessors.GetStateManager().SEMap.UNITMAP.DIAL_OUT, upperLeft + new Vector2(4, 14));
+            SpriteBatch.DrawTextureAt(partOfCompleteCircuit ? GameAccessors.GetSpriteSheets().SEMap.UNITMAP.DIAL_APPEAR : GameAccessors.GetSpriteSheets().SEMap.UNITMAP.DIAL_OUT, upperLeft + new Vector2(4, 14));
         }
     }
 
     void DrawSignal(PuzzleSignal signal, Vector2 upperLeft)
     {
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.SMALLDISP, upperLeft);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.SMALLDISP, upperLeft);
         for (int i = 0; i < SignalBandCount; ++i)
         {
-            Texture bandTexture = GameAccessors.GetStateManager().LINE_VERTICAL;
+            Texture bandTexture = GameAccessors.GetSpriteSheets().LINE_VERTICAL;
             switch (signal.Values[i])
             {
                 case 1:
-                    bandTexture = GameAccessors.GetStateManager().SEMap.UNITMAP.LIGHT_GREEN;
+                    bandTexture = GameAccessors.GetSpriteSheets().SEMap.UNITMAP.LIGHT_GREEN;
                     break;
                 case 2:
-                    bandTexture = GameAccessors.GetStateManager().SEMap.UNITMAP.LIGHT_RED;
+                    bandTexture = GameAccessors.GetSpriteSheets().SEMap.UNITMAP.LIGHT_RED;
                     break;
             }
             // The nine bands form a 3x3 block, filled left to right and bottom to top. Example:
@@ -238,10 +238,10 @@ public sealed class RadioPuzzleScreen : IScreen
 
     void RenderPuzzleSelector(float dt)
     {
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.LAB_ONLINE_BASE, new Vector2(177, 125f));
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.LAB_ONLINE_BASE, new Vector2(177, 125f));
 
         {
-            TextDrawingOptions labelOptions = SpriteBatch.CreateTextOptionsAt(Dialog.OL_013, new Vector2(185, 179), GameAccessors.GetWindowManager().FIXED_10, Color.Black);
+            TextDrawingOptions labelOptions = SpriteBatch.CreateTextOptionsAt(Dialog.OL_013, new Vector2(185, 179), GameAccessors.GetFontSet().FIXED_10, Color.Black);
             labelOptions = labelOptions.AlignedCenter();
             labelOptions = labelOptions.WithTransform(Matrix4.RotationZ(-(float)Math.PI / 2));
             labelOptions.Draw();
@@ -273,19 +273,19 @@ public sealed class RadioPuzzleScreen : IScreen
                     _outroTimer = MaybeHelper.None;
                     LoadParts(lines);
                     GameLogic.Instance.Analytics.LogPuzzleStart(puzzleID);
-                    Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOUSEUI);
+                    Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_RADIOUSEUI);
                 }
 
                 if (alreadySolved)
                 {
                     Vector2 badMarkerSize = new Vector2(12, 12);
                     SpriteBatch.DrawRectangleBounds(Color.Black, Bounds2.WithSize(erroneousDialBounds.TopRight - badMarkerSize, badMarkerSize));
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.BAD_MARKER, erroneousDialBounds.TopRight - badMarkerSize + new Vector2(2, 3));
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.BAD_MARKER, erroneousDialBounds.TopRight - badMarkerSize + new Vector2(2, 3));
                 }
             }
             else
             {
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().SEMap.UNITMAP.TILE, Color.Black.WithAlpha(MeterLightGrey), erroneousDialBounds.Expanded(0, 1, 0, -1));
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.TILE, Color.Black.WithAlpha(MeterLightGrey), erroneousDialBounds.Expanded(0, 1, 0, -1));
             }
             i++;
         }
@@ -325,7 +325,7 @@ public sealed class RadioPuzzleScreen : IScreen
                 Index2 __;
                 bool inPart = FindPart(new Index2(x, y), out _, out __);
                 if (!inPart)
-                    SpriteBatch.DrawTexture(GameAccessors.GetStateManager().SEMap.UNITMAP.TILE, Color.White.WithAlpha(MeterLightGrey), PuzzleCellBounds(new Index2(x, y)).Min);
+                    SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.TILE, Color.White.WithAlpha(MeterLightGrey), PuzzleCellBounds(new Index2(x, y)).Min);
             }
         }
 
@@ -353,8 +353,8 @@ public sealed class RadioPuzzleScreen : IScreen
 
             if (part.LinkedId.HasValue())
             {
-                Bounds2 delete = Bounds2.WithSize(board_upper_left + new Vector2(-6, -3) + part.Offset, GameAccessors.GetStateManager().SEMap.UNITMAP.X_MARK.Size);
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.X_MARK, delete.Min);
+                Bounds2 delete = Bounds2.WithSize(board_upper_left + new Vector2(-6, -3) + part.Offset, GameAccessors.GetSpriteSheets().SEMap.UNITMAP.X_MARK.Size);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.X_MARK, delete.Min);
                 if (InputHelper.IsMouseButtonPressed(MouseButton.Left) && delete.Contains(InputHelper.GetCursorPosition()))
                 {
                     // This stops the click that hit the X mark from also starting a drag at the
@@ -364,7 +364,7 @@ public sealed class RadioPuzzleScreen : IScreen
                     // removed.
                     _layout[placement.Position] = part.LinkedId.GetValue();
                     SaveParts(lines);
-                    Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOPART_RETURN);
+                    Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_RADIOPART_RETURN);
                 }
             }
         }
@@ -380,7 +380,7 @@ public sealed class RadioPuzzleScreen : IScreen
             if (!previousHighScore.HasValue())
             {
                 _outroTimer = 0f;
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOSOLVE);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_RADIOSOLVE);
             }
             // Only parts with IsEnabled count towards the score.
             partCount = _layout.Values.Where(x => PuzzleParts.GetPart(x).IsEnabled).Count();
@@ -434,7 +434,7 @@ public sealed class RadioPuzzleScreen : IScreen
                     // nothing is saved before the drop.
                     if (!((InputHelper.GetModifiers() & InputSource.Control) == InputSource.Control && part.IsVisible))
                         _layout.Remove(origin);
-                    Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_SETRADIOPART);
+                    Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_SETRADIOPART);
                 }
             });
         }
@@ -450,12 +450,12 @@ public sealed class RadioPuzzleScreen : IScreen
                 {
                     _layout.Remove(origin);
                     SaveParts(PuzzleCatalog.GetPuzzle(_radioEditing.GetValue()));
-                    Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOPART_RETURN);
+                    Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_RADIOPART_RETURN);
                 }
             });
         }
 
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.LOGO, new Vector2(0, 44));
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.LOGO, new Vector2(0, 44));
 
         // While solved, the description and score replace the parts palette, so no new parts can
         // be taken. Placed parts can still be moved.
@@ -482,7 +482,7 @@ public sealed class RadioPuzzleScreen : IScreen
             int column = 0;
             int maxColumns = 49;
             int charIndex = 0;
-            GlyphAtlas glyphs = GameAccessors.GetWindowManager().FIXED_10.Atlases[FontStyle.Regular];
+            GlyphAtlas glyphs = GameAccessors.GetFontSet().FIXED_10.Atlases[FontStyle.Regular];
             foreach (string word in lines.Description.Split(' '))
             {
                 // A word that would run past 49 columns starts a new line. Lines move down by
@@ -490,7 +490,7 @@ public sealed class RadioPuzzleScreen : IScreen
                 if (column + word.Length > maxColumns)
                 {
                     textCursor.X = textOrigin.X;
-                    textCursor.Y -= (int)GameAccessors.GetWindowManager().FIXED_10.CharSize.Y + 3;
+                    textCursor.Y -= (int)GameAccessors.GetFontSet().FIXED_10.CharSize.Y + 3;
                     column = 0;
                 }
                 string token = word + ResourceStrings.DecodeString(604524357);
@@ -512,7 +512,7 @@ public sealed class RadioPuzzleScreen : IScreen
                         textCursor.X += narrowNudge;
                         SpriteBatch.DrawGlyph(shown, textCursor.ToVector2(), glyphs, Color.Black);
                         textCursor.X -= narrowNudge;
-                        textCursor.X += (int)GameAccessors.GetWindowManager().FIXED_10.CharSize.X;
+                        textCursor.X += (int)GameAccessors.GetFontSet().FIXED_10.CharSize.X;
                         column++;
                         charIndex++;
                         // This is a hard wrap at 49 columns, even in the middle of a word longer
@@ -520,7 +520,7 @@ public sealed class RadioPuzzleScreen : IScreen
                         if (column >= maxColumns)
                         {
                             textCursor.X = textOrigin.X;
-                            textCursor.Y -= (int)GameAccessors.GetWindowManager().FIXED_10.CharSize.Y + 3;
+                            textCursor.Y -= (int)GameAccessors.GetFontSet().FIXED_10.CharSize.Y + 3;
                             column = 0;
                         }
                     }
@@ -528,11 +528,11 @@ public sealed class RadioPuzzleScreen : IScreen
             }
 
             Vector2 screenDialTopLeft2 = new Vector2(312, 7);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.REFERS_SCORE, screenDialTopLeft2);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.REFERS_SCORE, screenDialTopLeft2);
             // The marker moves 4 px per part and covers counts 1 to 20. Larger counts stay at the
             // last position. Example: 5 parts gives an x offset of 16.
             int rank = Utility.Clamp(partCount.GetValue() - 1, 0, 19);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().SEMap.UNITMAP.WATT_APPEAR, screenDialTopLeft2 + new Vector2(rank * 4, 25));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().SEMap.UNITMAP.WATT_APPEAR, screenDialTopLeft2 + new Vector2(rank * 4, 25));
 
             Maybe<SampleBuffer> leaderboardInfo = GameLogic.Instance.ScoreManager.GetLeaderboardEntry(ScoreManager.GeneratorPuzzleKey(lines.Id));
             if (leaderboardInfo.HasValue() && leaderboardInfo.GetValue().Capacity > 0 && leaderboardInfo.GetValue().Samples.Length != 0 && GameLogic.Instance.Settings.VSync.Value())
@@ -549,10 +549,10 @@ public sealed class RadioPuzzleScreen : IScreen
                     int barWidthPixels = 80 * (i + 1) / histogram.Samples.Length - barX + 1;
 
                     int barY = (int)(15f * histogram.Samples[i]);
-                    SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().PIXEL, Color.Black, leaderboardTedPosition + new Vector2(barX, barY), new Vector2(barWidthPixels, 1));
+                    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().PIXEL, Color.Black, leaderboardTedPosition + new Vector2(barX, barY), new Vector2(barWidthPixels, 1));
                     // A vertical joint from the previous bar's height turns the bars into a
                     // stepped outline. The first joint starts from 0.
-                    SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().PIXEL, Color.Black, leaderboardTedPosition + new Vector2(barX, Math.Min(barY, prevBarHeight)), new Vector2(1, Math.Abs(barY - prevBarHeight)));
+                    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().PIXEL, Color.Black, leaderboardTedPosition + new Vector2(barX, Math.Min(barY, prevBarHeight)), new Vector2(1, Math.Abs(barY - prevBarHeight)));
 
                     prevBarHeight = barY;
                 }
@@ -584,7 +584,7 @@ public sealed class RadioPuzzleScreen : IScreen
                         // Bend parts are held half a tile higher than other parts.
                         if (draggableID == PuzzlePartID.BendUp || draggableID == PuzzlePartID.BendDown)
                             _draggingPart.GetValue().Offset.Y -= PuzzleTileSize / 2;
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_SETRADIOPART);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_SETRADIOPART);
                     }
                 }
 
@@ -651,7 +651,7 @@ public sealed class RadioPuzzleScreen : IScreen
                 // The layout is saved on every release, including when nothing changed.
                 SaveParts(PuzzleCatalog.GetPuzzle(_radioEditing.GetValue()));
                 _draggingPart = MaybeHelper.None;
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Audio.SE.SE_RADIOPART_RETURN);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Audio.SE.SE_RADIOPART_RETURN);
             }
         }
     }
@@ -743,7 +743,7 @@ public sealed class RadioPuzzleScreen : IScreen
                 SpriteBatch.DrawRectangleBounds(c, rect.Translated(new Vector2(1, -1)));
                 SpriteBatch.DrawRectangleBounds(Color.White, rect);
                 SpriteBatch.DrawRectangleOutlineBounds(c, rect, 1f);
-                SpriteBatch.CreateTextOptionsAt(text, rect.LeftCenter.Rounded() + new Vector2(10, labelOffset), GameAccessors.GetWindowManager().FIXED_10, c).Draw();
+                SpriteBatch.CreateTextOptionsAt(text, rect.LeftCenter.Rounded() + new Vector2(10, labelOffset), GameAccessors.GetFontSet().FIXED_10, c).Draw();
             },
         };
     }

@@ -27,7 +27,7 @@ public sealed class Script
         var lineIndex = -1;
         Maybe<UnitTypeInfo> lastSpeaker = MaybeHelper.None;
         var sounds = new Dictionary<string, Sound>();
-        foreach (var sound in Enumerable.Concat<Sound>(GameAccessors.GetAudioManager().SingleSounds, GameAccessors.GetAudioManager().fvc.ScriptSounds))
+        foreach (var sound in Enumerable.Concat<Sound>(GameAccessors.GetSoundBank().SingleSounds, GameAccessors.GetSoundBank().fvc.ScriptSounds))
         {
             // Keys are lower-cased asset names. Dictionary.Add throws if two sounds from the two
             // collections share a name after lower-casing, and that fails the whole load.

@@ -157,10 +157,10 @@ public sealed class SkirmishScreen : IScreen
     int columnMiddle = 2160;
     int columnMargin = 50;
     int num1 = 1338 - columnMargin;
-    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Menu.Background, Vector2.Zero);
-    SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Textures.Menu.BoardEntry, Color.White, Bounds2.WithSize(1044f, 620f, 1750f, 1462f));
-    SpriteBatch.DrawRotatedMirroredRegion(GameAccessors.GetStateManager().Textures.Menu.Divider, Color.White, new Vector2(1916f, 624f), new Vector2(6f, 446f), Bounds2.WithCorners(0.0f, 0.0f, 1f, 1f), QuarterRotations.Rotate90, Mirror.None);
-    SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (num1 - 4 - columnMargin)), new Vector2(1742f, 6f));
+    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.Background, Vector2.Zero);
+    SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.BoardEntry, Color.White, Bounds2.WithSize(1044f, 620f, 1750f, 1462f));
+    SpriteBatch.DrawRotatedMirroredRegion(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1916f, 624f), new Vector2(6f, 446f), Bounds2.WithCorners(0.0f, 0.0f, 1f, 1f), QuarterRotations.Rotate90, Mirror.None);
+    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (num1 - 4 - columnMargin)), new Vector2(1742f, 6f));
     int num2 = num1 + 553;
     this.DrawHeading(ResourceStrings.DecodeString(604515316), new Vector2((float) columnMiddle, (float) num2), this.IsHostingThisMatch);
     this.DrawOptions(new Vector2((float) columnMiddle, (float) num2), this.IsHostingThisMatch, ((IEnumerable<SkirmishMapCategory>) Enum.GetValues(typeof (SkirmishMapCategory))).OfType<SkirmishMapCategory>().Select<SkirmishMapCategory, OptionsListItem>((Func<SkirmishMapCategory, OptionsListItem>) (_for => new OptionsListItem(SkirmishScreen.MapCategoryLabels[_for], this.CurrentSkirmishInfo.MapCategory == _for, (Action) (() =>
@@ -220,20 +220,20 @@ public sealed class SkirmishScreen : IScreen
       MissionScreen.SetTierBackground(DetailLevel.Default, this.CurrentSkirmishInfo.Difficulty);
       MissionScreen.DrawMissionLayers(new SpriteSource(SortableSprite.Display), this.missionMapData, this.missionTrees, (Maybe<CachedCanvas>) MaybeHelper.None, SkirmishScreen.GetStartPosition(this.CurrentSkirmishInfo), (Maybe<Tuple<Texture, Vector2>>) MaybeHelper.None);
       MissionScreen.DrawSelectionEffects();
-      SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Overlays.MapPin, Vector2.Zero);
+      SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Overlays.MapPin, Vector2.Zero);
       foreach (Hex cell in this.missionMapData.Cells)
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Mission.Markers.Castle, MissionScreen.HexToScreen(cell) + new Vector2(-84f, -92f));
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Mission.Markers.Castle, MissionScreen.HexToScreen(cell) + new Vector2(-84f, -92f));
     }
     Vector2 center = new Vector2(1098f, (float) num1);
     SpriteBatch.DrawTextureRect(this.missionSprite.TakeTarget(true).Texture, Color.White, center, new Vector2(967f, 689f));
-    SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Textures.Menu.DividerSimple, Color.White, Bounds2.WithSize(center.X - 3f, center.Y - 4f, 976f, 750f));
+    SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.DividerSimple, Color.White, Bounds2.WithSize(center.X - 3f, center.Y - 4f, 976f, 750f));
     bool flag1 = GameLogic.Instance.Settings.ShowSubtitles.Value();
     Color color1 = Color.FromHex(flag1 ? 4694498 : 4711060);
     Color color2 = Color.FromHex(flag1 ? 34019 : 58225).WithAlpha(0.2f);
     Xorshift128Plus key = new Xorshift128Plus((ulong) ((int) this.CurrentSkirmishInfo.MapCategory * 100 + this.CurrentSkirmishInfo.Seed + 1));
     string data = string.Format(ResourceStrings.DecodeString(604529688), (object) key.NextInt(10000, 20000), (object) CampaignScreen.FormatElapsed(key));
     Vector2 position = center + new Vector2(953f, 705f);
-    TextDrawingOptions textDrawingOptions1 = SpriteBatch.CreateTextOptionsAt(data, position, GameAccessors.GetWindowManager().TacticalHudFont, Color.White).AlignedRight();
+    TextDrawingOptions textDrawingOptions1 = SpriteBatch.CreateTextOptionsAt(data, position, GameAccessors.GetFontSet().TacticalHudFont, Color.White).AlignedRight();
     TextDrawingOptions textDrawingOptions2 = textDrawingOptions1.WithPosition(position + new Vector2(-1f, 0.0f)).WithColor(color2);
     textDrawingOptions2.Draw();
     textDrawingOptions2 = textDrawingOptions1.WithPosition(position + new Vector2(1f, 0.0f)).WithColor(color2);
@@ -283,7 +283,7 @@ public sealed class SkirmishScreen : IScreen
         }));
       })).ToArray<OptionsListItem>());
     }
-    SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (y1 + 2 - columnMargin)), new Vector2(1742f, 6f));
+    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (y1 + 2 - columnMargin)), new Vector2(1742f, 6f));
     int num6 = y1 - (67 + columnMargin * 2);
     for (int index = 0; index < 2; ++index)
     {
@@ -292,7 +292,7 @@ public sealed class SkirmishScreen : IScreen
       int columnX = index == 0 ? columnRight : columnMiddle;
       int y2 = num6;
       StyleFactory.DrawFittedText(string.Format(ResourceStrings.DecodeString(604529688), (object) SkirmishScreen.FactionHeaders[this.CurrentSkirmishInfo.Factions.Get(seat)], (object) SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][this.CurrentSkirmishInfo.StartingResources.Get(seat)]).ToUpper(), new Vector2(seat == Team.Blue ? 420f : 3426f, 2154f), TextAlignment.TopCenter, false, int.MaxValue);
-      Texture texture = seat == Team.Blue ? GameAccessors.GetStateManager().Textures.Menu.DeckQuestionMark : GameAccessors.GetStateManager().Textures.Menu.DeckExclamationMark;
+      Texture texture = seat == Team.Blue ? GameAccessors.GetSpriteSheets().Textures.Menu.DeckQuestionMark : GameAccessors.GetSpriteSheets().Textures.Menu.DeckExclamationMark;
       SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.DrawingOrigin);
       bool parallelEarthUnlocked = seat == this.hostTeam ? this.IsParallelEarthUnlocked() : true;
       this.DrawSubheading(ResourceStrings.DecodeString(604515470), new Vector2((float) columnX, (float) y2), enabled);
@@ -351,7 +351,7 @@ public sealed class SkirmishScreen : IScreen
     Button ainpBounds1;
     if (this.IsHostingThisMatch && !this.attemptingToStartMission && (this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Computer || SteamLobbyHelper.GetLobbyMembers(this.LobbyId).Count == 2))
     {
-      ainpBounds1 = StyleFactory.MakeButtonInBounds(GameAccessors.GetStateManager().Textures.Menu.Begin, GameAccessors.GetStateManager().Textures.Menu.BeginHover, (Texture) null, new Vector2(2354f, 152f), Bounds2.WithSize(28f, 46f, 352f, 126f));
+      ainpBounds1 = StyleFactory.MakeButtonInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.Begin, GameAccessors.GetSpriteSheets().Textures.Menu.BeginHover, (Texture) null, new Vector2(2354f, 152f), Bounds2.WithSize(28f, 46f, 352f, 126f));
       if (ainpBounds1.UpdateAndCheckClick(true, true, new Key?(), true))
       {
         ulong num8 = 0UL;
@@ -359,19 +359,19 @@ public sealed class SkirmishScreen : IScreen
           num8 = GameEnvironment.CurrentSession.NextRaw();
         this.StartMission(num8);
         SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateSeed(num8));
-        Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuChange);
+        Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.LongMenuChange);
       }
     }
     else
-      SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Menu.Done, new Vector2(2354f, 152f));
+      SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.Done, new Vector2(2354f, 152f));
     Bounds2 ainpBounds2 = Bounds2.WithSize(2735f, 2023f, 57f, 58f);
     bool isHovered = ainpBounds2.Contains(InputHelper.GetCursorPosition());
     if (isHovered)
-      SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Menu.Plus, new Vector2(2726f, 2012f));
+      SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.Plus, new Vector2(2726f, 2012f));
     if (isHovered && InputHelper.IsMouseButtonPressed(MouseButton.Left) || InputHelper.IsKeyPressed(Key.ESCAPE))
     {
       this.Cancel();
-      Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.Back);
+      Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.Back);
     }
     if (DebugFlags.Enabled)
     {
@@ -386,7 +386,7 @@ public sealed class SkirmishScreen : IScreen
     }
     if (!flag)
     {
-      tx = GameAccessors.GetStateManager().Textures.Menu.GunOverlay;
+      tx = GameAccessors.GetSpriteSheets().Textures.Menu.GunOverlay;
       color1 = Color.White;
       SpriteBatch.DrawTexture(tx, color1.WithAlpha(0.5f), Vector2.Zero);
     }
@@ -506,7 +506,7 @@ public sealed class SkirmishScreen : IScreen
     else
     {
       ScreenStack.PopScreen((Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
-      GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.UrbanTension);
+      GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().Music.UrbanTension);
     }
   }
 
@@ -558,25 +558,25 @@ public sealed class SkirmishScreen : IScreen
     switch (Utility.PositiveModulo(GameLogic.Instance.IniSettings.GetSkirmishLaunchCount(), 7))
     {
       case 1:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseBana;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseBana;
         break;
       case 2:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseClear;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseClear;
         break;
       case 3:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseEq;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseEq;
         break;
       case 4:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseFin;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseFin;
         break;
       case 5:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseOc;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseOc;
         break;
       case 6:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseTunt;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseTunt;
         break;
       default:
-        sound = GameAccessors.GetAudioManager().Music.SetupAirbaseBase;
+        sound = GameAccessors.GetSoundBank().Music.SetupAirbaseBase;
         break;
     }
     Func<Team, Layout> func1 = (Func<Team, Layout>) (team => new Layout()
@@ -1065,33 +1065,33 @@ public sealed class SkirmishScreen : IScreen
 
   private void DrawSubheading(string label, Vector2 position, bool enabled)
   {
-    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(-11f, 27f), GameAccessors.GetWindowManager().TacticalFont, TextAlignment.BottomLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
+    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(-11f, 27f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.BottomLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
   }
 
   private void DrawHeading(string label, Vector2 position, bool enabled)
   {
-    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(19f, 89f), GameAccessors.GetWindowManager().TacticalFont, TextAlignment.TopLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
+    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(19f, 89f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.TopLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
   }
 
   private bool DrawButton(Vector2 position, string label, bool enabled)
   {
-    Bounds2 ainpBounds2 = Bounds2.WithSize(position, GameAccessors.GetStateManager().Textures.Menu.TypeButton.Size);
+    Bounds2 ainpBounds2 = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.Size);
     bool isHovered = enabled && ainpBounds2.Contains(InputHelper.GetCursorPosition());
     if (enabled)
       StyleFactory.PlayHoverSound(ainpBounds2);
-    Texture texture = isHovered ? GameAccessors.GetStateManager().Buttons.Highlighted : GameAccessors.GetStateManager().Buttons.Normal;
+    Texture texture = isHovered ? GameAccessors.GetSpriteSheets().Buttons.Highlighted : GameAccessors.GetSpriteSheets().Buttons.Normal;
     Color color = Color.White;
     SpriteBatch.DrawTextureInBounds(texture, color.WithAlpha(enabled ? 1f : 0.5f), ainpBounds2);
     StyleFactory.DrawText(label, ainpBounds2.Center + new Vector2(0.0f, -11f), TextAlignment.TopCenter, enabled ? StyleFactory.HighlightStyle : StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
     if (!isHovered || !InputHelper.IsMouseButtonPressed(MouseButton.Left))
       return false;
-    Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuSelect);
+    Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.LongMenuSelect);
     return true;
   }
 
   private void DrawOptions(Vector2 position, bool enabled, OptionsListItem[] options)
   {
-    Bounds2 bounds2 = Bounds2.WithSize(position, GameAccessors.GetStateManager().Textures.Menu.TypeButton.Size);
+    Bounds2 bounds2 = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.Size);
     bool flag1 = enabled && bounds2.Contains(InputHelper.GetCursorPosition());
     string str = Utility.FirstOrNothing<string>(((IEnumerable<OptionsListItem>) options).Where<OptionsListItem>((Func<OptionsListItem, bool>) (j => j.IsChecked)).Select<OptionsListItem, string>((Func<OptionsListItem, string>) (k => k.Label))).GetValueOrDefault(string.Empty);
     if (enabled)
@@ -1101,12 +1101,12 @@ public sealed class SkirmishScreen : IScreen
     if (enabled)
     {
       alpha = 1f;
-      tx = flag1 ? GameAccessors.GetStateManager().Textures.Menu.TypeButtonSelected : GameAccessors.GetStateManager().Textures.Menu.TypeButton;
+      tx = flag1 ? GameAccessors.GetSpriteSheets().Textures.Menu.TypeButtonSelected : GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton;
     }
     else
     {
       alpha = 0.5f;
-      tx = GameAccessors.GetStateManager().Textures.Menu.TypeButton;
+      tx = GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton;
     }
     SpriteBatch.DrawTexture(tx, Color.White.WithAlpha(alpha), position);
     StyleFactory.DrawText(str.ToUpper(), bounds2.Center + new Vector2(0.0f, -11f), TextAlignment.TopCenter, enabled ? StyleFactory.HighlightStyle : StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
@@ -1114,7 +1114,7 @@ public sealed class SkirmishScreen : IScreen
     if (!flag2)
       return;
     ScreenStack.PushScreen((IScreen) new SkirmishScreen.SkirmishListScreen(position, options));
-    Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuSelect);
+    Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.LongMenuSelect);
   }
 
   private void OnEasyDifficultyClick()
@@ -1160,7 +1160,7 @@ public sealed class SkirmishScreen : IScreen
 
     public void Update(float deltaTime)
     {
-      Vector2 c1 = new Vector2(GameAccessors.GetStateManager().Textures.Menu.TypeButton.GetWidth(), (float) (100 + this.options.Length * 60));
+      Vector2 c1 = new Vector2(GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.GetWidth(), (float) (100 + this.options.Length * 60));
       Bounds2 bounds2_1 = Bounds2.WithSize(this.position + new Vector2(0.0f, 74f - c1.Y), c1);
       bool hasBackdrop = false;
       if (bounds2_1.Bottom < 670f)
@@ -1168,28 +1168,28 @@ public sealed class SkirmishScreen : IScreen
         bounds2_1 = Bounds2.WithSize(this.position, c1);
         hasBackdrop = true;
       }
-      SpriteBatch.DrawTextureInBounds(hasBackdrop ? GameAccessors.GetStateManager().Textures.Menu.ListEntryDown : GameAccessors.GetStateManager().Textures.Menu.ListEntry, Color.White, bounds2_1);
+      SpriteBatch.DrawTextureInBounds(hasBackdrop ? GameAccessors.GetSpriteSheets().Textures.Menu.ListEntryDown : GameAccessors.GetSpriteSheets().Textures.Menu.ListEntry, Color.White, bounds2_1);
       StyleFactory.DrawText(Utility.FirstOrNothing<string>(((IEnumerable<OptionsListItem>) this.options).Where<OptionsListItem>((Func<OptionsListItem, bool>) (j => j.IsChecked)).Select<OptionsListItem, string>((Func<OptionsListItem, string>) (k => k.Label))).GetValueOrDefault(string.Empty), this.position + new Vector2(266f, 26f), TextAlignment.TopCenter, StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
       for (int index = 0; index < this.options.Length; ++index)
       {
         Bounds2 ainpBounds2 = Bounds2.WithSize(this.position + new Vector2(7f, (float) (index * -60) + (hasBackdrop ? c1.Y + -76f : -66f)), new Vector2(523f, 59f));
         if (ainpBounds2.Contains(InputHelper.GetCursorPosition()))
         {
-          SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Menu.ListItemHighlight, ainpBounds2.Min + new Vector2(8f, 8f));
+          SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.ListItemHighlight, ainpBounds2.Min + new Vector2(8f, 8f));
           if (InputHelper.IsMouseButtonPressed(MouseButton.Left) && !this.options[index].IsChecked)
             this.options[index].Callback();
         }
         StyleFactory.PlayHoverSound(ainpBounds2);
         Bounds2 ainpBounds1 = StyleFactory.DrawText(this.options[index].Label, ainpBounds2.Center + new Vector2(0.0f, -11f), TextAlignment.TopCenter, StyleFactory.HighlightStyle, TextAlign.Middle, false, true, false);
         if (this.options[index].IsChecked)
-          SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Textures.Menu.CheckMark, ainpBounds1.BottomRight + new Vector2(-1f, -6f));
+          SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.CheckMark, ainpBounds1.BottomRight + new Vector2(-1f, -6f));
       }
       if (InputHelper.IsMouseButtonPressed(MouseButton.Left) || InputHelper.IsMouseButtonPressed(MouseButton.Right) || InputHelper.IsKeyPressed(Key.ESCAPE))
       {
         ScreenStack.PopScreen();
-        Audio.PlayOnce(GameAccessors.GetAudioManager().Effects.Interface.LongMenuSelect);
+        Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.LongMenuSelect);
       }
-      SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Textures.Menu.GunOverlay, Color.White.WithAlpha(0.5f), Vector2.Zero);
+      SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Textures.Menu.GunOverlay, Color.White.WithAlpha(0.5f), Vector2.Zero);
     }
   }
 }

@@ -23,7 +23,7 @@ public sealed class SolitaireItem
 
 	public Bounds2 Bounds()
 	{
-		return Bounds2.WithSize(Position, GameAccessors.GetStateManager().Solitaire.cbz[0].Size);
+		return Bounds2.WithSize(Position, GameAccessors.GetSpriteSheets().Solitaire.cbz[0].Size);
 	}
 
 	public int GetVisibleCount()

@@ -67,18 +67,18 @@ public sealed class SolitaireScreen : IScreen
     public void Update(float dt)
     {
         // ---------
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cax, Vector2.Zero);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cax, Vector2.Zero);
 
         Maybe<string> helpText = MaybeHelper.None;
         Maybe<string> prevText = MaybeHelper.None;
 
         TextDrawingOptions o;
-        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
+        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
         o = o.AlignedCenter();
         o = o.WithTransform(Matrix4.RotationZ(-0.02f));
         o.Draw();
 
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbn, new Vector2(67, 1346));
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbn, new Vector2(67, 1346));
 
         // The nav buttons below only ever step the page index from 0 to 2. Any other value draws no
         // page and no page buttons.
@@ -89,36 +89,36 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
                 Vector2 DeltaEdicion = new Vector2(0, -16);
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbo, new Vector2(44, 588) + DeltaEdicion);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbo, new Vector2(44, 588) + DeltaEdicion);
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 // The number shown is the seed plus one, so seed 0 displays as 1.
-                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 int StatLuckyDraw = GameLogic.Instance.IniSettings.GetSolitaireWinCount();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 int StatHighestScore = GameLogic.Instance.IniSettings.GetSolitaireHighScore();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().SolitaireStatFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
@@ -133,44 +133,44 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion1 = new Vector2(7, 5);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbp, new Vector2(62, 602) + DeltaEdicion1);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbp, new Vector2(62, 602) + DeltaEdicion1);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
@@ -185,58 +185,58 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion2 = new Vector2(1, -34);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().SolitaireTitleFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbq, new Vector2(57, 668) + DeltaEdicion2);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbq, new Vector2(57, 668) + DeltaEdicion2);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
-                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
-                o = o.WithLineSpacing(0.77f);
-                o.Draw();
-
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
+                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
+                o = o.WithLineSpacing(0.77f);
+                o.Draw();
+
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
@@ -249,15 +249,15 @@ public sealed class SolitaireScreen : IScreen
         // ------
         if (helpText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbr, new Vector2(-65, 352) + GameAccessors.GetStateManager().Solitaire.cbr.DrawingOrigin);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbr, new Vector2(-65, 352) + GameAccessors.GetSpriteSheets().Solitaire.cbr.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
 
             var mouseUi1 = Bounds2.WithSize(8, 448, 263, 115);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
-            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().Solitaire.cbt : GameAccessors.GetStateManager().Solitaire.cbs;
+            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetSpriteSheets().Solitaire.cbt : GameAccessors.GetSpriteSheets().Solitaire.cbs;
             SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
@@ -267,21 +267,21 @@ public sealed class SolitaireScreen : IScreen
                 // index never drops below 0.
                 campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() - 1);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
         }
         if (prevText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbh, new Vector2(-65, 352) + GameAccessors.GetStateManager().Solitaire.cbh.DrawingOrigin);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbh, new Vector2(-65, 352) + GameAccessors.GetSpriteSheets().Solitaire.cbh.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             o = o.AlignedRight();
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
 
             var mouseUi1 = Bounds2.WithSize(397, 442, 281, 113);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
-            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().Solitaire.cbm : GameAccessors.GetStateManager().Solitaire.cbl;
+            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetSpriteSheets().Solitaire.cbm : GameAccessors.GetSpriteSheets().Solitaire.cbl;
             SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
@@ -291,12 +291,12 @@ public sealed class SolitaireScreen : IScreen
                 // the index never rises above 2.
                 campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() + 1);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
         }
 
-        var ButtonBackToCampaign = GameAccessors.GetStateManager().Solitaire.caz;
-        var ButtonBackToCampaignDown = GameAccessors.GetStateManager().Solitaire.cay;
+        var ButtonBackToCampaign = GameAccessors.GetSpriteSheets().Solitaire.caz;
+        var ButtonBackToCampaignDown = GameAccessors.GetSpriteSheets().Solitaire.cay;
         var ButtonBackToCampaignMouse = InputHelper.GetBottomBounds();
         // The back button sits 64 px in from the top-right corner of the bottom bounds.
         Button ButtonBackResult = StyleFactory.MakeButton(ButtonBackToCampaign, ButtonBackToCampaignDown, null, ButtonBackToCampaignMouse.TopRight + new Vector2(-64, -64));
@@ -313,13 +313,13 @@ public sealed class SolitaireScreen : IScreen
 
                 GameLogic.Instance.IniSettings.SetSolitaireOutroSeen(true);
                 GameLogic.Instance.Music.FadeOut();
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CloseSound);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CloseSound);
             }
             else
             {
                 ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().MusicTracks.MapTrack);
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CloseSound);
+                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().MusicTracks.MapTrack);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CloseSound);
             }
         }
 
@@ -355,7 +355,7 @@ public sealed class SolitaireScreen : IScreen
                     volume = ScreenStack.GetTransitionTime() / transition.Duration;
                 }
 
-                Audio.PlayLoop(GameAccessors.GetAudioManager().Groups.InterfaceSounds.DealSound, volume);
+                Audio.PlayLoop(GameAccessors.GetSoundBank().Groups.InterfaceSounds.DealSound, volume);
             }
 
             State.Delay -= dt;
@@ -427,7 +427,7 @@ public sealed class SolitaireScreen : IScreen
                             SetTempSolitaireItem(item, State.Waste.FindLast());
                             // Playing a card clears the run and pair banners drawn below.
                             State.ClearPending();
-                            Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.CardPlaySound);
+                            Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CardPlaySound);
                         }
                     }
                 }
@@ -493,7 +493,7 @@ public sealed class SolitaireScreen : IScreen
                 // below reads it.
                 GameLogic.Instance.IniSettings.SetSolitaireFinished(true);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.SolitaireWinSound);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.SolitaireWinSound);
 
                 State.Phase = Phase.Finished;
             }
@@ -507,11 +507,11 @@ public sealed class SolitaireScreen : IScreen
         if (justWon)
         {
             var start = new Vector2(2241, 787);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbc, start + new Vector2(0, 121));
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbc, start + new Vector2(0, -206));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, 121));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, -206));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbe, start + new Vector2(420, 189) - GameAccessors.GetStateManager().Solitaire.cbe.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetWindowManager().SolitaireMessageFont,
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbe, start + new Vector2(420, 189) - GameAccessors.GetSpriteSheets().Solitaire.cbe.Size / 2);
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetFontSet().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text = text.WithLineSpacing(1.2f);
@@ -522,11 +522,11 @@ public sealed class SolitaireScreen : IScreen
         else if (showRefreshButton)
         {
             var start = new Vector2(2241, 787);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbc, start);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbc, start + new Vector2(0, 267));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, 267));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbd, start + new Vector2(420, 138) - GameAccessors.GetStateManager().Solitaire.cbd.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetWindowManager().SolitaireMessageFont,
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbd, start + new Vector2(420, 138) - GameAccessors.GetSpriteSheets().Solitaire.cbd.Size / 2);
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetFontSet().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -536,7 +536,7 @@ public sealed class SolitaireScreen : IScreen
 
         if (mayRefreshButtonLocation.HasValue())
         {
-            var mouseArea = StyleFactory.MakeButton(GameAccessors.GetStateManager().Solitaire.cbg, GameAccessors.GetStateManager().Solitaire.cbf, null, mayRefreshButtonLocation.GetValue());
+            var mouseArea = StyleFactory.MakeButton(GameAccessors.GetSpriteSheets().Solitaire.cbg, GameAccessors.GetSpriteSheets().Solitaire.cbf, null, mayRefreshButtonLocation.GetValue());
             // No restart is allowed while cards are still being dealt.
             if (mouseArea.UpdateAndCheckClick(true, true, null, true) && State.Phase != Phase.Dealing)
             {
@@ -548,10 +548,10 @@ public sealed class SolitaireScreen : IScreen
                 GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
                 GameLogic.Instance.Analytics.LogReset();
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ClickSound);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
 
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetWindowManager().SolitaireButtonFont,
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetFontSet().SolitaireButtonFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -578,7 +578,7 @@ public sealed class SolitaireScreen : IScreen
                     // each point.
                     float progress = State.Deadline.GetValue() / 0.25f;
                     float frame = Utility.Repeat(progress, 1.0f);
-                    int frameEnd = GameAccessors.GetStateManager().Solitaire.ccd.Length;
+                    int frameEnd = GameAccessors.GetSpriteSheets().Solitaire.ccd.Length;
                     float blend = Utility.Remap(frame, 1.0f / (frameEnd - 1), 6.0f / (frameEnd - 1), 0.0f, 1.0f);
 
                     Vector2 fromLocation = GetUnitCenter(State.Level + (int)Math.Floor(progress));
@@ -586,7 +586,7 @@ public sealed class SolitaireScreen : IScreen
                     Vector2 location = Utility.Lerp(fromLocation, toLocation, blend);
 
                     int index = Utility.Clamp(1 + (int)(frame * frameEnd), 0, frameEnd - 1);
-                    var frameTexture = GameAccessors.GetStateManager().Solitaire.ccd[index];
+                    var frameTexture = GameAccessors.GetSpriteSheets().Solitaire.ccd[index];
                     SpriteBatch.DrawTextureAt(frameTexture, location + frameTexture.DrawingOrigin);
 
                     State.Deadline = State.Deadline.GetValue() + dt;
@@ -594,13 +594,13 @@ public sealed class SolitaireScreen : IScreen
                     // at elapsed times of (k - 0.06) * 0.25 s.
                     if ((int)Math.Floor(progress + 0.06f) != (int)Math.Floor(State.Deadline.GetValue() / 0.25f + 0.06f))
                     {
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.ScoreTickSound);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ScoreTickSound);
                     }
                 }
                 else
                 {
                     // Draw whatever the latest card is for how only modified icon stays
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetStateManager().Solitaire.ccd[0].DrawingOrigin);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetSpriteSheets().Solitaire.ccd[0].DrawingOrigin);
                 }
             }
 
@@ -614,13 +614,13 @@ public sealed class SolitaireScreen : IScreen
                 var flFrames = new List<Texture>();
                 if (value == 0)
                 {
-                    flFrames.Add(GameAccessors.GetStateManager().Solitaire.cca[0]);
+                    flFrames.Add(GameAccessors.GetSpriteSheets().Solitaire.cca[0]);
                 }
                 else
                 {
                     while (value > 0)
                     {
-                        flFrames.Add(GameAccessors.GetStateManager().Solitaire.cca[value % 10]);
+                        flFrames.Add(GameAccessors.GetSpriteSheets().Solitaire.cca[value % 10]);
                         value /= 10;
                     }
                 }
@@ -659,14 +659,14 @@ public sealed class SolitaireScreen : IScreen
             {
                 // ------
                 // Combo helper
-                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetStateManager().Solitaire.cbb.GetWidth(), (600 - wasteStep * (wasteCount - 1)));
+                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetSpriteSheets().Solitaire.cbb.GetWidth(), (600 - wasteStep * (wasteCount - 1)));
 
                 float halfHeight = (helperBounds.Height - 86) / 2.0f;
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Solitaire.cbb, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Max.Y - halfHeight, helperBounds.Width, halfHeight));
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().Solitaire.cba, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Min.Y, helperBounds.Width, halfHeight));
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Solitaire.cbb, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Max.Y - halfHeight, helperBounds.Width, halfHeight));
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Solitaire.cba, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Min.Y, helperBounds.Width, halfHeight));
 
                 int total = State.ComputeTotal(false);
-                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetWindowManager().SolitaireTotalFont, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetFontSet().SolitaireTotalFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -683,7 +683,7 @@ public sealed class SolitaireScreen : IScreen
 
             if (end.HasValue())
             {
-                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetWindowManager().SolitaireMessageFont, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetFontSet().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -714,12 +714,12 @@ public sealed class SolitaireScreen : IScreen
                 for (int row = count - 2; row >= 0; row--)
                 {
                     Vector2 rowPosition = new Vector2(896, 1620 + wasteStep * (wasteCount - 0.5f - row));
-                    Vector2 rowSize = new Vector2(GameAccessors.GetStateManager().Solitaire.cbv.GetWidth(), -wasteStep + 2);
+                    Vector2 rowSize = new Vector2(GameAccessors.GetSpriteSheets().Solitaire.cbv.GetWidth(), -wasteStep + 2);
 
-                    SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetStateManager().Solitaire.cbv : GameAccessors.GetStateManager().Solitaire.cbu, Color.White, rowPosition, rowSize);
+                    SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetSpriteSheets().Solitaire.cbv : GameAccessors.GetSpriteSheets().Solitaire.cbu, Color.White, rowPosition, rowSize);
                 }
 
-                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetWindowManager().SolitaireMessageFont, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetFontSet().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -1010,7 +1010,7 @@ public sealed class SolitaireScreen : IScreen
         {
             if (isRow)
             {
-                Texture picToDraw = pngDestination.Y > 250 ? GameAccessors.GetStateManager().Solitaire.cbw : GameAccessors.GetStateManager().Solitaire.cbx;
+                Texture picToDraw = pngDestination.Y > 250 ? GameAccessors.GetSpriteSheets().Solitaire.cbw : GameAccessors.GetSpriteSheets().Solitaire.cbx;
                 var transform2 = Matrix4.Translation(pngDestination + new Vector2(-12, -24) + new Vector2(item.Opacity, 0)) *
                     Matrix4.Translation(picToDraw.Size / 2 + new Vector2(0, 10)) *
                     Matrix4.RotationZ(item.Angle) *
@@ -1033,9 +1033,9 @@ public sealed class SolitaireScreen : IScreen
                 using (SpriteBatch.SaveState())
                 {
                     SpriteBatch.SetShader(GameAccessors.GetSlotTable().CardShader);
-                    SpriteBatch.SetTextureSlot(1, GameAccessors.GetStateManager().Solitaire.ccb[imageIndex]);
+                    SpriteBatch.SetTextureSlot(1, GameAccessors.GetSpriteSheets().Solitaire.ccb[imageIndex]);
 
-                    var picState = GameAccessors.GetStateManager().Solitaire.cbz[item.Index];
+                    var picState = GameAccessors.GetSpriteSheets().Solitaire.cbz[item.Index];
                     var cellColor = Color.Lerp(Color.White, Color.FromHex(0x97ABB7), item.Spacing);
                     var pngScreenPosition = Matrix4.Translation(pngDestination) *
                         Matrix4.Translation(picState.Size / 2 + new Vector2(item.Opacity, 0)) *
@@ -1054,13 +1054,13 @@ public sealed class SolitaireScreen : IScreen
                         if (State.Foundations.Any(column => column.GetNext().HasValue()) &&
                             State.Foundations.All(column => !State.CanPlay(column.FindLast())))
                         {
-                            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbk, pngDestination + new Vector2(item.Opacity, 162));
-                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetStateManager().Solitaire.cbj.Size);
+                            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbk, pngDestination + new Vector2(item.Opacity, 162));
+                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetSpriteSheets().Solitaire.cbj.Size);
                             bool mouseOverButtonEmptyCell = pngButtonUseEmptyCell.Contains(InputHelper.GetCursorPosition());
-                            SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetStateManager().Solitaire.cbi : GameAccessors.GetStateManager().Solitaire.cbj, pngButtonUseEmptyCell.Min);
+                            SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetSpriteSheets().Solitaire.cbi : GameAccessors.GetSpriteSheets().Solitaire.cbj, pngButtonUseEmptyCell.Min);
 
                             TextDrawingOptions o;
-                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetWindowManager().SolitaireButtonFont, Color.Black);
+                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetFontSet().SolitaireButtonFont, Color.Black);
                             o = o.AlignedCenter();
                             o.Draw();
 
@@ -1075,7 +1075,7 @@ public sealed class SolitaireScreen : IScreen
                                     SetTempSolitaireItem(arrWaste[wasteIndex], State.Reserve.FindLast());
                                 }
                                 State.ClearPending();
-                                Audio.PlayOnce(GameAccessors.GetAudioManager().Groups.InterfaceSounds.fzp);
+                                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.fzp);
                             }
                         }
                     }
@@ -1091,9 +1091,9 @@ public sealed class SolitaireScreen : IScreen
                         // remaining. After the deal it stays at a fixed 11 px.
                         float offsetY = State.Phase == Phase.Dealing ? item.EnumerateChain().Count() * 1.4f : 11;
 
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cbw, pngDestination + new Vector2(-12, -28));
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.cby, pngDestination);
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().Solitaire.caw, pngDestination + new Vector2(0, offsetY));
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbw, pngDestination + new Vector2(-12, -28));
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cby, pngDestination);
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.caw, pngDestination + new Vector2(0, offsetY));
                     }
                 }
             }
@@ -1149,23 +1149,23 @@ public sealed class SolitaireScreen : IScreen
                     if (i == 0) height = 0;
 
                     // Background cumulative green bar
-                    SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().Solitaire.ccc.cce, Color.White, chartOrigin, Bounds2.WithSize(chartOrigin + new Vector2(left, -1), new Vector2(width, height + 1)));
+                    SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Solitaire.ccc.cce, Color.White, chartOrigin, Bounds2.WithSize(chartOrigin + new Vector2(left, -1), new Vector2(width, height + 1)));
                     // Horizontal line
                     if (height > 0)
                     {
-                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, height), chartOrigin + new Vector2(right, height), GameAccessors.GetStateManager().Solitaire.ccc.ccg, Color.White);
+                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, height), chartOrigin + new Vector2(right, height), GameAccessors.GetSpriteSheets().Solitaire.ccc.ccg, Color.White);
                     }
                     // Vertical line
                     if (Math.Abs(height - previousHeight) >= 1)
                     {
-                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, Math.Min(height, previousHeight) - 2), chartOrigin + new Vector2(left, Math.Max(height, previousHeight) + 1), GameAccessors.GetStateManager().Solitaire.ccc.ccg, Color.White);
+                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, Math.Min(height, previousHeight) - 2), chartOrigin + new Vector2(left, Math.Max(height, previousHeight) + 1), GameAccessors.GetSpriteSheets().Solitaire.ccc.ccg, Color.White);
                     }
                     previousHeight = height;
 
                     // End of line
                     if (i == history.Samples.Length - 1)
                     {
-                        SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().WhiteTexture, Color.Black, chartOrigin + new Vector2(left + width - 2, 0), new Vector2(2, height + 2));
+                        SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().WhiteTexture, Color.Black, chartOrigin + new Vector2(left + width - 2, 0), new Vector2(2, height + 2));
                     }
                 }
             }
@@ -1176,9 +1176,9 @@ public sealed class SolitaireScreen : IScreen
             int count = Utility.Clamp((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
             int pos = (int)(chartWidth * (count + 0.5f) / markerSteps);
 
-            SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Solitaire.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().Solitaire.ccc.ccf.GetWidth() / 2.0f + 1, 0));
+            SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Solitaire.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetSpriteSheets().Solitaire.ccc.ccf.GetWidth() / 2.0f + 1, 0));
 
-            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().SolitaireTextFont, TextColor);
+            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             text = text.AlignedCenter();
             text.Draw();
         }

@@ -160,8 +160,8 @@ public sealed class SortableSprite
 
     public static void Display(SortableSprite spr)
     {
-        // Draws this one sprite immediately with no colour override, on the state manager's
+        // Draws this one sprite immediately with no colour override, on the sprite sheets'
         // current render target.
-        MissionScreen.DrawSortedSprites(new List<SortableSprite> {spr}, (Maybe<Color>)MaybeHelper.None, GameAccessors.GetStateManager().RenderTarget);
+        MissionScreen.DrawSortedSprites(new List<SortableSprite> {spr}, (Maybe<Color>)MaybeHelper.None, GameAccessors.GetSpriteSheets().RenderTarget);
     }
 }

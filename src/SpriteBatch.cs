@@ -260,7 +260,7 @@ public static class SpriteBatch
 		PixelColor color = a.WithPremultipliedAlpha().Packed();
 
 		// UV coordinates do not matter here, we draw a solid color. Drawing them all the same helps batching a bit.
-		PushQuad(GameAccessors.GetStateManager().WhiteTexture, new MeshVertex(b.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(c.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(d.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(e.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color));
+		PushQuad(GameAccessors.GetSpriteSheets().WhiteTexture, new MeshVertex(b.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(c.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(d.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color), new MeshVertex(e.ToVector3(0), Vector3.Zero, Vector2.Zero, Vector2.Zero, color));
 	}
 
 	public static void DrawTexture(Texture a, Color b, Vector2 c) => DrawTextureRect(a, b, c, a.Size);
@@ -541,7 +541,7 @@ public static class SpriteBatch
 		PixelColor color = a.WithPremultipliedAlpha().Packed();
 
 		Texture texture = rendering().Config.Textures[0];
-		if (texture.nonResidentWindow) { texture = GameAccessors.GetStateManager().WhiteTexture; }
+		if (texture.nonResidentWindow) { texture = GameAccessors.GetSpriteSheets().WhiteTexture; }
 
 		PushQuad(texture, new MeshVertex(new Vector3(x_left, y_close, 0), normal, new Vector2(0, 1), tex, color), new MeshVertex(new Vector3(x_right, y_close, 0), normal, new Vector2(1, 1), tex, color), new MeshVertex(new Vector3(x_right, y_far, 0), normal, new Vector2(1, 0), tex, color), new MeshVertex(new Vector3(x_left, y_far, 0), normal, new Vector2(0, 0), tex, color));
 	}
@@ -583,7 +583,7 @@ public static class SpriteBatch
 	/// <summary>
 	///     Draws a texture on a parallelogram line between the two points. The texture is repeated multiple times if necessary.
 	/// </summary>
-	public static void DrawLine(Vector2 a, Vector2 b, float c, Color d) => DrawLineWithTexture(a, b, c, d, GameAccessors.GetStateManager().WhiteTexture);
+	public static void DrawLine(Vector2 a, Vector2 b, float c, Color d) => DrawLineWithTexture(a, b, c, d, GameAccessors.GetSpriteSheets().WhiteTexture);
 
 	public static void DrawLineWithTexture(Vector2 start, Vector2 end, float w, Color col, Texture texture) {
 		Vector3 tri_dir = new Vector3(0, 0, 1);

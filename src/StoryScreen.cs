@@ -338,7 +338,7 @@ public sealed class StoryScreen : IScreen
         Bounds2 screen = InputHelper.GetBottomBounds();
         if (inCredits)
         {
-            SpriteBatch.CreateTextOptionsAt(text, screen.Center, GameAccessors.GetWindowManager().HeadingFont, Color.White).WithWrapWidth(2400f).AlignedCenter().AlignedCenterVertically().Draw();
+            SpriteBatch.CreateTextOptionsAt(text, screen.Center, GameAccessors.GetFontSet().HeadingFont, Color.White).WithWrapWidth(2400f).AlignedCenter().AlignedCenterVertically().Draw();
             return;
         }
 
@@ -363,8 +363,8 @@ public sealed class StoryScreen : IScreen
             SpriteBatch.DrawTextureAt(portrait, box.Min + new Vector2(100f, (box.Height - portrait.GetHeight()) / 2f));
             textLeft += portrait.GetWidth() + 80f;
         }
-        SpriteBatch.CreateTextOptionsAt(payload.speaker.Source, new Vector2(textLeft, box.Max.Y - 80f), GameAccessors.GetWindowManager().HeadingFont, Color.FromHex(0x6c7f8c)).Draw();
-        SpriteBatch.CreateTextOptionsAt(text, new Vector2(textLeft, box.Max.Y - 170f), GameAccessors.GetWindowManager().DescriptionFont, Color.White).WithWrapWidth(box.Max.X - 120f - textLeft).WithLineSpacing(1.3f).Draw();
+        SpriteBatch.CreateTextOptionsAt(payload.speaker.Source, new Vector2(textLeft, box.Max.Y - 80f), GameAccessors.GetFontSet().HeadingFont, Color.FromHex(0x6c7f8c)).Draw();
+        SpriteBatch.CreateTextOptionsAt(text, new Vector2(textLeft, box.Max.Y - 170f), GameAccessors.GetFontSet().DescriptionFont, Color.White).WithWrapWidth(box.Max.X - 120f - textLeft).WithLineSpacing(1.3f).Draw();
     }
 
     private static void StopSound(Maybe<uint> handle)
@@ -410,12 +410,12 @@ public sealed class StoryScreen : IScreen
         else if (continuesToSolitaire)
         {
             ScreenStack.PushScreen(new SolitaireScreen(), Transitions.SlideUpTransition, Transitions.FadeInTransition, closeStory);
-            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().ScreenNames.Solitaire);
+            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().ScreenNames.Solitaire);
         }
         else
         {
             ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().Music.MenuTheme);
+            GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().Music.MenuTheme);
         }
     }
 }

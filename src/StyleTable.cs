@@ -31,12 +31,12 @@ public static class StyleTable
   public static UnitTypeInfo[] AllStyles;
 
   /// <summary>
-  /// Reads every icon from the state manager, so that must be loaded first. Each call builds new
+  /// Reads every icon from the sprite sheets, so they must be loaded first. Each call builds new
   /// entries.
   /// </summary>
   public static void Initialize()
   {
-    var stateManager = GameAccessors.GetStateManager();
+    var stateManager = GameAccessors.GetSpriteSheets();
     StyleTable.Style01 = new UnitTypeInfo
     {
       Name = ResourceStrings.DecodeString(604549907),

@@ -69,7 +69,7 @@ public sealed class TitleScreen : IScreen
 
         Color color = Color.Gray((int)Utility.Remap(timer, 1f, 4f, 0f, 255f));
         
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().Ui.Background, color, Vector2.Zero);
+        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Ui.Background, color, Vector2.Zero);
         
         TitleScreen.DrawLogo(1f);
         
@@ -92,13 +92,13 @@ public sealed class TitleScreen : IScreen
             buttons[0] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415143),
                 new Vector2(1052f, top),
-                GameAccessors.GetWindowManager().TitleScreenFont,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[3] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415124),
                 new Vector2(2780f, top),
-                GameAccessors.GetWindowManager().TitleScreenFont,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
             
             // Entries 1 and 2 start at the origin because their x depends on measured widths. They
@@ -106,13 +106,13 @@ public sealed class TitleScreen : IScreen
             buttons[1] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415108),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().TitleScreenFont,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[2] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(604511200),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().TitleScreenFont,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
 
             float leftWidth = buttons[0].Measure().Width;
@@ -211,7 +211,7 @@ public sealed class TitleScreen : IScreen
                                     loaded.GetValue().Context.ResolveMusic());
                                 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                                 
                                 GameLogic.Instance.Analytics.LogShutdown();
                                 
@@ -252,7 +252,7 @@ public sealed class TitleScreen : IScreen
                                 GameLogic.Instance.Music.FadeOut();
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                             }
                             else
                             {
@@ -263,10 +263,10 @@ public sealed class TitleScreen : IScreen
                                     Transitions.FadeInTransition);
 
                                 GameLogic.Instance.Music.PlayMusic(
-                                    GameAccessors.GetAudioManager().MusicTracks.MapTrack);
+                                    GameAccessors.GetSoundBank().MusicTracks.MapTrack);
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                             }
                         }
                     }
@@ -281,10 +281,10 @@ public sealed class TitleScreen : IScreen
                             MaybeHelper.None);
 
                         GameLogic.Instance.Music.PlayMusic(
-                            GameAccessors.GetAudioManager().MusicTracks.MapTrack);
+                            GameAccessors.GetSoundBank().MusicTracks.MapTrack);
                         
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+                            GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 2)
                     {
@@ -293,7 +293,7 @@ public sealed class TitleScreen : IScreen
                             new OptionsScreen());
                        
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().Groups.InterfaceSounds.ConfirmSound);
+                            GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 3)
                     {
@@ -329,7 +329,7 @@ public sealed class TitleScreen : IScreen
     public static void DrawLogo(float alpha)
     {
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().TitleArt.dfk,
+            GameAccessors.GetSpriteSheets().TitleArt.dfk,
             Color.White.WithAlpha(alpha),
             new Vector2(796f, 922f));
     }
@@ -345,13 +345,13 @@ public sealed class TitleScreen : IScreen
         SpriteBatch.CreateTextOptionsAt(
             ResourceStrings.DecodeString(605414966),
             new Vector2(1930f, 608f),
-            GameAccessors.GetWindowManager().TitleScreenFont,
+            GameAccessors.GetFontSet().TitleScreenFont,
             Color.FromHex(7108475).WithAlpha(alpha)).WithAdditionalCharacterSpacing(
             3f,
             true).AlignedCenter().Draw();
         
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().TitleArt.dfj,
+            GameAccessors.GetSpriteSheets().TitleArt.dfj,
             Color.White.WithAlpha(alpha),
             new Vector2(1234f, 506f));
 
@@ -373,12 +373,12 @@ public sealed class TitleScreen : IScreen
                 if (i < progress * segments)
                 {
                     tex = (
-                        GameAccessors.GetStateManager().TitleArt.dfi);
+                        GameAccessors.GetSpriteSheets().TitleArt.dfi);
                 }
                 else
                 {
                     tex = (
-                        GameAccessors.GetStateManager().TitleArt.dfh);
+                        GameAccessors.GetSpriteSheets().TitleArt.dfh);
                 }
 
                 Vector2 position;

@@ -30,7 +30,7 @@ public static class Transitions
         // transition. It runs between minus the view height and 0.
         nullEffect.Transform = new Func<float, Matrix4>(delegate (float num)
         {
-            return Matrix4.Translation(new Vector3(0f, GameAccessors.GetInputManager().EaseInTable.SampleBetween(-InputHelper.GetViewSize().Y, 0f, num), 0f));
+            return Matrix4.Translation(new Vector3(0f, GameAccessors.GetEaseTables().EaseInTable.SampleBetween(-InputHelper.GetViewSize().Y, 0f, num), 0f));
         });
 
         nullEffect.OnUpdate = new Action<float>(delegate (float num)
@@ -41,7 +41,7 @@ public static class Transitions
         
         AnimatedEffect slideDown = new AnimatedEffect();
         slideDown.Duration = 0.5f;
-        slideDown.Transform = new Func<float, Matrix4>((float num6) => Matrix4.Translation(new Vector3(0f, GameAccessors.GetInputManager().EaseInTable.SampleBetween(0f, -InputHelper.GetViewSize().Y, num6), 0f)));
+        slideDown.Transform = new Func<float, Matrix4>((float num6) => Matrix4.Translation(new Vector3(0f, GameAccessors.GetEaseTables().EaseInTable.SampleBetween(0f, -InputHelper.GetViewSize().Y, num6), 0f)));
         slideDown.OnUpdate = new System.Action<float>((float num6) => { });
         SlideDownTransition = slideDown;
         

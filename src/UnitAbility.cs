@@ -157,11 +157,11 @@ public sealed class UnitAbility : Cloneable<UnitAbility>
     public Maybe<Sound> ActivationSound = MaybeHelper.None;
 
     /// <summary>
-    /// This initializer reads the state manager, so it must exist before any UnitAbility is
+    /// This initializer reads the sprite sheets, so they must exist before any UnitAbility is
     /// constructed, Clone included.
     /// </summary>
     public Texture Icon = 
-        GameAccessors.GetStateManager().EmptyTexture;
+        GameAccessors.GetSpriteSheets().EmptyTexture;
 
     public Texture[][] HoverIcons = new Texture[][] 
         { new Texture[0] };

@@ -137,7 +137,7 @@ public static class UnitTypes
 
     /// <summary>
     /// The table is built at the first use of UnitTypes: each UnitAbility decodes its labels and
-    /// reads the state manager, which LoadTextures fills first.
+    /// reads the sprite sheets, which LoadTextures fills first.
     /// </summary>
     static UnitTypes()
     {
@@ -251,7 +251,7 @@ public static class UnitTypes
         }
         definition.Abilities = abilities.ToArray();
 
-        var blank = new UnitAnimationSet(Idle: new[] { GameAccessors.GetStateManager().BlankTexture });
+        var blank = new UnitAnimationSet(Idle: new[] { GameAccessors.GetSpriteSheets().BlankTexture });
         definition.Animations = new[] { blank };
         definition.AltAnimations = new[] { blank };
         return definition;

@@ -504,7 +504,7 @@ public sealed class ScrollPanel
 
     public DrawScope Draw(float deltaTime, Vector2 position, Index2 size, float margin, float lengthAdjust, float barOffsetX, Texture barTexture, Texture barHoverTexture)
     {
-        return Draw(deltaTime, position, size, margin, lengthAdjust, barOffsetX, barTexture, barHoverTexture, GameAccessors.GetStateManager().EmptyTexture, GameAccessors.GetStateManager().EmptyTexture);
+        return Draw(deltaTime, position, size, margin, lengthAdjust, barOffsetX, barTexture, barHoverTexture, GameAccessors.GetSpriteSheets().EmptyTexture, GameAccessors.GetSpriteSheets().EmptyTexture);
     }
 
     /// <summary>
