@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using K4os.Compression.LZ4;
 
 public sealed class ImageArchive {
     public List<InputState> Entries = new List<InputState>();
@@ -126,17 +127,17 @@ public sealed class ImageArchive {
 
     private static unsafe byte[] Compress(byte[] data)
     {
-        byte[] buffer = new byte[NativeCodec.fpy(data.Length)];
+        byte[] buffer = new byte[LZ4Codec.MaximumOutputSize(data.Length)];
         // Pinning keeps both arrays from moving while the native code holds raw pointers into
         // them.
         fixed (byte* source = data)
         {
             fixed (byte* destination = buffer)
             {
-                int num = NativeCodec.fpw(source, destination, data.Length, buffer.Length);
-                // A result of 0 means nothing was written. Otherwise the buffer is trimmed to the
-                // bytes actually produced.
-                if (num == 0)
+                int num = LZ4Codec.Encode(source, data.Length, destination, buffer.Length);
+                // A result of 0 or less means nothing was written. Otherwise the buffer is trimmed to
+                // the bytes actually produced.
+                if (num <= 0)
                     throw new GameException("LZ4 compression failed.");
                 Array.Resize<byte>(ref buffer, num);
             }
