@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public sealed class Manifest {
+        public string Name;
+        public List<string> Dependencies = new List<string>();
+}

@@ -1,0 +1,7 @@
+public sealed class NodeGroups
+{
+    public NavNode[] Themes;
+    public NavNode[][] NodeLayers;
+
+    public NodeGroups() { }
+}

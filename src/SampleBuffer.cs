@@ -1,0 +1,9 @@
+public sealed class SampleBuffer
+{
+    public int Capacity;
+    public float[] Samples;
+
+    public SampleBuffer()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public sealed class SpriteAnimation
+{
+    public string Name;
+    public TextureFrameSource[] Frames;
+
+    public SpriteAnimation()
+    {
+    }
+}
