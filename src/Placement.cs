@@ -1,0 +1,6 @@
+public sealed class Placement
+{
+    public UnitID UnitId;
+
+    public Vector2 Offset;
+}
