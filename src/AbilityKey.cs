@@ -24,7 +24,7 @@ public sealed class AbilityKey : IEquatable<AbilityKey>
 
   private string Describe()
   {
-    return string.Format(ResourceStrings.DecodeString(604558501), (object) this.Ability, (object) this.IsQueued, (object) this.IsForced);
+    return string.Format(ResourceStrings.DecodeString(604558501), this.Ability, this.IsQueued, this.IsForced);
   }
 
   public override string ToString() => this.Describe();
@@ -42,7 +42,7 @@ public sealed class AbilityKey : IEquatable<AbilityKey>
   {
     if ((object) a == null)
       return false;
-    if ((object) this.Ability != (object) a.Ability || this.IsQueued != a.IsQueued || this.IsForced != a.IsForced)
+    if (this.Ability != a.Ability || this.IsQueued != a.IsQueued || this.IsForced != a.IsForced)
       return false;
     return true;
   }

@@ -43,11 +43,11 @@ public sealed class AnimatedSprite {
 
 		this.TileSize = assetReader.ReadUInt16();
 		ushort frameCount = assetReader.ReadUInt16();
-		this.Frames = new AnimationFrame[(int)frameCount];
+		this.Frames = new AnimationFrame[frameCount];
 		for (int frameIndex = 0; frameIndex < frameCount; frameIndex++) {
 			ushort patchCount = assetReader.ReadUInt16();
 			Frames[frameIndex] = default(AnimationFrame);
-			Frames[frameIndex].Patches = new AnimationPatch[(int)patchCount];
+			Frames[frameIndex].Patches = new AnimationPatch[patchCount];
 			for (int patchIndex = 0; patchIndex < patchCount; patchIndex++) {
 				AnimationPatch animationPatch = default(AnimationPatch);
 				animationPatch.SrcX = assetReader.ReadUInt16();

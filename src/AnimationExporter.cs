@@ -83,7 +83,7 @@ public static class AnimationExporter
 						Texture texture = animation.Frames[frame];
 						// 15 per row, 220 px apart, rows 225 px apart, shifted by (-380, -360).
 						// Index 16 lands at (-160, -135).
-						Vector2 position = new Vector2((float)(220 * (animationIndex % 15) - 380), (float)(225 * (animationIndex / 15) - 360));
+						Vector2 position = new Vector2(220 * (animationIndex % 15) - 380, 225 * (animationIndex / 15) - 360);
 						SpriteBatch.DrawTextureAt(animation.Frames[frame], position + texture.DrawingOrigin);
 						TextDrawingOptions textDrawingOptions = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(animation.UnitName), position + new Vector2(512f, 412f), GameAccessors.GetFontSet().Font14, Color.White);
 						textDrawingOptions = textDrawingOptions.AlignedCenter();

@@ -16,7 +16,7 @@ public static class AudioEngine
   private static SDL2.SDL.SDL_AudioCallback audioCallback;
   public static readonly int SampleRate = 48000;
   private static readonly ushort BufferSamples = (ushort) 2048U;
-  public static readonly BaseFactory SilentSource = (BaseFactory) new DefaultScreen();
+  public static readonly BaseFactory SilentSource = new DefaultScreen();
 
   public static void OpenAudio()
   {
@@ -26,14 +26,14 @@ public static class AudioEngine
     desired.freq = AudioEngine.SampleRate;
     // MixAudio treats the buffer as 16-bit samples, so this format has to stay a 16-bit sample
     // format.
-    desired.format = (ushort) 32784;
-    desired.channels = (byte) 2;
+    desired.format = 32784;
+    desired.channels = 2;
     desired.samples = AudioEngine.BufferSamples;
     desired.callback = AudioEngine.audioCallback;
     desired.userdata = new nint();
     // The obtained spec is discarded. With allowed changes of 0, SDL converts to the requested
     // spec, so the mixer can rely on these values.
-    AudioEngine.DeviceId = SDL2.SDL.SDL_OpenAudioDevice((string) null, 0, ref desired, out SDL2.SDL.SDL_AudioSpec _, 0);
+    AudioEngine.DeviceId = SDL2.SDL.SDL_OpenAudioDevice(null, 0, ref desired, out SDL2.SDL.SDL_AudioSpec _, 0);
     // Unpausing starts the callbacks; until then MixAudio is never called.
     SDL2.SDL.SDL_PauseAudioDevice(AudioEngine.DeviceId, 0);
   }
@@ -50,23 +50,23 @@ public static class AudioEngine
     // Sounds are added on top of what is already in the buffer, so it starts silent. With no
     // active sounds the output stays silence.
     for (int index = 0; index < inSamples; ++index)
-      samples[index] = (short) 0;
+      samples[index] = 0;
     // Iterates over a snapshot because finished sounds are removed from the list inside the loop.
     foreach (SpriteInstance sound in queue.ActiveSounds.ToArray())
     {
       // A positive Delay is in seconds. Each callback takes off 2048 / 48000 ≈ 0.043 s,
       // and the sound plays once it reaches zero or below.
-      if ((double) sound.Delay > 0.0)
+      if (sound.Delay > 0.0)
       {
-        sound.Delay -= (float) AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
+        sound.Delay -= AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
       }
       else
       {
-        if ((double) sound.FadeRate != 0.0)
+        if (sound.FadeRate != 0.0)
         {
           // inSamples / 2 is the frame count, for example 4096 / 2 = 2048 frames, which gives
           // 0.043 s. FadeRate is a change per second applied to FadeGain.
-          float elapsed = (float) (inSamples / 2) / (float) AudioEngine.SampleRate;
+          float elapsed = (inSamples / 2) / (float) AudioEngine.SampleRate;
           sound.FadeGain += sound.FadeRate * elapsed;
           sound.FadeGain = Utility.Clamp01(sound.FadeGain);
         }
@@ -75,7 +75,7 @@ public static class AudioEngine
         // audio thread.
         switch (sound.Category)
         {
-          case (SoundOptions) 0:
+          case 0:
             listenerVolume = queue.MusicVolume;
             break;
           case (SoundOptions) 1:

@@ -31,7 +31,7 @@ public static class BigEndianReader
 
 	public static ushort SwapUInt16(ushort value)
 	{
-		return (ushort)(((int)value & 255) << 8 | ((int)value & 65280) >> 8);
+		return (ushort)((value & 255) << 8 | (value & 65280) >> 8);
 	}
 
 	public static uint SwapUInt32(uint value)

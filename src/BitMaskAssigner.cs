@@ -239,7 +239,7 @@ public static class BitMaskAssigner {
                     uint mask = pair.Value;
                     uint masked = key & mask;
                     if (printBinary) {
-                        Log(ResourceStrings.DecodeString(604524452), new object[] { Convert.ToString((long)key, 2).PadLeft(32, '0'), Convert.ToString((long)mask, 2).PadLeft(32, '0'), Convert.ToString((long)masked, 2).PadLeft(32, '0') });
+                        Log(ResourceStrings.DecodeString(604524452), new object[] { Convert.ToString(key, 2).PadLeft(32, '0'), Convert.ToString(mask, 2).PadLeft(32, '0'), Convert.ToString(masked, 2).PadLeft(32, '0') });
                     } else {
                         Log(ResourceStrings.DecodeString(604524430), new object[] { key, mask, masked });
                     }
@@ -274,7 +274,7 @@ public static class BitMaskAssigner {
             values.Add((uint)random.NextInt(2000000, 200000000));
         }
         foreach (KeyValuePair<uint, uint> pair in Partition(values.ToArray())) {
-            Log(Convert.ToString((long)pair.Key, 2).PadLeft(32, '0') + ResourceStrings.DecodeString(604524357) + Convert.ToString((long)pair.Value, 2).PadLeft(32, '0'), new object[0]);
+            Log(Convert.ToString(pair.Key, 2).PadLeft(32, '0') + ResourceStrings.DecodeString(604524357) + Convert.ToString(pair.Value, 2).PadLeft(32, '0'), new object[0]);
         }
     }
 

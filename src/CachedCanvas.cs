@@ -130,7 +130,7 @@ public sealed class CachedCanvas
     }
     if (!CachedCanvas.DebugLog)
       return;
-    Log.WriteValue(ResourceStrings.DecodeString(604516941), (object) CachedCanvas.liveCanvases.Count);
+    Log.WriteValue(ResourceStrings.DecodeString(604516941), CachedCanvas.liveCanvases.Count);
   }
 
   private void ReleaseTarget()
@@ -138,7 +138,7 @@ public sealed class CachedCanvas
     if (this.target != null)
     {
       RenderBridge.DisposeFontAtlas(this.target);
-      this.target = (TextureSprite) null;
+      this.target = null;
     }
     // The canvas leaves the set even when it had no target.
     CachedCanvas.liveCanvases.Remove(this);

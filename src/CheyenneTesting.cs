@@ -97,8 +97,8 @@ internal sealed class HexChecks {
         l.WriteByte(1);
         l.WriteShort(2); l.WriteShort(-3);
         l.WriteInt(4); l.WriteInt(-5);
-        l.WriteULong((ulong)6);
-        l.WriteFloat((float)-7);
+        l.WriteULong(6);
+        l.WriteFloat(-7);
         l.WriteString("Zoe hugs robots.");
         var r = new ByteReader(l.ToArray());
 
@@ -107,8 +107,8 @@ internal sealed class HexChecks {
         HexChecks.Expect(-3 == r.ReadInt16());
         HexChecks.Expect(4 == r.ReadInt32());
         HexChecks.Expect(-5 == r.ReadInt32());
-        HexChecks.Expect((ulong)6 == r.ReadUInt64());
-        HexChecks.Expect((float)-7 == r.ReadSingle());
+        HexChecks.Expect(6 == r.ReadUInt64());
+        HexChecks.Expect(-7 == r.ReadSingle());
         HexChecks.Expect("Zoe hugs robots." == r.ReadString());
     }
 

@@ -22,7 +22,7 @@ public sealed class ConfigValue<T0> : ConfigEntryBase
     this.config = a;
     this.SetKey(b);
     this.formatter = e;
-    this.config.Register((ConfigEntryBase) this);
+    this.config.Register(this);
     // The stored string is used only when f is 0 or DebugFlags.Enabled. A string that does not
     // parse falls back to the default c silently.
     if ((f == 0 || DebugFlags.Enabled) && this.config.GetStoredText(b).TryGetValue(out string stored))

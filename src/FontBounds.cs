@@ -11,7 +11,7 @@ public sealed class FontBounds
     public Vector2 CharSize => Extent;
 
     public FontBounds(GlyphAtlas atlas, float lineSpacing)
-        : this(atlas, atlas, atlas, lineSpacing, (FontBounds)null) { }
+        : this(atlas, atlas, atlas, lineSpacing, null) { }
 
     public readonly Dictionary<FontStyle, GlyphAtlas> Sources = new Dictionary<FontStyle, GlyphAtlas>();
     public Dictionary<FontStyle, GlyphAtlas> Atlases => Sources;

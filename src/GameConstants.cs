@@ -187,7 +187,7 @@ public static class GameConstants
     GameConstants.FlagCaptureTime = 5;
     GameConstants.SupplyRadius = 4;
     GameConstants.PlayerTeamIndex = 1;
-    GameConstants.MaxWaypoints = (ushort) 6;
+    GameConstants.MaxWaypoints = 6;
     GameConstants.CommanderSlots = 2;
     GameConstants.TransportSlots = 3;
     GameConstants.MaxUnitsPerSquad = 10;

@@ -41,7 +41,7 @@ public sealed class GifWriter
 	{
 		// GIF delays are in hundredths of a second, so 250 ms becomes 25. Math.Round rounds halves
 		// to even, so 45 ms gives 4.
-		this.Delay = (int)Math.Round((double)((float)milliseconds / 10f));
+		this.Delay = (int)Math.Round((double)(milliseconds / 10f));
 	}
 
 	public void WriteFrame(PixelImage image)
@@ -112,7 +112,7 @@ public sealed class GifWriter
 			// A pixel counts as changed when any channel differs by more than 3 from the last
 			// value stored for it. The stored value updates only on change, so slow drift builds
 			// up until it crosses the threshold. The first frame is entirely changed.
-			this.changed[i] = (this.IsFirstFrame || Math.Abs((int)red - (int)this.previousFrame[redIndex]) > 3 || Math.Abs((int)green - (int)this.previousFrame[greenIndex]) > 3 || Math.Abs((int)blue - (int)this.previousFrame[blueIndex]) > 3);
+			this.changed[i] = (this.IsFirstFrame || Math.Abs(red - this.previousFrame[redIndex]) > 3 || Math.Abs(green - this.previousFrame[greenIndex]) > 3 || Math.Abs(blue - this.previousFrame[blueIndex]) > 3);
 			if (this.changed[i])
 			{
 				this.previousFrame[redIndex] = red;
@@ -154,14 +154,14 @@ public sealed class GifWriter
 				byte blue = this.FrameBuffer[blueIndex];
 				// Each channel is halved to 7 bits. White (255, 255, 255) gives 127 + 127·128 +
 				// 127·16384 = 2,097,151, the last entry.
-				byte paletteIndex = GifWriter.colorLookup[(int)red / 2 + (int)green / 2 * 128 + (int)blue / 2 * 128 * 128];
+				byte paletteIndex = GifWriter.colorLookup[red / 2 + green / 2 * 128 + blue / 2 * 128 * 128];
 				this.indices[j] = paletteIndex;
-				byte paletteRed = GifWriter.palette[(int)paletteIndex * 3];
-				byte paletteGreen = GifWriter.palette[(int)paletteIndex * 3 + 1];
-				byte paletteBlue = GifWriter.palette[(int)paletteIndex * 3 + 2];
-				int errorRed = (int)red - (int)paletteRed;
-				int errorGreen = (int)green - (int)paletteGreen;
-				int errorBlue = (int)blue - (int)paletteBlue;
+				byte paletteRed = GifWriter.palette[paletteIndex * 3];
+				byte paletteGreen = GifWriter.palette[paletteIndex * 3 + 1];
+				byte paletteBlue = GifWriter.palette[paletteIndex * 3 + 2];
+				int errorRed = red - paletteRed;
+				int errorGreen = green - paletteGreen;
+				int errorBlue = blue - paletteBlue;
 				for (int k = 0; k < 4; k++)
 				{
 					int offset = neighbourOffsets[k];
@@ -169,9 +169,9 @@ public sealed class GifWriter
 					// This check keeps writes inside the buffer near its end.
 					if (blueIndex + offset < this.FrameBuffer.Length)
 					{
-						this.FrameBuffer[redIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[redIndex + offset] + errorRed * weight / 16, 0, 255);
-						this.FrameBuffer[greenIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[greenIndex + offset] + errorGreen * weight / 16, 0, 255);
-						this.FrameBuffer[blueIndex + offset] = (byte)Utility.Clamp((int)this.FrameBuffer[blueIndex + offset] + errorBlue * weight / 16, 0, 255);
+						this.FrameBuffer[redIndex + offset] = (byte)Utility.Clamp(this.FrameBuffer[redIndex + offset] + errorRed * weight / 16, 0, 255);
+						this.FrameBuffer[greenIndex + offset] = (byte)Utility.Clamp(this.FrameBuffer[greenIndex + offset] + errorGreen * weight / 16, 0, 255);
+						this.FrameBuffer[blueIndex + offset] = (byte)Utility.Clamp(this.FrameBuffer[blueIndex + offset] + errorBlue * weight / 16, 0, 255);
 					}
 				}
 			}

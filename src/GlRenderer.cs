@@ -136,7 +136,7 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.GenBuffers(1, out buf);
 
 		GlLoader.BindBuffer(GlLoader.GlEnum.GL_UNIFORM_BUFFER, buf);
-		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)size, IntPtr.Zero, GlLoader.GlEnum.GL_STREAM_DRAW);
+		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, size, IntPtr.Zero, GlLoader.GlEnum.GL_STREAM_DRAW);
 
 		GlLoader.BindBufferBase(GlLoader.GlEnum.GL_UNIFORM_BUFFER, a_bindingPoint, buf);
 		return buf;
@@ -501,7 +501,7 @@ public sealed class GlRenderer : IRenderer
 			GlLoader.GenBuffers(1, out vbo);
 
 			GlLoader.BindBuffer(GlLoader.GlEnum.GL_ARRAY_BUFFER, vbo);
-			GlLoader.BufferData(GlLoader.GlEnum.GL_ARRAY_BUFFER, (IntPtr)byteSize, (IntPtr)vs, usage);
+			GlLoader.BufferData(GlLoader.GlEnum.GL_ARRAY_BUFFER, byteSize, (IntPtr)vs, usage);
 		}
 
 
@@ -514,7 +514,7 @@ public sealed class GlRenderer : IRenderer
 			GlLoader.GenBuffers(1, out ebo);
 
 			GlLoader.BindBuffer(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, ebo);
-			GlLoader.BufferData(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, (IntPtr)byteSize, (IntPtr)indices, usage);
+			GlLoader.BufferData(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, byteSize, (IntPtr)indices, usage);
 		}
 
 
@@ -555,12 +555,12 @@ public sealed class GlRenderer : IRenderer
 		
 		fixed(MeshVertex* pinnedVertex = vertex)
 		{
-			GlLoader.BufferData(GlLoader.GlEnum.GL_ARRAY_BUFFER, (IntPtr)( vertexCount * stride ), (IntPtr)pinnedVertex, GlLoader.GlEnum.GL_STREAM_DRAW);
+			GlLoader.BufferData(GlLoader.GlEnum.GL_ARRAY_BUFFER, vertexCount * stride, (IntPtr)pinnedVertex, GlLoader.GlEnum.GL_STREAM_DRAW);
 		}
 
 		fixed(ushort* pinnedIndex = index)
 		{
-			GlLoader.BufferData(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, (IntPtr)( indexCount * 2 ), (IntPtr)pinnedIndex, GlLoader.GlEnum.GL_STREAM_DRAW);
+			GlLoader.BufferData(GlLoader.GlEnum.GL_ELEMENT_ARRAY_BUFFER, indexCount * 2, (IntPtr)pinnedIndex, GlLoader.GlEnum.GL_STREAM_DRAW);
 		}
 	}
 
@@ -822,7 +822,7 @@ public sealed class GlRenderer : IRenderer
 		// Re-specifying the whole buffer each call gives GL fresh storage instead of overwriting
 		// data that earlier draws may still read.
 		GlLoader.BindBuffer(GlLoader.GlEnum.GL_UNIFORM_BUFFER, frameUniformBuffer);
-		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)Marshal.SizeOf(perFrame), (IntPtr)(&perFrame), GlLoader.GlEnum.GL_STREAM_DRAW);
+		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, Marshal.SizeOf(perFrame), (IntPtr)(&perFrame), GlLoader.GlEnum.GL_STREAM_DRAW);
 	}
 
 	public unsafe void SetPerCameraConstants(
@@ -837,7 +837,7 @@ public sealed class GlRenderer : IRenderer
 		}; 
 
 		GlLoader.BindBuffer(GlLoader.GlEnum.GL_UNIFORM_BUFFER, matrixUniformBuffer);
-		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)Marshal.SizeOf(perMesh), (IntPtr)(&perMesh), GlLoader.GlEnum.GL_STREAM_DRAW);
+		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, Marshal.SizeOf(perMesh), (IntPtr)(&perMesh), GlLoader.GlEnum.GL_STREAM_DRAW);
 	}
 
 	public unsafe void SetPerMeshConstants(
@@ -851,7 +851,7 @@ public sealed class GlRenderer : IRenderer
 		};
 
 		GlLoader.BindBuffer(GlLoader.GlEnum.GL_UNIFORM_BUFFER, objectUniformBuffer);
-		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, (IntPtr)Marshal.SizeOf(perMaterial), (IntPtr)(&perMaterial), GlLoader.GlEnum.GL_STREAM_DRAW);
+		GlLoader.BufferData(GlLoader.GlEnum.GL_UNIFORM_BUFFER, Marshal.SizeOf(perMaterial), (IntPtr)(&perMaterial), GlLoader.GlEnum.GL_STREAM_DRAW);
 	}
 
 	/// <summary>

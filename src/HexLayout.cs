@@ -23,8 +23,8 @@ public sealed class HexLayout
 	/// </summary>
 	public Vector2 HexToPixel(Hex hex)
 	{
-		float x = this.HexSize.X * ((float)hex.Q + 0.5f * (float)hex.R);
-		float y = this.HexSize.Y * (float)hex.R;
+		float x = this.HexSize.X * (hex.Q + 0.5f * hex.R);
+		float y = this.HexSize.Y * hex.R;
 		return new Vector2(x, y);
 	}
 
@@ -39,9 +39,9 @@ public sealed class HexLayout
 		int roundedQ = (int)Math.Round((double)q);
 		int roundedR = (int)Math.Round((double)r);
 		int roundedS = (int)Math.Round((double)s);
-		float diffQ = Math.Abs(q - (float)roundedQ);
-		float diffR = Math.Abs(r - (float)roundedR);
-		float diffS = Math.Abs(s - (float)roundedS);
+		float diffQ = Math.Abs(q - roundedQ);
+		float diffR = Math.Abs(r - roundedR);
+		float diffS = Math.Abs(s - roundedS);
 		if (diffQ > diffR && diffQ > diffS)
 		{
 			roundedQ = -roundedR - roundedS;

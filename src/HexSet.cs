@@ -29,7 +29,7 @@ public sealed class HexSet : BoundsShape, IEnumerable<Hex>, IEnumerable, Cloneab
     this.items = hexes;
   }
 
-  public HexSet Clone() => new HexSet((IEnumerable<Hex>) this);
+  public HexSet Clone() => new HexSet(this);
 
   IEnumerator IEnumerable.GetEnumerator() => this.items.GetEnumerator();
 
@@ -62,7 +62,7 @@ public sealed class HexSet : BoundsShape, IEnumerable<Hex>, IEnumerable, Cloneab
   /// </summary>
   public static HexSet Intersection(BoundsShape a, IEnumerable<Hex> b)
   {
-    HexSet result = new HexSet((IEnumerable<Hex>) a);
+    HexSet result = new HexSet(a);
     result.IntersectWith(b);
     return result;
   }
@@ -74,7 +74,7 @@ public sealed class HexSet : BoundsShape, IEnumerable<Hex>, IEnumerable, Cloneab
 
   public static HexSet Difference(HexSet a, IEnumerable<Hex> b)
   {
-    HexSet result = new HexSet((IEnumerable<Hex>) a);
+    HexSet result = new HexSet(a);
     result.Exclude(b);
     return result;
   }

@@ -41,7 +41,7 @@ public sealed class LoopingSampleReader: Renderer {
 		}
 
 		public override double GetPlaybackPosition() {
-				return (double)((float)Cursor / (float)AudioEngine.SampleRate);
+				return (double)(Cursor / (float)AudioEngine.SampleRate);
 		}
 
 		public override void Release() {

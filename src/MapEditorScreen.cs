@@ -8,7 +8,7 @@ internal sealed partial class MapEditorScreen : IScreen
     /// Screen strip 800 wide on the left that holds the editor panel; a cursor inside it is never
     /// mapped to a hex, so clicking a button never also paints the map under it.
     /// </summary>
-    private static readonly Bounds2 uiMapBounds = Bounds2.WithSize(0f, 0f, 800f, (float) InputHelper.FullScreenHeight);
+    private static readonly Bounds2 uiMapBounds = Bounds2.WithSize(0f, 0f, 800f, InputHelper.FullScreenHeight);
 
     /// <summary>
     /// Array order sets each terrain button's number key: index 0 is key 1, index 1 is key 2, and

@@ -69,7 +69,7 @@ public struct Maybe<T> : IEnumerable<T>
 
     public static implicit operator Maybe<T>(MaybeHelper none) => default(Maybe<T>);
 
-    public static implicit operator Maybe<T>(T value) => (object)value == null ? default(Maybe<T>) : new Maybe<T>(value);
+    public static implicit operator Maybe<T>(T value) => value == null ? default(Maybe<T>) : new Maybe<T>(value);
 
     public static bool operator ==(Maybe<T> a, Maybe<T> b) => a.Equals(b);
 

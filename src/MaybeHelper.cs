@@ -9,7 +9,7 @@ public struct MaybeHelper
   /// </summary>
   public static Maybe<T> Some<T>(T item)
   {
-    if ((object) item == null)
+    if (item == null)
       throw new ArgumentNullException(ResourceStrings.DecodeString(604534510));
     return Maybe<T>.Just(item);
   }

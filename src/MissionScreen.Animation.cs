@@ -470,7 +470,7 @@ public sealed partial class MissionScreen : IScreen
 
                 for (int i = 0; i < dur; i++)
                 {
-                    animFrames[startCorner + i].Duration = Utility.EaseInOut((float)i / (float)dur);
+                    animFrames[startCorner + i].Duration = Utility.EaseInOut(i / (float)dur);
                 }
             }
             else if (endsInUnit && isLastCorner)
@@ -479,7 +479,7 @@ public sealed partial class MissionScreen : IScreen
 
                 for (int i = 0; i < dur; i++)
                 {
-                    animFrames[(animFrames.Count - 1) - i].Duration = Utility.EaseInOut((float)i / (float)dur);
+                    animFrames[(animFrames.Count - 1) - i].Duration = Utility.EaseInOut(i / (float)dur);
                 }
             }
         }

@@ -38,7 +38,7 @@ public sealed partial class MissionScreen : IScreen
         if (definition.GetTargetClass() != TargetClass.Untargetable)
         {
             // The bar's right edge stays at x 710 whatever barWidth is.
-            Bounds2 healthBounds = Bounds2.WithSize((float)(710 - barWidth), 2134f, (float)barWidth, GameAccessors.GetSpriteSheets().Interface.cde.coq.GetHeight());
+            Bounds2 healthBounds = Bounds2.WithSize(710 - barWidth, 2134f, barWidth, GameAccessors.GetSpriteSheets().Interface.cde.coq.GetHeight());
             SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Interface.cde.coq, Color.White, healthBounds);
             StyleFactory.DrawHealthBar(new SpriteSource(SortableSprite.Display), healthBounds.Center + new Vector2(0f, -22f), RenderLayer.Overlay,
                 unit.Owner == PlayerTeam ? TeamSide.Friendly : TeamSide.Enemy, isMoving, unit.MaxHealth, definition.GetDefenseValue(),

@@ -255,7 +255,7 @@ public sealed class OptionsScreen: IScreen
 	{
 		// This field is being edited only when the top screen is a KeyWaitScreen whose target is
 		// this same ConfigValue object, compared by reference.
-		var alreadyEditing = ScreenStack.GetTopScreen().GetValue() is KeyWaitScreen editScreen && (object)editScreen.KeyTarget == key;
+		var alreadyEditing = ScreenStack.GetTopScreen().GetValue() is KeyWaitScreen editScreen && editScreen.KeyTarget == key;
 		// 1944 - 12 = 1932, so offset 0 lines up with the list boxes and EditOtherKey.
 		var textBounds = Bounds2.WithSize(1944 + position.X - 12, position.Y - 12, width, GameAccessors.GetSpriteSheets().Ui.FieldBox.GetHeight());
 

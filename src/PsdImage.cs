@@ -85,15 +85,15 @@ public sealed partial class PsdImage
 
 				// skip color mode (palette) data
 				uint colorModeLen = BigEndianReader.ReadUInt32BigEndian(reader);
-				stream.Position += (long)colorModeLen;
+				stream.Position += colorModeLen;
 
 				// skip image resources
 				uint imageResourcesLen = BigEndianReader.ReadUInt32BigEndian(reader);
-				stream.Position += (long)imageResourcesLen;
+				stream.Position += imageResourcesLen;
 
 				// skip layer/mask info, if any
 				uint layerInfoLen = BigEndianReader.ReadUInt32BigEndian(reader);
-				stream.Position += (long)layerInfoLen;
+				stream.Position += layerInfoLen;
 
 				// only read background image data
 				image = ReadChannel(reader, w, h, channels);

@@ -19,10 +19,10 @@ public struct RgbaColor
     public static RgbaColor FromBytes(byte red, byte green, byte blue, byte alpha) //FromBytes
     {
         RgbaColor color;
-        color.Red = (float)red / 255f;
-        color.Green = (float)green / 255f;
-        color.Blue = (float)blue / 255f;
-        color.Alpha = (float)alpha / 255f;
+        color.Red = red / 255f;
+        color.Green = green / 255f;
+        color.Blue = blue / 255f;
+        color.Alpha = alpha / 255f;
         return color;
     }
 

@@ -45,7 +45,7 @@ public sealed class ScrollPanel
     {
         Scroll = Utility.Clamp(Scroll, 0f, GetMaxScroll());
         // Scroll is kept to whole units after clamping.
-        Scroll = (float)Math.Round((double)Scroll);
+        Scroll = (float)Math.Round(Scroll);
     }
 
     public DrawScope Draw(float deltaTime, Vector2 position, Index2 size, float margin, float lengthAdjust, float barOffsetX, Texture barTexture, Texture barHoverTexture)
@@ -67,13 +67,13 @@ public sealed class ScrollPanel
         {
             // One wheel tick moves 60 units, and a positive tick scrolls toward the top. It is
             // ignored while dragging or when the cursor is outside the panel.
-            Scroll += (float)InputHelper.GetScrollTicks() * -60f;
+            Scroll += InputHelper.GetScrollTicks() * -60f;
         }
-        float trackLength = (float)canvas.GetHeight() - topMargin;
+        float trackLength = canvas.GetHeight() - topMargin;
         // The handle covers the visible fraction of the track. With canvas 400, margin 0 and
         // content 1600 it is 400 * 400 / 1600 - 8 = 92 plus lengthAdjust. Content shorter than the
         // canvas fills the whole track.
-        float handleLength = trackLength * (float)canvas.GetHeight() / Math.Max(GetContentLength(), (float)canvas.GetHeight()) - 8f + lengthAdjust;
+        float handleLength = trackLength * canvas.GetHeight() / Math.Max(GetContentLength(), canvas.GetHeight()) - 8f + lengthAdjust;
         float barLength = Math.Max(handleLength, handleTexture.GetHeight());
         Vector2 barPosition = position + new Vector2(canvas.GetWidth() + barOffsetX, Utility.Remap(Scroll, 0f, GetMaxScroll() + 1f, trackLength - barLength + lengthAdjust, 8f) + topMargin);
         var barSize = new Vector2((float)barTexture.GetWidth(), barLength + 28f);

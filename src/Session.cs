@@ -1922,7 +1922,7 @@ public sealed class Session
 		var side = DirectionExtensions.Flip (GetDeploymentSide (mission, team));
 		var offset = DirectionExtensions.ToOffset (side);
 		var map = CurrentMission ().GetMap ();
-		return HexEnumerableExtensions.ToHexSet (((IEnumerable<Hex>)GetDeploymentHexes (team))
+		return HexEnumerableExtensions.ToHexSet (GetDeploymentHexes (team)
 			.SelectMany (h => h.Neighbors)
 			.Where (h => map.IsInBounds (h))
 			.Where (h => UnitPathing.CanEnter (rule, mission.GetMap ().GetTerrain (h)))

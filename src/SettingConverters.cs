@@ -55,7 +55,7 @@ public static class SettingConverters
 		{
 			return MaybeHelper.None;
 		}
-		return (float)Utility.Clamp(number, 0, 100) / 100f;
+		return Utility.Clamp(number, 0, 100) / 100f;
 	}
 
 	/// <summary>

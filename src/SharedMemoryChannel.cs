@@ -34,9 +34,9 @@ public sealed class SharedMemoryChannel: BaseFactory {
 						// Only mono or stereo passes; any other count throws with the count in the
 						// message.
 						if (entry.Channels != (1 ) && entry.Channels != (2 )) {
-								throw new GameException(string.Concat((object)ResourceStrings.DecodeString(604557880), (object)entry.Channels));
+								throw new GameException(string.Concat(ResourceStrings.DecodeString(604557880), entry.Channels));
 						} if (entry.Rate != AudioEngine.SampleRate) {
-								throw new GameException(string.Concat((object)ResourceStrings.DecodeString(604557836), (object)entry.Rate));
+								throw new GameException(string.Concat(ResourceStrings.DecodeString(604557836), entry.Rate));
 						}
 
 						// This handle is only for the check and is closed here; each Create opens

@@ -22,7 +22,7 @@ public struct SimTime : IComparable<SimTime> {
     public float ToSeconds() {
         // A float keeps only about seven significant digits, so large tick counts lose precision
         // here.
-        return (float)Ticks / (float)GameEnvironment.PerformanceFrequency;
+        return Ticks / (float)GameEnvironment.PerformanceFrequency;
     }
 
     public float ToMilliseconds() {

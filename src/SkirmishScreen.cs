@@ -160,58 +160,58 @@ public sealed class SkirmishScreen : IScreen
     SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.Background, Vector2.Zero);
     SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.BoardEntry, Color.White, Bounds2.WithSize(1044f, 620f, 1750f, 1462f));
     SpriteBatch.DrawRotatedMirroredRegion(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1916f, 624f), new Vector2(6f, 446f), Bounds2.WithCorners(0.0f, 0.0f, 1f, 1f), QuarterRotations.Rotate90, Mirror.None);
-    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (num1 - 4 - columnMargin)), new Vector2(1742f, 6f));
+    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, num1 - 4 - columnMargin), new Vector2(1742f, 6f));
     int num2 = num1 + 553;
-    this.DrawHeading(ResourceStrings.DecodeString(604515316), new Vector2((float) columnMiddle, (float) num2), this.IsHostingThisMatch);
-    this.DrawOptions(new Vector2((float) columnMiddle, (float) num2), this.IsHostingThisMatch, ((IEnumerable<SkirmishMapCategory>) Enum.GetValues(typeof (SkirmishMapCategory))).OfType<SkirmishMapCategory>().Select<SkirmishMapCategory, OptionsListItem>((Func<SkirmishMapCategory, OptionsListItem>) (_for => new OptionsListItem(SkirmishScreen.MapCategoryLabels[_for], this.CurrentSkirmishInfo.MapCategory == _for, (Action) (() =>
+    this.DrawHeading(ResourceStrings.DecodeString(604515316), new Vector2(columnMiddle, num2), this.IsHostingThisMatch);
+    this.DrawOptions(new Vector2(columnMiddle, num2), this.IsHostingThisMatch, ((IEnumerable<SkirmishMapCategory>) Enum.GetValues(typeof (SkirmishMapCategory))).OfType<SkirmishMapCategory>().Select<SkirmishMapCategory, OptionsListItem>(_for => new OptionsListItem(SkirmishScreen.MapCategoryLabels[_for], this.CurrentSkirmishInfo.MapCategory == _for, () =>
     {
       this.CurrentSkirmishInfo.MapCategory = _for;
       this.CurrentSkirmishInfo.Seed = 0;
       this.RecreateBoard();
       this.SaveSkirmishState();
-    })))).ToArray<OptionsListItem>());
+    })).ToArray<OptionsListItem>());
     int num3 = num2 - 171;
-    this.DrawHeading(ResourceStrings.DecodeString(604515301), new Vector2((float) columnMiddle, (float) num3), this.IsHostingThisMatch);
-    this.DrawOptions(new Vector2((float) columnMiddle, (float) num3), this.IsHostingThisMatch, Enumerable.Range(0, 8).Select<int, OptionsListItem>((Func<int, OptionsListItem>) (_int => new OptionsListItem(SkirmishScreen.GetMapInfo(this.CurrentSkirmishInfo.MapCategory, _int).Label, this.CurrentSkirmishInfo.Seed == _int, (Action) (() =>
+    this.DrawHeading(ResourceStrings.DecodeString(604515301), new Vector2(columnMiddle, num3), this.IsHostingThisMatch);
+    this.DrawOptions(new Vector2(columnMiddle, num3), this.IsHostingThisMatch, Enumerable.Range(0, 8).Select<int, OptionsListItem>(_int => new OptionsListItem(SkirmishScreen.GetMapInfo(this.CurrentSkirmishInfo.MapCategory, _int).Label, this.CurrentSkirmishInfo.Seed == _int, () =>
     {
       this.CurrentSkirmishInfo.Seed = _int;
       this.RecreateBoard();
       this.SaveSkirmishState();
-    })))).ToArray<OptionsListItem>());
+    })).ToArray<OptionsListItem>());
     int num4 = num3 - 171;
-    this.DrawHeading(ResourceStrings.DecodeString(604515290), new Vector2((float) columnMiddle, (float) num4), this.IsHostingThisMatch);
-    this.DrawOptions(new Vector2((float) columnMiddle, (float) num4), this.IsHostingThisMatch, new OptionsListItem[2]
+    this.DrawHeading(ResourceStrings.DecodeString(604515290), new Vector2(columnMiddle, num4), this.IsHostingThisMatch);
+    this.DrawOptions(new Vector2(columnMiddle, num4), this.IsHostingThisMatch, new OptionsListItem[2]
     {
-      new OptionsListItem(ResourceStrings.DecodeString(604515272), !this.CurrentSkirmishInfo.HasFog, (Action) (() =>
+      new OptionsListItem(ResourceStrings.DecodeString(604515272), !this.CurrentSkirmishInfo.HasFog, () =>
       {
         this.CurrentSkirmishInfo.HasFog = false;
         this.RecreateBoard();
         this.SaveSkirmishState();
-      })),
-      new OptionsListItem(ResourceStrings.DecodeString(604515267), this.CurrentSkirmishInfo.HasFog, (Action) (() =>
+      }),
+      new OptionsListItem(ResourceStrings.DecodeString(604515267), this.CurrentSkirmishInfo.HasFog, () =>
       {
         this.CurrentSkirmishInfo.HasFog = true;
         this.RecreateBoard();
         this.SaveSkirmishState();
-      }))
+      })
     });
     int num5 = num4 - 171;
-    this.DrawHeading(ResourceStrings.DecodeString(604515125), new Vector2((float) columnMiddle, (float) num5), this.IsHostingThisMatch);
-    this.DrawOptions(new Vector2((float) columnMiddle, (float) num5), this.IsHostingThisMatch, new OptionsListItem[3]
+    this.DrawHeading(ResourceStrings.DecodeString(604515125), new Vector2(columnMiddle, num5), this.IsHostingThisMatch);
+    this.DrawOptions(new Vector2(columnMiddle, num5), this.IsHostingThisMatch, new OptionsListItem[3]
     {
       new OptionsListItem(ResourceStrings.DecodeString(604515115), this.CurrentSkirmishInfo.Difficulty == Difficulty.Easy, new Action(this.OnEasyDifficultyClick)),
-      new OptionsListItem(ResourceStrings.DecodeString(604515103), this.CurrentSkirmishInfo.Difficulty == Difficulty.Hard, (Action) (() =>
+      new OptionsListItem(ResourceStrings.DecodeString(604515103), this.CurrentSkirmishInfo.Difficulty == Difficulty.Hard, () =>
       {
         this.CurrentSkirmishInfo.Difficulty = Difficulty.Hard;
         this.RecreateBoard();
         this.SaveSkirmishState();
-      })),
-      new OptionsListItem(ResourceStrings.DecodeString(604515086), this.CurrentSkirmishInfo.Difficulty == Difficulty.Veteran, (Action) (() =>
+      }),
+      new OptionsListItem(ResourceStrings.DecodeString(604515086), this.CurrentSkirmishInfo.Difficulty == Difficulty.Veteran, () =>
       {
         this.CurrentSkirmishInfo.Difficulty = Difficulty.Veteran;
         this.RecreateBoard();
         this.SaveSkirmishState();
-      }))
+      })
     });
     using (SpriteBatch.SaveState())
     {
@@ -224,14 +224,14 @@ public sealed class SkirmishScreen : IScreen
       foreach (Hex cell in this.missionMapData.Cells)
         SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Mission.Markers.Castle, MissionScreen.HexToScreen(cell) + new Vector2(-84f, -92f));
     }
-    Vector2 center = new Vector2(1098f, (float) num1);
+    Vector2 center = new Vector2(1098f, num1);
     SpriteBatch.DrawTextureRect(this.missionSprite.TakeTarget(true).Texture, Color.White, center, new Vector2(967f, 689f));
     SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.DividerSimple, Color.White, Bounds2.WithSize(center.X - 3f, center.Y - 4f, 976f, 750f));
     bool flag1 = GameLogic.Instance.Settings.ShowSubtitles.Value();
     Color color1 = Color.FromHex(flag1 ? 4694498 : 4711060);
     Color color2 = Color.FromHex(flag1 ? 34019 : 58225).WithAlpha(0.2f);
     Xorshift128Plus key = new Xorshift128Plus((ulong) ((int) this.CurrentSkirmishInfo.MapCategory * 100 + this.CurrentSkirmishInfo.Seed + 1));
-    string data = string.Format(ResourceStrings.DecodeString(604529688), (object) key.NextInt(10000, 20000), (object) CampaignScreen.FormatElapsed(key));
+    string data = string.Format(ResourceStrings.DecodeString(604529688), key.NextInt(10000, 20000), CampaignScreen.FormatElapsed(key));
     Vector2 position = center + new Vector2(953f, 705f);
     TextDrawingOptions textDrawingOptions1 = SpriteBatch.CreateTextOptionsAt(data, position, GameAccessors.GetFontSet().TacticalHudFont, Color.White).AlignedRight();
     TextDrawingOptions textDrawingOptions2 = textDrawingOptions1.WithPosition(position + new Vector2(-1f, 0.0f)).WithColor(color2);
@@ -245,45 +245,45 @@ public sealed class SkirmishScreen : IScreen
     textDrawingOptions2 = textDrawingOptions1.WithPosition(position).WithColor(color1);
     textDrawingOptions2.Draw();
     int y1 = num1 - (72 + columnMargin * 2);
-    this.DrawSubheading(ResourceStrings.DecodeString(604515193), new Vector2((float) columnRight, (float) y1), this.IsHostingThisMatch && !this.IsHostPlayer);
-    this.DrawOptions(new Vector2((float) columnRight, (float) y1), this.IsHostingThisMatch && !this.IsHostPlayer, new OptionsListItem[2]
+    this.DrawSubheading(ResourceStrings.DecodeString(604515193), new Vector2(columnRight, y1), this.IsHostingThisMatch && !this.IsHostPlayer);
+    this.DrawOptions(new Vector2(columnRight, y1), this.IsHostingThisMatch && !this.IsHostPlayer, new OptionsListItem[2]
     {
-      new OptionsListItem(ResourceStrings.DecodeString(604515182), this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Computer, (Action) (() =>
+      new OptionsListItem(ResourceStrings.DecodeString(604515182), this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Computer, () =>
       {
         SteamMatchmaking.SetLobbyJoinable((CSteamID) this.LobbyId, false);
         SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateReady());
         this.CurrentSkirmishInfo.Opponent = SkirmishOpponent.Computer;
         this.SaveSkirmishState();
-      })),
+      }),
       new OptionsListItem(ResourceStrings.DecodeString(604515167), this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Human, new Action(this.HostChoosesOpponentHuman))
     });
     if (this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Human)
     {
-      this.DrawSubheading(ResourceStrings.DecodeString(604515155), new Vector2((float) columnMiddle, (float) y1), this.IsHostingThisMatch);
-      Maybe<NetID> maybe = Utility.FirstOrNothing<NetID>(((IEnumerable<NetID>) SteamLobbyHelper.GetLobbyMembers(this.LobbyId)).Where<NetID>((Func<NetID, bool>) (member => member != NetID.GetCurrentUser())));
+      this.DrawSubheading(ResourceStrings.DecodeString(604515155), new Vector2(columnMiddle, y1), this.IsHostingThisMatch);
+      Maybe<NetID> maybe = Utility.FirstOrNothing<NetID>(SteamLobbyHelper.GetLobbyMembers(this.LobbyId).Where<NetID>(member => member != NetID.GetCurrentUser()));
       if (maybe.HasValue() && maybe.GetValue().ID != 0UL)
       {
-        string label = string.Format(this.IsHostingThisMatch ? ResourceStrings.DecodeString(604515138) : ResourceStrings.DecodeString(604509483), (object) SteamFriends.GetFriendPersonaName((CSteamID) maybe.GetValue()).ToUpper());
-        if (this.DrawButton(new Vector2((float) columnMiddle, (float) y1), label, this.IsHostingThisMatch))
+        string label = string.Format(this.IsHostingThisMatch ? ResourceStrings.DecodeString(604515138) : ResourceStrings.DecodeString(604509483), SteamFriends.GetFriendPersonaName((CSteamID) maybe.GetValue()).ToUpper());
+        if (this.DrawButton(new Vector2(columnMiddle, y1), label, this.IsHostingThisMatch))
           SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateReady());
       }
-      else if (this.DrawButton(new Vector2((float) columnMiddle, (float) y1), ResourceStrings.DecodeString(604515501), this.IsHostingThisMatch))
+      else if (this.DrawButton(new Vector2(columnMiddle, y1), ResourceStrings.DecodeString(604515501), this.IsHostingThisMatch))
         SteamFriends.ActivateGameOverlayInviteDialog((CSteamID) this.LobbyId);
     }
     else
     {
-      this.DrawSubheading(ResourceStrings.DecodeString(604515481), new Vector2((float) columnMiddle, (float) y1), this.IsHostingThisMatch);
-      this.DrawOptions(new Vector2((float) columnMiddle, (float) y1), this.IsHostingThisMatch, ((IEnumerable<SkirmishBehavior>) Enum.GetValues(typeof (SkirmishBehavior))).OfType<SkirmishBehavior>().Select<SkirmishBehavior, OptionsListItem>((Func<SkirmishBehavior, OptionsListItem>) (let =>
+      this.DrawSubheading(ResourceStrings.DecodeString(604515481), new Vector2(columnMiddle, y1), this.IsHostingThisMatch);
+      this.DrawOptions(new Vector2(columnMiddle, y1), this.IsHostingThisMatch, ((IEnumerable<SkirmishBehavior>) Enum.GetValues(typeof (SkirmishBehavior))).OfType<SkirmishBehavior>().Select<SkirmishBehavior, OptionsListItem>(let =>
       {
         SkirmishBehavior behavior = let;
-        return new OptionsListItem(SkirmishScreen.BehaviorLabels[behavior], this.CurrentSkirmishInfo.Behavior == behavior, (Action) (() =>
+        return new OptionsListItem(SkirmishScreen.BehaviorLabels[behavior], this.CurrentSkirmishInfo.Behavior == behavior, () =>
         {
           this.CurrentSkirmishInfo.Behavior = behavior;
           this.SaveSkirmishState();
-        }));
-      })).ToArray<OptionsListItem>());
+        });
+      }).ToArray<OptionsListItem>());
     }
-    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, (float) (y1 + 2 - columnMargin)), new Vector2(1742f, 6f));
+    SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Textures.Menu.Divider, Color.White, new Vector2(1048f, y1 + 2 - columnMargin), new Vector2(1742f, 6f));
     int num6 = y1 - (67 + columnMargin * 2);
     for (int index = 0; index < 2; ++index)
     {
@@ -291,50 +291,50 @@ public sealed class SkirmishScreen : IScreen
       bool enabled = this.hostTeam == seat || this.IsHostingThisMatch && this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Computer;
       int columnX = index == 0 ? columnRight : columnMiddle;
       int y2 = num6;
-      StyleFactory.DrawFittedText(string.Format(ResourceStrings.DecodeString(604529688), (object) SkirmishScreen.FactionHeaders[this.CurrentSkirmishInfo.Factions.Get(seat)], (object) SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][this.CurrentSkirmishInfo.StartingResources.Get(seat)]).ToUpper(), new Vector2(seat == Team.Blue ? 420f : 3426f, 2154f), TextAlignment.TopCenter, false, int.MaxValue);
+      StyleFactory.DrawFittedText(string.Format(ResourceStrings.DecodeString(604529688), SkirmishScreen.FactionHeaders[this.CurrentSkirmishInfo.Factions.Get(seat)], SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][this.CurrentSkirmishInfo.StartingResources.Get(seat)]).ToUpper(), new Vector2(seat == Team.Blue ? 420f : 3426f, 2154f), TextAlignment.TopCenter, false, int.MaxValue);
       Texture texture = seat == Team.Blue ? GameAccessors.GetSpriteSheets().Textures.Menu.DeckQuestionMark : GameAccessors.GetSpriteSheets().Textures.Menu.DeckExclamationMark;
       SpriteBatch.DrawTexture(texture, Color.White.WithAlpha(0.5f), texture.DrawingOrigin);
       bool parallelEarthUnlocked = seat == this.hostTeam ? this.IsParallelEarthUnlocked() : true;
-      this.DrawSubheading(ResourceStrings.DecodeString(604515470), new Vector2((float) columnX, (float) y2), enabled);
-      this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, ((IEnumerable<SkirmishFaction>) Enum.GetValues(typeof (SkirmishFaction))).OfType<SkirmishFaction>().Where<SkirmishFaction>((Func<SkirmishFaction, bool>) (_faction => _faction != SkirmishFaction.ParallelEarth || parallelEarthUnlocked)).Select<SkirmishFaction, OptionsListItem>((Func<SkirmishFaction, OptionsListItem>) (let => new OptionsListItem(SkirmishScreen.FactionLabels[let], this.CurrentSkirmishInfo.Factions.Get(seat) == let, (Action) (() =>
+      this.DrawSubheading(ResourceStrings.DecodeString(604515470), new Vector2(columnX, y2), enabled);
+      this.DrawOptions(new Vector2(columnX, y2), enabled, ((IEnumerable<SkirmishFaction>) Enum.GetValues(typeof (SkirmishFaction))).OfType<SkirmishFaction>().Where<SkirmishFaction>(_faction => _faction != SkirmishFaction.ParallelEarth || parallelEarthUnlocked).Select<SkirmishFaction, OptionsListItem>(let => new OptionsListItem(SkirmishScreen.FactionLabels[let], this.CurrentSkirmishInfo.Factions.Get(seat) == let, () =>
       {
         this.CurrentSkirmishInfo.Factions.Set(seat, let);
         this.SaveSkirmishState();
-      })))).ToArray<OptionsListItem>());
+      })).ToArray<OptionsListItem>());
       y2 -= 82;
       List<OptionsListItem> list1 = new List<OptionsListItem>();
       for (int index1 = 0; index1 < SkirmishScreen.MapVariantCount; ++index1)
       {
         int variant = index1;
         string upper = SkirmishScreen.FactionUnitLabels[this.CurrentSkirmishInfo.Factions.Get(seat)][variant].ToUpper();
-        list1.Add(new OptionsListItem(upper, this.CurrentSkirmishInfo.StartingResources.Get(seat) == variant, (Action) (() =>
+        list1.Add(new OptionsListItem(upper, this.CurrentSkirmishInfo.StartingResources.Get(seat) == variant, () =>
         {
           this.CurrentSkirmishInfo.StartingResources.Set(seat, variant);
           this.SaveSkirmishState();
-        })));
+        }));
       }
-      this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, list1.ToArray());
+      this.DrawOptions(new Vector2(columnX, y2), enabled, list1.ToArray());
       y2 -= 67 + columnMargin;
-      this.DrawSubheading(ResourceStrings.DecodeString(604515580), new Vector2((float) columnX, (float) y2), enabled);
-      this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, ((IEnumerable<SkirmishTimelineSize>) Enum.GetValues(typeof (SkirmishTimelineSize))).OfType<SkirmishTimelineSize>().Select<SkirmishTimelineSize, OptionsListItem>((Func<SkirmishTimelineSize, OptionsListItem>) (let => new OptionsListItem(SkirmishScreen.SizeLabels[let], this.CurrentSkirmishInfo.TimelineSizes.Get(seat) == let, (Action) (() =>
+      this.DrawSubheading(ResourceStrings.DecodeString(604515580), new Vector2(columnX, y2), enabled);
+      this.DrawOptions(new Vector2(columnX, y2), enabled, ((IEnumerable<SkirmishTimelineSize>) Enum.GetValues(typeof (SkirmishTimelineSize))).OfType<SkirmishTimelineSize>().Select<SkirmishTimelineSize, OptionsListItem>(let => new OptionsListItem(SkirmishScreen.SizeLabels[let], this.CurrentSkirmishInfo.TimelineSizes.Get(seat) == let, () =>
       {
         this.CurrentSkirmishInfo.TimelineSizes.Set(seat, let);
         this.SaveSkirmishState();
-      })))).ToArray<OptionsListItem>());
+      })).ToArray<OptionsListItem>());
       y2 -= 80;
       List<OptionsListItem> list2 = new List<OptionsListItem>();
       foreach (SkirmishTimelineType skirmishTimelineType in Enum.GetValues(typeof (SkirmishTimelineType)))
       {
         SkirmishTimelineType type = skirmishTimelineType;
         int[] timeline = SkirmishScreen.GetTimelineCounts(this.CurrentSkirmishInfo.TimelineSizes.Get(seat), type);
-        string label = string.Format(ResourceStrings.DecodeString(604515565), (object) SkirmishScreen.TypeLabels[type], (object) timeline[0], (object) timeline[1], (object) timeline[2], SkirmishScreen.UsesReinforcements(type) ? (object) ResourceStrings.DecodeString(604515542) : (object) string.Empty);
-        list2.Add(new OptionsListItem(label, this.CurrentSkirmishInfo.TimelineTypes.Get(seat) == type, (Action) (() =>
+        string label = string.Format(ResourceStrings.DecodeString(604515565), SkirmishScreen.TypeLabels[type], timeline[0], timeline[1], timeline[2], SkirmishScreen.UsesReinforcements(type) ? ResourceStrings.DecodeString(604515542) : string.Empty);
+        list2.Add(new OptionsListItem(label, this.CurrentSkirmishInfo.TimelineTypes.Get(seat) == type, () =>
         {
           this.CurrentSkirmishInfo.TimelineTypes.Set(seat, type);
           this.SaveSkirmishState();
-        })));
+        }));
       }
-      this.DrawOptions(new Vector2((float) columnX, (float) y2), enabled, list2.ToArray());
+      this.DrawOptions(new Vector2(columnX, y2), enabled, list2.ToArray());
       DeckItem[] deck = SkirmishScreen.BuildDeck(this.CurrentSkirmishInfo.Factions.Get(seat), this.CurrentSkirmishInfo.StartingResources.Get(seat), this.CurrentSkirmishInfo.TimelineSizes.Get(seat), this.CurrentSkirmishInfo.TimelineTypes.Get(seat));
       float num7 = MissionScreen.ComputeDeckBalance(deck);
       Vector2 vector2 = new Vector2(index == 0 ? 110f : 3116f, 1890f - 2f * num7);
@@ -351,7 +351,7 @@ public sealed class SkirmishScreen : IScreen
     Button ainpBounds1;
     if (this.IsHostingThisMatch && !this.attemptingToStartMission && (this.CurrentSkirmishInfo.Opponent == SkirmishOpponent.Computer || SteamLobbyHelper.GetLobbyMembers(this.LobbyId).Count == 2))
     {
-      ainpBounds1 = StyleFactory.MakeButtonInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.Begin, GameAccessors.GetSpriteSheets().Textures.Menu.BeginHover, (Texture) null, new Vector2(2354f, 152f), Bounds2.WithSize(28f, 46f, 352f, 126f));
+      ainpBounds1 = StyleFactory.MakeButtonInBounds(GameAccessors.GetSpriteSheets().Textures.Menu.Begin, GameAccessors.GetSpriteSheets().Textures.Menu.BeginHover, null, new Vector2(2354f, 152f), Bounds2.WithSize(28f, 46f, 352f, 126f));
       if (ainpBounds1.UpdateAndCheckClick(true, true, new Key?(), true))
       {
         ulong num8 = 0UL;
@@ -381,7 +381,7 @@ public sealed class SkirmishScreen : IScreen
         SkirmishScreen.RegisterMission(this.missionContext);
         Mission metadata = Missions.GetMission(MissionID.Z101_SkirmishPlaceholder);
         metadata.Scenario = new MapHolder(SkirmishScreen.GetMapInfo(this.CurrentSkirmishInfo.MapCategory, this.CurrentSkirmishInfo.Seed).Description);
-        ScreenStack.PushScreen((IScreen) MapEditorScreen.OpenFromMission(metadata));
+        ScreenStack.PushScreen(MapEditorScreen.OpenFromMission(metadata));
       }
     }
     if (!flag)
@@ -390,7 +390,7 @@ public sealed class SkirmishScreen : IScreen
       color1 = Color.White;
       SpriteBatch.DrawTexture(tx, color1.WithAlpha(0.5f), Vector2.Zero);
     }
-    if (!this.IsHostingThisMatch && this.attemptingToStartMission && ((object) ScreenStack.GetTopScreen().GetValue() == (object) this && ScreenStack.GetTransition().IsNone()))
+    if (!this.IsHostingThisMatch && this.attemptingToStartMission && (ScreenStack.GetTopScreen().GetValue() == this && ScreenStack.GetTransition().IsNone()))
     {
       this.attemptingToStartMission = false;
       SteamLobbyHelper.SendChatMessage(this.LobbyId, SkirmishMessage.CreateAcknowledge());
@@ -399,7 +399,7 @@ public sealed class SkirmishScreen : IScreen
 
   public void ProcessLobbyEvents()
   {
-    foreach (Steamworks.LobbyChatUpdate_t chatUpdate in Steam.Enumerate<Steamworks.LobbyChatUpdate_t>((Func<Steamworks.LobbyChatUpdate_t, bool>) (a => a.m_ulSteamIDLobby == this.LobbyId.ID)))
+    foreach (Steamworks.LobbyChatUpdate_t chatUpdate in Steam.Enumerate<Steamworks.LobbyChatUpdate_t>(a => a.m_ulSteamIDLobby == this.LobbyId.ID))
     {
       if (chatUpdate.m_ulSteamIDUserChanged != NetID.GetCurrentUser().ID)
       {
@@ -409,13 +409,13 @@ public sealed class SkirmishScreen : IScreen
         if (this.IsHostingThisMatch && state != ChatMemberState.Entered)
         {
           this.attemptingToStartMission = false;
-          ScreenStack.GetTopmost<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
+          ScreenStack.GetTopmost<MissionScreen>().IfPresent(missionScreen => missionScreen.EnsureTeamSelected());
         }
         if (!this.IsHostingThisMatch && state != ChatMemberState.Entered)
           this.Cancel();
       }
     }
-    foreach (Steamworks.LobbyChatMsg_t chatMessage in Steam.Enumerate<Steamworks.LobbyChatMsg_t>((Func<Steamworks.LobbyChatMsg_t, bool>) (a => a.m_ulSteamIDLobby == this.LobbyId.ID)))
+    foreach (Steamworks.LobbyChatMsg_t chatMessage in Steam.Enumerate<Steamworks.LobbyChatMsg_t>(a => a.m_ulSteamIDLobby == this.LobbyId.ID))
     {
       NetID src;
       SkirmishMessage msg;
@@ -460,7 +460,7 @@ public sealed class SkirmishScreen : IScreen
             this.Cancel();
             continue;
           case LobbyMessageKind.Cancel:
-            ScreenStack.GetTopmost<MissionScreen>().IfPresent((Action<MissionScreen>) (missionScreen => missionScreen.EnsureTeamSelected()));
+            ScreenStack.GetTopmost<MissionScreen>().IfPresent(missionScreen => missionScreen.EnsureTeamSelected());
             continue;
           default:
             throw new UnsupportedShapeException();
@@ -485,7 +485,7 @@ public sealed class SkirmishScreen : IScreen
     IniSettings state = GameLogic.Instance.IniSettings;
     state.SetSkirmishLaunchCount(state.GetSkirmishLaunchCount() + 1);
     SkirmishScreen.RegisterMission(this.missionContext);
-    ScreenStack.PushScreen((IScreen) new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
+    ScreenStack.PushScreen(new MissionScreen(this.missionContext, this.hostTeam, seed), (Maybe<AnimatedEffect>) Transitions.SlideUpTransition, (Maybe<AnimatedEffect>) Transitions.FadeInTransition);
     GameLogic.Instance.Analytics.LogMissionStart(this.missionContext.ResolveMission(), 0, false);
     GameLogic.Instance.Analytics.LogMissionState(this.missionContext);
     GameLogic.Instance.Music.PlayMusic(this.missionContext.ResolveMusic());
@@ -542,7 +542,7 @@ public sealed class SkirmishScreen : IScreen
 
   private bool IsParallelEarthUnlocked()
   {
-    return (int) GameLogic.Instance.IniSettings.GetMissionStatus(MissionID.C351) != 0 || GameEnvironment.IsOffline;
+    return GameLogic.Instance.IniSettings.GetMissionStatus(MissionID.C351) != 0 || GameEnvironment.IsOffline;
   }
 
   private void RecreateBoard()
@@ -579,11 +579,11 @@ public sealed class SkirmishScreen : IScreen
         sound = GameAccessors.GetSoundBank().Music.SetupAirbaseBase;
         break;
     }
-    Func<Team, Layout> func1 = (Func<Team, Layout>) (team => new Layout()
+    Func<Team, Layout> func1 = team => new Layout()
     {
       Quantities = SkirmishScreen.GetTimelineCounts(skirmishInfo.TimelineSizes.Get(team), skirmishInfo.TimelineTypes.Get(team)),
       Items = SkirmishScreen.BuildDeck(skirmishInfo.Factions.Get(team), skirmishInfo.StartingResources.Get(team), skirmishInfo.TimelineSizes.Get(team), skirmishInfo.TimelineTypes.Get(team))
-    });
+    };
     Mission mission = new Mission()
     {
       MissionId = MissionID.Z101_SkirmishPlaceholder,
@@ -986,7 +986,7 @@ public sealed class SkirmishScreen : IScreen
         }
         break;
     }
-    return ((IEnumerable<DeckItem>) Utility.Refine<DeckItem, UnitType>(deckItemArray, (Func<DeckItem, UnitType>) (u => u.Unit), GameConstants.PlayableUnits)).ToArray<DeckItem>();
+    return Utility.Refine<DeckItem, UnitType>(deckItemArray, u => u.Unit, GameConstants.PlayableUnits).ToArray<DeckItem>();
   }
 
   public static AntagonistUnit[][] BuildAntagonistUnits(DeckItem[] orangeDeckFrontLine, int[] orangeActionPoints, DeckItem[] blueDeckFrontLine, ulong seed)
@@ -1008,20 +1008,20 @@ public sealed class SkirmishScreen : IScreen
       UnitType.USSR_Truck_GAZ66_AntiAir,
       UnitType.USSR_Truck_BRDM2_SAM
     };
-    Func<UnitType, bool> func1 = (Func<UnitType, bool>) (type =>
+    Func<UnitType, bool> func1 = type =>
     {
       if (additionalAirstrikes.Contains<UnitType>(type))
         return true;
       if (additionalRoamers.Contains<UnitType>(type))
         return true;
       UnitTypeDefinition definition = UnitTypes.GetDefinition(type);
-      if (!definition.Abilities.Any<UnitAbility>((Func<UnitAbility, bool>) (ability => !ability.IsDefaultRange)))
-        return definition.Variants.Any<UnitType>((Func<UnitType, bool>) (variant => UnitTypes.GetDefinition(variant).Abilities.Any<UnitAbility>((Func<UnitAbility, bool>) (ability => !ability.IsDefaultRange))));
+      if (!definition.Abilities.Any<UnitAbility>(ability => !ability.IsDefaultRange))
+        return definition.Variants.Any<UnitType>(variant => UnitTypes.GetDefinition(variant).Abilities.Any<UnitAbility>(ability => !ability.IsDefaultRange));
       return true;
-    });
+    };
     bool flag;
-    if (!((IEnumerable<DeckItem>) blueDeckFrontLine).Any<DeckItem>((Func<DeckItem, bool>) (u => u.Unit == UnitType.USA_Helicopter_AH1G_Cobra)) && !((IEnumerable<DeckItem>) blueDeckFrontLine).Any<DeckItem>((Func<DeckItem, bool>) (u => u.Unit == UnitType.USSR_Helicopter_Mi24_Attack)) && (!((IEnumerable<DeckItem>) blueDeckFrontLine).Any<DeckItem>((Func<DeckItem, bool>) (u => u.Unit == UnitType.Enemy_Helicopter_UH4_Cheyenne_Attack)) && !((IEnumerable<DeckItem>) blueDeckFrontLine).Any<DeckItem>((Func<DeckItem, bool>) (u => u.Unit == UnitType.Enemy_Helicopter_OH31_Kichai_Gun))))
-      flag = ((IEnumerable<DeckItem>) blueDeckFrontLine).Any<DeckItem>((Func<DeckItem, bool>) (u => u.Unit == UnitType.Enemy_Helicopter_OH31_Kichai_ATGM));
+    if (!blueDeckFrontLine.Any<DeckItem>(u => u.Unit == UnitType.USA_Helicopter_AH1G_Cobra) && !blueDeckFrontLine.Any<DeckItem>(u => u.Unit == UnitType.USSR_Helicopter_Mi24_Attack) && (!blueDeckFrontLine.Any<DeckItem>(u => u.Unit == UnitType.Enemy_Helicopter_UH4_Cheyenne_Attack) && !blueDeckFrontLine.Any<DeckItem>(u => u.Unit == UnitType.Enemy_Helicopter_OH31_Kichai_Gun)))
+      flag = blueDeckFrontLine.Any<DeckItem>(u => u.Unit == UnitType.Enemy_Helicopter_OH31_Kichai_ATGM);
     else
       flag = true;
     bool blueHasAttackHelicopters = flag;
@@ -1035,12 +1035,12 @@ public sealed class SkirmishScreen : IScreen
       int intensity = index;
       List<UnitType> list = additionalSurfaceAttacks.ToList<UnitType>();
       if (orangeActionPoints[intensity] < (intensity == 0 ? 15 : 10))
-        list.AddRange((IEnumerable<UnitType>) additionalRoamers);
+        list.AddRange(additionalRoamers);
       List<AntagonistUnit> antagonistUnitList = new List<AntagonistUnit>();
       int num = orangeActionPoints[intensity];
       while (num > 0)
       {
-        UnitType key = Utility.Shuffle<UnitType>(((IEnumerable<DeckItem>) orangeDeckFrontLine).Where<DeckItem>((Func<DeckItem, bool>) (x => !list.Contains(x.Unit))).Where<DeckItem>((Func<DeckItem, bool>) (y => UnitTypes.GetDefinition(y.Unit).Strength <= num)).Where<DeckItem>((Func<DeckItem, bool>) (item => !item.IsPinned || intensity > 0)).Where<DeckItem>((Func<DeckItem, bool>) (item => !additionalAirstrikes.Contains<UnitType>(item.Unit) | blueHasAttackHelicopters)).Where<DeckItem>((Func<DeckItem, bool>) (item => availableQuantityByType[item.Unit] < item.Quantity.GetValueOrDefault(int.MaxValue))).Select<DeckItem, UnitType>((Func<DeckItem, UnitType>) (z => z.Unit)).ToArray<UnitType>(), random).OrderBy<UnitType, int>((Func<UnitType, int>) (unit => availableQuantityByType[unit])).ThenByDescending<UnitType, int>((Func<UnitType, int>) (unit => UnitTypes.GetDefinition(unit).Strength)).First<UnitType>();
+        UnitType key = Utility.Shuffle<UnitType>(orangeDeckFrontLine.Where<DeckItem>(x => !list.Contains(x.Unit)).Where<DeckItem>(y => UnitTypes.GetDefinition(y.Unit).Strength <= num).Where<DeckItem>(item => !item.IsPinned || intensity > 0).Where<DeckItem>(item => !additionalAirstrikes.Contains<UnitType>(item.Unit) | blueHasAttackHelicopters).Where<DeckItem>(item => availableQuantityByType[item.Unit] < item.Quantity.GetValueOrDefault(int.MaxValue)).Select<DeckItem, UnitType>(z => z.Unit).ToArray<UnitType>(), random).OrderBy<UnitType, int>(unit => availableQuantityByType[unit]).ThenByDescending<UnitType, int>(unit => UnitTypes.GetDefinition(unit).Strength).First<UnitType>();
         antagonistUnitList.Add((AntagonistUnit) key);
         num -= UnitTypes.GetDefinition(key).Strength;
         availableQuantityByType[key] = availableQuantityByType[key] + (func1(key) ? 2 : 1);
@@ -1065,12 +1065,12 @@ public sealed class SkirmishScreen : IScreen
 
   private void DrawSubheading(string label, Vector2 position, bool enabled)
   {
-    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(-11f, 27f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.BottomLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
+    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), label), position + new Vector2(-11f, 27f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.BottomLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
   }
 
   private void DrawHeading(string label, Vector2 position, bool enabled)
   {
-    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), (object) label), position + new Vector2(19f, 89f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.TopLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
+    CampaignScreen.DrawWrappedText(string.Format(ResourceStrings.DecodeString(604511628), label), position + new Vector2(19f, 89f), GameAccessors.GetFontSet().TacticalFont, TextAlignment.TopLeft, int.MaxValue, false, 10000, enabled ? 1f : 0.3f);
   }
 
   private bool DrawButton(Vector2 position, string label, bool enabled)
@@ -1093,7 +1093,7 @@ public sealed class SkirmishScreen : IScreen
   {
     Bounds2 bounds2 = Bounds2.WithSize(position, GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.Size);
     bool flag1 = enabled && bounds2.Contains(InputHelper.GetCursorPosition());
-    string str = Utility.FirstOrNothing<string>(((IEnumerable<OptionsListItem>) options).Where<OptionsListItem>((Func<OptionsListItem, bool>) (j => j.IsChecked)).Select<OptionsListItem, string>((Func<OptionsListItem, string>) (k => k.Label))).GetValueOrDefault(string.Empty);
+    string str = Utility.FirstOrNothing<string>(options.Where<OptionsListItem>(j => j.IsChecked).Select<OptionsListItem, string>(k => k.Label)).GetValueOrDefault(string.Empty);
     if (enabled)
       StyleFactory.PlayHoverSound(bounds2);
     Texture tx;
@@ -1113,7 +1113,7 @@ public sealed class SkirmishScreen : IScreen
     bool flag2 = flag1 && InputHelper.IsMouseButtonPressed(MouseButton.Left);
     if (!flag2)
       return;
-    ScreenStack.PushScreen((IScreen) new SkirmishScreen.SkirmishListScreen(position, options));
+    ScreenStack.PushScreen(new SkirmishScreen.SkirmishListScreen(position, options));
     Audio.PlayOnce(GameAccessors.GetSoundBank().Effects.Interface.LongMenuSelect);
   }
 
@@ -1160,7 +1160,7 @@ public sealed class SkirmishScreen : IScreen
 
     public void Update(float deltaTime)
     {
-      Vector2 c1 = new Vector2(GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.GetWidth(), (float) (100 + this.options.Length * 60));
+      Vector2 c1 = new Vector2(GameAccessors.GetSpriteSheets().Textures.Menu.TypeButton.GetWidth(), 100 + this.options.Length * 60);
       Bounds2 bounds2_1 = Bounds2.WithSize(this.position + new Vector2(0.0f, 74f - c1.Y), c1);
       bool hasBackdrop = false;
       if (bounds2_1.Bottom < 670f)
@@ -1169,10 +1169,10 @@ public sealed class SkirmishScreen : IScreen
         hasBackdrop = true;
       }
       SpriteBatch.DrawTextureInBounds(hasBackdrop ? GameAccessors.GetSpriteSheets().Textures.Menu.ListEntryDown : GameAccessors.GetSpriteSheets().Textures.Menu.ListEntry, Color.White, bounds2_1);
-      StyleFactory.DrawText(Utility.FirstOrNothing<string>(((IEnumerable<OptionsListItem>) this.options).Where<OptionsListItem>((Func<OptionsListItem, bool>) (j => j.IsChecked)).Select<OptionsListItem, string>((Func<OptionsListItem, string>) (k => k.Label))).GetValueOrDefault(string.Empty), this.position + new Vector2(266f, 26f), TextAlignment.TopCenter, StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
+      StyleFactory.DrawText(Utility.FirstOrNothing<string>(this.options.Where<OptionsListItem>(j => j.IsChecked).Select<OptionsListItem, string>(k => k.Label)).GetValueOrDefault(string.Empty), this.position + new Vector2(266f, 26f), TextAlignment.TopCenter, StyleFactory.GhostStyle, TextAlign.Middle, false, true, false);
       for (int index = 0; index < this.options.Length; ++index)
       {
-        Bounds2 ainpBounds2 = Bounds2.WithSize(this.position + new Vector2(7f, (float) (index * -60) + (hasBackdrop ? c1.Y + -76f : -66f)), new Vector2(523f, 59f));
+        Bounds2 ainpBounds2 = Bounds2.WithSize(this.position + new Vector2(7f, (index * -60) + (hasBackdrop ? c1.Y + -76f : -66f)), new Vector2(523f, 59f));
         if (ainpBounds2.Contains(InputHelper.GetCursorPosition()))
         {
           SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Textures.Menu.ListItemHighlight, ainpBounds2.Min + new Vector2(8f, 8f));

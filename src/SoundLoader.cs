@@ -50,7 +50,7 @@ public static class SoundLoader
         for (int index = 0; index < wav.Data.Length; index += 2)
         {
           // The low byte comes first, because WAV samples are little-endian.
-          short num = (short) ((int) wav.Data[index] | (int) wav.Data[index + 1] << 8);
+          short num = (short) (wav.Data[index] | wav.Data[index + 1] << 8);
           table.Values[index] = num;
           table.Values[index + 1] = num;
         }
@@ -62,9 +62,9 @@ public static class SoundLoader
         // Stereo data is already interleaved, so each pair of bytes becomes one short.
         table.Values = new short[wav.Data.Length / 2];
         for (int index = 0; index < wav.Data.Length; index += 2)
-          table.Values[index / 2] = (short) ((int) wav.Data[index] | (int) wav.Data[index + 1] << 8);
+          table.Values[index / 2] = (short) (wav.Data[index] | wav.Data[index + 1] << 8);
       }
-      return (BaseFactory) table;
+      return table;
     }
     // The second extension is handed to SharedMemoryChannel with the path; any other extension
     // throws with the path in the message.

@@ -19,7 +19,7 @@ public sealed class SpriteFrame
   }
 
   public SpriteFrame(Texture a, int b, int c, int d, int e, int f, int g)
-    : this(a, new Vector2((float) b, (float) c), new Vector2((float) d, (float) e), new Vector2((float) f, (float) g))
+    : this(a, new Vector2(b, c), new Vector2(d, e), new Vector2(f, g))
   {
   }
 
@@ -28,5 +28,5 @@ public sealed class SpriteFrame
   /// </summary>
   public SpriteInfo MakeSprite(Vector2 a) => new SpriteInfo(this.Atlas, this.Start + a * this.Stride, this.CellSize, Vector2.Zero);
 
-  public SpriteInfo Get(int a, int b) => this.MakeSprite(new Vector2((float) a, (float) b));
+  public SpriteInfo Get(int a, int b) => this.MakeSprite(new Vector2(a, b));
 }

@@ -24,7 +24,7 @@ public struct Time
     {
         // For example, 2500 elapsed ticks with a period of 1000 give 0.5. A zero-tick period
         // throws on the modulo.
-        return (float)((Now() - start).Ticks % period.Ticks) / (float)period.Ticks;
+        return ((Now() - start).Ticks % period.Ticks) / (float)period.Ticks;
     }
 
     public static Time operator +(Time time, SimTime delta) { return new Time(time.Ticks + delta.Ticks); }

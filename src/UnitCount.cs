@@ -28,7 +28,7 @@ public sealed class UnitCount
 
   private string Describe()
   {
-    return string.Format(ResourceStrings.DecodeString(605416488), (object) this.Unit, (object) this.Count);
+    return string.Format(ResourceStrings.DecodeString(605416488), this.Unit, this.Count);
   }
 
   public override string ToString() => this.Describe();

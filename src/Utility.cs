@@ -158,7 +158,7 @@ public static class Utility
     /// </summary>
     public static IEnumerable<T> AllMinBy<T>(IEnumerable<T> source, Func<T, int> selector)
     {
-        return FloatSelection.AllMinBy(source, item => (float)selector(item));
+        return FloatSelection.AllMinBy(source, item => selector(item));
     }
 
     /// <summary>
@@ -166,7 +166,7 @@ public static class Utility
     /// </summary>
     public static IEnumerable<T> AllMaxBy<T>(IEnumerable<T> source, Func<T, int> selector)
     {
-        return FloatSelection.AllMaxBy(source, item => (float)selector(item));
+        return FloatSelection.AllMaxBy(source, item => selector(item));
     }
 
     public static IEnumerable<T> MinBy<T>(IEnumerable<T> source, Func<T, int> selector) => AllMinBy(source, selector);

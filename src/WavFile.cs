@@ -23,17 +23,17 @@ public sealed class WavFile
   public int GetFrameCount()
   {
     // For example, 8192 bytes of 16-bit stereo is 8192 / (2 × 2) = 2048 frames.
-    return (int) this.Data.Length / (int) ((int) this.Channels * (int) ((long) this.BitsPerSample / 8L));
+    return this.Data.Length / ((int) this.Channels * (int) (this.BitsPerSample / 8L));
   }
 
   /// <summary>
   /// For example, 48000 frames at 48000 Hz is 1 s.
   /// </summary>
-  public float GetDuration() => (float) this.GetFrameCount() / (float) this.SampleRate;
+  public float GetDuration() => this.GetFrameCount() / (float) this.SampleRate;
 
   public void PrintInfo(string a)
   {
-    Console.WriteLine(ResourceStrings.DecodeString(605389797), (object) a, this.Channels == 1U ? (object) ResourceStrings.DecodeString(605389587) : (object) ResourceStrings.DecodeString(605389596), (object) this.BitsPerSample, (object) this.SampleRate, (object) this.GetFrameCount(), (object) this.GetDuration());
+    Console.WriteLine(ResourceStrings.DecodeString(605389797), a, this.Channels == 1U ? ResourceStrings.DecodeString(605389587) : ResourceStrings.DecodeString(605389596), this.BitsPerSample, this.SampleRate, this.GetFrameCount(), this.GetDuration());
   }
 
   /// <summary>
@@ -45,7 +45,7 @@ public sealed class WavFile
     WavFile wav = new WavFile();
     using (FileStream input = new FileStream(a, FileMode.Open, FileAccess.Read))
     {
-      using (BinaryReader binaryReader = new BinaryReader((Stream) input))
+      using (BinaryReader binaryReader = new BinaryReader(input))
       {
         WavFile.Require(Encoding.ASCII.GetString(binaryReader.ReadBytes(4)) == ResourceStrings.DecodeString(605389572), ResourceStrings.DecodeString(605389689));
         // The RIFF size field is read and ignored.
@@ -60,22 +60,22 @@ public sealed class WavFile
         }
         // Only a 16-byte fmt chunk is accepted, so any fmt chunk with extra bytes is rejected.
         WavFile.Require(binaryReader.ReadUInt32() == 16U, ResourceStrings.DecodeString(605389982));
-        WavFile.Require(binaryReader.ReadUInt16() == (ushort) 1, ResourceStrings.DecodeString(605390065));
-        wav.Channels = (uint) binaryReader.ReadUInt16();
+        WavFile.Require(binaryReader.ReadUInt16() == 1, ResourceStrings.DecodeString(605390065));
+        wav.Channels = binaryReader.ReadUInt16();
         WavFile.Require(wav.Channels >= 1U && wav.Channels <= 2U, ResourceStrings.DecodeString(605389875));
         wav.SampleRate = binaryReader.ReadUInt32();
         uint byteRate = binaryReader.ReadUInt32();
         ushort blockAlign = binaryReader.ReadUInt16();
-        wav.BitsPerSample = (uint) binaryReader.ReadUInt16();
+        wav.BitsPerSample = binaryReader.ReadUInt16();
         // Header consistency check, for example 48000 Hz stereo 16-bit needs a byte rate of 192000
         // and a block align of 4.
         WavFile.Require(byteRate == wav.SampleRate * wav.Channels * (wav.BitsPerSample / 8U), ResourceStrings.DecodeString(605389938));
-        WavFile.Require((int) blockAlign == (int) ((int) wav.Channels * (int) ((long) wav.BitsPerSample / 8L)), ResourceStrings.DecodeString(605389902));
+        WavFile.Require(blockAlign == ((int) wav.Channels * (int) (wav.BitsPerSample / 8L)), ResourceStrings.DecodeString(605389902));
         // Samples reach the mixer unchanged, so the file rate has to equal AudioEngine.SampleRate.
-        if ((long) wav.SampleRate != (long) AudioEngine.SampleRate)
-          throw new GameException(ResourceStrings.DecodeString(605390240) + (object) wav.SampleRate);
+        if (wav.SampleRate != AudioEngine.SampleRate)
+          throw new GameException(ResourceStrings.DecodeString(605390240) + wav.SampleRate);
         if (wav.BitsPerSample != 16U /*0x10*/)
-          throw new GameException(ResourceStrings.DecodeString(605390334) + (object) wav.BitsPerSample);
+          throw new GameException(ResourceStrings.DecodeString(605390334) + wav.BitsPerSample);
         while (Encoding.ASCII.GetString(binaryReader.ReadBytes(4)) != ResourceStrings.DecodeString(605390297))
         {
           uint chunkSize = binaryReader.ReadUInt32();
@@ -98,7 +98,7 @@ public sealed class WavFile
     if (c.Length % 2 != 0)
       throw new GameException(ResourceStrings.DecodeString(605390290));
     // Disposing the writer also closes the file stream.
-    using (BinaryWriter binaryWriter = new BinaryWriter((Stream) new FileStream(a, FileMode.Create, FileAccess.Write), Encoding.ASCII))
+    using (BinaryWriter binaryWriter = new BinaryWriter(new FileStream(a, FileMode.Create, FileAccess.Write), Encoding.ASCII))
     {
       // For example, 4096 shorts give 8192 data bytes and a RIFF size of 36 + 8192 = 8228. The 36
       // covers the format ID, the 24-byte fmt chunk and the 8-byte data header.
@@ -108,8 +108,8 @@ public sealed class WavFile
       short num3 = 2;
       short num4 = 16 /*0x10*/;
       // At 48000 Hz the byte rate is 48000 × 2 × 16 / 8 = 192000 and the block align is 4.
-      int num5 = b * (int) num3 * (int) num4 / 8;
-      short num6 = (short) ((int) num3 * (int) num4 / 8);
+      int num5 = b * num3 * num4 / 8;
+      short num6 = (short) (num3 * num4 / 8);
       binaryWriter.Write(WavFile.ToAscii(ResourceStrings.DecodeString(605389572)));
       binaryWriter.Write(num1);
       binaryWriter.Write(WavFile.ToAscii(ResourceStrings.DecodeString(605389655)));

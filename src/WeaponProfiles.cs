@@ -100,7 +100,7 @@ public sealed class WeaponProfiles
     // Base Low spec with Kind 0 on Layer 1; the other Low specs are cloned from it.
     this.BackgroundLowEasy = new EffectSpec()
     {
-      Kind = (DetailLevel) 0,
+      Kind = 0,
       BodyTexture = GameAccessors.GetSpriteSheets().Terrain.dft,
       ShadowTexture = GameAccessors.GetSpriteSheets().Terrain.dfl,
       Frames = GameAccessors.GetSpriteAtlasLayout().LowForests.ForestSprites,
