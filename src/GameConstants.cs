@@ -17,8 +17,8 @@ public static class GameConstants
   public static readonly float ShadeAlpha;
   public static readonly Color HighlightColor;
   public static readonly float SelectionMargin;
-  public static readonly float DefaultViewHeight;
-  public static readonly float MinViewHeight;
+  public static readonly float SequenceFrameRate;
+  public static readonly float AnimationFrameRate;
   public static readonly float ViewAngle;
   public static readonly int DefaultMapSize;
   public static readonly Dictionary<BoundsType, HexSet> BoundsByType;
@@ -166,8 +166,8 @@ public static class GameConstants
     GameConstants.ShadeAlpha = 0.4f;
     GameConstants.HighlightColor = Color.FromHex(1063274U /*0x102C2A*/);
     GameConstants.SelectionMargin = 0.1f;
-    GameConstants.DefaultViewHeight = 60f;
-    GameConstants.MinViewHeight = 30f;
+    GameConstants.SequenceFrameRate = 60f;
+    GameConstants.AnimationFrameRate = 30f;
     GameConstants.ViewAngle = 45f;
     GameConstants.DefaultMapSize = 23;
     // Created here and filled at the end of the constructor.

@@ -95,7 +95,7 @@ public sealed partial class MissionScreen : IScreen
             endsInUnit = true;
         }
 
-        var tileDuration = 1.0f / GameConstants.DefaultViewHeight;
+        var tileDuration = 1.0f / GameConstants.SequenceFrameRate;
         var tileTravelDuration = utd.IsTransportable ? 1.1f : 0.8f;
         var accel = isCopter ? 0.2f : 0.1f;
         var decel = isCopter ? 0.3f : 0.1f;
@@ -249,12 +249,12 @@ public sealed partial class MissionScreen : IScreen
 
                 courseElapsedTime += tileDuration;
 
-                // The rest effect is placed once per segment, backdated by 3/MinViewHeight.
+                // The rest effect is placed once per segment, backdated by 3/AnimationFrameRate.
                 // courseElapsedTime runs over the whole course, so later segments pass this test
                 // on their first frame.
-                if (!shifted && courseElapsedTime >= 11f / GameConstants.MinViewHeight)
+                if (!shifted && courseElapsedTime >= 11f / GameConstants.AnimationFrameRate)
                 {
-                    var restStart = courseElapsedTime - 3f / GameConstants.MinViewHeight;
+                    var restStart = courseElapsedTime - 3f / GameConstants.AnimationFrameRate;
                     CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Below, pos, GetMirrorForDirection(dstHex - srcHex, unit.Owner), animSet.Rest, restStart);
                     shifted = true;
                 }
@@ -270,7 +270,7 @@ public sealed partial class MissionScreen : IScreen
                         {
                             if (this.session.controlPoints[i].currentTeam != unitMotionNewGameState.GetValue().controlPoints[i].currentTeam)
                             {
-                                this.PendingCapture = new PointCaptureAnimationState(0f, animFrames.Count / GameConstants.DefaultViewHeight, unit.Owner, unitMotionNewGameState.GetValue());
+                                this.PendingCapture = new PointCaptureAnimationState(0f, animFrames.Count / GameConstants.SequenceFrameRate, unit.Owner, unitMotionNewGameState.GetValue());
                                 break;
                             }
                         }
@@ -510,14 +510,14 @@ public sealed partial class MissionScreen : IScreen
 
             if (ar.Angle.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartFront.Length - 1);
+                var pointIndex = Utility.Clamp((int)(ar.Angle.GetValue() * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartFront.Length - 1);
                 tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartBack, pointIndex));
                 tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackStartFront, pointIndex));
             }
 
             if (ar.Angle.HasValue() || ar.Weight.HasValue())
             {
-                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndFront.Length - 1);
+                var pointIndex = Utility.Clamp((int)(ar.Weight.GetValueOrDefault(0f) * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndFront.Length - 1);
                 tracksBg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndBack, pointIndex));
                 tracksFg.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.TrackEndFront, pointIndex));
             }
@@ -546,7 +546,7 @@ public sealed partial class MissionScreen : IScreen
         if (ar.Slide.HasValue())
         {
             var frames = new List<Texture>();
-            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.Effects.SlideStart.Length - 1);
+            var pointIndex = Utility.Clamp((int)(ar.Slide.GetValue().Time * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.Effects.SlideStart.Length - 1);
             frames.AddRange(Enumerable.Skip(GameAccessors.GetSpriteSheets().Assets.Effects.SlideStart, pointIndex));
             frames.AddRange(GameAccessors.GetSpriteSheets().Assets.Effects.SlideLoop);
 

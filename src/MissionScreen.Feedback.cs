@@ -320,7 +320,7 @@ public sealed partial class MissionScreen : IScreen
 					UnitAnimationSet spotterAnimations = this.GetAnimationSet(fields.Spotter);
 					// Truncated to whole frames. Both arrays repeat a single frame, the first idle
 					// frame and the first victory frame, for that count.
-					int frameCount = (int)(delay * GameConstants.MinViewHeight);
+					int frameCount = (int)(delay * GameConstants.AnimationFrameRate);
 					Texture[] idleFrames = Enumerable.ToArray<Texture>(Enumerable.Repeat<Texture>(spotterAnimations.Idle[0], frameCount));
 					Texture[] victoryFrames = Enumerable.ToArray<Texture>(Enumerable.Repeat<Texture>(spotterAnimations.Victory[0], frameCount));
 					targetState.StartTransition(idleFrames, victoryFrames, 0f);

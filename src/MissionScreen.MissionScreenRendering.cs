@@ -16,10 +16,10 @@ public sealed partial class MissionScreen
 		if (state.Transition.HasValue())
 		{
 			state.Transition.GetValue().Elapsed = state.Transition.GetValue().Elapsed + deltaTime;
-			// Length / MinViewHeight is the clip length in seconds, matching the frame index Elapsed *
-			// MinViewHeight used when drawing. The same conversion is used for the other clips
+			// Length / AnimationFrameRate is the clip length in seconds, matching the frame index Elapsed *
+			// AnimationFrameRate used when drawing. The same conversion is used for the other clips
 			// here, with ViewAngle for FrameCycle.
-			if (state.Transition.GetValue().Elapsed >= state.Transition.GetValue().Frames.Length / GameConstants.MinViewHeight)
+			if (state.Transition.GetValue().Elapsed >= state.Transition.GetValue().Frames.Length / GameConstants.AnimationFrameRate)
 			{
 				state.Transition = MaybeHelper.None;
 			}
@@ -48,7 +48,7 @@ public sealed partial class MissionScreen
 		if (state.Sequence.HasValue() && !state.Transition.HasValue())
 		{
 			state.Sequence.GetValue().Elapsed = state.Sequence.GetValue().Elapsed + deltaTime * UnitScale;
-			if (state.Sequence.GetValue().Elapsed >= state.Sequence.GetValue().Frames.Length / GameConstants.DefaultViewHeight)
+			if (state.Sequence.GetValue().Elapsed >= state.Sequence.GetValue().Frames.Length / GameConstants.SequenceFrameRate)
 			{
 				state.Sequence = MaybeHelper.None;
 
@@ -135,7 +135,7 @@ public sealed partial class MissionScreen
 			{
 				// The intro is 16 frames long. After it, oif restarts at 0 and counts through the
 				// looping clip.
-				if (state.Slide.GetValue().oif >= 16f / GameConstants.MinViewHeight)
+				if (state.Slide.GetValue().oif >= 16f / GameConstants.AnimationFrameRate)
 				{
 					state.Slide.GetValue().oif = 0;
 					state.Slide.GetValue().IsIntro = false;
@@ -143,7 +143,7 @@ public sealed partial class MissionScreen
 			}
 			else
 			{
-				float loopLength = GameAccessors.GetSpriteSheets().Assets.drv.ebt.Length / GameConstants.MinViewHeight;
+				float loopLength = GameAccessors.GetSpriteSheets().Assets.drv.ebt.Length / GameConstants.AnimationFrameRate;
 
 				if (state.Slide.GetValue().oif >= loopLength)
 				{
@@ -160,7 +160,7 @@ public sealed partial class MissionScreen
 				state.Slide.GetValue().EndElapsed = state.Slide.GetValue().EndElapsed + deltaTime;
 				// Once IsEnding is set, the 9-frame hit clip runs on EndElapsed and then the whole slide state
 				// is dropped. The loop clip below stops drawing after its first 2 frames.
-				if (state.Slide.GetValue().EndElapsed >= 9f / GameConstants.MinViewHeight)
+				if (state.Slide.GetValue().EndElapsed >= 9f / GameConstants.AnimationFrameRate)
 				{
 					state.Slide = MaybeHelper.None;
 				}
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen
 		if (state.WaitTime.HasValue())
 		{
 			state.WaitTime = state.WaitTime.GetValue() + deltaTime;
-			if (state.WaitTime.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ech.Length / GameConstants.MinViewHeight)
+			if (state.WaitTime.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ech.Length / GameConstants.AnimationFrameRate)
 			{
 				state.WaitTime = MaybeHelper.None;
 				// Same -deltaTime trick: the Angle block below adds deltaTime this frame, so the
@@ -203,7 +203,7 @@ public sealed partial class MissionScreen
 		if (state.Weight.HasValue())
 		{
 			state.Weight = state.Weight.GetValue() + deltaTime;
-			if (state.Weight.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length / GameConstants.MinViewHeight)
+			if (state.Weight.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length / GameConstants.AnimationFrameRate)
 			{
 				state.Weight = MaybeHelper.None;
 			}
@@ -211,7 +211,7 @@ public sealed partial class MissionScreen
 
 		if (state.Angle.HasValue())
 		{
-			float angleLength = GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length / GameConstants.MinViewHeight;
+			float angleLength = GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length / GameConstants.AnimationFrameRate;
 			state.Angle = state.Angle.GetValue() + deltaTime;
 
 			if (state.Angle.GetValue() >= angleLength)
@@ -240,7 +240,7 @@ public sealed partial class MissionScreen
 
 		if (state.Transition.HasValue() && state.Transition.GetValue().Elapsed >= 0)
 		{
-			int frame = Utility.Clamp((int)(state.Transition.GetValue().Elapsed * GameConstants.MinViewHeight), 0, state.Transition.GetValue().Frames.Length - 1);
+			int frame = Utility.Clamp((int)(state.Transition.GetValue().Elapsed * GameConstants.AnimationFrameRate), 0, state.Transition.GetValue().Frames.Length - 1);
 			sprite = state.Transition.GetValue().Frames[frame];
 
 			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().HoldLastFrame && !unit.IsFlipped)
@@ -292,9 +292,9 @@ public sealed partial class MissionScreen
 				shadowFrames = animationSet.Victory;
 			}
 
-			state.Progress = Utility.Repeat(state.Progress + deltaTime, frames.Length / GameConstants.MinViewHeight);
+			state.Progress = Utility.Repeat(state.Progress + deltaTime, frames.Length / GameConstants.AnimationFrameRate);
 
-			int index = Utility.Clamp((int)(state.Progress * GameConstants.MinViewHeight), 0, frames.Length - 1);
+			int index = Utility.Clamp((int)(state.Progress * GameConstants.AnimationFrameRate), 0, frames.Length - 1);
 			sprite = frames[index];
 
 			if (shadowFrames.Length != 0)
@@ -345,7 +345,7 @@ public sealed partial class MissionScreen
 			Texture[] explosion = GameAccessors.GetSpriteSheets().Assets.drv.ech;
 			Texture[] backdrop = GameAccessors.GetSpriteSheets().Assets.drv.ecg;
 
-			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
+			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.AnimationFrameRate), 0, explosion.Length - 1);
 			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
 			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
 			// use EmptyTexture instead.
@@ -354,7 +354,7 @@ public sealed partial class MissionScreen
 		}
 		else if (state.Weight.HasValue())
 		{
-			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length - 1);
+			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length - 1);
 			deathEffect = new Texture[]
 			{
 				GameAccessors.GetSpriteSheets().Assets.drv.eci[flashFrame],
@@ -363,7 +363,7 @@ public sealed partial class MissionScreen
 		}
 		else if (state.Angle.HasValue())
 		{
-			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length - 1);
+			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length - 1);
 			deathEffect = new Texture[]
 			{
 				GameAccessors.GetSpriteSheets().Assets.drv.ecc[dirtFrame],
@@ -503,7 +503,7 @@ public sealed partial class MissionScreen
 
 			if (airIndicator.HasValue())
 			{
-				// This clip always plays at 30 frames per second, not at MinViewHeight. Example:
+				// This clip always plays at 30 frames per second, not at AnimationFrameRate. Example:
 				// 60 frames loop every 2 s.
 				var indicatorFrame = Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
 				draw(SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, airIndicator.GetValue()[indicatorFrame],
@@ -581,20 +581,20 @@ public sealed partial class MissionScreen
 		if (unit.Transport.HasValue() && !state.Transition.HasValue())
 		{
 			Texture[] transportFrames = IsUnitAnimating(unit) ? (animationSet.Burning) : animationSet.Alert;
-			int transportFrame = Utility.Clamp((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.MinViewHeight))), 0, transportFrames.Length - 1);
+			int transportFrame = Utility.Clamp((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.AnimationFrameRate))), 0, transportFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, transportFrames[transportFrame], position + anchor, mirror, spriteAlpha, true, 0));
 		}
 
 		if (unit.Type == UnitType.Myriad_Hive)
 		{
 			Texture[] lowerFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehw;
-			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
+			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.AnimationFrameRate))), 0, lowerFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
 
 			state.Clock = Utility.Repeat(state.Clock + deltaTime, GameConstants.ScrollMargin);
 
 			Texture[] shaftFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehx;
-			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
+			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.AnimationFrameRate), 0, shaftFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 		}
 
@@ -630,20 +630,20 @@ public sealed partial class MissionScreen
 			if (state.Slide.GetValue().IsIntro)
 			{
 				Texture[] introFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebu;
-				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
+				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.AnimationFrameRate), 0, introFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
-			else if (state.Slide.GetValue().EndElapsed < 2f / GameConstants.MinViewHeight)
+			else if (state.Slide.GetValue().EndElapsed < 2f / GameConstants.AnimationFrameRate)
 			{
 				Texture[] loopFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebt;
-				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
+				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.AnimationFrameRate), 0, loopFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 
 			if (state.Slide.GetValue().IsEnding && state.Slide.GetValue().EndElapsed >= 0)
 			{
 				Texture[] hitFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebs;
-				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().EndElapsed * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
+				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().EndElapsed * GameConstants.AnimationFrameRate), 0, hitFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 		}
@@ -746,7 +746,7 @@ public sealed partial class MissionScreen
 
 				if (state.Transition.HasValue() && state.Transition.GetValue().HoldLastFrame)
 				{
-					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().Elapsed * GameConstants.MinViewHeight / state.Transition.GetValue().Frames.Length);
+					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().Elapsed * GameConstants.AnimationFrameRate / state.Transition.GetValue().Frames.Length);
 					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, ColorMode.Width50, transitionProgress);
 				}
 				else

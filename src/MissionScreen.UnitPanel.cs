@@ -319,8 +319,8 @@ public sealed partial class MissionScreen : IScreen
                 Action<Texture, Color, Vector2, QuarterRotations, Mirror> drawMirrored = new Action<Texture, Color, Vector2, QuarterRotations, Mirror>(DelegateCache.Instance.DrawWithHighlight);
                 // Maps the looping counter to a frame index. The counter is scaled by count and
                 // passed through Utility.Clamp with bounds 0 and count - 1. The loop period is
-                // count / MinViewHeight seconds.
-                Func<int, int> loopingFrame = count => Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(count / GameConstants.MinViewHeight)) * count), 0, count - 1);
+                // count / AnimationFrameRate seconds.
+                Func<int, int> loopingFrame = count => Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(count / GameConstants.AnimationFrameRate)) * count), 0, count - 1);
 
                 if (definition.IsHelicopter() && unit.IsFlipped)
                 {

@@ -576,7 +576,7 @@ public sealed partial class MissionScreen : IScreen
         // Projected unit animations
         foreach (Tuple<Unit, UnitAnimationState> animationsAndUnit in movementUnitAnimations)
         {
-            float fullLoopDuration = GetAnimationSet(animationsAndUnit.Item1).Frames.Length / GameConstants.MinViewHeight;
+            float fullLoopDuration = GetAnimationSet(animationsAndUnit.Item1).Frames.Length / GameConstants.AnimationFrameRate;
             animationsAndUnit.Item2.Progress = Time.GetLoopingCounter(SimTime.FromSeconds(fullLoopDuration)) * fullLoopDuration;
 
             if (!animationsAndUnit.Item1.IsAvailable())
@@ -597,7 +597,7 @@ public sealed partial class MissionScreen : IScreen
             snapshot.Scale = snapshot.Scale + timeDelta * UnitScale;
             if (!(snapshot.Scale < 0f))
             {
-                float duration = snapshot.Textures.Length / GameConstants.MinViewHeight;
+                float duration = snapshot.Textures.Length / GameConstants.AnimationFrameRate;
                 if (snapshot.Scale >= duration)
                 {
                     finishedSnapshots.Add(snapshot);
@@ -609,7 +609,7 @@ public sealed partial class MissionScreen : IScreen
                     bool snapshotVisible = snapshot.IsVisible || snapshot.Cells.Any(handlers.IsHexInHexSet) || !SessionAccess.GetActiveSession().ShowNames.Value();
                     if (snapshotVisible)
                     {
-                        int index = Utility.Clamp((int)(snapshot.Scale * GameConstants.MinViewHeight), 0, snapshot.Textures.Length - 1);
+                        int index = Utility.Clamp((int)(snapshot.Scale * GameConstants.AnimationFrameRate), 0, snapshot.Textures.Length - 1);
                         renderingGroup(SortableSprite.Create(snapshot.Layer, snapshot.Position, snapshot.SubLayer, snapshot.Textures[index], snapshot.Offset, snapshot.Flip, 1f, true, 0f));
                     }
                 }
@@ -881,7 +881,7 @@ public sealed partial class MissionScreen : IScreen
                 Maybe<float> markWeight = MaybeExtensions.GetMaybe(HexWeights, marked);
                 // A hex with no weight defaults to 100 and so shows the last pulse frame. Hexes
                 // added because a unit has an Occupant are in this case.
-                int animationFrame = Utility.Clamp((int)(markWeight.GetValueOrDefault(100f) * GameConstants.MinViewHeight), 0, animationFrames.Length - 1);
+                int animationFrame = Utility.Clamp((int)(markWeight.GetValueOrDefault(100f) * GameConstants.AnimationFrameRate), 0, animationFrames.Length - 1);
                 SpriteBatch.DrawTextureAt(animationFrames[animationFrame], HexToScreen(marked) + new Vector2(-512f, -512f) + animationFrames[animationFrame].DrawingOrigin);
             }
         }
@@ -1846,9 +1846,9 @@ public sealed partial class MissionScreen : IScreen
                     IsDragging = true;
                 }
 
-                // Seconds become clip frames at GameConstants.MinViewHeight per second. The dark
-                // fade runs from frame 83 to frame 103.
-                int frame = (int)(PendingPulse.GetValue() * GameConstants.MinViewHeight);
+                // Seconds become clip frames at GameConstants.AnimationFrameRate per second. The
+                // dark fade runs from frame 83 to frame 103.
+                int frame = (int)(PendingPulse.GetValue() * GameConstants.AnimationFrameRate);
                 float fadeAlpha = Utility.Remap(frame, 83f, 103f, 0f, 1f);
                 if (fadeAlpha > 0f)
                 {
@@ -1908,10 +1908,10 @@ public sealed partial class MissionScreen : IScreen
         if (session.CurrentMission().FirstTeamFlag || session.CurrentMission().SecondTeamFlag)
         {
             ScrollSpeed = ScrollSpeed + timeDelta;
-            int frame = (int)(ScrollSpeed * GameConstants.MinViewHeight);
-            // ScrollLimit wraps every 901 / GameConstants.MinViewHeight seconds, so loopOffset
+            int frame = (int)(ScrollSpeed * GameConstants.AnimationFrameRate);
+            // ScrollLimit wraps every 901 / GameConstants.AnimationFrameRate seconds, so loopOffset
             // cycles through 0 to 901 frames on top of the background's base frame.
-            float loopOffset = GameConstants.MinViewHeight * Utility.Repeat(ScrollLimit, 901f / GameConstants.MinViewHeight);
+            float loopOffset = GameConstants.AnimationFrameRate * Utility.Repeat(ScrollLimit, 901f / GameConstants.AnimationFrameRate);
             bool fastScroll = false;
             float backgroundFrame = 0f;
             Maybe<int> overlayFrame = MaybeHelper.None;
@@ -2453,7 +2453,7 @@ public sealed partial class MissionScreen : IScreen
         {
             // With no cinematic the default of 1000 passes at once. Otherwise the ending waits
             // until the cinematic passes frame 155.
-            if (PendingPulse.GetValueOrDefault(1000f) > 155f / GameConstants.MinViewHeight)
+            if (PendingPulse.GetValueOrDefault(1000f) > 155f / GameConstants.AnimationFrameRate)
             {
                 ShakeAmount = ShakeAmount + timeDelta;
             }

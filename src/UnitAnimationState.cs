@@ -152,9 +152,9 @@ public sealed class UnitAnimationState
     {
         if (Sequence.HasValue())
         {
-            // The frame index is Elapsed times GameConstants.DefaultViewHeight, clamped into the
+            // The frame index is Elapsed times GameConstants.SequenceFrameRate, clamped into the
             // array. Frames must not be empty.
-            int i = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight), 0, Sequence.GetValue().Frames.Length - 1);
+            int i = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate), 0, Sequence.GetValue().Frames.Length - 1);
             return Sequence.GetValue().Frames[i];
         }
 
@@ -167,14 +167,14 @@ public sealed class UnitAnimationState
         {
             // Past the last frame, i1 and i2 both clamp to the last frame and progress grows above
             // 1.
-            int i1 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight) + 0, 0, Sequence.GetValue().Frames.Length - 1);
-            int i2 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight) + 1, 0, Sequence.GetValue().Frames.Length - 1);
+            int i1 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate) + 0, 0, Sequence.GetValue().Frames.Length - 1);
+            int i2 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate) + 1, 0, Sequence.GetValue().Frames.Length - 1);
 
             f1 = Sequence.GetValue().Frames[i1];
             f2 = Sequence.GetValue().Frames[i2];
             // Progress is the fractional position between the two frames. A scaled position of 3.4
             // gives frames 3 and 4 with progress 0.4.
-            progress = (Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight - i1);
+            progress = (Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate - i1);
 
             return true;
         }
