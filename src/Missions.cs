@@ -2036,7 +2036,7 @@ public static class Missions
                 new MissionScreen(MissionContext.ForMission(mission, false), Team.Blue, 0ul).Update(0f);
 
                 // Clear the part that is out of bounds
-                SpriteBatch.DrawRectangleBounds(Color.Black, Bounds2.WithSize(3840f, 120f, canvas.GetWidth() - 3840, canvas.GetHeight()));
+                SpriteBatch.DrawRectangleBounds(Color.Black, Bounds2.WithSize(InputHelper.ScreenWidth, 120f, canvas.GetWidth() - InputHelper.ScreenWidth, canvas.GetHeight()));
 
                 // ToList makes a copy, so adding variant entries below leaves the mission's Items
                 // unchanged.

@@ -49,7 +49,7 @@ public sealed class OptionsScreen: IScreen
 	public void Update(float dt)
 	{
 		SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Ui.Background, Vector2.Zero);
-		SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Ui.BackgroundOverlay, Color.White, Vector2.Zero, new Vector2(3840, 2400));
+		SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().Ui.BackgroundOverlay, Color.White, Vector2.Zero, new Vector2(InputHelper.ScreenWidth, InputHelper.FullScreenHeight));
 
 		CloseOptionsIfPressedOnX();
 
