@@ -61,12 +61,12 @@ public sealed class ImageArchive {
             // C# evaluates arguments left to right, so these four reads map to start x, start y,
             // size x and size y, matching Save.
             state.Bounds = Range2.WithSize(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32());
-            state.StartPosition.X = reader.ReadSingle();
-            state.StartPosition.Y = reader.ReadSingle();
-            state.EndPosition.X = reader.ReadSingle();
-            state.EndPosition.Y = reader.ReadSingle();
+            state.CollisionCenter.X = reader.ReadSingle();
+            state.CollisionCenter.Y = reader.ReadSingle();
+            state.DrawingOrigin.X = reader.ReadSingle();
+            state.DrawingOrigin.Y = reader.ReadSingle();
 
-            state.Index = reader.ReadInt32();
+            state.AnimationSpeed = reader.ReadInt32();
             int length = reader.ReadInt32();
 
             byte[] inData = reader.ReadBytes(length);
@@ -96,11 +96,11 @@ public sealed class ImageArchive {
             writer.WriteInt(state.Bounds.Start.Y);
             writer.WriteInt(state.Bounds.Size.X);
             writer.WriteInt(state.Bounds.Size.Y);
-            writer.WriteFloat(state.StartPosition.X);
-            writer.WriteFloat(state.StartPosition.Y);
-            writer.WriteFloat(state.EndPosition.X);
-            writer.WriteFloat(state.EndPosition.Y);
-            writer.WriteInt(state.Index);
+            writer.WriteFloat(state.CollisionCenter.X);
+            writer.WriteFloat(state.CollisionCenter.Y);
+            writer.WriteFloat(state.DrawingOrigin.X);
+            writer.WriteFloat(state.DrawingOrigin.Y);
+            writer.WriteInt(state.AnimationSpeed);
             byte[] compressed = ImageArchive.Compress(state.Target.Pixels);
 
             writer.WriteInt(compressed.Length);

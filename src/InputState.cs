@@ -6,9 +6,9 @@ public sealed class InputState
   public PixelImage Target;
   public Index2 Cell;
   public Range2 Bounds;
-  public Vector2 StartPosition;
-  public Vector2 EndPosition;
-  public int Index;
+  public Vector2 CollisionCenter;
+  public Vector2 DrawingOrigin;
+  public int AnimationSpeed;
 
   public InputState()
   {

@@ -460,17 +460,17 @@ public sealed partial class MissionScreen : IScreen
                 }
             }
 
-            // Durations are eased over the first third of the segment's frames when leaving a
-            // carrier, or the last third (reversed) when boarding. For example, 30 frames give dur
-            // = 10 with weights EaseInOut(i/10). If a single segment both starts and ends in a
-            // unit, only the start is eased.
+            // Alphas are eased over the first third of the segment's frames when leaving a carrier,
+            // or the last third (reversed) when boarding. For example, 30 frames give dur = 10 with
+            // weights EaseInOut(i/10). If a single segment both starts and ends in a unit, only the
+            // start is eased.
             if (isFirstCorner && startsInUnit)
             {
                 int dur = (animFrames.Count - startCorner) / 3;
 
                 for (int i = 0; i < dur; i++)
                 {
-                    animFrames[startCorner + i].Duration = Utility.EaseInOut(i / (float)dur);
+                    animFrames[startCorner + i].Alpha = Utility.EaseInOut(i / (float)dur);
                 }
             }
             else if (endsInUnit && isLastCorner)
@@ -479,7 +479,7 @@ public sealed partial class MissionScreen : IScreen
 
                 for (int i = 0; i < dur; i++)
                 {
-                    animFrames[(animFrames.Count - 1) - i].Duration = Utility.EaseInOut(i / (float)dur);
+                    animFrames[(animFrames.Count - 1) - i].Alpha = Utility.EaseInOut(i / (float)dur);
                 }
             }
         }

@@ -410,9 +410,9 @@ public sealed partial class MissionScreen
 			shadow = fromFrame.Overlay.OrElse(shadow);
 
 			rotation = Utility.Lerp(fromFrame.Rotation, toFrame.Rotation, blend);
-			verticalOffset = Utility.Lerp(fromFrame.Opacity, toFrame.Opacity, blend);
+			verticalOffset = Utility.Lerp(fromFrame.VerticalOffset, toFrame.VerticalOffset, blend);
 
-			float frameAlpha = Utility.Lerp(fromFrame.Duration, toFrame.Duration, blend);
+			float frameAlpha = Utility.Lerp(fromFrame.Alpha, toFrame.Alpha, blend);
 			spriteAlpha = spriteAlpha * frameAlpha;
 			effectAlpha = effectAlpha * frameAlpha;
 

@@ -222,9 +222,9 @@ public static class TextureLoader
                 dir.Entries.Add(frame);
 
                 frame.Bounds = guidesRange;
-                frame.StartPosition = collisionCenterPixels;
-                frame.EndPosition = drawingOrigin;
-                frame.Index = animationSpeed;
+                frame.CollisionCenter = collisionCenterPixels;
+                frame.DrawingOrigin = drawingOrigin;
+                frame.AnimationSpeed = animationSpeed;
                 if (isFullSize) {
                     frame.Target = image;
                     frame.Cell = image.Size;
@@ -314,9 +314,9 @@ public static class TextureLoader
                         texture.ImageSizeInPixels = frameSourceData.Target.Size;
                         texture.BackendTextureObject = RenderBridge.GetNativeApi().CreateTexture(texture.ImageType, frameSourceData.Target.Pixels, (uint)frameSourceData.Target.GetWidth(), (uint)frameSourceData.Target.GetHeight());
                         texture.CullingInPixels = frameSourceData.Bounds;
-                        texture.CollisionCenterPixels = frameSourceData.StartPosition;
-                        texture.DrawingOrigin = frameSourceData.EndPosition;
-                        texture.AnimationSpeed = frameSourceData.Index;
+                        texture.CollisionCenterPixels = frameSourceData.CollisionCenter;
+                        texture.DrawingOrigin = frameSourceData.DrawingOrigin;
+                        texture.AnimationSpeed = frameSourceData.AnimationSpeed;
 
                         update();
                         if (DebugFlags.Enabled) {
