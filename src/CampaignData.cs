@@ -108,20 +108,20 @@ public static class CampaignData
 		mission.Music = music;
 		mission.CreatedAt = DateTime.Parse(createdAt);
 		mission.Description = description;
-		mission.Reinforcements = reinforcements;
-		mission.Victory = victory;
+		mission.BackgroundTier = reinforcements;
+		mission.ArtSet = victory;
 		// Assigned even when None, so None replaces any earlier value. The footnote below, by
 		// contrast, is only written when present.
-		mission.MaxTurns = maxTurns;
+		mission.IntelImage = maxTurns;
 		mission.Subtitle = subtitle;
 		mission.Prerequisites = prerequisites;
 		mission.UnlockType = unlockType;
 
-		// The branch and deps indices are kept in TurnLimit and StartingFunds. EnumerateMissions
+		// The branch and deps indices are kept in BranchIndex and DepsIndex. EnumerateMissions
 		// compares exactly these fields between neighbouring missions, so they must stay in step
 		// with these arguments.
-		mission.TurnLimit = branchIx;
-		mission.StartingFunds = depsIx;
+		mission.BranchIndex = branchIx;
+		mission.DepsIndex = depsIx;
 		mission.Images = images;
 		mission.Offset = pos;
 		mission.Zoom = zoom;
@@ -163,8 +163,8 @@ public static class CampaignData
 				{
 					Mission mission = Missions.GetMission(missionID);
 					Mission previous = Missions.GetMission(Campaign.Chapters[chapterIx].Missions[missionIx - 1]);
-					branchChanged = previous.TurnLimit != mission.TurnLimit;
-					depsChanged = previous.StartingFunds != mission.StartingFunds;
+					branchChanged = previous.BranchIndex != mission.BranchIndex;
+					depsChanged = previous.DepsIndex != mission.DepsIndex;
 				}
 				yield return new MissionKey2(missionID, branchChanged, depsChanged);
 				

@@ -272,16 +272,16 @@ public sealed class CampaignScreen : IScreen
 		var mapText = new Xorshift128Plus((ulong)(chapterIndex + 1));
 		int numObjectives = 0;
 		int maxObjectives = 0;
-		// The last unlocked mission in chapter order decides both values. TurnLimit picks the map
-		// background and StartingFunds is the index of the last description shown. If nothing is
+		// The last unlocked mission in chapter order decides both values. BranchIndex picks the map
+		// background and DepsIndex is the index of the last description shown. If nothing is
 		// unlocked, both stay 0.
 		foreach (var level in chapter.Missions)
 		{
 			if (IsMissionUnlocked(level))
 			{
 				var mission = Missions.GetMission(level);
-				numObjectives = mission.TurnLimit;
-				maxObjectives = mission.StartingFunds;
+				numObjectives = mission.BranchIndex;
+				maxObjectives = mission.DepsIndex;
 			}
 		}
 
@@ -467,8 +467,8 @@ public sealed class CampaignScreen : IScreen
 					if (drawStyliz) panelSize.Y += 60f;
 					if (mission.Footnote.HasValue()) panelSize.Y += 70f;
 					if (mission.Prerequisites.Length > 0) panelSize.Y += 70f;
-					if (mission.MaxTurns.HasValue()) panelSize.Y += 70f;
-					if (mission.IsActive) panelSize.Y += 72f;
+					if (mission.IntelImage.HasValue()) panelSize.Y += 70f;
+					if (mission.OffersEasyMode) panelSize.Y += 72f;
 
 					var panelBounds = Bounds2.WithSize(new Vector2(1514f, 646f), panelSize);
 					SpriteBatch.DrawTextureInBounds(drawStyliz ? GameAccessors.GetSpriteSheets().World.StylizedLevelDescriptionBackground : GameAccessors.GetSpriteSheets().World.LevelDescriptionBackground, Color.White, panelBounds);
@@ -528,7 +528,7 @@ public sealed class CampaignScreen : IScreen
 						GameLogic.Instance.Music.FadeOut();
 						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.WindowPopupOpen);
 					}));
-					if (mission.MaxTurns.HasValue())
+					if (mission.IntelImage.HasValue())
 					{
 						var isCurrentAssistModeEnabled = GameLogic.Instance.IniSettings.GetMissionStatus(mission.MissionId) != MissionStatus.None || GameEnvironment.IsOffline;
 						actions.Add(Tuple.Create<string, bool, Action>(ResourceStrings.DecodeString(604565723), isCurrentAssistModeEnabled, () =>
@@ -605,7 +605,7 @@ public sealed class CampaignScreen : IScreen
 						Audio.PlayOnce(GameAccessors.GetSoundBank().Sfx.UI.Select);
 					}
 
-					if (mission.IsActive)
+					if (mission.OffersEasyMode)
 					{
 						SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().World.RewardBackgroundPanel, Color.White, Bounds2.WithSize(panelBounds.Min + new Vector2(4, 68), new Vector2(572, GameAccessors.GetSpriteSheets().World.RewardBackgroundPanel.GetHeight())));
 						SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604565535)), panelBounds.Min + new Vector2(36, 32), GameAccessors.GetFontSet().WidescreenMenuButtonMedium, textColor).Draw();
@@ -1029,7 +1029,7 @@ public sealed class CampaignScreen : IScreen
 
 	/// <summary>
 	/// selectedMissionID must have a value. The practice variant runs first while its story is
-	/// unseen, and the elite setting applies only to missions with IsActive. When the footnote
+	/// unseen, and easy mode applies only to missions with OffersEasyMode. When the footnote
 	/// story is unseen, it plays first and receives the mission screen to open next, and progress
 	/// is recorded only on the direct path.
 	/// </summary>
@@ -1037,7 +1037,7 @@ public sealed class CampaignScreen : IScreen
 	{
 		var mission = Missions.GetMission(selectedMissionID.GetValue());
 		var showPracticeStoryMode = mission.Prerequisites.Length > 0 && !GameLogic.Instance.IniSettings.ArePrerequisitesCompleted(mission.MissionId);
-		var easyMode = mission.IsActive ? GameLogic.Instance.IniSettings.GetEasyMode() : false;
+		var easyMode = mission.OffersEasyMode ? GameLogic.Instance.IniSettings.GetEasyMode() : false;
 		var missionContext = showPracticeStoryMode ? MissionContext.ForVariant(mission.MissionId, true, easyMode) : MissionContext.ForMission(mission.MissionId, easyMode);
 		var missionScreen = new MissionScreen(missionContext, Team.Blue, 0ul);
 

@@ -10,12 +10,12 @@ public sealed class Chapter
     public string SubTitle = string.Empty;
 
     /// <summary>
-    /// The map background for each branch index (a mission's TurnLimit).
+    /// The map background for each branch index (a mission's BranchIndex).
     /// </summary>
     public Texture[] Backgrounds = new Texture[0];
 
     /// <summary>
-    /// The description for each deps index (a mission's StartingFunds).
+    /// The description for each deps index (a mission's DepsIndex).
     /// </summary>
     public string[] Descriptions = new string[0];
 

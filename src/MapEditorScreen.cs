@@ -54,7 +54,7 @@ internal sealed partial class MapEditorScreen : IScreen
     {
         if (!game.Scenario.SourcePath.TryGetValue(out string currentMapName)) { throw new GameException("Can only edit maps that are selected."); }
 
-        return new MapEditorScreen(currentMapName, MapData.Load(currentMapName), (Maybe<MapHolder>) game.Scenario, game.Victory, game.Reinforcements);
+        return new MapEditorScreen(currentMapName, MapData.Load(currentMapName), (Maybe<MapHolder>) game.Scenario, game.ArtSet, game.BackgroundTier);
     }
 
     public void OnActivate(bool initial) { }

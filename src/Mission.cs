@@ -3,8 +3,7 @@ using System.Linq;
 
 /// <summary>
 /// The definition of one mission: filled by object initialisers in Missions and SkirmishScreen,
-/// then given its campaign texts and placement by CampaignData. Several members are other names
-/// for the same data.
+/// then given its campaign texts and placement by CampaignData.
 /// </summary>
 public sealed class Mission
 {
@@ -12,9 +11,9 @@ public sealed class Mission
     public MapHolder Scenario;
 
     /// <summary>
-    /// Whether the mission offers the assist toggle on the campaign map.
+    /// Whether the mission offers the easy mode toggle on the campaign map.
     /// </summary>
-    public bool IsActive = true;
+    public bool OffersEasyMode = true;
 
     public MissionObjective Objective = MissionObjective.CreateControlPoints(false, false);
 
@@ -41,48 +40,48 @@ public sealed class Mission
     /// <summary>
     /// Saves written before this version cannot be resumed in this mission.
     /// </summary>
-    public int ActionLimit;
+    public int EarliestSaveVersion;
 
     /// <summary>
     /// How far units see and how far default-range abilities reach.
     /// </summary>
-    public int MaxUnits = GameConstants.VisionRange;
+    public int VisionRange = GameConstants.VisionRange;
 
     public bool IsTutorial;
 
     /// <summary>
     /// Units may use no abilities.
     /// </summary>
-    public bool IsSkirmish;
+    public bool DisablesAbilities;
 
     /// <summary>
     /// Blue has an airstrike.
     /// </summary>
-    public bool FirstTeamFlag;
+    public bool HasBlueAirstrike;
 
     /// <summary>
     /// Orange has an airstrike.
     /// </summary>
-    public bool SecondTeamFlag;
+    public bool HasOrangeAirstrike;
 
     public bool ShowsReactionWarning;
 
     /// <summary>
     /// The radio voices of Blue's airstrike: called, waiting for a target, striking, recalled.
     /// </summary>
-    public Sound[] Sounds = new Sound[0];
+    public Sound[] AirstrikeVoices = new Sound[0];
 
     public Sound Music;
 
     /// <summary>
     /// The art set of the mission's map.
     /// </summary>
-    public DetailLevel Victory;
+    public DetailLevel ArtSet;
 
     /// <summary>
     /// The background tier of the mission.
     /// </summary>
-    public Difficulty Reinforcements;
+    public Difficulty BackgroundTier;
 
     public string Notes = string.Empty;
     public string Title = string.Empty;
@@ -101,17 +100,17 @@ public sealed class Mission
     /// <summary>
     /// The intel image shown for the mission, if any.
     /// </summary>
-    public Maybe<int> MaxTurns = MaybeHelper.None;
+    public Maybe<int> IntelImage = MaybeHelper.None;
 
     /// <summary>
     /// The campaign branch index.
     /// </summary>
-    public int TurnLimit;
+    public int BranchIndex;
 
     /// <summary>
     /// The campaign deps index.
     /// </summary>
-    public int StartingFunds;
+    public int DepsIndex;
 
     public Texture[] Images = new Texture[0];
     public Vector2 Offset;
@@ -121,12 +120,6 @@ public sealed class Mission
     {
         return Scenario.GetData();
     }
-
-    public BattleState GetBattleState() => GetMap();
-
-    public BattleState GetTerrainMap() => GetMap();
-
-    public BattleState Grid() => GetMap();
 
     /// <summary>
     /// The reinforcement budget of each wave. With skipHidden, Orange's budget counts only the
@@ -146,7 +139,7 @@ public sealed class Mission
     /// <summary>
     /// Whether Blue opens the mission; tutorials start on the player's turn.
     /// </summary>
-    public bool IsMissionWon() => IsTutorial;
+    public bool BlueOpens() => IsTutorial;
 
     /// <summary>
     /// Tutorials play the enemy's turns without a banner.
@@ -155,35 +148,8 @@ public sealed class Mission
 
     public bool IsTutorialMission() => IsTutorial;
 
-    public bool IsScripted => IsTutorial;
-
     /// <summary>
     /// Whether the team's support units can call its airstrike.
     /// </summary>
-    public bool IsDefender(Team team) => team == Team.Blue ? FirstTeamFlag : SecondTeamFlag;
-
-    public Func<IAntagonist> AIProducer => AntagonistFactory;
-
-    public MissionType Type => Environment;
-
-    public int EarliestSaveVersion => ActionLimit;
-
-    public bool IsSpectator => IsSkirmish;
-
-    public bool HasBlueAirstrike => FirstTeamFlag;
-
-    public bool AllowsAirstrikes => FirstTeamFlag;
-
-    /// <summary>
-    /// Missions with Blue's airstrike open the radio on its ready clip.
-    /// </summary>
-    public bool IsFoggy => FirstTeamFlag;
-
-    public bool HasOrangeAirstrike => SecondTeamFlag;
-
-    public Sound[] AirstrikeVoices => Sounds;
-
-    public DetailLevel FogOfWar => Victory;
-
-    public Difficulty LastSeenFogOfWar => Reinforcements;
+    public bool HasAirstrike(Team team) => team == Team.Blue ? HasBlueAirstrike : HasOrangeAirstrike;
 }

@@ -98,12 +98,12 @@ public sealed class MissionCompleteScreen : IScreen
 						{
 							var nextMission = Missions.GetMission(this.id);
 							// Runs when the story screen is left. It returns to the campaign and,
-							// only when the mission has a MaxTurns value, pushes the fade screen.
+							// only when the mission has an IntelImage value, pushes the fade screen.
 							Action backAction = () =>
 							{
 								ScreenStack.PopToInstanceAndClearCache<CampaignScreen>();
 
-								if (nextMission.MaxTurns.HasValue())
+								if (nextMission.IntelImage.HasValue())
 								{
 									ScreenStack.PushScreen(new MissionFadeScreen(this.id, false));
 								}

@@ -16,7 +16,7 @@ public sealed class MissionFadeScreen : IScreen
 
   public MissionFadeScreen(MissionID missionId, bool animateTransitionIn)
   {
-    imageIndex = Missions.GetMission(missionId).MaxTurns.GetValue();
+    imageIndex = Missions.GetMission(missionId).IntelImage.GetValue();
     // Infinity puts the opening timeline past its end, so the screen starts in its fully shown
     // state when no transition is wanted.
     elapsed = animateTransitionIn ? 0.0f : float.PositiveInfinity;

@@ -908,7 +908,7 @@ public sealed partial class MissionScreen : IScreen
     /// </summary>
     Mirror GetMirrorForTeam(Team playerTeam)
     {
-        switch (this.session.CurrentMission().Type)
+        switch (this.session.CurrentMission().Environment)
         {
         case MissionType.Campaign:
         case MissionType.Skirmish:

@@ -47,7 +47,7 @@ public sealed partial class MissionScreen : IScreen {
 			var theirUnit = this.session.FindUnit(drawFor.Id);
 			// && binds tighter than ||, so a unit the session cannot find counts as unlocked, and
 			// a found unit needs walkable, unmarked ground.
-			var unlocked = !theirUnit.HasValue() || TerrainExtensions.IsWalkable(this.session.CurrentMission().GetTerrainMap().Get(drawFor.Location)) && !this.session.markedHexes.Contains(drawFor.Location);
+			var unlocked = !theirUnit.HasValue() || TerrainExtensions.IsWalkable(this.session.CurrentMission().GetMap().Get(drawFor.Location)) && !this.session.markedHexes.Contains(drawFor.Location);
 			disabledReason = unlocked ? ResourceStrings.DecodeString(604532720) : ResourceStrings.DecodeString(604532626);
 			if (!unlocked) {
 				disabled = true;
@@ -57,7 +57,7 @@ public sealed partial class MissionScreen : IScreen {
 		} else if (!ability.IsDefaultRange) {
 			disabledReason = ResourceStrings.DecodeString(604532582);
 		} else if (ability.IsEnvironmental) {
-			if (!this.session.CurrentMission().AllowsAirstrikes) {
+			if (!this.session.CurrentMission().HasBlueAirstrike) {
 				disabledReason = ResourceStrings.DecodeString(604532544);
 				disabled = true;
 			} else if (this.session.GetBlueAirstrikeState() != AirstrikeState.Idle) {
@@ -79,7 +79,7 @@ public sealed partial class MissionScreen : IScreen {
 			}
 		} else if (ability.IsDisabledOnMove) {
 			var theirUnit = this.session.FindUnit(drawFor.Id);
-			var onWalkableGround = !theirUnit.HasValue() || TerrainExtensions.IsWalkable(this.session.CurrentMission().GetTerrainMap().Get(drawFor.Location));
+			var onWalkableGround = !theirUnit.HasValue() || TerrainExtensions.IsWalkable(this.session.CurrentMission().GetMap().Get(drawFor.Location));
 			disabledReason = onWalkableGround ? ResourceStrings.DecodeString(604508225) : ResourceStrings.DecodeString(604508249);
 			// A flipped unit is disabled even on walkable ground.
 			if (drawFor.IsFlipped || !onWalkableGround) {
@@ -146,8 +146,9 @@ public sealed partial class MissionScreen : IScreen {
 			disabledReason = ResourceStrings.DecodeString(604509252);
 		}
 
-		// Spectators cannot use full-size cards. Small cards keep their computed state.
-		if (this.session.CurrentMission().IsSpectator && !small) {
+		// Where the mission disables abilities, full-size cards are disabled. Small cards keep their
+		// computed state.
+		if (this.session.CurrentMission().DisablesAbilities && !small) {
 			disabled = true;
 		}
 		var isHighlighted = small && this.IsAbilityAvailable(drawFor, ability);

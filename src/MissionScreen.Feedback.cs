@@ -633,7 +633,7 @@ public sealed partial class MissionScreen : IScreen
 	{
 		// Scripted missions skip the turn banner here. The start hint is still shown when the
 		// rules define one.
-		if (!this.session.CurrentMission().IsScripted)
+		if (!this.session.CurrentMission().IsTutorial)
 		{
 			this.PlayTurnBanner(0.75f);
 		}
@@ -657,6 +657,6 @@ public sealed partial class MissionScreen : IScreen
 		this.IsHighlighted = (this.session.GetActiveTeam() == this.PlayerTeam && this.session.teamStates.Get(this.session.GetActiveTeam()).Supply > 0 && this.GetTeamSlot(this.session.GetActiveTeam()) > 0);
 		GameLogic.Instance.PendingMessage = MaybeHelper.None;
 		// The scripted-turn sound takes precedence over the player and enemy turn sounds.
-		Audio.PlaySound(this.session.CurrentMission().IsScripted ? GameAccessors.GetSoundBank().Sounds.Turns.ScriptedTurn : ((this.session.GetActiveTeam() == this.PlayerTeam) ? GameAccessors.GetSoundBank().Sounds.Turns.PlayerTurn : GameAccessors.GetSoundBank().Sounds.Turns.EnemyTurn), false, 0f, delay, false, 1f);
+		Audio.PlaySound(this.session.CurrentMission().IsTutorial ? GameAccessors.GetSoundBank().Sounds.Turns.ScriptedTurn : ((this.session.GetActiveTeam() == this.PlayerTeam) ? GameAccessors.GetSoundBank().Sounds.Turns.PlayerTurn : GameAccessors.GetSoundBank().Sounds.Turns.EnemyTurn), false, 0f, delay, false, 1f);
 	}
 }

@@ -385,9 +385,9 @@ public sealed partial class MissionScreen : IScreen {
 			
 			StyleFactory.DrawText(hint_text, new Vector2(318f, 605f), TextAlignment.Left, StyleFactory.ActiveStyle, TextAlign.Top, false, true, false);
 		} else {
-			// IsMissionWon makes Blue the first team. In HidesEnemyTurns missions the arrow stays on the
+			// BlueOpens makes Blue the first team. In HidesEnemyTurns missions the arrow stays on the
 			// first team only if that team is Blue, whoever is active.
-			var first_team = session.CurrentMission().IsMissionWon() ? Team.Blue : Team.Red;
+			var first_team = session.CurrentMission().BlueOpens() ? Team.Blue : Team.Red;
 			var second_team = TeamExtensions.GetOpposite(first_team);
 			var first_team_active = session.CurrentMission().HidesEnemyTurns() ? first_team == Team.Blue : first_team == session.GetActiveTeam();
 			
@@ -497,9 +497,9 @@ public sealed partial class MissionScreen : IScreen {
 	private int GetTeamSlot(Team team) {
 		int team_offset = team == Team.Blue ? 0 : 1;
 		
-		if (!session.CurrentMission().IsMissionWon()) {
-			// Zero-based index of this team's own turn, or -1 before its first. Without IsMissionWon, Blue
-			// gives -1, 0, 0, 1 for turns 0 to 3 and Red gives 0, 0, 1, 1. With IsMissionWon, Blue gives 0,
+		if (!session.CurrentMission().BlueOpens()) {
+			// Zero-based index of this team's own turn, or -1 before its first. Without BlueOpens, Blue
+			// gives -1, 0, 0, 1 for turns 0 to 3 and Red gives 0, 0, 1, 1. With BlueOpens, Blue gives 0,
 			// 0, 1, 1 and Red gives -1, 0, 0, 1.
 			return (session.GetTurnNumber() + team_offset + 1) / 2 - 1;
 		}

@@ -215,7 +215,7 @@ public sealed partial class MissionScreen : IScreen
                 SpriteBatch.SetTarget(OverlayGrid.RenderWithClear(Color.Transparent));
                 renderState.Transform = Matrix4.Translation(-viewOrigin);
                 Terrain terrain = session.CurrentMission().GetMap().GetTerrain(unit.Location);
-                bool highDetail = session.CurrentMission().Victory == DetailLevel.High;
+                bool highDetail = session.CurrentMission().ArtSet == DetailLevel.High;
                 bool isAirborne = definition.IsHelicopter() && !unit.IsFlipped;
                 UnitAnimationState animationState = GetOrCreateAnimationState(unit);
                 Mirror facing = animationState.Facing;

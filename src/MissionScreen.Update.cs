@@ -1905,7 +1905,7 @@ public sealed partial class MissionScreen : IScreen
         }
 
         // Airstrike radio clip
-        if (session.CurrentMission().FirstTeamFlag || session.CurrentMission().SecondTeamFlag)
+        if (session.CurrentMission().HasBlueAirstrike || session.CurrentMission().HasOrangeAirstrike)
         {
             ScrollSpeed = ScrollSpeed + timeDelta;
             int frame = (int)(ScrollSpeed * GameConstants.AnimationFrameRate);
@@ -1917,7 +1917,7 @@ public sealed partial class MissionScreen : IScreen
             Maybe<int> overlayFrame = MaybeHelper.None;
             bool bobbing = false;
 
-            if (session.CurrentMission().FirstTeamFlag)
+            if (session.CurrentMission().HasBlueAirstrike)
             {
                 if (Speed == AirstrikePhase.Inbound || Speed == AirstrikePhase.Outbound)
                 {
@@ -2063,7 +2063,7 @@ public sealed partial class MissionScreen : IScreen
             // The background loop moves at a third of real time unless fastScroll is set.
             ScrollLimit = ScrollLimit + (!fastScroll ? timeDelta / 3f : timeDelta);
 
-            FlashExportFile clip = session.CurrentMission().Victory != default ? GameAccessors.GetSpriteSheets().Radio.VictoryClip : GameAccessors.GetSpriteSheets().Radio.DefaultClip;
+            FlashExportFile clip = session.CurrentMission().ArtSet != default ? GameAccessors.GetSpriteSheets().Radio.VictoryClip : GameAccessors.GetSpriteSheets().Radio.DefaultClip;
             Vector2 panelPosition = InputHelper.GetBottomBounds().TopLeft + new Vector2(818f, -329f);
             float clipScale = 0.89928055f;
             Vector2 clipPosition = panelPosition + new Vector2(-13f, 11f);
@@ -2076,7 +2076,7 @@ public sealed partial class MissionScreen : IScreen
             }
 
             SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Radio.Frame, panelPosition);
-            string caption = !session.CurrentMission().FirstTeamFlag ? ResourceStrings.DecodeString(604531282) : ResourceStrings.DecodeString(604533851);
+            string caption = !session.CurrentMission().HasBlueAirstrike ? ResourceStrings.DecodeString(604531282) : ResourceStrings.DecodeString(604533851);
             SpriteBatch.CreateTextOptionsAt(caption, panelPosition + new Vector2(202f, 269f), GameAccessors.GetFontSet().Small, Color.Black.WithAlpha(0.7f)).AlignedCenter().Draw();
         }
 

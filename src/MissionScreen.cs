@@ -150,11 +150,11 @@ public sealed partial class MissionScreen : IScreen
 
         session = new Session(missionID, context.CarryOverUnits, isDefender, randomSeed, isSkirmishDefensive, Context.IsHumanOpponent());
 
-        TeamStates[Team.Red] = new AntagonistState { Antagonist = session.CurrentMission().AIProducer() };
+        TeamStates[Team.Red] = new AntagonistState { Antagonist = session.CurrentMission().AntagonistFactory() };
         TeamStates[Team.Blue] = new AntagonistState { Antagonist = new SmartAntagonist() };
 
-        SetTierBackground(session.CurrentMission().FogOfWar, session.CurrentMission().LastSeenFogOfWar);
-        Trees = CreateTreePlacements(session.CurrentMission().Grid());
+        SetTierBackground(session.CurrentMission().ArtSet, session.CurrentMission().BackgroundTier);
+        Trees = CreateTreePlacements(session.CurrentMission().GetMap());
 
         // Spawn hexes are gathered only when the rules define no start effect.
         if (!GetRules().StartEffect.HasValue())
@@ -162,12 +162,12 @@ public sealed partial class MissionScreen : IScreen
             {
                 // A hex qualifies only when it and its +1,0, 0,+1 and +1,+1 neighbours all have no
                 // terrain, so each spawn hex anchors a free 2x2 block.
-                if (session.CurrentMission().Grid().TerrainAt(hex) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 0)) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(0, 1)) == Terrain.None && session.CurrentMission().Grid().TerrainAt(hex + new Hex(1, 1)) == Terrain.None)
+                if (session.CurrentMission().GetMap().TerrainAt(hex) == Terrain.None && session.CurrentMission().GetMap().TerrainAt(hex + new Hex(1, 0)) == Terrain.None && session.CurrentMission().GetMap().TerrainAt(hex + new Hex(0, 1)) == Terrain.None && session.CurrentMission().GetMap().TerrainAt(hex + new Hex(1, 1)) == Terrain.None)
                     SpawnHexes.Add(hex);
             }
 
-        // Foggy missions start in the Cloak phase and all others in ResearchHack.
-        Speed = session.CurrentMission().IsFoggy ? AirstrikePhase.Cloak : AirstrikePhase.ResearchHack;
+        // Missions with Blue's airstrike start in the Cloak phase and all others in ResearchHack.
+        Speed = session.CurrentMission().HasBlueAirstrike ? AirstrikePhase.Cloak : AirstrikePhase.ResearchHack;
         ScrollSpeed = 100f;
         InitialCredits = context.VariantIndex.GetValueOrDefault(0);
 

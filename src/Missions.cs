@@ -113,7 +113,7 @@ public static class Missions
         {
             MissionId = MissionID.C101,
             Scenario = new MapHolder("Field Training Exercise"),
-            IsActive = false,
+            OffersEasyMode = false,
             Objective = MissionObjective.CreateControlPoints(false, false),
             AntagonistFactory = () => new OrangeAntagonist(),
             UnitsByTeam = new TeamValues<Layout>(
@@ -134,7 +134,7 @@ public static class Missions
         {
             MissionId = MissionID.C102,
             Scenario = new MapHolder("Close Combat"),
-            IsActive = false,
+            OffersEasyMode = false,
             Antagonists = new AntagonistUnit[][] {
                 #region POSSIBLE UNITS
 
@@ -397,7 +397,7 @@ public static class Missions
         {
             MissionId = MissionID.C123,
             Scenario = new MapHolder("Khanzir!"),
-            ActionLimit = 13,
+            EarliestSaveVersion = 13,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 5, 0 },
@@ -746,8 +746,8 @@ public static class Missions
         {
             MissionId = MissionID.C223,
             Scenario = new MapHolder("Mangal El-Din"),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fza,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fza,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 0, 10 },
@@ -798,8 +798,8 @@ public static class Missions
         {
             MissionId = MissionID.C232,
             Scenario = new MapHolder("Tharthar Lake"),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzb,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzb,
             StartPosition = (Maybe<Vector2>)new Vector2(1112f, 200f),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -976,7 +976,7 @@ public static class Missions
         {
             MissionId = MissionID.C243,
             Scenario = new MapHolder("Flying Cattle"),
-            ActionLimit = 13,
+            EarliestSaveVersion = 13,
             Objective = MissionObjective.CreateDestroySpecificEnemies(new[] { UnitType.Enemy_AirDefense_M192, UnitType.Enemy_AirDefense_Radar }),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -1078,8 +1078,8 @@ public static class Missions
         {
             MissionId = MissionID.C252,
             Scenario = new MapHolder("Lost And Lost"),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzc,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzc,
             StartPosition = (Maybe<Vector2>)new Vector2(2629f, 100f),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -1292,8 +1292,8 @@ public static class Missions
             MissionId = MissionID.C321,
             Scenario = new MapHolder("Centuriano"),
             Objective = MissionObjective.CreateDestroySpecificEnemies(new[] { UnitType.Enemy_AirDefense_M192, UnitType.Enemy_AirDefense_Radar }),
-            ActionLimit = 13,
-            SecondTeamFlag = true,
+            EarliestSaveVersion = 13,
+            HasOrangeAirstrike = true,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 10, 0 },
@@ -1344,8 +1344,8 @@ public static class Missions
             MissionId = MissionID.C322,
             Scenario = new MapHolder("Flying Sword"),
             Objective = MissionObjective.CreateDestroySpecificEnemies(new[] { UnitType.Enemy_AirDefense_M192, UnitType.Enemy_AirDefense_Radar }),
-            ActionLimit = 13,
-            SecondTeamFlag = true,
+            EarliestSaveVersion = 13,
+            HasOrangeAirstrike = true,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 10, 0 },
@@ -1399,8 +1399,8 @@ public static class Missions
         {
             MissionId = MissionID.C323,
             Scenario = new MapHolder("Passing The Torch"),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fze,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fze,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 15, 0, 0 },
@@ -1448,7 +1448,7 @@ public static class Missions
         {
             MissionId = MissionID.C331,
             Scenario = new MapHolder("Late To The Party"),
-            ActionLimit = 13,
+            EarliestSaveVersion = 13,
             Objective = MissionObjective.CreateDeliverUnits(UnitType.Enemy_Truck_M822_VIP, 4),
             Environment = (MissionType)2,
             UnitsByTeam = new TeamValues<Layout>(new Layout
@@ -1496,7 +1496,7 @@ public static class Missions
         {
             MissionId = MissionID.C332,
             Scenario = new MapHolder("The Magnificent 5"),
-            ActionLimit = 13,
+            EarliestSaveVersion = 13,
             Objective = MissionObjective.CreateDeliverUnits(UnitType.Enemy_Truck_M822_VIP, 4),
             Environment = (MissionType)2,
             UnitsByTeam = new TeamValues<Layout>(new Layout
@@ -1542,7 +1542,7 @@ public static class Missions
         {
             MissionId = MissionID.C333,
             Scenario = new MapHolder("Unfortunate Pest"),
-            ActionLimit = 13,
+            EarliestSaveVersion = 13,
             Objective = MissionObjective.CreateDeliverUnits(UnitType.Enemy_Truck_M822_VIP, 4),
             Environment = (MissionType)2,
             UnitsByTeam = new TeamValues<Layout>(new Layout
@@ -1643,8 +1643,8 @@ public static class Missions
         {
             MissionId = MissionID.C342,
             Scenario = new MapHolder("Shut The Door Please"),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzf,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzf,
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
                 Quantities = new[] { 10, 0, 15 },
@@ -1756,7 +1756,7 @@ public static class Missions
         {
             MissionId = MissionID.C351,
             Scenario = new MapHolder("Esteban's Legacy"),
-            IsActive = false,
+            OffersEasyMode = false,
             Objective = MissionObjective.CreateDestroyEnemyBunker(),
             UnitsByTeam = new TeamValues<Layout>(new Layout
             {
@@ -1809,7 +1809,7 @@ public static class Missions
         {
             MissionId = MissionID.T_Move,
             Scenario = new MapHolder("Derp, I Forget"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tmove),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1824,7 +1824,7 @@ public static class Missions
         {
             MissionId = MissionID.T_Attack,
             Scenario = new MapHolder("Stop Those Syrians"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tattack),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1837,7 +1837,7 @@ public static class Missions
         {
             MissionId = MissionID.T_MoveAndAttack,
             Scenario = new MapHolder("Combined Arms"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tmoveAndAttack),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1850,7 +1850,7 @@ public static class Missions
         {
             MissionId = MissionID.T_MoveInfantry,
             Scenario = new MapHolder("Ex-Military Spotter"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tmoveInfantry),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1866,12 +1866,12 @@ public static class Missions
         {
             MissionId = MissionID.T_RulerTool,
             Scenario = new MapHolder("Recon Observer"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             AntagonistFactory = () => new OrangeAntagonist(),
             IsTutorial = true,
             Notes = "__Scouting",
-            IsSkirmish = true,
+            DisablesAbilities = true,
             Objective = MissionObjective.CreateCompleteTutorial(tshoot)
         });
 
@@ -1882,7 +1882,7 @@ public static class Missions
         {
             MissionId = MissionID.T_MoveHelicopter,
             Scenario = new MapHolder("Let's Go, Get Out!"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tmoveHeli),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1896,11 +1896,11 @@ public static class Missions
         {
             MissionId = MissionID.T_Airstrikes,
             Scenario = new MapHolder("Ignorance Is a Bomb"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tairstrikes),
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzd,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzd,
             AntagonistFactory = () => new OrangeAntagonist(),
             IsTutorial = true,
             Notes = "__Artillery",
@@ -1914,7 +1914,7 @@ public static class Missions
         {
             MissionId = MissionID.T_ControlPoints,
             Scenario = new MapHolder("Victory Is Key"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = tcp,
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1927,7 +1927,7 @@ public static class Missions
         {
             MissionId = MissionID.T_Camouflage,
             Scenario = new MapHolder("Can't Touch This"),
-            MaxUnits = GameConstants.DefaultMapSize,
+            VisionRange = GameConstants.DefaultMapSize,
             UnitsByTeam = tempStandardPlayerSetup,
             Objective = MissionObjective.CreateCompleteTutorial(tcamo),
             AntagonistFactory = () => new OrangeAntagonist(),
@@ -1945,9 +1945,9 @@ public static class Missions
             Objective = tobjective,
             AntagonistFactory = () => new OrangeAntagonist(),
             UnitsByTeam = tempStandardPlayerSetup,
-            FirstTeamFlag = true,
-            Sounds = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzg,
-            Victory = (DetailLevel)1,
+            HasBlueAirstrike = true,
+            AirstrikeVoices = GameAccessors.GetSoundBank().Groups.AirstrikeVoiceSets.fzg,
+            ArtSet = (DetailLevel)1,
             Music = GameAccessors.GetSoundBank().MusicTracks.gas,
             Description = "BossMeshInDev"
         });
@@ -2161,7 +2161,7 @@ public static class Missions
             // which reads Orange's.
             var playerPoints = md.UnitsByTeam.Get(Team.Blue).Quantities.Sum();
             // score starts at the player's budget and is adjusted by 5 for each rule below. For
-            // example, C223 has Blue { 10, 0, 10 } = 20, and FirstTeamFlag raises it to 25. C331
+            // example, C223 has Blue { 10, 0, 10 } = 20, and HasBlueAirstrike raises it to 25. C331
             // has Blue { 10, 5, 0 } = 15, and the deliver objective lowers it to 10.
             var score = playerPoints;
             // Both totals count each entry once. enemyPoints includes hidden entries;
@@ -2193,9 +2193,9 @@ public static class Missions
             }
 
             var flag = string.Empty;
-            // FirstTeamFlag adds 5 whatever the objective; it can cancel the all-helicopter −5, as
-            // in C232 (15 − 5 + 5 = 15).
-            if (md.FirstTeamFlag)
+            // HasBlueAirstrike adds 5 whatever the objective; it can cancel the all-helicopter −5,
+            // as in C232 (15 − 5 + 5 = 15).
+            if (md.HasBlueAirstrike)
             {
                 flag = ResourceStrings.DecodeString(604530049);
                 score += 5;

@@ -128,7 +128,7 @@ public sealed class Session
 		}
 		
 		// Initialize turns
-		SetActiveTeam (CurrentMission ().IsMissionWon () ? Team.Blue : Team.Orange);
+		SetActiveTeam (CurrentMission ().BlueOpens () ? Team.Blue : Team.Orange);
 		SetTurnNumber (0);
 		// The opening team is Blue only when the mission already counts as won. StartTurn then
 		// grants that team's round-0 reinforcements.
@@ -822,7 +822,7 @@ public sealed class Session
 				}
 			}
 			
-			if (ability.IsInstant || CurrentMission ().IsSkirmish)
+			if (ability.IsInstant || CurrentMission ().DisablesAbilities)
 			{
 				return Fail (ResourceStrings.DecodeString (604519913));
 			}
@@ -904,7 +904,7 @@ public sealed class Session
 			}
 			if (ability.IsEnvironmental)
 			{
-				if (!CurrentMission ().FirstTeamFlag)
+				if (!CurrentMission ().HasBlueAirstrike)
 				{
 					return Fail (ResourceStrings.DecodeString (604512404));
 				}
@@ -1645,7 +1645,7 @@ public sealed class Session
 		// keeps cycling by itself.
 		if (GetActiveTeam () == Team.Blue)
 		{
-			if (CurrentMission ().FirstTeamFlag)
+			if (CurrentMission ().HasBlueAirstrike)
 			{
 				var previous = GetBlueAirstrikeState ();
 				switch (GetBlueAirstrikeState ())
@@ -1665,7 +1665,7 @@ public sealed class Session
 					feedbackSink (SessionFeedback.CreateAirstrikeStateChanged (false));
 				}
 			}
-			if (CurrentMission ().SecondTeamFlag)
+			if (CurrentMission ().HasOrangeAirstrike)
 			{
 				var previous = GetOrangeAirstrikeState ();
 				switch (GetOrangeAirstrikeState ())
@@ -1840,7 +1840,7 @@ public sealed class Session
 				hexes.Add (new Hex (q, r));
 				r++;
 				// With either team flag set, the left strip ends after (-6,17).
-				if ((mission.FirstTeamFlag || mission.SecondTeamFlag) && r == 18)
+				if ((mission.HasBlueAirstrike || mission.HasOrangeAirstrike) && r == 18)
 				{
 					break;
 				}
@@ -2309,15 +2309,15 @@ public sealed class Session
 
 	public int GetMaxRange ()
 	{
-		return CurrentMission ().MaxUnits;
+		return CurrentMission ().VisionRange;
 	}
 
 	public int GetAbilityRange (UnitAbility ability)
 	{
-		// Default-range abilities are capped by the mission's MaxUnits.
+		// Default-range abilities are capped by the mission's VisionRange.
 		if (ability.IsDefaultRange)
 		{
-			return Math.Min (CurrentMission ().MaxUnits, ability.TargetCount);
+			return Math.Min (CurrentMission ().VisionRange, ability.TargetCount);
 		}
 		return ability.TargetCount;
 	}

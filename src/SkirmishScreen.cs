@@ -591,10 +591,10 @@ public sealed class SkirmishScreen : IScreen
       Scenario = new MapHolder(SkirmishScreen.LoadMap(skirmishInfo)),
       Music = sound,
       StartPosition = SkirmishScreen.GetStartPosition(skirmishInfo),
-      Victory = DetailLevel.Default,
-      Reinforcements = skirmishInfo.Difficulty,
+      ArtSet = DetailLevel.Default,
+      BackgroundTier = skirmishInfo.Difficulty,
       UnitsByTeam = new TeamValues<Layout>(func1(Team.Blue), func1(Team.Orange)),
-      ActionLimit = 0
+      EarliestSaveVersion = 0
     };
     if (skirmishInfo.Opponent == SkirmishOpponent.Computer)
     {

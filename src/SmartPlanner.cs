@@ -65,7 +65,7 @@ public sealed class SmartPlanner
 
 	BattleState Battle ()
 	{
-		return session.CurrentMission ().GetBattleState ();
+		return session.CurrentMission ().GetMap ();
 	}
 
 	Team OpposingTeam ()
@@ -1641,7 +1641,7 @@ public sealed class SmartPlanner
 			return 0;
 		}
 		UnitTypeDefinition definition = UnitTypes.GetDefinition (unit.Type);
-		if (definition.Abilities.Any (e => e.IsSupport) && session.CurrentMission ().IsDefender (unit.Owner)) {
+		if (definition.Abilities.Any (e => e.IsSupport) && session.CurrentMission ().HasAirstrike (unit.Owner)) {
 			return GameConstants.MaxUnitsPerSquad;
 		}
 		if (definition.Abilities.Any (a => unit.GetAbilityCost (a) == 0)) {
