@@ -19,7 +19,7 @@ public sealed class GameLogic
     /// <summary>
     /// Window sizes offered by the options screen, all in the 16:10 shape of the logical screen.
     /// </summary>
-    public static readonly Index2[] MapSizes = new Index2[]
+    public static readonly Index2[] WindowSizes = new Index2[]
     {
         new Index2(1280, 800),
         new Index2(1680, 1050),
@@ -53,7 +53,7 @@ public sealed class GameLogic
     public float AmbientCooldown;
     public CachedCanvas ScreenCanvas = new CachedCanvas(InputHelper.ScreenSize);
     public CachedCanvas MapGrid = new CachedCanvas(InputHelper.ScreenSize);
-    public bool MapChanged;
+    public bool WindowSizeChanged;
     /// <summary>
     /// The label of the ranking choice's button; it follows the saved choice.
     /// </summary>
@@ -120,7 +120,7 @@ public sealed class GameLogic
         RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
         Index2 size = Settings.GetResolution();
         Window = CreateWindow(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
-        SetLocalMode(Settings.Fullscreen.Value());
+        SetFullscreen(Settings.Fullscreen.Value());
         InputHelper.SetContext(Window);
 
         AudioEngine.OpenAudio();
@@ -183,9 +183,9 @@ public sealed class GameLogic
         }
         ScreenStack.GetTopmost<SkirmishScreen>().IfPresent(skirmish => skirmish.ProcessLobbyEvents());
         TextureLoader.ProcessPending();
-        if (MapChanged)
+        if (WindowSizeChanged)
         {
-            MapChanged = false;
+            WindowSizeChanged = false;
             Index2 size = Settings.GetResolution();
             SDL.SDL_SetWindowSize(Window.WindowHandle, size.X, size.Y);
         }
@@ -232,7 +232,7 @@ public sealed class GameLogic
     /// </summary>
     public static bool UseFullSizeRenderTargets()
     {
-        return Instance.Settings.ShowHints.Value() && Instance.SupportsEnhanced();
+        return Instance.Settings.EnhancedGraphics.Value() && Instance.SupportsEnhanced();
     }
 
     /// <summary>
@@ -249,7 +249,7 @@ public sealed class GameLogic
         return logBuffer;
     }
 
-    public bool CanChangeLocalMode()
+    public bool CanChangeFullscreen()
     {
         return Window != null;
     }
@@ -257,7 +257,7 @@ public sealed class GameLogic
     /// <summary>
     /// Switches between fullscreen and a window, and keeps the choice.
     /// </summary>
-    public void SetLocalMode(bool fullscreen)
+    public void SetFullscreen(bool fullscreen)
     {
         Settings.Fullscreen.SetAndSave(fullscreen);
         GameEnvironment.IsFullscreen = fullscreen;
@@ -274,7 +274,7 @@ public sealed class GameLogic
 
     public void SetEnhanced(bool enhanced)
     {
-        Settings.ShowHints.SetAndSave(enhanced);
+        Settings.EnhancedGraphics.SetAndSave(enhanced);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public sealed class GameSettings
     public ConfigValue<float> MusicVolume;
     public ConfigValue<float> SfxVolume;
     public ConfigValue<float> VoiceVolume;
-    public ConfigValue<bool> ShowHints;
+    public ConfigValue<bool> EnhancedGraphics;
     public ConfigValue<bool> ShowFps;
     public ConfigValue<bool> VSync;
     public ConfigValue<bool> ShowSubtitles;
@@ -56,7 +56,7 @@ public sealed class GameSettings
         SfxVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396958), 1f);
         VoiceVolume = GetConfig().CreatePercent(ResourceStrings.DecodeString(605396939), 1f);
 
-        ShowHints = GetConfig().CreateBool(ResourceStrings.DecodeString(605396788), false, LoadMode.Immediate);
+        EnhancedGraphics = GetConfig().CreateBool(ResourceStrings.DecodeString(605396788), false, LoadMode.Immediate);
         ShowFps = GetConfig().CreateBool(ResourceStrings.DecodeString(605396761), false, LoadMode.Immediate);
         VSync = GetConfig().CreateBool(ResourceStrings.DecodeString(605396737), true, LoadMode.Immediate);
         ShowSubtitles = GetConfig().CreateBool(ResourceStrings.DecodeString(605396846), false, LoadMode.Immediate);

@@ -65,35 +65,34 @@ public sealed class OptionsScreen: IScreen
 		// Moves 118 below the divider before the first row.
 		y += headerOffset - 40;
 
-		// The mode row is greyed out and cannot open when the game logic disallows changing local
-		// mode.
-		var gameTypeEditable = GameLogic.Instance.CanChangeLocalMode();
-		Caption(y, gameTypeEditable, ResourceStrings.DecodeString(604511190));
+		// The fullscreen row is greyed out and cannot open while no window exists to switch.
+		var fullscreenEditable = GameLogic.Instance.CanChangeFullscreen();
+		Caption(y, fullscreenEditable, ResourceStrings.DecodeString(604511190));
 		ListOptions(y,
-			gameTypeEditable,
-			new OptionsListItem(ResourceStrings.DecodeString(604511171), GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetLocalMode(true); }),
-			new OptionsListItem(ResourceStrings.DecodeString(604511026), !GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetLocalMode(false); })
+			fullscreenEditable,
+			new OptionsListItem(ResourceStrings.DecodeString(604511171), GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetFullscreen(true); }),
+			new OptionsListItem(ResourceStrings.DecodeString(604511026), !GameLogic.Instance.Settings.Fullscreen.Value(), () => { GameLogic.Instance.SetFullscreen(false); })
 			);
 		y += step;
 
-		var mapOptions = new List<OptionsListItem>();
-		foreach (var size in GameLogic.MapSizes)
+		var sizeOptions = new List<OptionsListItem>();
+		foreach (var size in GameLogic.WindowSizes)
 		{
 			// Each lambda captures that iteration's own size, because a foreach variable is fresh
 			// on each pass.
-			mapOptions.Add(new OptionsListItem(string.Format(ResourceStrings.DecodeString(604511011), size.X, size.Y), GameLogic.Instance.Settings.GetResolution() == size, () =>
+			sizeOptions.Add(new OptionsListItem(string.Format(ResourceStrings.DecodeString(604511011), size.X, size.Y), GameLogic.Instance.Settings.GetResolution() == size, () =>
 			{
 				GameLogic.Instance.Settings.SetResolution(size);
-				GameLogic.Instance.MapChanged = true;
+				GameLogic.Instance.WindowSizeChanged = true;
 			}));
 		}
-		// Map size can be changed only while local mode is off.
-		var mapEditable = !GameLogic.Instance.Settings.Fullscreen.Value();
-		Caption(y, mapEditable, ResourceStrings.DecodeString(604510995));
-		ListOptions(y, mapEditable, mapOptions.ToArray());
+		// The window size can be changed only while fullscreen is off.
+		var sizeEditable = !GameLogic.Instance.Settings.Fullscreen.Value();
+		Caption(y, sizeEditable, ResourceStrings.DecodeString(604510995));
+		ListOptions(y, sizeEditable, sizeOptions.ToArray());
 		y += step;
 
-		var enhanced = GameLogic.Instance.Settings.ShowHints.Value();
+		var enhanced = GameLogic.Instance.Settings.EnhancedGraphics.Value();
 		var enhancedEditable = GameLogic.Instance.SupportsEnhanced();
 		Caption(y, enhancedEditable, ResourceStrings.DecodeString(604511101));
 		// When enhanced mode is unsupported, the row is disabled and shows the second item as
