@@ -16,10 +16,10 @@ public static class GameConstants
   public static readonly Color ShadeColor;
   public static readonly float ShadeAlpha;
   public static readonly Color HighlightColor;
-  public static readonly float SelectionMargin;
+  public static readonly float MinScriptSoundVolume;
   public static readonly float SequenceFrameRate;
   public static readonly float AnimationFrameRate;
-  public static readonly float ViewAngle;
+  public static readonly float FrameCycleRate;
   public static readonly int DefaultMapSize;
   public static readonly Dictionary<BoundsType, HexSet> BoundsByType;
   public static readonly HexSet StandardBounds;
@@ -165,10 +165,10 @@ public static class GameConstants
     GameConstants.ShadeColor = Color.Black.WithAlpha(0.08f);
     GameConstants.ShadeAlpha = 0.4f;
     GameConstants.HighlightColor = Color.FromHex(1063274U /*0x102C2A*/);
-    GameConstants.SelectionMargin = 0.1f;
+    GameConstants.MinScriptSoundVolume = 0.1f;
     GameConstants.SequenceFrameRate = 60f;
     GameConstants.AnimationFrameRate = 30f;
-    GameConstants.ViewAngle = 45f;
+    GameConstants.FrameCycleRate = 45f;
     GameConstants.DefaultMapSize = 23;
     // Created here and filled at the end of the constructor.
     GameConstants.BoundsByType = new Dictionary<BoundsType, HexSet>();

@@ -492,7 +492,7 @@ public sealed partial class MissionScreen : IScreen
         if (bunkerDestroyedTime.HasValue() && ar.FrameCycle.HasValue())
         {
             // A negative start time shifts the cycle so it lines up with the recorded bunker time.
-            ar.FrameCycle.GetValue().StartTime = -bunkerDestroyedTime.GetValue();
+            ar.FrameCycle.GetValue().Elapsed = -bunkerDestroyedTime.GetValue();
         }
 
         if (endsInUnit)

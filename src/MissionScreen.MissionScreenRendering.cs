@@ -18,7 +18,7 @@ public sealed partial class MissionScreen
 			state.Transition.GetValue().Elapsed = state.Transition.GetValue().Elapsed + deltaTime;
 			// Length / AnimationFrameRate is the clip length in seconds, matching the frame index Elapsed *
 			// AnimationFrameRate used when drawing. The same conversion is used for the other clips
-			// here, with ViewAngle for FrameCycle.
+			// here, with FrameCycleRate for FrameCycle.
 			if (state.Transition.GetValue().Elapsed >= state.Transition.GetValue().Frames.Length / GameConstants.AnimationFrameRate)
 			{
 				state.Transition = MaybeHelper.None;
@@ -71,8 +71,8 @@ public sealed partial class MissionScreen
 
 		if (state.FrameCycle.HasValue())
 		{
-			state.FrameCycle.GetValue().StartTime = state.FrameCycle.GetValue().StartTime + deltaTime;
-			if (state.FrameCycle.GetValue().StartTime >= state.FrameCycle.GetValue().Frames.Length / GameConstants.ViewAngle)
+			state.FrameCycle.GetValue().Elapsed = state.FrameCycle.GetValue().Elapsed + deltaTime;
+			if (state.FrameCycle.GetValue().Elapsed >= state.FrameCycle.GetValue().Frames.Length / GameConstants.FrameCycleRate)
 			{
 				state.FrameCycle = MaybeHelper.None;
 			}
@@ -618,10 +618,10 @@ public sealed partial class MissionScreen
 			draw(iconSprite);
 		}
 
-		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().StartTime >= 0)
+		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().Elapsed >= 0)
 		{
 			Texture[] cycleFrames = state.FrameCycle.GetValue().Frames;
-			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().StartTime * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
+			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().Elapsed * GameConstants.FrameCycleRate), 0, cycleFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Above, cycleFrames[cycleFrame], position + anchor, mirror, effectAlpha, true, 0));
 		}
 

@@ -167,8 +167,8 @@ public sealed class Script
                 }
 
                 // If no volume is given, it stays at 0 and is raised to
-                // GameConstants.SelectionMargin. The stored volume is never below that value.
-                volume = Math.Max(volume, GameConstants.SelectionMargin);
+                // GameConstants.MinScriptSoundVolume. The stored volume is never below that value.
+                volume = Math.Max(volume, GameConstants.MinScriptSoundVolume);
                 events.Add(ScriptEvent.PlayOrStopSound2(maybe.GetValue(), isStopCommand, isLooping, volume, pitch));
                 continue;
             }

@@ -48,11 +48,11 @@ public sealed class UnitAnimationState
         return Utility.Remap(Elapsed, 0.5f, 1.0f, 0.0f, 1.0f);
     }
 
-    public void StartTransition(Texture[] fadeInTextures, Texture[] fadeOutTextures, float duration)
+    public void StartTransition(Texture[] fadeInTextures, Texture[] fadeOutTextures, float startElapsed)
     {
         Transition = new TextureTransition
         {
-            Elapsed = duration,
+            Elapsed = startElapsed,
             Frames = fadeInTextures,
             ShadowFrames = fadeOutTextures,
             Facing = Facing,
@@ -68,11 +68,11 @@ public sealed class UnitAnimationState
         };
     }
 
-    public void StartBlink(float speed)
+    public void StartBlink(float startElapsed)
     {
         Blink = new BlinkState
         {
-            Elapsed = speed,
+            Elapsed = startElapsed,
             ShowsWreck = true,
             ShowsBody = true,
             IsEaten = false,
@@ -120,7 +120,7 @@ public sealed class UnitAnimationState
         FrameCycle = new FrameCycleState
         {
             Frames = targetIdleTextures,
-            StartTime = 0.0f,
+            Elapsed = 0.0f,
         };
     }
 
@@ -224,7 +224,7 @@ public sealed class UnitAnimationState
     public sealed class FrameCycleState
     {
         public Texture[] Frames;
-        public float StartTime;
+        public float Elapsed;
     }
 
     public sealed class SequenceState
