@@ -14,7 +14,7 @@ internal static class PayloadCipher
         byte previous = (byte)((length + 11) ^ (seed + 7));
         // header[0] and header[2] form a 16-bit start value, and the seeded byte times 8 is added
         // to it. With header[0] = 1, header[2] = 0 and the 25 above, the start is 1 + 200 = 201.
-        uint state = (header[0] | ((uint)header[2] << 8)) + ((uint)previous << 3);
+        uint state = ((uint)header[0] | ((uint)header[2] << 8)) + ((uint)previous << 3);
         ushort bits = 0;
 
         for (int i = 0; i < length; i++)

@@ -182,13 +182,13 @@ internal static partial class ResourceStrings
 		{
 			this.FillBuffer(2);
 			// Byte 0 is the low byte, so 0x34 followed by 0x12 gives 0x1234.
-			return (short)(this.buffer[0] | this.buffer[1] << 8);
+			return (short)((int)this.buffer[0] | (int)this.buffer[1] << 8);
 		}
 
 		public int ReadInt32()
 		{
 			this.FillBuffer(4);
-			return this.buffer[0] | this.buffer[1] << 8 | this.buffer[2] << 16 | this.buffer[3] << 24;
+			return (int)this.buffer[0] | (int)this.buffer[1] << 8 | (int)this.buffer[2] << 16 | (int)this.buffer[3] << 24;
 		}
 
 		private void ThrowEndOfStream()
@@ -357,12 +357,12 @@ internal static partial class ResourceStrings
 			if ((bit <<= 1) == 256)
 			{
 				bit = 1;
-				control = source[offset++];
+				control = (int)source[offset++];
 			}
 			if ((control & bit) != 0)
 			{
-				int run = (source[offset] >> 2) + 3;
-				int distance = (source[offset] << 8 | source[offset + 1]) & 1023;
+				int run = (int)(source[offset] >> 2) + 3;
+				int distance = ((int)source[offset] << 8 | (int)source[offset + 1]) & 1023;
 				offset += 2;
 				int from = written - distance;
 				if (from < 0)
@@ -458,7 +458,7 @@ internal static partial class ResourceStrings
 					}
 					else
 					{
-						ResourceStrings.sharedKey = ResourceStrings.reader.ReadBytes(keySize);
+						ResourceStrings.sharedKey = ResourceStrings.reader.ReadBytes((int)keySize);
 					}
 					AssemblyName assemblyName;
 					try
@@ -509,7 +509,7 @@ internal static partial class ResourceStrings
 				int position = id ^ -1080086206 + seed + mix ^ sessionKey;
 				position ^= (seed ^ 1573047913) - mix;
 				// Each entry's offset is derived from its id and the session key.
-				ResourceStrings.reader.GetStream().Position = position;
+				ResourceStrings.reader.GetStream().Position = (long)position;
 				if (ResourceStrings.sharedKey != null)
 				{
 					key = ResourceStrings.sharedKey;
@@ -531,7 +531,7 @@ internal static partial class ResourceStrings
 					}
 					else
 					{
-						key = ResourceStrings.reader.ReadBytes(entryKeyLength);
+						key = ResourceStrings.reader.ReadBytes((int)entryKeyLength);
 						for (int i = 0; i != key.Length; i++)
 						{
 							// Byte i is XORed with byte i & 3 of streamKey, lowest byte first.
@@ -581,7 +581,7 @@ internal static partial class ResourceStrings
 			{
 				// A compressed payload starts with its decoded length, in the same 2, 0, 3, 1 byte
 				// order, and the data begins at offset 4.
-				decodedLength = (data[2] | data[0] << 16 | data[3] << 8 | data[1] << 24);
+				decodedLength = (int)(data[2] | data[0] << 16 | data[3] << 8 | data[1] << 24);
 				decoded = new byte[decodedLength];
 				ResourceStrings.Decompress(data, 4, decoded);
 			}
