@@ -145,8 +145,9 @@ public static class BitMaskAssigner {
     }
 
     /// <summary>
-    /// Every mask contains initialMask's bits plus at least one more bit, because FindMask always
-    /// adds a bit before returning. A repeated value makes Add throw.
+    /// Every mask contains initialMask's bits plus at least one more bit, because FindMask adds a
+    /// bit before returning for any value that some bit sets apart. A repeated value makes Add
+    /// throw.
     /// </summary>
     public static Dictionary<uint, uint> BuildMasks(uint[] values, uint initialMask) {
         Dictionary<uint, uint> result = new Dictionary<uint, uint>();
@@ -159,8 +160,8 @@ public static class BitMaskAssigner {
 
     /// <summary>
     /// Greedy search: each round adds the one bit that leaves the fewest matching values. It
-    /// returns as soon as a single added bit leaves only the value itself, and ties keep the lowest
-    /// bit.
+    /// returns as soon as a single added bit leaves only the value itself, or when no bit narrows
+    /// the matches any more, as for a repeated value. Ties keep the lowest bit.
     /// </summary>
     private static uint FindMask(uint value, uint[] values, uint initialMask) {
         uint mask = initialMask;
