@@ -20,7 +20,7 @@ public static class Audio
 			select entry).ToArray<KeyValuePair<Sound, Audio.LoopingSound>>())
 			{
 				SpriteInstance instance;
-				if (queue.FindSound(keyValuePair.Value.VoiceHandle).jpf(out instance))
+				if (queue.FindSound(keyValuePair.Value.VoiceHandle).TryGetValue(out instance))
 				{
 					queue.RemoveSound(instance);
 				}
@@ -36,7 +36,7 @@ public static class Audio
 	private static float GetVolume(Sound sound, float volume)
 	{
 		// The requested volume is scaled by a per-asset value looked up by asset name.
-		return NamedFloats.Values.GetMaybe(sound.GetAssetName()).jpg(1f) * volume;
+		return NamedFloats.Values.GetMaybe(sound.GetAssetName()).GetValueOrDefault(1f) * volume;
 	}
 
 	/// <summary>
@@ -52,7 +52,7 @@ public static class Audio
 		sound.PlaySound(false, 0f, 0f, false, 1f);
 	}
 
-	public static uint PlaySound(this Sound sound, bool loop, float fadeInTime, float rotation, bool isLocked, float volume)
+	public static uint PlaySound(this Sound sound, bool loop, float fadeInTime, float delay, bool swapChannels, float volume)
 	{
 		float scaledVolume = Audio.GetVolume(sound, volume);
 		uint result;
@@ -60,18 +60,18 @@ public static class Audio
 		{
 			uint handle = queue.PlaySound(sound.Asset, scaledVolume, sound.Config, loop);
 			SpriteInstance instance;
-			if (queue.FindSound(handle).jpf(out instance))
+			if (queue.FindSound(handle).TryGetValue(out instance))
 			{
-				// Fade-in and rotation are applied only when positive.
+				// Fade-in and delay are applied only when positive.
 				if (fadeInTime > 0f)
 				{
 					queue.FadeIn(instance, fadeInTime);
 				}
-				if (rotation > 0f)
+				if (delay > 0f)
 				{
-					instance.Rotation = rotation;
+					instance.Delay = delay;
 				}
-				instance.IsLocked = isLocked;
+				instance.SwapsChannels = swapChannels;
 			}
 			result = handle;
 		}
@@ -89,7 +89,7 @@ public static class Audio
 			volumeSetter.Volume = Audio.GetVolume(sound, volume);
 			using (SoundQueue queue = AudioEngine.LockMixer())
 			{
-				queue.FindSound(loopingSound.VoiceHandle).jpk(new Action<SpriteInstance>(volumeSetter.ApplyVolume));
+				queue.FindSound(loopingSound.VoiceHandle).IfPresent(new Action<SpriteInstance>(volumeSetter.ApplyVolume));
 			}
 			return;
 		}
@@ -110,7 +110,7 @@ public static class Audio
 	{
 		internal void ApplyVolume(SpriteInstance instance)
 		{
-			instance.ScaleX = this.Volume;
+			instance.Volume = this.Volume;
 		}
 
 		public float Volume;

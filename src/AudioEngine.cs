@@ -16,7 +16,7 @@ public static class AudioEngine
   private static SDL2.SDL.SDL_AudioCallback audioCallback;
   public static readonly int SampleRate = 48000;
   private static readonly ushort BufferSamples = (ushort) 2048U;
-  public static readonly BaseFactory SilentSource = (BaseFactory) new DefaultScreen();
+  public static readonly BaseFactory SilentSource = new DefaultScreen();
 
   public static void OpenAudio()
   {
@@ -26,14 +26,14 @@ public static class AudioEngine
     desired.freq = AudioEngine.SampleRate;
     // MixAudio treats the buffer as 16-bit samples, so this format has to stay a 16-bit sample
     // format.
-    desired.format = (ushort) 32784;
-    desired.channels = (byte) 2;
+    desired.format = 32784;
+    desired.channels = 2;
     desired.samples = AudioEngine.BufferSamples;
     desired.callback = AudioEngine.audioCallback;
     desired.userdata = new nint();
     // The obtained spec is discarded. With allowed changes of 0, SDL converts to the requested
     // spec, so the mixer can rely on these values.
-    AudioEngine.DeviceId = SDL2.SDL.SDL_OpenAudioDevice((string) null, 0, ref desired, out SDL2.SDL.SDL_AudioSpec _, 0);
+    AudioEngine.DeviceId = SDL2.SDL.SDL_OpenAudioDevice(null, 0, ref desired, out SDL2.SDL.SDL_AudioSpec _, 0);
     // Unpausing starts the callbacks; until then MixAudio is never called.
     SDL2.SDL.SDL_PauseAudioDevice(AudioEngine.DeviceId, 0);
   }
@@ -50,57 +50,57 @@ public static class AudioEngine
     // Sounds are added on top of what is already in the buffer, so it starts silent. With no
     // active sounds the output stays silence.
     for (int index = 0; index < inSamples; ++index)
-      samples[index] = (short) 0;
+      samples[index] = 0;
     // Iterates over a snapshot because finished sounds are removed from the list inside the loop.
     foreach (SpriteInstance sound in queue.ActiveSounds.ToArray())
     {
-      // A positive Rotation is a delay in seconds. Each callback takes off 2048 / 48000 ≈ 0.043 s,
+      // A positive Delay is in seconds. Each callback takes off 2048 / 48000 ≈ 0.043 s,
       // and the sound plays once it reaches zero or below.
-      if ((double) sound.Rotation > 0.0)
+      if (sound.Delay > 0.0)
       {
-        sound.Rotation -= (float) AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
+        sound.Delay -= AudioEngine.BufferSamples / (float) AudioEngine.SampleRate;
       }
       else
       {
-        if ((double) sound.Alpha != 0.0)
+        if (sound.FadeRate != 0.0)
         {
           // inSamples / 2 is the frame count, for example 4096 / 2 = 2048 frames, which gives
-          // 0.043 s. Alpha is a change per second applied to ScaleY.
-          float elapsed = (float) (inSamples / 2) / (float) AudioEngine.SampleRate;
-          sound.ScaleY += sound.Alpha * elapsed;
-          sound.ScaleY = Utility.ooh(sound.ScaleY);
+          // 0.043 s. FadeRate is a change per second applied to FadeGain.
+          float elapsed = (inSamples / 2) / (float) AudioEngine.SampleRate;
+          sound.FadeGain += sound.FadeRate * elapsed;
+          sound.FadeGain = Utility.Clamp01(sound.FadeGain);
         }
         float listenerVolume;
-        // Owner picks which listener volume applies. Any value other than 0, 1 or 2 throws on the
+        // Category picks which category volume applies. Any value other than 0, 1 or 2 throws on the
         // audio thread.
-        switch (sound.Owner)
+        switch (sound.Category)
         {
-          case (SoundOptions) 0:
-            listenerVolume = queue.ListenerX;
+          case 0:
+            listenerVolume = queue.MusicVolume;
             break;
           case (SoundOptions) 1:
-            listenerVolume = queue.ListenerY;
+            listenerVolume = queue.EffectsVolume;
             break;
           case (SoundOptions) 2:
-            listenerVolume = queue.ListenerZ;
+            listenerVolume = queue.VoiceVolume;
             break;
           default:
             throw new UnsupportedShapeException();
         }
-        // The final gain is the product of the listener volume, ScaleX and ScaleY.
-        sound.Renderer.DrawBatch(samples, inSamples, listenerVolume * sound.ScaleX * sound.ScaleY, sound.IsVisible, sound.IsLocked);
-        // A sound the queue no longer reports as active has its renderer released and leaves the
+        // The final gain is the product of the category volume, Volume and FadeGain.
+        sound.Source.MixInto(samples, inSamples, listenerVolume * sound.Volume * sound.FadeGain, sound.IsLooping, sound.SwapsChannels);
+        // A sound the queue no longer reports as active has its source released and leaves the
         // list.
         if (!queue.IsActive(sound))
         {
-          sound.Renderer.Release();
+          sound.Source.Release();
           queue.ActiveSounds.Remove(sound);
         }
       }
     }
-    // Only with DebugFlags.gsi is a copy of the final mix appended to SampleBuffer, once per
-    // callback.
-    if (!DebugFlags.gsi)
+    // Only with DebugFlags.RecordAudioOutput is a copy of the final mix appended to SampleBuffer,
+    // once per callback.
+    if (!DebugFlags.RecordAudioOutput)
       return;
     for (int index = 0; index < inSamples; ++index)
       queue.SampleBuffer.Add(samples[index]);

@@ -145,8 +145,9 @@ public static class BitMaskAssigner {
     }
 
     /// <summary>
-    /// Every mask contains initialMask's bits plus at least one more bit, because FindMask always
-    /// adds a bit before returning. A repeated value makes Add throw.
+    /// Every mask contains initialMask's bits plus at least one more bit, because FindMask adds a
+    /// bit before returning for any value that some bit sets apart. A repeated value makes Add
+    /// throw.
     /// </summary>
     public static Dictionary<uint, uint> BuildMasks(uint[] values, uint initialMask) {
         Dictionary<uint, uint> result = new Dictionary<uint, uint>();
@@ -159,8 +160,8 @@ public static class BitMaskAssigner {
 
     /// <summary>
     /// Greedy search: each round adds the one bit that leaves the fewest matching values. It
-    /// returns as soon as a single added bit leaves only the value itself, and ties keep the lowest
-    /// bit.
+    /// returns as soon as a single added bit leaves only the value itself, or when no bit narrows
+    /// the matches any more, as for a repeated value. Ties keep the lowest bit.
     /// </summary>
     private static uint FindMask(uint value, uint[] values, uint initialMask) {
         uint mask = initialMask;
@@ -239,7 +240,7 @@ public static class BitMaskAssigner {
                     uint mask = pair.Value;
                     uint masked = key & mask;
                     if (printBinary) {
-                        Log(ResourceStrings.DecodeString(604524452), new object[] { Convert.ToString((long)key, 2).PadLeft(32, '0'), Convert.ToString((long)mask, 2).PadLeft(32, '0'), Convert.ToString((long)masked, 2).PadLeft(32, '0') });
+                        Log(ResourceStrings.DecodeString(604524452), new object[] { Convert.ToString(key, 2).PadLeft(32, '0'), Convert.ToString(mask, 2).PadLeft(32, '0'), Convert.ToString(masked, 2).PadLeft(32, '0') });
                     } else {
                         Log(ResourceStrings.DecodeString(604524430), new object[] { key, mask, masked });
                     }
@@ -274,7 +275,7 @@ public static class BitMaskAssigner {
             values.Add((uint)random.NextInt(2000000, 200000000));
         }
         foreach (KeyValuePair<uint, uint> pair in Partition(values.ToArray())) {
-            Log(Convert.ToString((long)pair.Key, 2).PadLeft(32, '0') + ResourceStrings.DecodeString(604524357) + Convert.ToString((long)pair.Value, 2).PadLeft(32, '0'), new object[0]);
+            Log(Convert.ToString(pair.Key, 2).PadLeft(32, '0') + ResourceStrings.DecodeString(604524357) + Convert.ToString(pair.Value, 2).PadLeft(32, '0'), new object[0]);
         }
     }
 

@@ -108,8 +108,8 @@ public sealed class CachedCanvas
   {
     if (this.AlwaysFullSize)
       return this.GetSize();
-    // When GameLogic.jca() is false, the target is half the logical size.
-    if (!GameLogic.jca())
+    // When GameLogic.UseFullSizeRenderTargets() is false, the target is half the logical size.
+    if (!GameLogic.UseFullSizeRenderTargets())
       return this.GetSize() / 2;
     return this.GetSize();
   }
@@ -130,7 +130,7 @@ public sealed class CachedCanvas
     }
     if (!CachedCanvas.DebugLog)
       return;
-    Log.WriteValue(ResourceStrings.DecodeString(604516941), (object) CachedCanvas.liveCanvases.Count);
+    Log.WriteValue(ResourceStrings.DecodeString(604516941), CachedCanvas.liveCanvases.Count);
   }
 
   private void ReleaseTarget()
@@ -138,7 +138,7 @@ public sealed class CachedCanvas
     if (this.target != null)
     {
       RenderBridge.DisposeFontAtlas(this.target);
-      this.target = (TextureSprite) null;
+      this.target = null;
     }
     // The canvas leaves the set even when it had no target.
     CachedCanvas.liveCanvases.Remove(this);

@@ -8,9 +8,9 @@ using SDL2;
 using Steamworks;
 
 /// <summary>
-/// The game's root object. Launcher creates it, calls jbj once at start and jbs once for every
-/// frame. Everything the screens share (content, settings, progress, music, input, render state)
-/// hangs on the one instance.
+/// The game's root object. Launcher creates it, calls Initialize once at start and RunFrame once
+/// for every frame. Everything the screens share (content, settings, progress, music, input, render
+/// state) hangs on the one instance.
 /// </summary>
 public sealed class GameLogic
 {
@@ -19,7 +19,7 @@ public sealed class GameLogic
     /// <summary>
     /// Window sizes offered by the options screen, all in the 16:10 shape of the logical screen.
     /// </summary>
-    public static readonly Index2[] MapSizes = new Index2[]
+    public static readonly Index2[] WindowSizes = new Index2[]
     {
         new Index2(1280, 800),
         new Index2(1680, 1050),
@@ -53,7 +53,7 @@ public sealed class GameLogic
     public float AmbientCooldown;
     public CachedCanvas ScreenCanvas = new CachedCanvas(InputHelper.ScreenSize);
     public CachedCanvas MapGrid = new CachedCanvas(InputHelper.ScreenSize);
-    public bool MapChanged;
+    public bool WindowSizeChanged;
     /// <summary>
     /// The label of the ranking choice's button; it follows the saved choice.
     /// </summary>
@@ -100,7 +100,7 @@ public sealed class GameLogic
     /// Start-up: environment, crash handler, SDL, settings and progress, window and renderer,
     /// input, audio, Steam, content, game data and analytics; then the title screen as the root.
     /// </summary>
-    public void jbj()
+    public void Initialize()
     {
         GameEnvironment.DataDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "." + DebugFlags.ProductName);
         Directory.CreateDirectory(GameEnvironment.DataDirectory);
@@ -119,20 +119,20 @@ public sealed class GameLogic
 
         RenderBridge.SetBackend(RendererBackend.OpenGL, DebugFlags.GlDebugOutput);
         Index2 size = Settings.GetResolution();
-        Window = jbx(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
-        SetLocalMode(Settings.Fullscreen.Value());
+        Window = CreateWindow(DebugFlags.ProductName, size.X, size.Y, (uint)SDL.SDL_WindowFlags.SDL_WINDOW_RESIZABLE);
+        SetFullscreen(Settings.Fullscreen.Value());
         InputHelper.SetContext(Window);
 
         AudioEngine.OpenAudio();
         Music = new SoundController();
         Steam.RegisterCallbacks();
 
-        ComponentHub.Primary.LoadTextures();
-        ComponentHub.Primary.RefreshAll();
-        ComponentHub.Tertiary.LoadSounds(progress => { });
-        ComponentHub.Quaternary.BuildTables();
-        ComponentHub.Septenary.BuildRegions();
-        ComponentHub.Octonary.Initialize();
+        ComponentHub.SpriteSheets.LoadTextures();
+        ComponentHub.SpriteSheets.RefreshAll();
+        ComponentHub.Sounds.LoadSounds(progress => { });
+        ComponentHub.EaseTables.BuildTables();
+        ComponentHub.SpriteAtlasLayout.BuildRegions();
+        ComponentHub.WeaponProfiles.Initialize();
         var intro = new TitleIntro();
         intro.Start(Time.Now());
         int total = RenderState.NewTextureLoadingTasks.Sum(task => task.Frames.Length);
@@ -169,7 +169,7 @@ public sealed class GameLogic
     /// <summary>
     /// One frame: events, Steam, texture loading, the screens, present, audio and housekeeping.
     /// </summary>
-    public void jbs()
+    public void RunFrame()
     {
         ulong now = SDL.SDL_GetPerformanceCounter();
         float dt = (float)(now - lastFrameCounter) / GameEnvironment.PerformanceFrequency;
@@ -183,9 +183,9 @@ public sealed class GameLogic
         }
         ScreenStack.GetTopmost<SkirmishScreen>().IfPresent(skirmish => skirmish.ProcessLobbyEvents());
         TextureLoader.ProcessPending();
-        if (MapChanged)
+        if (WindowSizeChanged)
         {
-            MapChanged = false;
+            WindowSizeChanged = false;
             Index2 size = Settings.GetResolution();
             SDL.SDL_SetWindowSize(Window.WindowHandle, size.X, size.Y);
         }
@@ -212,7 +212,7 @@ public sealed class GameLogic
         Audio.ResetPlayback();
         using (SoundQueue mixer = AudioEngine.LockMixer())
         {
-            mixer.SetListenerPosition(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
+            mixer.SetCategoryVolumes(Settings.MusicVolume.Value() * Music.GetDuckGain(), Settings.SfxVolume.Value(), Settings.VoiceVolume.Value());
         }
         Music.AdvanceFadeTimer(dt);
         CachedCanvas.ReleaseStale();
@@ -230,9 +230,9 @@ public sealed class GameLogic
     /// <summary>
     /// True when render targets are made at full size; false halves them.
     /// </summary>
-    public static bool jca()
+    public static bool UseFullSizeRenderTargets()
     {
-        return Instance.Settings.ShowHints.Value() && Instance.SupportsEnhanced();
+        return Instance.Settings.EnhancedGraphics.Value() && Instance.SupportsEnhanced();
     }
 
     /// <summary>
@@ -241,7 +241,7 @@ public sealed class GameLogic
     /// </summary>
     public static CameraMode GetCameraMode()
     {
-        return jca() ? CameraMode.Default : CameraMode.ZoomedOut;
+        return UseFullSizeRenderTargets() ? CameraMode.Default : CameraMode.ZoomedOut;
     }
 
     public DebugConsole GetLogBuffer()
@@ -249,7 +249,7 @@ public sealed class GameLogic
         return logBuffer;
     }
 
-    public bool CanChangeLocalMode()
+    public bool CanChangeFullscreen()
     {
         return Window != null;
     }
@@ -257,7 +257,7 @@ public sealed class GameLogic
     /// <summary>
     /// Switches between fullscreen and a window, and keeps the choice.
     /// </summary>
-    public void SetLocalMode(bool fullscreen)
+    public void SetFullscreen(bool fullscreen)
     {
         Settings.Fullscreen.SetAndSave(fullscreen);
         GameEnvironment.IsFullscreen = fullscreen;
@@ -274,19 +274,19 @@ public sealed class GameLogic
 
     public void SetEnhanced(bool enhanced)
     {
-        Settings.ShowHints.SetAndSave(enhanced);
+        Settings.EnhancedGraphics.SetAndSave(enhanced);
     }
 
     /// <summary>
     /// Adds the running solitaire deal's score to the board of its day, then moves the stored deal
     /// number on, so the next deal differs.
     /// </summary>
-    public void jcr(bool submitScore)
+    public void FinishSolitaireDeal(bool submitScore)
     {
         if (submitScore && Solitaire.HasValue())
         {
             ScoreManager.Add(ScoreManager.GeneratorPuzzleKey(Solitaire.GetValue().Seed), Solitaire.GetValue().Step);
-            IniSettings.SetMouseSensitivity(IniSettings.GetMouseSensitivity() + 1);
+            IniSettings.SetSolitaireDealNumber(IniSettings.GetSolitaireDealNumber() + 1);
         }
     }
 
@@ -301,7 +301,7 @@ public sealed class GameLogic
     /// <summary>
     /// Creates an OpenGL window with the given title, size and extra SDL window flags.
     /// </summary>
-    public GameWindow jbx(string title, int width, int height, uint flags)
+    public GameWindow CreateWindow(string title, int width, int height, uint flags)
     {
         IntPtr handle = SDL.SDL_CreateWindow(title, SDL.SDL_WINDOWPOS_CENTERED, SDL.SDL_WINDOWPOS_CENTERED, width, height, SDL.SDL_WindowFlags.SDL_WINDOW_OPENGL | SDL.SDL_WindowFlags.SDL_WINDOW_ALLOW_HIGHDPI | (SDL.SDL_WindowFlags)flags);
         if (handle == IntPtr.Zero)
@@ -309,7 +309,7 @@ public sealed class GameLogic
             throw new GameException(SDL.SDL_GetError());
         }
         var created = new GameWindow(handle, RenderBridge.QueryNativeHandle(handle, width, height));
-        created.SetPosition(new Vector2(width, height));
+        created.SetSize(new Vector2(width, height));
         windows.Add(created);
         return created;
     }
@@ -317,7 +317,7 @@ public sealed class GameLogic
     /// <summary>
     /// Quits: logs the end of the session, closes SDL and ends the process with the code.
     /// </summary>
-    public void jbz(ExceptionCode code)
+    public void Quit(ExceptionCode code)
     {
         Analytics.LogShutdown();
         SDL.SDL_Quit();
@@ -344,7 +344,7 @@ public sealed class GameLogic
         SpriteBatch.SetShader(GameAccessors.GetSlotTable().DefaultShader);
         for (int slot = 0; slot < RenderBridge.TextureSlotCount; slot++)
         {
-            SpriteBatch.SetTextureSlot(slot, GameAccessors.GetStateManager().WhiteTexture);
+            SpriteBatch.SetTextureSlot(slot, GameAccessors.GetSpriteSheets().WhiteTexture);
         }
     }
 
@@ -391,7 +391,7 @@ public sealed class GameLogic
 
     private void PresentCanvas(Texture canvas)
     {
-        Vector2 windowSize = Window.GetPosition();
+        Vector2 windowSize = Window.GetSize();
         float visibleHeight;
         float scale = GetScale(windowSize, out visibleHeight);
         float hidden = (InputHelper.FullScreenHeight - visibleHeight) / (2f * InputHelper.FullScreenHeight);
@@ -444,12 +444,12 @@ public sealed class GameLogic
             w.ReleasedKeys.Clear();
             w.TypedCharacters.Clear();
             w.ScrollDelta = 0;
-            w.PreviousMousePosition = Vector2.Zero;
-            w.IsDragging = false;
+            w.MouseDelta = Vector2.Zero;
+            w.IsDoubleClick = false;
         }
         foreach (ProfileData profile in Profiles.Values)
         {
-            Array.Copy(profile.UnlockedItems, profile.CompletedMissions, profile.UnlockedItems.Length);
+            Array.Copy(profile.Buttons, profile.PreviousButtons, profile.Buttons.Length);
         }
 
         SDL.SDL_Event e;
@@ -458,13 +458,13 @@ public sealed class GameLogic
             switch (e.type)
             {
                 case SDL.SDL_EventType.SDL_QUIT:
-                    jbz(ExceptionCode.None);
+                    Quit(ExceptionCode.None);
                     break;
                 case SDL.SDL_EventType.SDL_WINDOWEVENT:
                     GameWindow target = FindWindow(e.window.windowID);
                     if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_SIZE_CHANGED)
                     {
-                        target.SetPosition(new Vector2(e.window.data1, e.window.data2));
+                        target.SetSize(new Vector2(e.window.data1, e.window.data2));
                         RenderBridge.DrawSpriteRange(target, e.window.data1, e.window.data2);
                     }
                     else if (e.window.windowEvent == SDL.SDL_WindowEventID.SDL_WINDOWEVENT_CLOSE)
@@ -472,9 +472,9 @@ public sealed class GameLogic
                         // Closing the main window quits; another window (the log) is told to hide.
                         if (target == Window)
                         {
-                            jbz(ExceptionCode.None);
+                            Quit(ExceptionCode.None);
                         }
-                        target.IsTextInput = true;
+                        target.IsCloseRequested = true;
                     }
                     break;
                 case SDL.SDL_EventType.SDL_KEYDOWN:
@@ -493,7 +493,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONDOWN:
                     FindWindow(e.button.windowID).PressedButtons.Add((MouseButton)e.button.button);
                     // A second click in a row counts as the double click the screens ask for.
-                    FindWindow(e.button.windowID).IsDragging = e.button.clicks >= 2;
+                    FindWindow(e.button.windowID).IsDoubleClick = e.button.clicks >= 2;
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEBUTTONUP:
                     FindWindow(e.button.windowID).PressedButtons.Remove((MouseButton)e.button.button);
@@ -501,7 +501,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_MOUSEMOTION:
                     // In logical units, like the cursor position.
                     float unused;
-                    FindWindow(e.motion.windowID).PreviousMousePosition += new Vector2(e.motion.xrel, -e.motion.yrel) / GetScale(FindWindow(e.motion.windowID).GetPosition(), out unused);
+                    FindWindow(e.motion.windowID).MouseDelta += new Vector2(e.motion.xrel, -e.motion.yrel) / GetScale(FindWindow(e.motion.windowID).GetSize(), out unused);
                     break;
                 case SDL.SDL_EventType.SDL_MOUSEWHEEL:
                     FindWindow(e.wheel.windowID).ScrollDelta += e.wheel.y;
@@ -509,7 +509,7 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_CONTROLLERDEVICEADDED:
                     IntPtr controller = SDL.SDL_GameControllerOpen(e.cdevice.which);
                     int instance = SDL.SDL_JoystickInstanceID(SDL.SDL_GameControllerGetJoystick(controller));
-                    Profiles[instance] = new ProfileData { Rank = instance, NativeHandle = controller };
+                    Profiles[instance] = new ProfileData { JoystickInstance = instance, NativeHandle = controller };
                     break;
                 case SDL.SDL_EventType.SDL_CONTROLLERDEVICEREMOVED:
                     ProfileData removed;
@@ -522,24 +522,24 @@ public sealed class GameLogic
                 case SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN:
                 case SDL.SDL_EventType.SDL_CONTROLLERBUTTONUP:
                     ProfileData pad;
-                    if (Profiles.TryGetValue(e.cbutton.which, out pad) && e.cbutton.button < pad.UnlockedItems.Length)
+                    if (Profiles.TryGetValue(e.cbutton.which, out pad) && e.cbutton.button < pad.Buttons.Length)
                     {
-                        pad.UnlockedItems[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
+                        pad.Buttons[e.cbutton.button] = e.type == SDL.SDL_EventType.SDL_CONTROLLERBUTTONDOWN;
                     }
                     break;
                 case SDL.SDL_EventType.SDL_CONTROLLERAXISMOTION:
                     ProfileData stick;
-                    if (Profiles.TryGetValue(e.caxis.which, out stick) && e.caxis.axis < stick.ItemLevels.Length)
+                    if (Profiles.TryGetValue(e.caxis.which, out stick) && e.caxis.axis < stick.Axes.Length)
                     {
-                        stick.ItemLevels[e.caxis.axis] = e.caxis.axisValue;
+                        stick.Axes[e.caxis.axis] = e.caxis.axisValue;
                     }
                     break;
             }
         }
 
         float visibleHeight;
-        float scale = GetScale(Window.GetPosition(), out visibleHeight);
-        Window.MousePosition = new Vector2(InputHelper.ScreenWidth, visibleHeight);
-        Window.LastClickPosition = ToLogical(Window.GetPosition(), scale, visibleHeight, GetMousePosition());
+        float scale = GetScale(Window.GetSize(), out visibleHeight);
+        Window.ViewSize = new Vector2(InputHelper.ScreenWidth, visibleHeight);
+        Window.CursorPosition = ToLogical(Window.GetSize(), scale, visibleHeight, GetMousePosition());
     }
 }

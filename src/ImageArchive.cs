@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using K4os.Compression.LZ4;
 
 public sealed class ImageArchive {
     public List<InputState> Entries = new List<InputState>();
@@ -60,18 +61,18 @@ public sealed class ImageArchive {
             // C# evaluates arguments left to right, so these four reads map to start x, start y,
             // size x and size y, matching Save.
             state.Bounds = Range2.WithSize(reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32(), reader.ReadInt32());
-            state.StartPosition.X = reader.ReadSingle();
-            state.StartPosition.Y = reader.ReadSingle();
-            state.EndPosition.X = reader.ReadSingle();
-            state.EndPosition.Y = reader.ReadSingle();
+            state.CollisionCenter.X = reader.ReadSingle();
+            state.CollisionCenter.Y = reader.ReadSingle();
+            state.DrawingOrigin.X = reader.ReadSingle();
+            state.DrawingOrigin.Y = reader.ReadSingle();
 
-            state.Index = reader.ReadInt32();
+            state.AnimationSpeed = reader.ReadInt32();
             int length = reader.ReadInt32();
 
             byte[] inData = reader.ReadBytes(length);
             // The decompressed size comes from the header fields, so width, height and format must
             // agree with the Pixels length that Save compressed.
-            var tempData = new byte[width * height * Utility.opc(format)];
+            var tempData = new byte[width * height * Utility.GetBytesPerPixel(format)];
             ImageArchive.Decompress(inData, tempData);
 
             state.Target = new PixelImage(format, width, height, tempData);
@@ -95,11 +96,11 @@ public sealed class ImageArchive {
             writer.WriteInt(state.Bounds.Start.Y);
             writer.WriteInt(state.Bounds.Size.X);
             writer.WriteInt(state.Bounds.Size.Y);
-            writer.WriteFloat(state.StartPosition.X);
-            writer.WriteFloat(state.StartPosition.Y);
-            writer.WriteFloat(state.EndPosition.X);
-            writer.WriteFloat(state.EndPosition.Y);
-            writer.WriteInt(state.Index);
+            writer.WriteFloat(state.CollisionCenter.X);
+            writer.WriteFloat(state.CollisionCenter.Y);
+            writer.WriteFloat(state.DrawingOrigin.X);
+            writer.WriteFloat(state.DrawingOrigin.Y);
+            writer.WriteInt(state.AnimationSpeed);
             byte[] compressed = ImageArchive.Compress(state.Target.Pixels);
 
             writer.WriteInt(compressed.Length);
@@ -126,17 +127,17 @@ public sealed class ImageArchive {
 
     private static unsafe byte[] Compress(byte[] data)
     {
-        byte[] buffer = new byte[NativeCodec.fpy(data.Length)];
+        byte[] buffer = new byte[LZ4Codec.MaximumOutputSize(data.Length)];
         // Pinning keeps both arrays from moving while the native code holds raw pointers into
         // them.
         fixed (byte* source = data)
         {
             fixed (byte* destination = buffer)
             {
-                int num = NativeCodec.fpw(source, destination, data.Length, buffer.Length);
-                // A result of 0 means nothing was written. Otherwise the buffer is trimmed to the
-                // bytes actually produced.
-                if (num == 0)
+                int num = LZ4Codec.Encode(source, data.Length, destination, buffer.Length);
+                // A result of 0 or less means nothing was written. Otherwise the buffer is trimmed to
+                // the bytes actually produced.
+                if (num <= 0)
                     throw new GameException("LZ4 compression failed.");
                 Array.Resize<byte>(ref buffer, num);
             }

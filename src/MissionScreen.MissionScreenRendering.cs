@@ -15,11 +15,11 @@ public sealed partial class MissionScreen
 
 		if (state.Transition.HasValue())
 		{
-			state.Transition.GetValue().ohy = state.Transition.GetValue().ohy + deltaTime;
-			// Length / MinViewHeight is the clip length in seconds, matching the frame index ohy *
-			// MinViewHeight used when drawing. The same conversion is used for the other clips
-			// here, with ViewAngle for FrameCycle.
-			if (state.Transition.GetValue().ohy >= state.Transition.GetValue().ohz.Length / GameConstants.MinViewHeight)
+			state.Transition.GetValue().Elapsed = state.Transition.GetValue().Elapsed + deltaTime;
+			// Length / AnimationFrameRate is the clip length in seconds, matching the frame index Elapsed *
+			// AnimationFrameRate used when drawing. The same conversion is used for the other clips
+			// here, with FrameCycleRate for FrameCycle.
+			if (state.Transition.GetValue().Elapsed >= state.Transition.GetValue().Frames.Length / GameConstants.AnimationFrameRate)
 			{
 				state.Transition = MaybeHelper.None;
 			}
@@ -27,8 +27,8 @@ public sealed partial class MissionScreen
 
 		if (state.Fade.HasValue())
 		{
-			state.Fade.GetValue().ohk = state.Fade.GetValue().ohk + deltaTime;
-			if (state.Fade.GetValue().ohk >= state.Fade.GetValue().ohl)
+			state.Fade.GetValue().Elapsed = state.Fade.GetValue().Elapsed + deltaTime;
+			if (state.Fade.GetValue().Elapsed >= state.Fade.GetValue().Duration)
 			{
 				state.Fade = MaybeHelper.None;
 			}
@@ -36,8 +36,8 @@ public sealed partial class MissionScreen
 
 		if (state.Blink.HasValue())
 		{
-			state.Blink.GetValue().ohq = state.Blink.GetValue().ohq + deltaTime;
-			if (state.Blink.GetValue().ohq >= 2f)
+			state.Blink.GetValue().Elapsed = state.Blink.GetValue().Elapsed + deltaTime;
+			if (state.Blink.GetValue().Elapsed >= 2f)
 			{
 				state.Blink = MaybeHelper.None;
 			}
@@ -47,8 +47,8 @@ public sealed partial class MissionScreen
 		// once the transition clears.
 		if (state.Sequence.HasValue() && !state.Transition.HasValue())
 		{
-			state.Sequence.GetValue().oid = state.Sequence.GetValue().oid + deltaTime * UnitScale;
-			if (state.Sequence.GetValue().oid >= state.Sequence.GetValue().oie.Length / GameConstants.DefaultViewHeight)
+			state.Sequence.GetValue().Elapsed = state.Sequence.GetValue().Elapsed + deltaTime * UnitScale;
+			if (state.Sequence.GetValue().Elapsed >= state.Sequence.GetValue().Frames.Length / GameConstants.SequenceFrameRate)
 			{
 				state.Sequence = MaybeHelper.None;
 
@@ -62,8 +62,8 @@ public sealed partial class MissionScreen
 
 		if (state.Target.HasValue())
 		{
-			state.Target.GetValue().ohv = state.Target.GetValue().ohv + deltaTime;
-			if (state.Target.GetValue().ohv >= state.Target.GetValue().ohw)
+			state.Target.GetValue().Elapsed = state.Target.GetValue().Elapsed + deltaTime;
+			if (state.Target.GetValue().Elapsed >= state.Target.GetValue().Duration)
 			{
 				state.Target = MaybeHelper.None;
 			}
@@ -71,8 +71,8 @@ public sealed partial class MissionScreen
 
 		if (state.FrameCycle.HasValue())
 		{
-			state.FrameCycle.GetValue().oik = state.FrameCycle.GetValue().oik + deltaTime;
-			if (state.FrameCycle.GetValue().oik >= state.FrameCycle.GetValue().oij.Length / GameConstants.ViewAngle)
+			state.FrameCycle.GetValue().Elapsed = state.FrameCycle.GetValue().Elapsed + deltaTime;
+			if (state.FrameCycle.GetValue().Elapsed >= state.FrameCycle.GetValue().Frames.Length / GameConstants.FrameCycleRate)
 			{
 				state.FrameCycle = MaybeHelper.None;
 			}
@@ -106,9 +106,9 @@ public sealed partial class MissionScreen
 				}
 				else
 				{
-					state.Shake.GetValue().ohn = state.Shake.GetValue().ohn + deltaTime;
+					state.Shake.GetValue().Elapsed = state.Shake.GetValue().Elapsed + deltaTime;
 
-					if (state.Shake.GetValue().ohn >= (SelectAlpha + (state.Shake.GetValue().oho - 1) * SmallAlpha))
+					if (state.Shake.GetValue().Elapsed >= (SelectAlpha + (state.Shake.GetValue().oho - 1) * SmallAlpha))
 					{
 						state.Shake = MaybeHelper.None;
 					}
@@ -123,44 +123,44 @@ public sealed partial class MissionScreen
 			state.Slide = new UnitAnimationState.SlideState()
 			{
 				oif = -ShadowAlpha,
-				oih = true,
-				oii = false
+				IsIntro = true,
+				IsEnding = false
 			};
 		}
 		else if (state.Slide.HasValue())
 		{
 			state.Slide.GetValue().oif = state.Slide.GetValue().oif + deltaTime;
 
-			if (state.Slide.GetValue().oih)
+			if (state.Slide.GetValue().IsIntro)
 			{
 				// The intro is 16 frames long. After it, oif restarts at 0 and counts through the
 				// looping clip.
-				if (state.Slide.GetValue().oif >= 16f / GameConstants.MinViewHeight)
+				if (state.Slide.GetValue().oif >= 16f / GameConstants.AnimationFrameRate)
 				{
 					state.Slide.GetValue().oif = 0;
-					state.Slide.GetValue().oih = false;
+					state.Slide.GetValue().IsIntro = false;
 				}
 			}
 			else
 			{
-				float loopLength = GameAccessors.GetStateManager().caq.drv.ebt.Length / GameConstants.MinViewHeight;
+				float loopLength = GameAccessors.GetSpriteSheets().Assets.drv.ebt.Length / GameConstants.AnimationFrameRate;
 
 				if (state.Slide.GetValue().oif >= loopLength)
 				{
-					state.Slide.GetValue().oif = Utility.ook(state.Slide.GetValue().oif, loopLength);
+					state.Slide.GetValue().oif = Utility.Repeat(state.Slide.GetValue().oif, loopLength);
 				}
 			}
 
-			if (!state.Slide.GetValue().oii && !unit.IsDisabled)
+			if (!state.Slide.GetValue().IsEnding && !unit.IsDisabled)
 			{
 				state.StartSlide(0f);
 			}
-			else if (state.Slide.GetValue().oii)
+			else if (state.Slide.GetValue().IsEnding)
 			{
-				state.Slide.GetValue().oig = state.Slide.GetValue().oig + deltaTime;
-				// Once oii is set, the 9-frame hit clip runs on oig and then the whole slide state
+				state.Slide.GetValue().EndElapsed = state.Slide.GetValue().EndElapsed + deltaTime;
+				// Once IsEnding is set, the 9-frame hit clip runs on EndElapsed and then the whole slide state
 				// is dropped. The loop clip below stops drawing after its first 2 frames.
-				if (state.Slide.GetValue().oig >= 9f / GameConstants.MinViewHeight)
+				if (state.Slide.GetValue().EndElapsed >= 9f / GameConstants.AnimationFrameRate)
 				{
 					state.Slide = MaybeHelper.None;
 				}
@@ -190,7 +190,7 @@ public sealed partial class MissionScreen
 		if (state.WaitTime.HasValue())
 		{
 			state.WaitTime = state.WaitTime.GetValue() + deltaTime;
-			if (state.WaitTime.GetValue() >= GameAccessors.GetStateManager().caq.drv.ech.Length / GameConstants.MinViewHeight)
+			if (state.WaitTime.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ech.Length / GameConstants.AnimationFrameRate)
 			{
 				state.WaitTime = MaybeHelper.None;
 				// Same -deltaTime trick: the Angle block below adds deltaTime this frame, so the
@@ -203,7 +203,7 @@ public sealed partial class MissionScreen
 		if (state.Weight.HasValue())
 		{
 			state.Weight = state.Weight.GetValue() + deltaTime;
-			if (state.Weight.GetValue() >= GameAccessors.GetStateManager().caq.drv.ecj.Length / GameConstants.MinViewHeight)
+			if (state.Weight.GetValue() >= GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length / GameConstants.AnimationFrameRate)
 			{
 				state.Weight = MaybeHelper.None;
 			}
@@ -211,7 +211,7 @@ public sealed partial class MissionScreen
 
 		if (state.Angle.HasValue())
 		{
-			float angleLength = GameAccessors.GetStateManager().caq.drv.ecd.Length / GameConstants.MinViewHeight;
+			float angleLength = GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length / GameConstants.AnimationFrameRate;
 			state.Angle = state.Angle.GetValue() + deltaTime;
 
 			if (state.Angle.GetValue() >= angleLength)
@@ -220,7 +220,7 @@ public sealed partial class MissionScreen
 				// cooldown is over, the flash clip (Weight) takes over.
 				if (unit.IsOnCooldown())
 				{
-					state.Angle = Utility.ook(state.Angle.GetValue(), angleLength);
+					state.Angle = Utility.Repeat(state.Angle.GetValue(), angleLength);
 				}
 				else
 				{
@@ -238,12 +238,12 @@ public sealed partial class MissionScreen
 		Maybe<Texture> shadow = MaybeHelper.None;
 		bool highlighted = false;
 
-		if (state.Transition.HasValue() && state.Transition.GetValue().ohy >= 0)
+		if (state.Transition.HasValue() && state.Transition.GetValue().Elapsed >= 0)
 		{
-			int frame = Utility.oof((int)(state.Transition.GetValue().ohy * GameConstants.MinViewHeight), 0, state.Transition.GetValue().ohz.Length - 1);
-			sprite = state.Transition.GetValue().ohz[frame];
+			int frame = Utility.Clamp((int)(state.Transition.GetValue().Elapsed * GameConstants.AnimationFrameRate), 0, state.Transition.GetValue().Frames.Length - 1);
+			sprite = state.Transition.GetValue().Frames[frame];
 
-			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().oic && !unit.IsFlipped)
+			if (unit.Type == UnitType.USSR_Helicopter_Mi24_Transport && state.Transition.GetValue().HoldLastFrame && !unit.IsFlipped)
 			{
 				// Only the shadow index is delayed by 16 frames, because the body sprite was
 				// already taken from the undelayed frame. Max keeps the index from going negative
@@ -253,20 +253,20 @@ public sealed partial class MissionScreen
 
 			// A shadow clip shorter than the body clip holds its last frame. An empty clip leaves
 			// shadow unset, and the fallback below fills it in.
-			if (frame < state.Transition.GetValue().oia.Length)
+			if (frame < state.Transition.GetValue().ShadowFrames.Length)
 			{
-				shadow = state.Transition.GetValue().oia[frame];
+				shadow = state.Transition.GetValue().ShadowFrames[frame];
 			}
-			else if (state.Transition.GetValue().oia.Length != 0)
+			else if (state.Transition.GetValue().ShadowFrames.Length != 0)
 			{
-				shadow = state.Transition.GetValue().oia.Last();
+				shadow = state.Transition.GetValue().ShadowFrames.Last();
 			}
 		}
-		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ohr || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
+		else if (forceAnimate || state.Blink.HasValue() && state.Blink.GetValue().ShowsWreck || state.Sequence.HasValue() || state.Fade.HasValue() || state.Transition.HasValue())
 		{
-			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when ohu
+			// Highlight frames are used only from 1.1 s of the 2 s blink onward, and only when LeavesCorpse
 			// is set.
-			highlighted = state.Blink.HasValue() && state.Blink.GetValue().ohq >= 1.1f && state.Blink.GetValue().ohu;
+			highlighted = state.Blink.HasValue() && state.Blink.GetValue().Elapsed >= 1.1f && state.Blink.GetValue().LeavesCorpse;
 
 			Texture[] frames;
 			Texture[] shadowFrames;
@@ -292,9 +292,9 @@ public sealed partial class MissionScreen
 				shadowFrames = animationSet.Victory;
 			}
 
-			state.Progress = Utility.ook(state.Progress + deltaTime, frames.Length / GameConstants.MinViewHeight);
+			state.Progress = Utility.Repeat(state.Progress + deltaTime, frames.Length / GameConstants.AnimationFrameRate);
 
-			int index = Utility.oof((int)(state.Progress * GameConstants.MinViewHeight), 0, frames.Length - 1);
+			int index = Utility.Clamp((int)(state.Progress * GameConstants.AnimationFrameRate), 0, frames.Length - 1);
 			sprite = frames[index];
 
 			if (shadowFrames.Length != 0)
@@ -315,15 +315,15 @@ public sealed partial class MissionScreen
 		{
 			if (isLandedHelicopter)
 			{
-				shadow = Utility.opl(animationSet.Flee);
+				shadow = Utility.FirstOrNone(animationSet.Flee);
 			}
 			else if (IsUnitAnimating(unit))
 			{
-				shadow = Utility.opl(animationSet.Retreat);
+				shadow = Utility.FirstOrNone(animationSet.Retreat);
 			}
 			else
 			{
-				shadow = Utility.opl(animationSet.Victory);
+				shadow = Utility.FirstOrNone(animationSet.Victory);
 			}
 		}
 
@@ -335,39 +335,39 @@ public sealed partial class MissionScreen
 		foreach (AnimationBinding binding in GetUnitIcon(unit, MaybeHelper.None))
 		{
 			iconTexture = binding.Animations.Idle[0];
-			iconOverlay = Utility.opl(binding.Override.Map<Texture>(DelegateCache.Instance.GetFirstTexture));
+			iconOverlay = Utility.FirstOrNone(binding.Override.Map<Texture>(DelegateCache.Instance.GetFirstTexture));
 			iconOffset = binding.Offset;
 		}
 
 		Maybe<Texture[]> deathEffect = MaybeHelper.None;
 		if (state.WaitTime.HasValue() && state.WaitTime.GetValue() >= 0)
 		{
-			Texture[] explosion = GameAccessors.GetStateManager().caq.drv.ech;
-			Texture[] backdrop = GameAccessors.GetStateManager().caq.drv.ecg;
+			Texture[] explosion = GameAccessors.GetSpriteSheets().Assets.drv.ech;
+			Texture[] backdrop = GameAccessors.GetSpriteSheets().Assets.drv.ecg;
 
-			int explosionFrame = Utility.oof((int)(state.WaitTime.GetValue() * GameConstants.MinViewHeight), 0, explosion.Length - 1);
+			int explosionFrame = Utility.Clamp((int)(state.WaitTime.GetValue() * GameConstants.AnimationFrameRate), 0, explosion.Length - 1);
 			// Lines up the backdrop so it ends on the explosion's last frame. Example: explosion
 			// 20 frames, backdrop 8: the backdrop starts at explosion frame 12, and frames 0–11
-			// use cac instead.
+			// use EmptyTexture instead.
 			int backdropFrame = explosionFrame - explosion.Length + backdrop.Length;
-			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetStateManager().cac, explosion[explosionFrame] };
+			deathEffect = new Texture[] { backdropFrame >= 0 ? backdrop[backdropFrame] : GameAccessors.GetSpriteSheets().EmptyTexture, explosion[explosionFrame] };
 		}
 		else if (state.Weight.HasValue())
 		{
-			int flashFrame = Utility.oof((int)(state.Weight.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecj.Length - 1);
+			int flashFrame = Utility.Clamp((int)(state.Weight.GetValue() * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecj.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().caq.drv.eci[flashFrame],
-				GameAccessors.GetStateManager().caq.drv.ecj[flashFrame]
+				GameAccessors.GetSpriteSheets().Assets.drv.eci[flashFrame],
+				GameAccessors.GetSpriteSheets().Assets.drv.ecj[flashFrame]
 			};
 		}
 		else if (state.Angle.HasValue())
 		{
-			int dirtFrame = Utility.oof((int)(state.Angle.GetValue() * GameConstants.MinViewHeight), 0, GameAccessors.GetStateManager().caq.drv.ecd.Length - 1);
+			int dirtFrame = Utility.Clamp((int)(state.Angle.GetValue() * GameConstants.AnimationFrameRate), 0, GameAccessors.GetSpriteSheets().Assets.drv.ecd.Length - 1);
 			deathEffect = new Texture[]
 			{
-				GameAccessors.GetStateManager().caq.drv.ecc[dirtFrame],
-				GameAccessors.GetStateManager().caq.drv.ecd[dirtFrame]
+				GameAccessors.GetSpriteSheets().Assets.drv.ecc[dirtFrame],
+				GameAccessors.GetSpriteSheets().Assets.drv.ecd[dirtFrame]
 			};
 		}
 
@@ -376,16 +376,16 @@ public sealed partial class MissionScreen
 
 		if (state.Blink.HasValue())
 		{
-			effectAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 2, 1, 0);
+			effectAlpha = Utility.Remap(state.Blink.GetValue().Elapsed, 1.1f, 2, 1, 0);
 
-			if (state.Blink.GetValue().ohr)
+			if (state.Blink.GetValue().ShowsWreck)
 			{
 				spriteAlpha = effectAlpha;
 			}
 		}
 		else if (state.Hold.HasValue())
 		{
-			effectAlpha = Utility.oor(state.Hold.GetValue(), 0, 0.75f, 0, 1);
+			effectAlpha = Utility.Remap(state.Hold.GetValue(), 0, 0.75f, 0, 1);
 			spriteAlpha = effectAlpha;
 		}
 
@@ -404,15 +404,15 @@ public sealed partial class MissionScreen
 		// position.
 		if (state.TryGetFrameBlend(out fromFrame, out toFrame, out blend))
 		{
-			position = Utility.ooo(fromFrame.Position, toFrame.Position, blend);
+			position = Utility.Lerp(fromFrame.Position, toFrame.Position, blend);
 			mirror = toFrame.Flip;
 			sprite = fromFrame.Sprite.GetValueOrDefault(sprite.GetValue());
 			shadow = fromFrame.Overlay.OrElse(shadow);
 
-			rotation = Utility.oom(fromFrame.Rotation, toFrame.Rotation, blend);
-			verticalOffset = Utility.oom(fromFrame.Opacity, toFrame.Opacity, blend);
+			rotation = Utility.Lerp(fromFrame.Rotation, toFrame.Rotation, blend);
+			verticalOffset = Utility.Lerp(fromFrame.VerticalOffset, toFrame.VerticalOffset, blend);
 
-			float frameAlpha = Utility.oom(fromFrame.Duration, toFrame.Duration, blend);
+			float frameAlpha = Utility.Lerp(fromFrame.Alpha, toFrame.Alpha, blend);
 			spriteAlpha = spriteAlpha * frameAlpha;
 			effectAlpha = effectAlpha * frameAlpha;
 
@@ -435,7 +435,7 @@ public sealed partial class MissionScreen
 		// Transition facing wins over sequence facing; Myriad units below are never mirrored.
 		if (state.Transition.HasValue())
 		{
-			mirror = state.Transition.GetValue().oib;
+			mirror = state.Transition.GetValue().Facing;
 		}
 
 		if (unit.Type == UnitType.Myriad_Swarm || unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
@@ -452,7 +452,7 @@ public sealed partial class MissionScreen
 
 		bool showDetected = unit.Owner == session.GetActiveTeam() && state.IsIdle() && (!unit.IsAvailable() || !unit.IsActive && unit.IsVisible && !requireDetection || unit.IsDetected);
 		// Moves at a rate of 1 per 0.3 s: up while showDetected, down otherwise.
-		state.Elapsed = Utility.ooh(state.Elapsed + (showDetected ? 1 : -1) * deltaTime / 0.3f);
+		state.Elapsed = Utility.Clamp01(state.Elapsed + (showDetected ? 1 : -1) * deltaTime / 0.3f);
 
 		// The destroyed hive ignores the caller's opacity.
 		if (unit.Type != UnitType.Myriad_Hive_Destroyed)
@@ -466,9 +466,9 @@ public sealed partial class MissionScreen
 			SortableSprite shadowSprite = SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, shadow.GetValue(), position + anchor, mirror, effectAlpha, false, 0);
 			shadowSprite.Scale = definition.Speed;
 
-			if (GetRules().ftr)
+			if (GetRules().IsBlast)
 			{
-				shadowSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bqx;
+				shadowSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().ActiveSlot;
 			}
 
 			draw(shadowSprite);
@@ -478,7 +478,7 @@ public sealed partial class MissionScreen
 		{
 			// The air shadow strength rises at 1 per second while flipped and falls twice as fast
 			// otherwise.
-			state.Duration = Utility.ooh(state.Duration + (unit.IsFlipped ? deltaTime : -2f * deltaTime));
+			state.Duration = Utility.Clamp01(state.Duration + (unit.IsFlipped ? deltaTime : -2f * deltaTime));
 
 			Vector2 origin = definition.Origin;
 
@@ -490,22 +490,22 @@ public sealed partial class MissionScreen
 			// Air shadow effect
 
 			Maybe<Texture[]> airIndicator = MaybeHelper.None;
-			Terrain terrain = session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(unit.Location);
+			Terrain terrain = session.CurrentMission().GetMap().GetTerrain(unit.Location);
 
 			if (terrain == Terrain.Sea)
 			{
-				airIndicator = GameAccessors.GetStateManager().caq.drv.ebm;
+				airIndicator = GameAccessors.GetSpriteSheets().Assets.drv.ebm;
 			}
 			else if (terrain == Terrain.Road)
 			{
-				airIndicator = GameAccessors.GetStateManager().caq.drv.ebn;
+				airIndicator = GameAccessors.GetSpriteSheets().Assets.drv.ebn;
 			}
 
 			if (airIndicator.HasValue())
 			{
-				// This clip always plays at 30 frames per second, not at MinViewHeight. Example:
+				// This clip always plays at 30 frames per second, not at AnimationFrameRate. Example:
 				// 60 frames loop every 2 s.
-				var indicatorFrame = Utility.oof((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
+				var indicatorFrame = Utility.Clamp((int)(Time.GetLoopingCounter(SimTime.FromSeconds(airIndicator.GetValue().Length / 30f)) * airIndicator.GetValue().Length), 0, airIndicator.GetValue().Length - 1);
 				draw(SortableSprite.Create(SortingLayer.Shadow, position, SortingSubLayer.Normal, airIndicator.GetValue()[indicatorFrame],
 					position + anchor + origin, mirror, effectAlpha * state.Duration, true, 0));
 			}
@@ -547,7 +547,7 @@ public sealed partial class MissionScreen
 			if (highlighted)
 			{
 				overlaySprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
-				overlaySprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+				overlaySprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().TintShader;
 			}
 
 			draw(overlaySprite);
@@ -555,11 +555,11 @@ public sealed partial class MissionScreen
 
 		if (unit.Type == UnitType.Myriad_Hive || unit.Type == UnitType.Myriad_Hive_Destroyed)
 		{
-			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
+			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetSpriteSheets().Assets.dtj.ehm.eht, position, Mirror.None, 1, true, 0));
 
 			if (unit.Type == UnitType.Myriad_Hive)
 			{
-				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetStateManager().caq.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
+				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, GameAccessors.GetSpriteSheets().Assets.dtj.ehm.ehu, position, Mirror.None, effectAlpha, true, 0));
 			}
 		}
 
@@ -581,20 +581,20 @@ public sealed partial class MissionScreen
 		if (unit.Transport.HasValue() && !state.Transition.HasValue())
 		{
 			Texture[] transportFrames = IsUnitAnimating(unit) ? (animationSet.Burning) : animationSet.Alert;
-			int transportFrame = Utility.oof((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.MinViewHeight))), 0, transportFrames.Length - 1);
+			int transportFrame = Utility.Clamp((int)(transportFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(transportFrames.Length / GameConstants.AnimationFrameRate))), 0, transportFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, transportFrames[transportFrame], position + anchor, mirror, spriteAlpha, true, 0));
 		}
 
 		if (unit.Type == UnitType.Myriad_Hive)
 		{
-			Texture[] lowerFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehw;
-			int lowerFrame = Utility.oof((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.MinViewHeight))), 0, lowerFrames.Length - 1);
+			Texture[] lowerFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehw;
+			int lowerFrame = Utility.Clamp((int)(lowerFrames.Length * Time.GetLoopingCounter(SimTime.FromSeconds(lowerFrames.Length / GameConstants.AnimationFrameRate))), 0, lowerFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, lowerFrames[lowerFrame], position + anchor, Mirror.None, effectAlpha * 0.6f, true, 0));
 
-			state.Clock = Utility.ook(state.Clock + deltaTime, GameConstants.ScrollMargin);
+			state.Clock = Utility.Repeat(state.Clock + deltaTime, GameConstants.ScrollMargin);
 
-			Texture[] shaftFrames = GameAccessors.GetStateManager().caq.dtj.ehk.ehx;
-			int shaftFrame = Utility.oof((int)(state.Clock * GameConstants.MinViewHeight), 0, shaftFrames.Length - 1);
+			Texture[] shaftFrames = GameAccessors.GetSpriteSheets().Assets.dtj.ehk.ehx;
+			int shaftFrame = Utility.Clamp((int)(state.Clock * GameConstants.AnimationFrameRate), 0, shaftFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, shaftFrames[shaftFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 		}
 
@@ -612,38 +612,38 @@ public sealed partial class MissionScreen
 			if (highlighted)
 			{
 				iconSprite.Tint = Color.White.WithAlpha(effectAlpha * effectAlpha);
-				iconSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().bre;
+				iconSprite.Target = (Maybe<SaveFileInfo>)GameAccessors.GetSlotTable().TintShader;
 			}
 
 			draw(iconSprite);
 		}
 
-		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().oik >= 0)
+		if (state.FrameCycle.HasValue() && state.FrameCycle.GetValue().Elapsed >= 0)
 		{
-			Texture[] cycleFrames = state.FrameCycle.GetValue().oij;
-			int cycleFrame = Utility.oof((int)(state.FrameCycle.GetValue().oik * GameConstants.ViewAngle), 0, cycleFrames.Length - 1);
+			Texture[] cycleFrames = state.FrameCycle.GetValue().Frames;
+			int cycleFrame = Utility.Clamp((int)(state.FrameCycle.GetValue().Elapsed * GameConstants.FrameCycleRate), 0, cycleFrames.Length - 1);
 			draw(SortableSprite.Create(layer, position, SortingSubLayer.Above, cycleFrames[cycleFrame], position + anchor, mirror, effectAlpha, true, 0));
 		}
 
 		if (state.Slide.HasValue() && state.Slide.GetValue().oif >= 0)
 		{
-			if (state.Slide.GetValue().oih)
+			if (state.Slide.GetValue().IsIntro)
 			{
-				Texture[] introFrames = GameAccessors.GetStateManager().caq.drv.ebu;
-				int introFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, introFrames.Length - 1);
+				Texture[] introFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebu;
+				int introFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.AnimationFrameRate), 0, introFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, introFrames[introFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
-			else if (state.Slide.GetValue().oig < 2f / GameConstants.MinViewHeight)
+			else if (state.Slide.GetValue().EndElapsed < 2f / GameConstants.AnimationFrameRate)
 			{
-				Texture[] loopFrames = GameAccessors.GetStateManager().caq.drv.ebt;
-				int loopFrame = Utility.oof((int)(state.Slide.GetValue().oif * GameConstants.MinViewHeight), 0, loopFrames.Length - 1);
+				Texture[] loopFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebt;
+				int loopFrame = Utility.Clamp((int)(state.Slide.GetValue().oif * GameConstants.AnimationFrameRate), 0, loopFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, loopFrames[loopFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 
-			if (state.Slide.GetValue().oii && state.Slide.GetValue().oig >= 0)
+			if (state.Slide.GetValue().IsEnding && state.Slide.GetValue().EndElapsed >= 0)
 			{
-				Texture[] hitFrames = GameAccessors.GetStateManager().caq.drv.ebs;
-				int hitFrame = Utility.oof((int)(state.Slide.GetValue().oig * GameConstants.MinViewHeight), 0, hitFrames.Length - 1);
+				Texture[] hitFrames = GameAccessors.GetSpriteSheets().Assets.drv.ebs;
+				int hitFrame = Utility.Clamp((int)(state.Slide.GetValue().EndElapsed * GameConstants.AnimationFrameRate), 0, hitFrames.Length - 1);
 				draw(SortableSprite.Create(layer, position, SortingSubLayer.Normal, hitFrames[hitFrame], position + anchor, Mirror.None, effectAlpha, true, 0));
 			}
 		}
@@ -664,8 +664,8 @@ public sealed partial class MissionScreen
 
 		if (state.Sequence.HasValue())
 		{
-			Vector2 start = state.Sequence.GetValue().oie.First().Position;
-			Vector2 end = state.Sequence.GetValue().oie.Last().Position;
+			Vector2 start = state.Sequence.GetValue().Frames.First().Position;
+			Vector2 end = state.Sequence.GetValue().Frames.Last().Position;
 			// Fraction of the path covered. Example: halfway gives both markers a weight of 0.5.
 			float travelled = Vector2.Distance(start, position) / Vector2.Distance(start, end);
 
@@ -683,19 +683,19 @@ public sealed partial class MissionScreen
 
 			if (state.Blink.HasValue())
 			{
-				if (!state.Blink.GetValue().ohs && state.Blink.GetValue().ohq > 1.1f)
+				if (!state.Blink.GetValue().ShowsBody && state.Blink.GetValue().Elapsed > 1.1f)
 				{
 					barAlpha = 0;
 				}
-				else if (state.Blink.GetValue().oht)
+				else if (state.Blink.GetValue().IsEaten)
 				{
-					barAlpha = Utility.oor(state.Blink.GetValue().ohq, 1.1f, 1.55f, 1, 0);
+					barAlpha = Utility.Remap(state.Blink.GetValue().Elapsed, 1.1f, 1.55f, 1, 0);
 				}
 			}
 
 			barAlpha = barAlpha * GetHexFadeFactor(unit.Location, 0);
 
-			Unit barUnit = state.Target.HasValue() ? state.Target.GetValue().ohx : unit;
+			Unit barUnit = state.Target.HasValue() ? state.Target.GetValue().TargetUnit : unit;
 			int previousHealth = 0;
 
 			// With no max health, the full cost is passed as previous health, so the bar receives
@@ -707,13 +707,13 @@ public sealed partial class MissionScreen
 			else if (state.Shake.HasValue() && state.Shake.GetValue().ohm >= 0)
 			{
 				previousHealth = state.Shake.GetValue().oho;
-				if (state.Shake.GetValue().ohn >= SelectAlpha)
+				if (state.Shake.GetValue().Elapsed >= SelectAlpha)
 				{
 					// One point is taken at SelectAlpha and one more every SmallAlpha after it.
 					// Example: oho = 3 shows 2 from SelectAlpha and 1 from SelectAlpha +
 					// SmallAlpha. At SelectAlpha + 2*SmallAlpha the shake timer above has already
 					// cleared the state, so the drop never counts past oho.
-					previousHealth = previousHealth - ((int)((state.Shake.GetValue().ohn - SelectAlpha) / SmallAlpha) + 1);
+					previousHealth = previousHealth - ((int)((state.Shake.GetValue().Elapsed - SelectAlpha) / SmallAlpha) + 1);
 				}
 			}
 
@@ -739,14 +739,14 @@ public sealed partial class MissionScreen
 				// The progress fade applies only when opacity is exactly 1.
 				if (opacity == 1)
 				{
-					overlayAlpha = overlayAlpha * Utility.oor(state.GetNormalizedProgress(), 0, 1, 1, HighlightAlpha);
+					overlayAlpha = overlayAlpha * Utility.Remap(state.GetNormalizedProgress(), 0, 1, 1, HighlightAlpha);
 				}
 
 				List<SortableSprite> barSprites = new List<SortableSprite>();
 
-				if (state.Transition.HasValue() && state.Transition.GetValue().oic)
+				if (state.Transition.HasValue() && state.Transition.GetValue().HoldLastFrame)
 				{
-					float transitionProgress = Utility.ooh(state.Transition.GetValue().ohy * GameConstants.MinViewHeight / state.Transition.GetValue().ohz.Length);
+					float transitionProgress = Utility.Clamp01(state.Transition.GetValue().Elapsed * GameConstants.AnimationFrameRate / state.Transition.GetValue().Frames.Length);
 					QueueUnitOverlays(new SpriteSource(barSprites.Add), position, barUnit, PlayerTeam, 0, TextAlignment.Center, overlayAlpha, unit.ChildUnits.Count, previousHealth, ColorMode.Width50, transitionProgress);
 				}
 				else
@@ -786,10 +786,10 @@ public sealed partial class MissionScreen
 	/// </summary>
 	private void PlayHexEffect(Hex hex)
 	{
-		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetStateManager().caq.drv.ecb, 0);
+		var effect = CreateSingleHexEffect(SortingLayer.VerticalElement, SortingSubLayer.Above, HexToScreen(hex), Mirror.None, GameAccessors.GetSpriteSheets().Assets.drv.ecb, 0);
 		effect.IsVisible = true;
 
-		Audio.PlaySound(GameAccessors.GetAudioManager().fva.fvh.fvl, false, 0f, 0f, false, 1f);
+		Audio.PlaySound(GameAccessors.GetSoundBank().Groups.fvh.fvl, false, 0f, 0f, false, 1f);
 	}
 
 	/// <summary>
@@ -807,20 +807,20 @@ public sealed partial class MissionScreen
 
 		if (completeScreen.HasValue())
 		{
-			alpha = Utility.oor(completeScreen.GetValue().ElapsedTime, 0, 0.5f, 1, 0);
+			alpha = Utility.Remap(completeScreen.GetValue().ElapsedTime, 0, 0.5f, 1, 0);
 			minRow = 9;
 			maxRow = 13;
 		}
 		else if (PendingAlpha.HasValue())
 		{
-			bool extended = session.CurrentMission().jqw;
+			bool extended = session.CurrentMission().IsTutorial;
 			float time = PendingAlpha.GetValue();
 
 			// Before 1.333 s the 0–0.333 s window applies. After that, the 1.933–2.333 s window
 			// applies, or 3.933–4.333 s when IsHighlighted.
 			float fade = time < 1.3333334f
-				? Utility.oor(time, 0, 0.33333334f, 0, 1)
-				: IsHighlighted ? Utility.oor(time, 3.9333334f, 4.3333335f, 1, 0) : Utility.oor(time, 1.9333333f, 2.3333333f, 1, 0);
+				? Utility.Remap(time, 0, 0.33333334f, 0, 1)
+				: IsHighlighted ? Utility.Remap(time, 3.9333334f, 4.3333335f, 1, 0) : Utility.Remap(time, 1.9333333f, 2.3333333f, 1, 0);
 
 			alpha = 1 - fade;
 
@@ -875,10 +875,10 @@ public sealed partial class MissionScreen
 				{
 					// For the Mi24 transport when not at high height, the height change waits
 					// until progress passes 0.35.
-					progress = Utility.oor(progress, 0.35f, 1.0f, 0.0f, 1.0f);
+					progress = Utility.Remap(progress, 0.35f, 1.0f, 0.0f, 1.0f);
 				}
 
-				offsetY = offsetY + (useHighHeight ? Utility.oom(lowHeight, highHeight, Utility.oow(Utility.ooh(progress * 1.4f))) : Utility.oom(highHeight, lowHeight, Utility.oow(progress)));
+				offsetY = offsetY + (useHighHeight ? Utility.Lerp(lowHeight, highHeight, Utility.EaseInOut(Utility.Clamp01(progress * 1.4f))) : Utility.Lerp(highHeight, lowHeight, Utility.EaseInOut(progress)));
 			}
 			else
 			{
@@ -929,12 +929,12 @@ public sealed partial class MissionScreen
 		{
 			// Indexed by childCount - 1, so these arrays need at least childCount entries.
 			Texture separator = (unit.Owner == team ?
-				GameAccessors.GetStateManager().cap.ccz.cld
-				: GameAccessors.GetStateManager().cap.ccz.clf)[childCount - 1];
+				GameAccessors.GetSpriteSheets().Interface.ccz.cld
+				: GameAccessors.GetSpriteSheets().Interface.ccz.clf)[childCount - 1];
 
 			draw(SortableSprite.CreateOverlay(separator, bounds.BottomLeft + new Vector2(8 - separator.GetWidth(), 0),
 				tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccz.cle[childCount - 1]));
+				GameAccessors.GetSpriteSheets().Interface.ccz.cle[childCount - 1]));
 		}
 
 		if (showSpotIcon)
@@ -943,17 +943,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				spotIcon = GameAccessors.GetStateManager().cap.ccy.cdh;
+				spotIcon = GameAccessors.GetSpriteSheets().Interface.ccy.cdh;
 			}
 			else
 			{
 				spotIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().cap.ccy.cdf
-					: GameAccessors.GetStateManager().cap.ccy.cdi;
+					GameAccessors.GetSpriteSheets().Interface.ccy.cdf
+					: GameAccessors.GetSpriteSheets().Interface.ccy.cdi;
 			}
 
 			draw(SortableSprite.CreateOverlay(spotIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccy.cdg));
+				GameAccessors.GetSpriteSheets().Interface.ccy.cdg));
 		}
 		else if (showSquadIcon)
 		{
@@ -961,17 +961,17 @@ public sealed partial class MissionScreen
 
 			if ((mode & ColorMode.ShowPreviousHp) == ColorMode.ShowPreviousHp)
 			{
-				squadIcon = GameAccessors.GetStateManager().cap.ccy.cdl;
+				squadIcon = GameAccessors.GetSpriteSheets().Interface.ccy.cdl;
 			}
 			else
 			{
 				squadIcon = unit.Owner == team ?
-					GameAccessors.GetStateManager().cap.ccy.cdj
-					: GameAccessors.GetStateManager().cap.ccy.cdm;
+					GameAccessors.GetSpriteSheets().Interface.ccy.cdj
+					: GameAccessors.GetSpriteSheets().Interface.ccy.cdm;
 			}
 
 			draw(SortableSprite.CreateOverlay(squadIcon, bounds.BottomRight + new Vector2(isVehicle ? -8 : -14, 0), tint, SortingLayer.HealthbarsAndStatusIcons, Mirror.None,
-				GameAccessors.GetStateManager().cap.ccy.cdk));
+				GameAccessors.GetSpriteSheets().Interface.ccy.cdk));
 		}
 	}
 }

@@ -27,7 +27,7 @@ public sealed class Script
         var lineIndex = -1;
         Maybe<UnitTypeInfo> lastSpeaker = MaybeHelper.None;
         var sounds = new Dictionary<string, Sound>();
-        foreach (var sound in Enumerable.Concat<Sound>(GameAccessors.GetAudioManager().fvd, GameAccessors.GetAudioManager().fvc.gbm))
+        foreach (var sound in Enumerable.Concat<Sound>(GameAccessors.GetSoundBank().SingleSounds, GameAccessors.GetSoundBank().fvc.ScriptSounds))
         {
             // Keys are lower-cased asset names. Dictionary.Add throws if two sounds from the two
             // collections share a name after lower-casing, and that fails the whole load.
@@ -68,7 +68,7 @@ public sealed class Script
                 // Speaker names are matched case-insensitively through ToUpper. This check runs
                 // before any command check, so a unit style whose upper-cased name equals a
                 // command name is read as dialogue, not as that command.
-                characterInfo = Utility.opl<UnitTypeInfo>(StyleTable.AllStyles.Where((UnitTypeInfo characterInfo2) => characterInfo2.Name.ToUpper() == characterName));
+                characterInfo = Utility.FirstOrNone<UnitTypeInfo>(StyleTable.AllStyles.Where((UnitTypeInfo characterInfo2) => characterInfo2.Name.ToUpper() == characterName));
             }
 
             for (var i2 = 2; i2 < tokens.Count; i2++)
@@ -167,8 +167,8 @@ public sealed class Script
                 }
 
                 // If no volume is given, it stays at 0 and is raised to
-                // GameConstants.SelectionMargin. The stored volume is never below that value.
-                volume = Math.Max(volume, GameConstants.SelectionMargin);
+                // GameConstants.MinScriptSoundVolume. The stored volume is never below that value.
+                volume = Math.Max(volume, GameConstants.MinScriptSoundVolume);
                 events.Add(ScriptEvent.PlayOrStopSound2(maybe.GetValue(), isStopCommand, isLooping, volume, pitch));
                 continue;
             }

@@ -22,10 +22,8 @@ public struct SimTime : IComparable<SimTime> {
     public float ToSeconds() {
         // A float keeps only about seven significant digits, so large tick counts lose precision
         // here.
-        return (float)Ticks / (float)GameEnvironment.PerformanceFrequency;
+        return Ticks / (float)GameEnvironment.PerformanceFrequency;
     }
-
-    public float ffx() => ToSeconds();
 
     public float ToMilliseconds() {
         return ToSeconds() * 1000f;

@@ -44,13 +44,13 @@ public sealed class SolitaireScreen : IScreen
         // C# % keeps the sign of the left operand, so the result is in -1999..1999. The same value
         // chooses the deal, the tracked seed and the history key, so all three must keep calling
         // this one method.
-        return GameLogic.Instance.IniSettings.GetMouseSensitivity() % 2000;
+        return GameLogic.Instance.IniSettings.GetSolitaireDealNumber() % 2000;
     }
 
     // ------------------------------------------------------------------------
     void EnsureCorrectRandomSeedForToday()
     {
-        GameLogic.Instance.ScoreManager.lbn(GetRandomSeedForToday());
+        GameLogic.Instance.ScoreManager.EnsureDailyBoard(GetRandomSeedForToday());
     }
 
     // ------------------------------------------------------------------------
@@ -67,58 +67,58 @@ public sealed class SolitaireScreen : IScreen
     public void Update(float dt)
     {
         // ---------
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cax, Vector2.Zero);
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cax, Vector2.Zero);
 
         Maybe<string> helpText = MaybeHelper.None;
         Maybe<string> prevText = MaybeHelper.None;
 
         TextDrawingOptions o;
-        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetWindowManager().geg, TextColor);
+        o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625680), new Vector2(355, 1362), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
         o = o.AlignedCenter();
         o = o.WithTransform(Matrix4.RotationZ(-0.02f));
         o.Draw();
 
-        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbn, new Vector2(67, 1346));
+        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbn, new Vector2(67, 1346));
 
-        // The page index lives in the UiScale accessor. The nav buttons below only ever step it
-        // from 0 to 2. Any other value draws no page and no page buttons.
-        switch (GameLogic.Instance.IniSettings.GetUiScale())
+        // The nav buttons below only ever step the page index from 0 to 2. Any other value draws no
+        // page and no page buttons.
+        switch (GameLogic.Instance.IniSettings.GetSolitaireInfoPage())
         {
             case 0:
                 // Page 0 - Intro
                 // ---------
                 Vector2 DeltaEdicion = new Vector2(0, -16);
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbo, new Vector2(44, 588) + DeltaEdicion);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbo, new Vector2(44, 588) + DeltaEdicion);
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625787)), new Vector2(82, 1266) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
                 // The number shown is the seed plus one, so seed 0 displays as 1.
-                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(string.Format(ResourceStrings.DecodeString(604625764), GetRandomSeedForToday() + 1), new Vector2(640, 1256) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625748)), new Vector2(62, 764) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatLuckyDraw = GameLogic.Instance.IniSettings.GetGameSpeed();
+                int StatLuckyDraw = GameLogic.Instance.IniSettings.GetSolitaireWinCount();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatLuckyDraw.ToString(), new Vector2(631, 751) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604625735)), new Vector2(63, 637) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                int StatHighestScore = GameLogic.Instance.IniSettings.GetSfxVolume();
+                int StatHighestScore = GameLogic.Instance.IniSettings.GetSolitaireHighScore();
 
-                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetWindowManager().gef, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(StatHighestScore.ToString(), new Vector2(628, 625) + DeltaEdicion, GameAccessors.GetFontSet().SolitaireStatFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
@@ -133,44 +133,44 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion1 = new Vector2(7, 5);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626102)), new Vector2(354, 1251), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbp, new Vector2(62, 602) + DeltaEdicion1);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbp, new Vector2(62, 602) + DeltaEdicion1);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626090), new Vector2(100, 1159) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604625997), new Vector2(94, 991) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626345), new Vector2(95, 906) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626304), new Vector2(94, 823) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626238), new Vector2(92, 699) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626198), new Vector2(89, 615) + DeltaEdicion1, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o = o.WithWrapWidth(520);
@@ -185,58 +185,58 @@ public sealed class SolitaireScreen : IScreen
                 // ---------
 
                 Vector2 DeltaEdicion2 = new Vector2(1, -34);
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetWindowManager().geg, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626270)), new Vector2(354, 1251), GameAccessors.GetFontSet().SolitaireTitleFont, TextColor);
                 o = o.AlignedCenter();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbq, new Vector2(57, 668) + DeltaEdicion2);
+                SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbq, new Vector2(57, 668) + DeltaEdicion2);
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626252), new Vector2(68, 1199) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626589), new Vector2(63, 1074) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626685), new Vector2(61, 989) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
-                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
-                o = o.WithLineSpacing(0.77f);
-                o.Draw();
-
-                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626653), new Vector2(61, 905) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626484), new Vector2(59, 780) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
+                o = o.WithTransform(Matrix4.RotationZ(-0.02f));
+                o = o.WithLineSpacing(0.77f);
+                o.Draw();
+
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(638, 1149) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(636, 1064) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626550)), new Vector2(633, 981) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626534)), new Vector2(631, 896) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
                 o.Draw();
 
-                o = SpriteBatch.CreateTextOptionsAt(Utility.opx(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetWindowManager().gee, TextColor);
+                o = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(ResourceStrings.DecodeString(604626511)), new Vector2(629, 729) + DeltaEdicion2, GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
                 o = o.AlignedRight();
                 o = o.WithTransform(Matrix4.RotationZ(-0.02f));
                 o = o.WithLineSpacing(0.77f);
@@ -249,77 +249,77 @@ public sealed class SolitaireScreen : IScreen
         // ------
         if (helpText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbr, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbr.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbr, new Vector2(-65, 352) + GameAccessors.GetSpriteSheets().Solitaire.cbr.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetWindowManager().gee, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(helpText.GetValue(), new Vector2(127, 495), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
 
             var mouseUi1 = Bounds2.WithSize(8, 448, 263, 115);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
-            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().cak.cbt : GameAccessors.GetStateManager().cak.cbs;
-            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.nvp);
+            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetSpriteSheets().Solitaire.cbt : GameAccessors.GetSpriteSheets().Solitaire.cbs;
+            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
                 var campaignStats = GameLogic.Instance.IniSettings;
                 // The left button steps the page back. It is shown only on pages 1 and 2, so the
                 // index never drops below 0.
-                campaignStats.SetUiScale(campaignStats.GetUiScale() - 1);
+                campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() - 1);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
         }
         if (prevText.HasValue())
         {
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbh, new Vector2(-65, 352) + GameAccessors.GetStateManager().cak.cbh.nvp);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbh, new Vector2(-65, 352) + GameAccessors.GetSpriteSheets().Solitaire.cbh.DrawingOrigin);
 
-            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetWindowManager().gee, TextColor);
+            o = SpriteBatch.CreateTextOptionsAt(prevText.GetValue(), new Vector2(546, 488), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             o = o.AlignedRight();
             o = o.WithTransform(Matrix4.RotationZ(-0.02f));
             o.Draw();
 
             var mouseUi1 = Bounds2.WithSize(397, 442, 281, 113);
             bool isMouseOverUi1 = mouseUi1.Contains(InputHelper.GetCursorPosition());
-            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetStateManager().cak.cbm : GameAccessors.GetStateManager().cak.cbl;
-            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.nvp);
+            Texture buttonPicLeft = isMouseOverUi1 ? GameAccessors.GetSpriteSheets().Solitaire.cbm : GameAccessors.GetSpriteSheets().Solitaire.cbl;
+            SpriteBatch.DrawTextureAt(buttonPicLeft, new Vector2(-65, 352) + buttonPicLeft.DrawingOrigin);
             StyleFactory.PlayHoverSound(mouseUi1);
             if (isMouseOverUi1 && InputHelper.IsMouseButtonPressed(MouseButton.Left))
             {
                 var campaignStats = GameLogic.Instance.IniSettings;
                 // The right button steps the page forward. It is shown only on pages 0 and 1, so
                 // the index never rises above 2.
-                campaignStats.SetUiScale(campaignStats.GetUiScale() + 1);
+                campaignStats.SetSolitaireInfoPage(campaignStats.GetSolitaireInfoPage() + 1);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
         }
 
-        var ButtonBackToCampaign = GameAccessors.GetStateManager().cak.caz;
-        var ButtonBackToCampaignDown = GameAccessors.GetStateManager().cak.cay;
+        var ButtonBackToCampaign = GameAccessors.GetSpriteSheets().Solitaire.caz;
+        var ButtonBackToCampaignDown = GameAccessors.GetSpriteSheets().Solitaire.cay;
         var ButtonBackToCampaignMouse = InputHelper.GetBottomBounds();
         // The back button sits 64 px in from the top-right corner of the bottom bounds.
         Button ButtonBackResult = StyleFactory.MakeButton(ButtonBackToCampaign, ButtonBackToCampaignDown, null, ButtonBackToCampaignMouse.TopRight + new Vector2(-64, -64));
 
         if (ButtonBackResult.UpdateAndCheckClick(true, true, null, true) || InputHelper.IsKeyPressed(Key.ESCAPE))
         {
-            // After a finish, the first exit plays a story screen and sets VibrationEnabled so
+            // After a finish, the first exit plays a story screen and sets SolitaireOutroSeen so
             // that later exits take the plain path.
-            if (GameLogic.Instance.IniSettings.GetFullscreen() && !GameLogic.Instance.IniSettings.GetVibrationEnabled())
+            if (GameLogic.Instance.IniSettings.GetSolitaireFinished() && !GameLogic.Instance.IniSettings.GetSolitaireOutroSeen())
             {
                 // This runs once the story screen is done and moves on to the campaign screen.
                 System.Action screenChangeAction = () => ScreenStack.PopToInstanceAndClearCache<CampaignScreen>(MaybeHelper.None, MaybeHelper.None);
                 ScreenStack.PushScreen(new StoryScreen(ResourceStrings.DecodeString(604550523), MaybeHelper.None, false, false), Transitions.SlideUpTransition, Transitions.FadeOutTransition, screenChangeAction);
 
-                GameLogic.Instance.IniSettings.SetVibrationEnabled(true);
+                GameLogic.Instance.IniSettings.SetSolitaireOutroSeen(true);
                 GameLogic.Instance.Music.FadeOut();
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzi);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CloseSound);
             }
             else
             {
                 ScreenStack.PopScreen(Transitions.SlideUpTransition, Transitions.FadeInTransition);
-                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetAudioManager().fvb.gba);
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzi);
+                GameLogic.Instance.Music.PlayMusic(GameAccessors.GetSoundBank().MusicTracks.MapTrack);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CloseSound);
             }
         }
 
@@ -355,7 +355,7 @@ public sealed class SolitaireScreen : IScreen
                     volume = ScreenStack.GetTransitionTime() / transition.Duration;
                 }
 
-                Audio.PlayLoop(GameAccessors.GetAudioManager().fva.fvk.fzn, volume);
+                Audio.PlayLoop(GameAccessors.GetSoundBank().Groups.InterfaceSounds.DealSound, volume);
             }
 
             State.Delay -= dt;
@@ -371,13 +371,13 @@ public sealed class SolitaireScreen : IScreen
                 // nothing follows the stock any more, that was the last card, and play begins.
                 SetTempSolitaireItem(pngNewTopCard, pnwNewBottomCard);
 
-                if (GameEnvironment.CurrentSession.ipu(0.2f))
+                if (GameEnvironment.CurrentSession.NextChance(0.2f))
                 {
                     // Rare variant, replaced when the column already holds the same one
-                    int variant = GameEnvironment.CurrentSession.ipr(4, 6);
+                    int variant = GameEnvironment.CurrentSession.NextInt(4, 6);
                     if (pnwNewBottomCard.FindFirst().EnumerateChain().Any(card => card.Index == variant))
                     {
-                        variant = GameEnvironment.CurrentSession.ipr(0, 4);
+                        variant = GameEnvironment.CurrentSession.NextInt(0, 4);
                     }
                     // Index later selects the face texture through cbz[item.Index], so every
                     // variant drawn here must stay inside that array.
@@ -385,7 +385,7 @@ public sealed class SolitaireScreen : IScreen
                 }
                 else
                 {
-                    pngNewTopCard.Index = GameEnvironment.CurrentSession.ipr(0, 4);
+                    pngNewTopCard.Index = GameEnvironment.CurrentSession.NextInt(0, 4);
                 }
 
                 var mayLastShuffleDeckCard = State.Stock.GetNext();
@@ -427,7 +427,7 @@ public sealed class SolitaireScreen : IScreen
                             SetTempSolitaireItem(item, State.Waste.FindLast());
                             // Playing a card clears the run and pair banners drawn below.
                             State.ClearPending();
-                            Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gac);
+                            Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.CardPlaySound);
                         }
                     }
                 }
@@ -450,7 +450,7 @@ public sealed class SolitaireScreen : IScreen
                     // in Push). Items passing any test move toward white at dt/0.05 per frame. The
                     // others move toward the tint at dt/0.15. At dt 0.016 that is 0.32 and about
                     // 0.107 per frame.
-                    item.Spacing = Utility.ooh(item.Spacing + dt / (isAnimated ? -0.05f : 0.150f));
+                    item.Spacing = Utility.Clamp01(item.Spacing + dt / (isAnimated ? -0.05f : 0.150f));
                 }
             }
         }
@@ -466,34 +466,34 @@ public sealed class SolitaireScreen : IScreen
                     GameLogic.Instance.Analytics.LogQuit();
 
                     var campaignStats = GameLogic.Instance.IniSettings;
-                    // The GetGameSpeed value is used as the win count, which page 0 shows. It is
-                    // raised once per completed game and mirrored to a Steam stat.
-                    campaignStats.SetGameSpeed(campaignStats.GetGameSpeed() + 1);
-                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.Instance.IniSettings.GetGameSpeed());
+                    // The GetSolitaireWinCount value is used as the win count, which page 0 shows.
+                    // It is raised once per completed game and mirrored to a Steam stat.
+                    campaignStats.SetSolitaireWinCount(campaignStats.GetSolitaireWinCount() + 1);
+                    Steamworks.SteamUserStats.SetStat(ResourceStrings.DecodeString(604626869), GameLogic.Instance.IniSettings.GetSolitaireWinCount());
                     // SetStat changes only the local value; StoreStats sends it.
                     Steamworks.SteamUserStats.StoreStats();
 
                     // Progress is reported only for the tier whose cap has not yet been passed: 1,
                     // then 10, then 100. A count of 7 reports 7 of 10. Above 100, nothing is
                     // reported.
-                    if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 1)
+                    if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 1)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 1);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626848), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 1);
                     }
-                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 10)
+                    else if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 10)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 10);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626834), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 10);
                     }
-                    else if (GameLogic.Instance.IniSettings.GetGameSpeed() <= 100)
+                    else if (GameLogic.Instance.IniSettings.GetSolitaireWinCount() <= 100)
                     {
-                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.Instance.IniSettings.GetGameSpeed(), 100);
+                        Steamworks.SteamUserStats.IndicateAchievementProgress(ResourceStrings.DecodeString(604626940), (uint)GameLogic.Instance.IniSettings.GetSolitaireWinCount(), 100);
                     }
                 }
                 // This flag is set on any finish, including the key shortcut. The back button
                 // below reads it.
-                GameLogic.Instance.IniSettings.SetFullscreen(true);
+                GameLogic.Instance.IniSettings.SetSolitaireFinished(true);
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gag);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.SolitaireWinSound);
 
                 State.Phase = Phase.Finished;
             }
@@ -507,11 +507,11 @@ public sealed class SolitaireScreen : IScreen
         if (justWon)
         {
             var start = new Vector2(2241, 787);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, 121));
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, -206));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, 121));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, -206));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbe, start + new Vector2(420, 189) - GameAccessors.GetStateManager().cak.cbe.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetWindowManager().geb,
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbe, start + new Vector2(420, 189) - GameAccessors.GetSpriteSheets().Solitaire.cbe.Size / 2);
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626926), start + new Vector2(420, 44), GameAccessors.GetFontSet().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text = text.WithLineSpacing(1.2f);
@@ -522,11 +522,11 @@ public sealed class SolitaireScreen : IScreen
         else if (showRefreshButton)
         {
             var start = new Vector2(2241, 787);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start);
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbc, start + new Vector2(0, 267));
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start);
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbc, start + new Vector2(0, 267));
 
-            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbd, start + new Vector2(420, 138) - GameAccessors.GetStateManager().cak.cbd.Size / 2);
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetWindowManager().geb,
+            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbd, start + new Vector2(420, 138) - GameAccessors.GetSpriteSheets().Solitaire.cbd.Size / 2);
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626887), start + new Vector2(420, 291), GameAccessors.GetFontSet().SolitaireMessageFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -536,22 +536,22 @@ public sealed class SolitaireScreen : IScreen
 
         if (mayRefreshButtonLocation.HasValue())
         {
-            var mouseArea = StyleFactory.MakeButton(GameAccessors.GetStateManager().cak.cbg, GameAccessors.GetStateManager().cak.cbf, null, mayRefreshButtonLocation.GetValue());
+            var mouseArea = StyleFactory.MakeButton(GameAccessors.GetSpriteSheets().Solitaire.cbg, GameAccessors.GetSpriteSheets().Solitaire.cbf, null, mayRefreshButtonLocation.GetValue());
             // No restart is allowed while cards are still being dealt.
             if (mouseArea.UpdateAndCheckClick(true, true, null, true) && State.Phase != Phase.Dealing)
             {
                 // This restart sequence matches the debug restart below. Keep the order of the
                 // steps the same in both places.
-                GameLogic.Instance.jcr(true);
+                GameLogic.Instance.FinishSolitaireDeal(true);
 
                 EnsureCorrectRandomSeedForToday();
                 GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
                 GameLogic.Instance.Analytics.LogReset();
 
-                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.gab);
+                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ClickSound);
             }
 
-            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetWindowManager().ged,
+            var text = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604626717), mayRefreshButtonLocation.GetValue() + new Vector2(174, 32), GameAccessors.GetFontSet().SolitaireButtonFont,
                 Color.Black.WithAlpha(0.90f));
             text = text.AlignedCenter();
             text.Draw();
@@ -577,30 +577,30 @@ public sealed class SolitaireScreen : IScreen
                     // neighbouring track positions, and blend moves the marker between them inside
                     // each point.
                     float progress = State.Deadline.GetValue() / 0.25f;
-                    float frame = Utility.ook(progress, 1.0f);
-                    int frameEnd = GameAccessors.GetStateManager().cak.ccd.Length;
-                    float blend = Utility.oox(frame, 1.0f / (frameEnd - 1), 6.0f / (frameEnd - 1), 0.0f, 1.0f);
+                    float frame = Utility.Repeat(progress, 1.0f);
+                    int frameEnd = GameAccessors.GetSpriteSheets().Solitaire.ccd.Length;
+                    float blend = Utility.Remap(frame, 1.0f / (frameEnd - 1), 6.0f / (frameEnd - 1), 0.0f, 1.0f);
 
                     Vector2 fromLocation = GetUnitCenter(State.Level + (int)Math.Floor(progress));
                     Vector2 toLocation = GetUnitCenter(State.Level + (int)Math.Ceiling(progress));
-                    Vector2 location = Utility.ooo(fromLocation, toLocation, blend);
+                    Vector2 location = Utility.Lerp(fromLocation, toLocation, blend);
 
-                    int index = Utility.oof(1 + (int)(frame * frameEnd), 0, frameEnd - 1);
-                    var frameTexture = GameAccessors.GetStateManager().cak.ccd[index];
-                    SpriteBatch.DrawTextureAt(frameTexture, location + frameTexture.nvp);
+                    int index = Utility.Clamp(1 + (int)(frame * frameEnd), 0, frameEnd - 1);
+                    var frameTexture = GameAccessors.GetSpriteSheets().Solitaire.ccd[index];
+                    SpriteBatch.DrawTextureAt(frameTexture, location + frameTexture.DrawingOrigin);
 
                     State.Deadline = State.Deadline.GetValue() + dt;
                     // This ticks once per point, 0.06 of a point (0.015 s) early. The ticks fall
                     // at elapsed times of (k - 0.06) * 0.25 s.
                     if ((int)Math.Floor(progress + 0.06f) != (int)Math.Floor(State.Deadline.GetValue() / 0.25f + 0.06f))
                     {
-                        Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzy);
+                        Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.ScoreTickSound);
                     }
                 }
                 else
                 {
                     // Draw whatever the latest card is for how only modified icon stays
-                    SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetStateManager().cak.ccd[0].nvp);
+                    SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.ccd[0], GetUnitCenter(State.Step) + GameAccessors.GetSpriteSheets().Solitaire.ccd[0].DrawingOrigin);
                 }
             }
 
@@ -614,13 +614,13 @@ public sealed class SolitaireScreen : IScreen
                 var flFrames = new List<Texture>();
                 if (value == 0)
                 {
-                    flFrames.Add(GameAccessors.GetStateManager().cak.cca[0]);
+                    flFrames.Add(GameAccessors.GetSpriteSheets().Solitaire.cca[0]);
                 }
                 else
                 {
                     while (value > 0)
                     {
-                        flFrames.Add(GameAccessors.GetStateManager().cak.cca[value % 10]);
+                        flFrames.Add(GameAccessors.GetSpriteSheets().Solitaire.cca[value % 10]);
                         value /= 10;
                     }
                 }
@@ -659,14 +659,14 @@ public sealed class SolitaireScreen : IScreen
             {
                 // ------
                 // Combo helper
-                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetStateManager().cak.cbb.GetWidth(), (600 - wasteStep * (wasteCount - 1)));
+                Bounds2 helperBounds = Bounds2.WithSize(1492, (986 + wasteStep * (wasteCount - 1)), GameAccessors.GetSpriteSheets().Solitaire.cbb.GetWidth(), (600 - wasteStep * (wasteCount - 1)));
 
                 float halfHeight = (helperBounds.Height - 86) / 2.0f;
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cak.cbb, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Max.Y - halfHeight, helperBounds.Width, halfHeight));
-                SpriteBatch.DrawTextureInBounds(GameAccessors.GetStateManager().cak.cba, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Min.Y, helperBounds.Width, halfHeight));
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Solitaire.cbb, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Max.Y - halfHeight, helperBounds.Width, halfHeight));
+                SpriteBatch.DrawTextureInBounds(GameAccessors.GetSpriteSheets().Solitaire.cba, Color.White, Bounds2.WithSize(helperBounds.Min.X, helperBounds.Min.Y, helperBounds.Width, halfHeight));
 
                 int total = State.ComputeTotal(false);
-                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetWindowManager().gec, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(total.ToString(), helperBounds.Center + new Vector2(17, -21), GameAccessors.GetFontSet().SolitaireTotalFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -683,7 +683,7 @@ public sealed class SolitaireScreen : IScreen
 
             if (end.HasValue())
             {
-                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetWindowManager().geb, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(end.GetValue(), new Vector2(842, (1311 + wasteStep * (wasteCount - 1))), GameAccessors.GetFontSet().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -714,12 +714,12 @@ public sealed class SolitaireScreen : IScreen
                 for (int row = count - 2; row >= 0; row--)
                 {
                     Vector2 rowPosition = new Vector2(896, 1620 + wasteStep * (wasteCount - 0.5f - row));
-                    Vector2 rowSize = new Vector2(GameAccessors.GetStateManager().cak.cbv.GetWidth(), -wasteStep + 2);
+                    Vector2 rowSize = new Vector2(GameAccessors.GetSpriteSheets().Solitaire.cbv.GetWidth(), -wasteStep + 2);
 
-                    SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetStateManager().cak.cbv : GameAccessors.GetStateManager().cak.cbu, Color.White, rowPosition, rowSize);
+                    SpriteBatch.DrawNinePatch(row == count - 2 ? GameAccessors.GetSpriteSheets().Solitaire.cbv : GameAccessors.GetSpriteSheets().Solitaire.cbu, Color.White, rowPosition, rowSize);
                 }
 
-                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetWindowManager().geb, Color.White);
+                var text = SpriteBatch.CreateTextOptionsAt(str, new Vector2(810, 1636 + wasteStep * (wasteCount - 0.5f) - wasteStep * 0.5f * (count - 1)), GameAccessors.GetFontSet().SolitaireMessageFont, Color.White);
                 text = text.AlignedCenter();
                 text.Draw();
             }
@@ -737,7 +737,7 @@ public sealed class SolitaireScreen : IScreen
                 }
 
                 item.Duration += dt;
-                Push(item.From, true, 0, Utility.ooo(item.Offset, dst, Utility.ooh(item.Duration / MoveDuration)));
+                Push(item.From, true, 0, Utility.Lerp(item.Offset, dst, Utility.Clamp01(item.Duration / MoveDuration)));
             }
 
             // The copy is needed because finished animations are removed from State.Animations
@@ -829,9 +829,9 @@ public sealed class SolitaireScreen : IScreen
                         State.PendingSource = mayCountSeries.GetValue();
                     }
 
-                    // The best score is kept through the SfxVolume accessor, and page 0 shows it
-                    // as the highest score. It is raised after every landing on the waste.
-                    GameLogic.Instance.IniSettings.SetSfxVolume(Math.Max(GameLogic.Instance.IniSettings.GetSfxVolume(), State.Step));
+                    // Page 0 shows the best score as the highest score. It is raised after every
+                    // landing on the waste.
+                    GameLogic.Instance.IniSettings.SetSolitaireHighScore(Math.Max(GameLogic.Instance.IniSettings.GetSolitaireHighScore(), State.Step));
 
                     // The counter animation starts only when points were gained. It replays from
                     // the old score (Level) up to the new Step.
@@ -846,7 +846,7 @@ public sealed class SolitaireScreen : IScreen
             // ------
             if (DebugFlags.Enabled && InputHelper.IsKeyPressedWith(InputSource.Control, Key.n) && State.Phase != Phase.Dealing)
             {
-                GameLogic.Instance.jcr(true);
+                GameLogic.Instance.FinishSolitaireDeal(true);
 
                 EnsureCorrectRandomSeedForToday();
                 GameLogic.Instance.Solitaire = new SolitaireState(GetRandomSeedForToday(), InitialDelay);
@@ -1010,7 +1010,7 @@ public sealed class SolitaireScreen : IScreen
         {
             if (isRow)
             {
-                Texture picToDraw = pngDestination.Y > 250 ? GameAccessors.GetStateManager().cak.cbw : GameAccessors.GetStateManager().cak.cbx;
+                Texture picToDraw = pngDestination.Y > 250 ? GameAccessors.GetSpriteSheets().Solitaire.cbw : GameAccessors.GetSpriteSheets().Solitaire.cbx;
                 var transform2 = Matrix4.Translation(pngDestination + new Vector2(-12, -24) + new Vector2(item.Opacity, 0)) *
                     Matrix4.Translation(picToDraw.Size / 2 + new Vector2(0, 10)) *
                     Matrix4.RotationZ(item.Angle) *
@@ -1032,10 +1032,10 @@ public sealed class SolitaireScreen : IScreen
 
                 using (SpriteBatch.SaveState())
                 {
-                    SpriteBatch.SetShader(GameAccessors.GetSlotTable().bqz);
-                    SpriteBatch.SetTextureSlot(1, GameAccessors.GetStateManager().cak.ccb[imageIndex]);
+                    SpriteBatch.SetShader(GameAccessors.GetSlotTable().CardShader);
+                    SpriteBatch.SetTextureSlot(1, GameAccessors.GetSpriteSheets().Solitaire.ccb[imageIndex]);
 
-                    var picState = GameAccessors.GetStateManager().cak.cbz[item.Index];
+                    var picState = GameAccessors.GetSpriteSheets().Solitaire.cbz[item.Index];
                     var cellColor = Color.Lerp(Color.White, Color.FromHex(0x97ABB7), item.Spacing);
                     var pngScreenPosition = Matrix4.Translation(pngDestination) *
                         Matrix4.Translation(picState.Size / 2 + new Vector2(item.Opacity, 0)) *
@@ -1054,13 +1054,13 @@ public sealed class SolitaireScreen : IScreen
                         if (State.Foundations.Any(column => column.GetNext().HasValue()) &&
                             State.Foundations.All(column => !State.CanPlay(column.FindLast())))
                         {
-                            SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbk, pngDestination + new Vector2(item.Opacity, 162));
-                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetStateManager().cak.cbj.Size);
+                            SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbk, pngDestination + new Vector2(item.Opacity, 162));
+                            var pngButtonUseEmptyCell = Bounds2.WithSize(pngDestination + new Vector2(item.Opacity + 67, 290), GameAccessors.GetSpriteSheets().Solitaire.cbj.Size);
                             bool mouseOverButtonEmptyCell = pngButtonUseEmptyCell.Contains(InputHelper.GetCursorPosition());
-                            SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetStateManager().cak.cbi : GameAccessors.GetStateManager().cak.cbj, pngButtonUseEmptyCell.Min);
+                            SpriteBatch.DrawTextureAt(mouseOverButtonEmptyCell ? GameAccessors.GetSpriteSheets().Solitaire.cbi : GameAccessors.GetSpriteSheets().Solitaire.cbj, pngButtonUseEmptyCell.Min);
 
                             TextDrawingOptions o;
-                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetWindowManager().ged, Color.Black);
+                            o = SpriteBatch.CreateTextOptionsAt(ResourceStrings.DecodeString(604618894), pngButtonUseEmptyCell.Center + new Vector2(0, -15), GameAccessors.GetFontSet().SolitaireButtonFont, Color.Black);
                             o = o.AlignedCenter();
                             o.Draw();
 
@@ -1075,7 +1075,7 @@ public sealed class SolitaireScreen : IScreen
                                     SetTempSolitaireItem(arrWaste[wasteIndex], State.Reserve.FindLast());
                                 }
                                 State.ClearPending();
-                                Audio.PlayOnce(GameAccessors.GetAudioManager().fva.fvk.fzp);
+                                Audio.PlayOnce(GameAccessors.GetSoundBank().Groups.InterfaceSounds.fzp);
                             }
                         }
                     }
@@ -1091,9 +1091,9 @@ public sealed class SolitaireScreen : IScreen
                         // remaining. After the deal it stays at a fixed 11 px.
                         float offsetY = State.Phase == Phase.Dealing ? item.EnumerateChain().Count() * 1.4f : 11;
 
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cbw, pngDestination + new Vector2(-12, -28));
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.cby, pngDestination);
-                        SpriteBatch.DrawTextureAt(GameAccessors.GetStateManager().cak.caw, pngDestination + new Vector2(0, offsetY));
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cbw, pngDestination + new Vector2(-12, -28));
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.cby, pngDestination);
+                        SpriteBatch.DrawTextureAt(GameAccessors.GetSpriteSheets().Solitaire.caw, pngDestination + new Vector2(0, offsetY));
                     }
                 }
             }
@@ -1149,23 +1149,23 @@ public sealed class SolitaireScreen : IScreen
                     if (i == 0) height = 0;
 
                     // Background cumulative green bar
-                    SpriteBatch.DrawTextureClipped(GameAccessors.GetStateManager().cak.ccc.cce, Color.White, chartOrigin, Bounds2.WithSize(chartOrigin + new Vector2(left, -1), new Vector2(width, height + 1)));
+                    SpriteBatch.DrawTextureClipped(GameAccessors.GetSpriteSheets().Solitaire.ccc.cce, Color.White, chartOrigin, Bounds2.WithSize(chartOrigin + new Vector2(left, -1), new Vector2(width, height + 1)));
                     // Horizontal line
                     if (height > 0)
                     {
-                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, height), chartOrigin + new Vector2(right, height), GameAccessors.GetStateManager().cak.ccc.ccg, Color.White);
+                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, height), chartOrigin + new Vector2(right, height), GameAccessors.GetSpriteSheets().Solitaire.ccc.ccg, Color.White);
                     }
                     // Vertical line
                     if (Math.Abs(height - previousHeight) >= 1)
                     {
-                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, Math.Min(height, previousHeight) - 2), chartOrigin + new Vector2(left, Math.Max(height, previousHeight) + 1), GameAccessors.GetStateManager().cak.ccc.ccg, Color.White);
+                        SpriteBatch.DrawStretchedLine(chartOrigin + new Vector2(left, Math.Min(height, previousHeight) - 2), chartOrigin + new Vector2(left, Math.Max(height, previousHeight) + 1), GameAccessors.GetSpriteSheets().Solitaire.ccc.ccg, Color.White);
                     }
                     previousHeight = height;
 
                     // End of line
                     if (i == history.Samples.Length - 1)
                     {
-                        SpriteBatch.DrawTextureRect(GameAccessors.GetStateManager().caa, Color.Black, chartOrigin + new Vector2(left + width - 2, 0), new Vector2(2, height + 2));
+                        SpriteBatch.DrawTextureRect(GameAccessors.GetSpriteSheets().WhiteTexture, Color.Black, chartOrigin + new Vector2(left + width - 2, 0), new Vector2(2, height + 2));
                     }
                 }
             }
@@ -1173,12 +1173,12 @@ public sealed class SolitaireScreen : IScreen
             // The marker falls into one of 28 buckets: (Step - 1) * 28 / 100, clamped to 0..27.
             // Step 50 gives 13 and pos 506 * 13.5 / 28 = 243. Step 0 gives 0, because integer
             // division truncates toward zero.
-            int count = Utility.oof((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
+            int count = Utility.Clamp((State.Step - 1) * markerSteps / 100, 0, markerSteps - 1);
             int pos = (int)(chartWidth * (count + 0.5f) / markerSteps);
 
-            SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cak.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetStateManager().cak.ccc.ccf.GetWidth() / 2.0f + 1, 0));
+            SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Solitaire.ccc.ccf, Color.White, chartOrigin + new Vector2(pos - GameAccessors.GetSpriteSheets().Solitaire.ccc.ccf.GetWidth() / 2.0f + 1, 0));
 
-            var text = SpriteBatch.CreateTextOptionsAt(Utility.opx(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetWindowManager().gee, TextColor);
+            var text = SpriteBatch.CreateTextOptionsAt(Utility.Uppercase(State.Step.ToString()), chartOrigin + new Vector2(pos - 2, 271), GameAccessors.GetFontSet().SolitaireTextFont, TextColor);
             text = text.AlignedCenter();
             text.Draw();
         }

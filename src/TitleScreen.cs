@@ -26,10 +26,10 @@ public sealed class TitleScreen : IScreen
             // In debug builds, the Orange planner runs once for every mission of every chapter
             // while the screen is built. The plans are discarded, so only side effects and any
             // exception it throws have an effect.
-            foreach (Chapter chapter in CampaignData.Campaign.hnm)
+            foreach (Chapter chapter in CampaignData.Campaign.Chapters)
             {
                 foreach (Mission mission in (
-                    from id in chapter.iub
+                    from id in chapter.Missions
                     select Missions.GetMission(id))
                     )
                 {
@@ -67,16 +67,16 @@ public sealed class TitleScreen : IScreen
 
         timer += delta;
 
-        Color color = Color.Gray((int)Utility.oor(timer, 1f, 4f, 0f, 255f));
+        Color color = Color.Gray((int)Utility.Remap(timer, 1f, 4f, 0f, 255f));
         
-        SpriteBatch.DrawTexture(GameAccessors.GetStateManager().cao.ffd, color, Vector2.Zero);
+        SpriteBatch.DrawTexture(GameAccessors.GetSpriteSheets().Ui.Background, color, Vector2.Zero);
         
         TitleScreen.DrawLogo(1f);
         
         // The bar is always drawn full (progress 1). Only its alpha follows the timer.
-        TitleScreen.DrawProgressBar(1f, Utility.oor(timer, 0f, 1f, 1f, 0f));
+        TitleScreen.DrawProgressBar(1f, Utility.Remap(timer, 0f, 1f, 1f, 0f));
         
-        float menuAlpha = Utility.oor(timer, 3f, 4f, 0f, 1f);
+        float menuAlpha = Utility.Remap(timer, 3f, 4f, 0f, 1f);
         
         // The menu is drawn and clickable only while menuAlpha is above zero. Clicks are accepted
         // from the first frame of the fade-in, even while the text is still faint.
@@ -92,13 +92,13 @@ public sealed class TitleScreen : IScreen
             buttons[0] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415143),
                 new Vector2(1052f, top),
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[3] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415124),
                 new Vector2(2780f, top),
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
             
             // Entries 1 and 2 start at the origin because their x depends on measured widths. They
@@ -106,13 +106,13 @@ public sealed class TitleScreen : IScreen
             buttons[1] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(605415108),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true);
             
             buttons[2] = SpriteBatch.CreateTextOptionsAt(
                 ResourceStrings.DecodeString(604511200),
                 Vector2.Zero,
-                GameAccessors.GetWindowManager().geo,
+                GameAccessors.GetFontSet().TitleScreenFont,
                 Color.White).WithAdditionalCharacterSpacing(3f, true).AlignedRight();
 
             float leftWidth = buttons[0].Measure().Width;
@@ -174,7 +174,7 @@ public sealed class TitleScreen : IScreen
                         // The save comes back as text: Base64 of zlib-compressed bytes. It is
                         // decoded in reverse order: Base64 first, then zlib, then MissionScreen
                         // parsing.
-                        Maybe<string> saved = GameLogic.Instance.IniSettings.GetLastSaveName();
+                        Maybe<string> saved = GameLogic.Instance.IniSettings.GetSavedMission();
                         
                         if (saved.HasValue())
                         {
@@ -211,7 +211,7 @@ public sealed class TitleScreen : IScreen
                                     loaded.GetValue().Context.ResolveMusic());
                                 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                                 
                                 GameLogic.Instance.Analytics.LogShutdown();
                                 
@@ -225,7 +225,7 @@ public sealed class TitleScreen : IScreen
                             // When gft reports false for C101, the story screen for C101's
                             // footnote leads into a fresh C101 mission for Blue. Otherwise the
                             // campaign screen opens with nothing selected.
-                            if (!GameLogic.Instance.IniSettings.GetMissionFlag(MissionID.C101, true))
+                            if (!GameLogic.Instance.IniSettings.IsMissionStorySeen(MissionID.C101, true))
                             {
                                 Action openCampaign = delegate
                                 {
@@ -252,7 +252,7 @@ public sealed class TitleScreen : IScreen
                                 GameLogic.Instance.Music.FadeOut();
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                             }
                             else
                             {
@@ -263,10 +263,10 @@ public sealed class TitleScreen : IScreen
                                     Transitions.FadeInTransition);
 
                                 GameLogic.Instance.Music.PlayMusic(
-                                    GameAccessors.GetAudioManager().fvb.gba);
+                                    GameAccessors.GetSoundBank().MusicTracks.MapTrack);
 
                                 Audio.PlayOnce(
-                                    GameAccessors.GetAudioManager().fva.fvk.fzr);
+                                    GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                             }
                         }
                     }
@@ -281,10 +281,10 @@ public sealed class TitleScreen : IScreen
                             MaybeHelper.None);
 
                         GameLogic.Instance.Music.PlayMusic(
-                            GameAccessors.GetAudioManager().fvb.gba);
+                            GameAccessors.GetSoundBank().MusicTracks.MapTrack);
                         
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().fva.fvk.fzr);
+                            GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 2)
                     {
@@ -293,11 +293,11 @@ public sealed class TitleScreen : IScreen
                             new OptionsScreen());
                        
                         Audio.PlayOnce(
-                            GameAccessors.GetAudioManager().fva.fvk.fzr);
+                            GameAccessors.GetSoundBank().Groups.InterfaceSounds.ConfirmSound);
                     }
                     else if (index == 3)
                     {
-                        GameLogic.Instance.jbz(
+                        GameLogic.Instance.Quit(
                             ExceptionCode.None);
                     }
                 }
@@ -329,7 +329,7 @@ public sealed class TitleScreen : IScreen
     public static void DrawLogo(float alpha)
     {
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().cai.dfk,
+            GameAccessors.GetSpriteSheets().TitleArt.dfk,
             Color.White.WithAlpha(alpha),
             new Vector2(796f, 922f));
     }
@@ -345,13 +345,13 @@ public sealed class TitleScreen : IScreen
         SpriteBatch.CreateTextOptionsAt(
             ResourceStrings.DecodeString(605414966),
             new Vector2(1930f, 608f),
-            GameAccessors.GetWindowManager().geo,
+            GameAccessors.GetFontSet().TitleScreenFont,
             Color.FromHex(7108475).WithAlpha(alpha)).WithAdditionalCharacterSpacing(
             3f,
             true).AlignedCenter().Draw();
         
         SpriteBatch.DrawTexture(
-            GameAccessors.GetStateManager().cai.dfj, 
+            GameAccessors.GetSpriteSheets().TitleArt.dfj,
             Color.White.WithAlpha(alpha),
             new Vector2(1234f, 506f));
 
@@ -373,12 +373,12 @@ public sealed class TitleScreen : IScreen
                 if (i < progress * segments)
                 {
                     tex = (
-                        GameAccessors.GetStateManager().cai.dfi);
+                        GameAccessors.GetSpriteSheets().TitleArt.dfi);
                 }
                 else
                 {
                     tex = (
-                        GameAccessors.GetStateManager().cai.dfh);
+                        GameAccessors.GetSpriteSheets().TitleArt.dfh);
                 }
 
                 Vector2 position;
@@ -597,14 +597,14 @@ public sealed class TitleScreen : IScreen
 
                                                 foreach (
                                                     Chapter chapter in
-                                                    CampaignData.Campaign.hnm
+                                                    CampaignData.Campaign.Chapters
                                                     )
                                                 {
                                                     int missionNumber = 1;
 
                                                     foreach (
                                                         Mission mission in 
-                                                        chapter.iub.Select(id => Missions.GetMission(id))
+                                                        chapter.Missions.Select(id => Missions.GetMission(id))
                                                         )
                                                     {
                                                         // Each mission gets a fresh Orange plan from the
@@ -754,10 +754,10 @@ public sealed class TitleScreen : IScreen
         MissionScreen.IsDebugOverlay = true;
         
         foreach (Chapter chapter in
-            CampaignData.Campaign.hnm)
+            CampaignData.Campaign.Chapters)
         {
             foreach (MissionID missionId in
-                chapter.iub)
+                chapter.Missions)
             {
                 MissionScreen missionScreen = new MissionScreen(
                     MissionContext.ForMission(missionId, false),

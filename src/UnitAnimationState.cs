@@ -48,14 +48,14 @@ public sealed class UnitAnimationState
         return Utility.Remap(Elapsed, 0.5f, 1.0f, 0.0f, 1.0f);
     }
 
-    public void StartTransition(Texture[] fadeInTextures, Texture[] fadeOutTextures, float duration)
+    public void StartTransition(Texture[] fadeInTextures, Texture[] fadeOutTextures, float startElapsed)
     {
         Transition = new TextureTransition
         {
-            ohy = duration,
-            ohz = fadeInTextures,
-            oia = fadeOutTextures,
-            oib = Facing,
+            Elapsed = startElapsed,
+            Frames = fadeInTextures,
+            ShadowFrames = fadeOutTextures,
+            Facing = Facing,
         };
     }
 
@@ -63,16 +63,16 @@ public sealed class UnitAnimationState
     {
         Fade = new FadeState
         {
-            ohk = 0.0f,
-            ohl = duration,
+            Elapsed = 0.0f,
+            Duration = duration,
         };
     }
 
-    public void StartBlink(float speed)
+    public void StartBlink(float startElapsed)
     {
         Blink = new BlinkState
         {
-            ohq = speed,
+            Elapsed = startElapsed,
             ShowsWreck = true,
             ShowsBody = true,
             IsEaten = false,
@@ -93,9 +93,9 @@ public sealed class UnitAnimationState
     {
         Target = new TargetLock
         {
-            ohv = 0.0f,
-            ohw = duration,
-            ohx = targetUnit,
+            Elapsed = 0.0f,
+            Duration = duration,
+            TargetUnit = targetUnit,
         };
     }
 
@@ -108,7 +108,7 @@ public sealed class UnitAnimationState
             Shake = new ShakeState
             {
                 ohm = -offsetX,
-                ohn = -offsetY,
+                Elapsed = -offsetY,
                 oho = movesTowardsTarget,
                 ohp = resetToIdleAfter,
             };
@@ -119,8 +119,8 @@ public sealed class UnitAnimationState
     {
         FrameCycle = new FrameCycleState
         {
-            oij = targetIdleTextures,
-            StartTime = 0.0f,
+            Frames = targetIdleTextures,
+            Elapsed = 0.0f,
         };
     }
 
@@ -142,9 +142,9 @@ public sealed class UnitAnimationState
         // The offset is stored negated, as in StartShake.
         Slide = new SlideState
         {
-            oig = -offset,
-            oih = false,
-            oii = true,
+            EndElapsed = -offset,
+            IsIntro = false,
+            IsEnding = true,
         };
     }
 
@@ -152,9 +152,9 @@ public sealed class UnitAnimationState
     {
         if (Sequence.HasValue())
         {
-            // The frame index is Elapsed times GameConstants.DefaultViewHeight, clamped into the
+            // The frame index is Elapsed times GameConstants.SequenceFrameRate, clamped into the
             // array. Frames must not be empty.
-            int i = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight), 0, Sequence.GetValue().Frames.Length - 1);
+            int i = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate), 0, Sequence.GetValue().Frames.Length - 1);
             return Sequence.GetValue().Frames[i];
         }
 
@@ -167,14 +167,14 @@ public sealed class UnitAnimationState
         {
             // Past the last frame, i1 and i2 both clamp to the last frame and progress grows above
             // 1.
-            int i1 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight) + 0, 0, Sequence.GetValue().Frames.Length - 1);
-            int i2 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight) + 1, 0, Sequence.GetValue().Frames.Length - 1);
+            int i1 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate) + 0, 0, Sequence.GetValue().Frames.Length - 1);
+            int i2 = Utility.Clamp((int)(Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate) + 1, 0, Sequence.GetValue().Frames.Length - 1);
 
             f1 = Sequence.GetValue().Frames[i1];
             f2 = Sequence.GetValue().Frames[i2];
             // Progress is the fractional position between the two frames. A scaled position of 3.4
             // gives frames 3 and 4 with progress 0.4.
-            progress = (Sequence.GetValue().Elapsed * GameConstants.DefaultViewHeight - i1);
+            progress = (Sequence.GetValue().Elapsed * GameConstants.SequenceFrameRate - i1);
 
             return true;
         }
@@ -188,57 +188,56 @@ public sealed class UnitAnimationState
 
     public sealed class TextureTransition
     {
-        public float ohy;
-        public Texture[] ohz, oia;
-        public Mirror oib;
-        public bool HoldLastFrame; public bool oic => HoldLastFrame;
+        public float Elapsed;
+        public Texture[] Frames, ShadowFrames;
+        public Mirror Facing;
+        public bool HoldLastFrame;
     }
 
     public sealed class FadeState
     {
-        public float ohk;
-        public float ohl;
+        public float Elapsed;
+        public float Duration;
     }
 
     public sealed class BlinkState
     {
-        public float ohq;
+        public float Elapsed;
         public bool ShowsWreck, ShowsBody, IsEaten, LeavesCorpse;
-        public bool ohr => ShowsWreck; public bool ohs => ShowsBody; public bool oht => IsEaten; public bool ohu => LeavesCorpse;
     }
 
     public sealed class TargetLock
     {
-        public float ohv;
-        public float ohw;
-        public Unit ohx;
+        public float Elapsed;
+        public float Duration;
+        public Unit TargetUnit;
     }
 
     public sealed class ShakeState
     {
         public float ohm;
-        public float ohn;
+        public float Elapsed;
         public int oho;
         public bool ohp;
     }
 
     public sealed class FrameCycleState
     {
-        public Texture[] oij;
-        public float StartTime; public float oik { get => StartTime; set => StartTime = value; }
+        public Texture[] Frames;
+        public float Elapsed;
     }
 
     public sealed class SequenceState
     {
-        public float Elapsed; public float oid { get => Elapsed; set => Elapsed = value; }
-        public UnitSequenceFrame[] Frames; public UnitSequenceFrame[] oie => Frames;
+        public float Elapsed;
+        public UnitSequenceFrame[] Frames;
     }
 
     public sealed class SlideState
     {
         public float oif; public float Time => oif;
-        public float oig;
-        public bool oih;
-        public bool oii;
+        public float EndElapsed;
+        public bool IsIntro;
+        public bool IsEnding;
     }
 }

@@ -54,8 +54,8 @@ public static class UnitPathing
     // The Left deployment side uses the second direction order.
     Hex[] hexArray = Session.GetDeploymentSide(session.CurrentMission(), team) == DeploymentSide.Left ? UnitPathing.GreenSideDirections : UnitPathing.DefaultDirections;
     Queue<Hex> frontier = new Queue<Hex>();
-    // Holds the best cost so far (fnq) and the hex it was reached from (fnr). Each start points to
-    // itself, and that is where path walking stops.
+    // Holds the best cost so far (Cost) and the hex it was reached from (Previous). Each start
+    // points to itself, and that is where path walking stops.
     Dictionary<Hex, HexCell> visited = new Dictionary<Hex, HexCell>();
     foreach (Hex start in positions)
     {
@@ -63,8 +63,8 @@ public static class UnitPathing
       // Dictionary.Add throws on a repeated start hex, so positions must be distinct.
       visited.Add(start, new HexCell()
       {
-        fnq = new Version(0, 0, 0),
-        fnr = start
+        Cost = new Version(0, 0, 0),
+        Previous = start
       });
     }
     // A hex is queued again whenever its cost improves. The loop ends when no cost improves.
@@ -80,7 +80,7 @@ public static class UnitPathing
           // Major is the terrain cost and Minor is 1 when the step passes a unit. The third part
           // is 1 for any direction with nonzero R.
           Version step = new Version(stepCost.Major, stepCost.Minor, Math.Abs(direction.R));
-          Version total = visited[hex].fnq + step;
+          Version total = visited[hex].Cost + step;
           // Only Major is held to the range: with range 6, two steps of 3 fit but a third does
           // not.
           if (total.Major <= range)
@@ -88,12 +88,12 @@ public static class UnitPathing
             HexCell existing;
             // Only a strictly lower ToInt replaces an entry, so on ties the first route found
             // stays.
-            if (!visited.TryGetValue(position, out existing) || total.ToInt() < existing.fnq.ToInt())
+            if (!visited.TryGetValue(position, out existing) || total.ToInt() < existing.Cost.ToInt())
             {
               visited[position] = new HexCell()
               {
-                fnq = total,
-                fnr = hex
+                Cost = total,
+                Previous = hex
               };
               frontier.Enqueue(position);
             }
@@ -111,14 +111,14 @@ public static class UnitPathing
       // hex only to swarm, merge, load or transform.
       bool noMovedUnit = !moved.HasValue();
       Maybe<Unit> occupant = session.FindUnitAt(candidate);
-      if (!session.CurrentMission().jqz().__nbfc7d780a6b36f666b94a01d(candidate))
+      if (!session.CurrentMission().GetMap().IsWithinBounds(candidate))
         valid = false;
       else if (noMovedUnit && occupant.HasValue())
         valid = false;
       else if (!noMovedUnit && positions.Contains<Hex>(candidate))
         valid = true;
       else if (unitTypeDefinition.Movement == MovementRules.Helicopter)
-        valid = !TerrainExtensions.IsForest(session.CurrentMission().jqz().__nb0a3c2e0054a6882d335cf89(candidate)) && !session.HasUnitAt(candidate);
+        valid = !TerrainExtensions.IsForest(session.CurrentMission().GetMap().GetTerrain(candidate)) && !session.HasUnitAt(candidate);
       else if (occupant.HasValue())
       {
         Unit other = occupant.GetValue();
@@ -151,9 +151,9 @@ public static class UnitPathing
   /// </summary>
   private static Version GetStepCost(Session session, UnitType type, Team team, Hex hex)
   {
-    BattleState battle = session.CurrentMission().jqz();
+    BattleState battle = session.CurrentMission().GetMap();
     UnitTypeDefinition unitTypeDefinition = UnitTypes.GetDefinition(type);
-    if (!battle.__nbfc7d780a6b36f666b94a01d(hex))
+    if (!battle.IsWithinBounds(hex))
       return new Version(UnitPathing.Unreachable, 0, 0);
     // Green tracked units never enter marked hexes. Orange tracked units are kept out only when
     // the marked hex is occupied.
@@ -178,7 +178,7 @@ public static class UnitPathing
         num = 1;
       }
     }
-    Terrain terrain = battle.__nb0a3c2e0054a6882d335cf89(hex);
+    Terrain terrain = battle.GetTerrain(hex);
     return new Version(UnitPathing.GetMovementCost(unitTypeDefinition.Movement, terrain), num, 0);
   }
 
