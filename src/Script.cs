@@ -155,12 +155,12 @@ public sealed class Script
                 {
                     if (!volumeParsed)
                     {
-                        if (float.TryParse(soundArgument, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out volume))
+                        if (float.TryParse(soundArgument, CultureInfo.InvariantCulture, out volume))
                         {
                             volumeParsed = true;
                         }
                     }
-                    else if (!pitchParsed && float.TryParse(soundArgument, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out pitch))
+                    else if (!pitchParsed && float.TryParse(soundArgument, CultureInfo.InvariantCulture, out pitch))
                     {
                         pitchParsed = true;
                     }
@@ -210,7 +210,7 @@ public sealed class Script
             {
                 float delaySeconds;
                 var delayArguments = argument.Split(',').Select((string token) => token.ToLower().Trim()).ToArray();
-                if (delayArguments.Length < 1 || !float.TryParse(delayArguments[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out delaySeconds))
+                if (delayArguments.Length < 1 || !float.TryParse(delayArguments[0], CultureInfo.InvariantCulture, out delaySeconds))
                 {
                     throw new GameException(string.Format(ResourceStrings.DecodeString(604518299), lineIndex));
                 }

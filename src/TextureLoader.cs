@@ -139,7 +139,7 @@ public static class TextureLoader
                     } else if (line.StartsWith("origin ")) {
                         var values = line.Substring(7).Split(',');
                         Vector2 resultOrigin = default(Vector2);
-                        if (values.Length == 2 && float.TryParse(values[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out resultOrigin.X) && float.TryParse(values[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out resultOrigin.Y)) {
+                        if (values.Length == 2 && float.TryParse(values[0], CultureInfo.InvariantCulture, out resultOrigin.X) && float.TryParse(values[1], CultureInfo.InvariantCulture, out resultOrigin.Y)) {
                             drawingOrigin = resultOrigin;
                         }
                     } else if (line.StartsWith("animation-speed ")) {
