@@ -868,6 +868,7 @@ public static partial class GlLoader {
     public static uint GetUniformBlockIndex(uint program, string name) => glGetUniformBlockIndex(program, name);
     public static int GetUniformLocation(uint program, string name) => glGetUniformLocation(program, name);
     public static void LinkProgram(uint program) => glLinkProgram(program);
+    public static void PixelStorei(PixelStoreParameter pname, int param) => glPixelStorei(pname, param);
     public static void RenderbufferStorage(GlEnum target, GlEnum internalFormat, int width, int height) => glRenderbufferStorage(target, internalFormat, width, height);
     public static void SamplerParameteri(uint sampler, GlEnum pname, int param) => glSamplerParameteri(sampler, pname, param);
     public static void ShaderSource(uint shader, int count, string[] sources, int[] lengths) => glShaderSource(shader, count, sources, lengths);

@@ -136,6 +136,7 @@ public static partial class GlLoader
 
     public enum PixelStoreParameter
     {
+        GL_UNPACK_ALIGNMENT = 0x0CF5
     }
 
     public enum BlendEquationMode

@@ -373,6 +373,8 @@ public sealed class GlRenderer : IRenderer
 		GlLoader.TexParameteri(GlLoader.TextureTarget.GL_TEXTURE_2D, GlLoader.TextureParameter.GL_TEXTURE_MAG_FILTER, (int)GlLoader.GlEnum.GL_NEAREST);
 		GlLoader.TexParameteri(GlLoader.TextureTarget.GL_TEXTURE_2D, GlLoader.TextureParameter.GL_TEXTURE_WRAP_S, (int)GlLoader.GlEnum.GL_CLAMP_TO_EDGE);
 		GlLoader.TexParameteri(GlLoader.TextureTarget.GL_TEXTURE_2D, GlLoader.TextureParameter.GL_TEXTURE_WRAP_T, (int)GlLoader.GlEnum.GL_CLAMP_TO_EDGE);
+		// Single-byte rows are tightly packed, so rows are read without the default 4-byte padding.
+		GlLoader.PixelStorei(GlLoader.PixelStoreParameter.GL_UNPACK_ALIGNMENT, 1);
 		fixed(byte* pinnedData = data) { GlLoader.TexImage2D(GlLoader.TextureTarget.GL_TEXTURE_2D, 0, (int)internalFormat, (int)a_width, (int)a_height, 0, glFormat, GlLoader.PixelType.GL_UNSIGNED_BYTE, (IntPtr)pinnedData); }
 		return (IntPtr)(long)tex;
 	}
